@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ArrowMap : MonoBehaviour
+{
+    public static ArrowMap intance;
+
+    /// <summary>
+    /// OnEnable runs before Start, so a copy enabled after the first has started destroys itself.
+    /// </summary>
+    void OnEnable()
+    {
+        if (intance != null)
+        {
+            Destroy(this.gameObject);
+        }
+
+    }
+    void Start()
+    {
+        intance = this;
+    }
+
+}
