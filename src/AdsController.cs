@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds what the cloud check found: isDataOnCloud is -1 until it has answered, 1 when the player
+/// has data on the cloud (cloud_playerGameData).
+/// </summary>
+public class AdsController : MonoBehaviour
+{
+    public static int isDataOnCloud = -1;
+    public static PlayerGameData cloud_playerGameData;
+}

@@ -1,0 +1,45 @@
+// Stand-in for the Facebook SDK (Facebook.Unity): Init succeeds at once, nobody is logged in, and there is
+// no deferred app link.
+using System;
+using System.Collections.Generic;
+
+namespace Facebook.Unity
+{
+    public delegate void InitDelegate();
+    public delegate void HideUnityDelegate(bool isUnityShown);
+    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+    public enum ShareDialogMode { AUTOMATIC, NATIVE, WEB, FEED }
+
+    public interface IResult
+    {
+        string Error { get; }
+        IDictionary<string, object> ResultDictionary { get; }
+    }
+    public interface IAppLinkResult : IResult { string TargetUrl { get; } }
+
+    class AppLinkResult : IAppLinkResult
+    {
+        public string Error => null;
+        public IDictionary<string, object> ResultDictionary { get; } = new Dictionary<string, object>();
+        public string TargetUrl => null;
+    }
+
+    public static class FB
+    {
+        public static bool IsInitialized { get; private set; }
+        public static bool IsLoggedIn => false;
+        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
+        {
+            IsInitialized = true;
+            onInitComplete?.Invoke();
+        }
+        public static void ActivateApp() { }
+
+        public static class Mobile
+        {
+            public static ShareDialogMode ShareDialogMode { get; set; }
+            public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback) => callback?.Invoke(new AppLinkResult());
+        }
+        internal static void Reset() => IsInitialized = false;
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Firebase SDK (Firebase.Analytics): logged events are kept in memory, nothing is sent.
+using System.Collections.Generic;
+
+namespace Firebase.Analytics
+{
+    public static class FirebaseAnalytics
+    {
+        public static readonly List<string> Logged = new List<string>();
+        public static void LogEvent(string name, string parameterName, double parameterValue) => Logged.Add(name + ":" + parameterName + "=" + parameterValue);
+    }
+}
