@@ -7,6 +7,15 @@ using System;
 public class APIServerHandler : SingletonPersistent<APIServerHandler>
 {
     public Action callBackDataAction;
+    /// <summary>A sign-in reward waiting to be shown on the map.</summary>
+    public Action rewardLoginCallBack;
+
+    public void LoginRewardCallBack()
+    {
+        Action callBack = rewardLoginCallBack;
+        rewardLoginCallBack = null;
+        callBack();
+    }
 
     public bool HasCallBackSync()
     {

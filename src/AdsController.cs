@@ -8,4 +8,12 @@ public class AdsController : MonoBehaviour
 {
     public static int isDataOnCloud = -1;
     public static PlayerGameData cloud_playerGameData;
+    public static AdsController instance;
+    /// <summary>Debug builds shorten the waits (the next free spin comes after a minute).</summary>
+    public bool GetDebugInfo;
+
+    private void Awake()
+    {
+        instance = this;
+    }
 }

@@ -19,4 +19,10 @@ public static class DataSyncUtils
         PlayerPrefs.SetString(key, value);
         changedKeys.Add(key);
     }
+
+    public static void DeleteKey(string key)
+    {
+        PlayerPrefs.DeleteKey(key);
+        changedKeys.Add(key);
+    }
 }

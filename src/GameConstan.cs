@@ -13,18 +13,25 @@ public static class GameConstan
     public static string valeSound = "valeSound";
     public static string valeMusic = "valeMusic";
     public static bool isWhatNewShow;
+    public static bool _isTestMode, coinChoose, gemChoose;
+    public static float _timeAds;
+    public static int num_click_comingSoon, exchangeRate;
+    public static int maxHeart = 3;
+    public static float TimeBurnItem, TimeBurnItemBurger;
+    /// <summary>The boosts chosen for the level being played.</summary>
+    public static bool fastCooking, doubleCoin, notFire;
 
     /// <summary>
-    /// Adds (or, negative, takes) coins. With sync the change is also marked for the cloud save.
+    /// Adds (or, negative, takes) coins. With muc the change is also marked for the cloud save.
     /// </summary>
-    public static void AddCoin(int number, bool sync = false)
+    public static void AddCoin(int number, bool muc = false)
     {
-        Add("PlayerCoins", number, sync);
+        Add("PlayerCoins", number, muc);
     }
 
-    public static void AddGem(int number, bool sync = false)
+    public static void AddGem(int number, bool muc = false)
     {
-        Add("PlayerGems1", number, sync);
+        Add("PlayerGems1", number, muc);
     }
 
     public static int GetCoin()
@@ -35,6 +42,55 @@ public static class GameConstan
     public static int GetGem()
     {
         return PlayerPrefs.GetInt("PlayerGems1");
+    }
+
+    public static int GetHeart()
+    {
+        return PlayerPrefs.GetInt("PlayerHeart", maxHeart);
+    }
+
+    public static void AddHeart(int number)
+    {
+        DataSyncUtils.SetInt("PlayerHeart", GetHeart() + number);
+    }
+
+    /// <summary>The stars the player has to spend on opening restaurants.</summary>
+    public static int GetStar()
+    {
+        return PlayerPrefs.GetInt("PlayerStars");
+    }
+
+    public static void AddStar(int number)
+    {
+        Add("PlayerStars", number, true);
+    }
+
+    /// <summary>The level the player has reached.</summary>
+    public static int GetLevelOpen()
+    {
+        return PlayerPrefs.GetInt("Levels", 1);
+    }
+
+    public static void SetlevelUnlock(int level)
+    {
+        DataSyncUtils.SetInt("LevelUnlock", level);
+    }
+
+    /// <summary>Seconds as "mm:ss".</summary>
+    public static string convertTime(float seconds)
+    {
+        int time = Mathf.CeilToInt(seconds);
+        return string.Format("{0:00}:{1:00}", time / 60, time % 60);
+    }
+
+    public static int GetNumberDoubleCoin()
+    {
+        return PlayerPrefs.GetInt("NumberDoubleCoin");
+    }
+
+    public static int GetNumberFastCook()
+    {
+        return PlayerPrefs.GetInt("NumberFastCook");
     }
 
     /// <summary>The highest level the player may reach before unlocking the next restaurant.</summary>

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -13,10 +14,106 @@ public static class GameSetting
     public static int MeatUp, BaconUp, BurgerUp, TomatoUp, CokeUp, LettuceUp, CheeseUp, SodaUp, TimeMeat, TimeSoda;
     public static int NumCard;
     public static bool isCompleteDownloadPlist;
+    public static int hardLevel, PercentTimeBar, PlayerCoins, PlayerGems, Price_Coin, Price_Gem;
+    public static int timeDelayWatchAds, NumberWatchAds, rewardCombo3, rewardCombo4, rewardCombo5;
+    public static float timeCoutCombo;
+    public static bool isEndlessLv, isDecorate, deleteTutorialMap, endScaleGift, hasPromo, rateBoxShow, isShowVipPrivate, isShowSubcription;
+    public static bool ActiveMorazella, ActiveMushrooms, ActivePepperoni, ActivePeppers, ActiveSauce;
+    public static bool useBoost2, useBoost3, _callBoostShop, HasOffer, isBoostHeart, isTester;
+    public static int chooseBoost, gemSkipGame;
+    public static GameSupport.BOOST_RECOMENT _boost_recoment;
+    public static ModelReward modelRewardProme = new ModelReward();
+
+    // Prices, rewards and switches that TimerHeart reads from the database at start.
+    public static int CheckOffer, TurnOnSnow, downloadRemoteServer, isRateBox, showCountDown, unlockCupidLv, percentSaleBoost;
+    public static float FirstTimeOffer;
+    public static int PriceBoostCake, PriceBoostCakeX3, PriceBoostIce, PriceBoostIceX3, PriceBoostServer, PriceBoostServerX3;
+    public static int priceBoostDoubleCoin, priceBoostDoubleCoinX3, priceBoostFastCook, priceBoostFastCookX3, priceBoostNoBurn, priceBoostNoBurnX3;
+    public static int priceBuyNMC1, priceBuyNMC2, priceBuyNMC3, priceBuyNMC4, priceBuyNMC5;
+    public static int priceBuyNMT1, priceBuyNMT2, priceBuyNMT3, priceBuyNMT4, priceBuyNMT5;
+    public static int priceBuyNSC1, priceBuyNSC2, priceBuyNSC3, priceBuyNSC4, priceBuyNSC5;
+    public static int iapBoost1StartPack, iapBoost2StartPack, iapBoost3StartPack, iapCoinStarterPack, iapGemStarterPack;
+    public static int iapCoin1, iapCoin2, iapCoin3, iapCoinPack1, iapCoinPack2, iapCoinPack3, iapCoinPackGem1, iapCoinPackGem2, iapCoinPackGem3;
+    public static int iapGem1, iapGem2, iapGem3, iapGemPack1, iapGemPack2, iapGemPack3, iapGemPackGem1, iapGemPackGem2, iapGemPackGem3;
+    public static int moneyPack1, moneyPack2, moneyPack3, moneyPack4, moneyPack5, moneyPack6, moneyPantry, moneyStarterPack, moneyStarterPackSale;
+    public static int rewardBoost1Pantry, rewardBoost2Pantry, totalCoinPantryLevel1, totalCoinPantryLevel2;
+    public static int rewardCoinFollowIntar, rewardCoinFollowPinter, rewardCoinInvite, rewardCoinLike;
+    public static int rewardGemConnect, rewardGemFollowIntar, rewardGemFollowPinter, rewardGemLike;
+    public static int[] rewardIAPNormal = new int[8], rewardIAPBundles1 = new int[8], rewardIAPBundles2 = new int[8], rewardIAPBundles3 = new int[8], rewardIAPBundles4 = new int[8];
+    public static int[] rewardIAPVip1 = new int[8], rewardIAPVip2 = new int[8], rewardIAPVip3 = new int[8];
+    public static int[] rewardLuckyBox = new int[10], percentRewardLuckyBox = new int[9];
 
     public static void LogEvent(string eventName, float value)
     {
         Firebase.Analytics.FirebaseAnalytics.LogEvent(eventName, "value", value);
+    }
+
+    /// <summary>Calendar days from one time to the other.</summary>
+    public static int GetNumberDay(DateTime from, DateTime to)
+    {
+        return (to.Date - from.Date).Days;
+    }
+
+    /// <summary>Coin goals (isFinish 1 to 8 and 15 to 18); the others are rush-hour goals.</summary>
+    public static bool LevelCoin()
+    {
+        return isFinish < 9 || (isFinish >= 15 && isFinish <= 18);
+    }
+
+    /// <summary>A level played against the clock (TIME_LEVEL seconds) rather than a customer count.</summary>
+    public static bool LevelTimer()
+    {
+        return TIME_LEVEL > 0;
+    }
+
+    public static void ShopShow()
+    {
+        ShowPopup("Prefab/gamePlay/IAPScreen");
+    }
+
+    public static void OnShowBundleTab()
+    {
+        ShowPopup("Prefab/gamePlay/IAPScreen");
+    }
+
+    public static void NoAdsShow()
+    {
+        ShowPopup("Prefab/gamePlay/NoAds");
+    }
+
+    public static void BoostShopShow()
+    {
+        _callBoostShop = true;
+        ShowPopup("Prefab/gamePlay/BoostShop");
+    }
+
+    /// <summary>Not enough gems: opens the store, or first asks whether to.</summary>
+    public static void ShowConfirmIAP(bool isShowStore = false)
+    {
+        ShowPopup(isShowStore ? "Prefab/gamePlay/IAPScreen" : "Prefab/gamePlay/ConfirmIAP");
+    }
+
+    public static void showNoInternetPopup()
+    {
+        ShowPopup("Prefab/NoInternet");
+    }
+
+    public static void ShowRewardRate()
+    {
+        ShowPopup("Prefab/RewardRate");
+    }
+
+    /// <summary>Opens a popup prefab on the scene's canvas.</summary>
+    static GameObject ShowPopup(string path)
+    {
+        GameObject popup = UnityEngine.Object.Instantiate(Resources.Load(path) as GameObject);
+        GameObject canvas = GameObject.Find("Canvas");
+        if (canvas != null)
+        {
+            popup.transform.SetParent(canvas.transform, false);
+        }
+        popup.SetActive(true);
+        return popup;
     }
 
     /// <summary>

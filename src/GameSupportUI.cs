@@ -1,4 +1,8 @@
+using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace GameSupport
 {
@@ -9,5 +13,34 @@ namespace GameSupport
         public static Vector3 realScale = Vector3.one;
         public static Vector3 endScale = Vector3.zero;
         public static float timeStart = 0.3f, timeStart2 = 0.1f, timeClose = 0.2f;
+        public static float fadeAmount = 0.8f, timeFade = 0.3f;
+
+        public static void OnLoadNextScene(int scene)
+        {
+            SceneManager.LoadScene(scene);
+        }
+
+        /// <summary>"RRGGBB" or "RRGGBBAA" as a colour.</summary>
+        public static Color HexToColor(string hex)
+        {
+            float a = hex.Length >= 8 ? Convert.ToInt32(hex.Substring(6, 2), 16) / 255f : 1f;
+            return new Color(Convert.ToInt32(hex.Substring(0, 2), 16) / 255f, Convert.ToInt32(hex.Substring(2, 2), 16) / 255f, Convert.ToInt32(hex.Substring(4, 2), 16) / 255f, a);
+        }
+
+        public static void OnSetAlphaImage(Image image, float alpha)
+        {
+            Color color = image.color;
+            color.a = alpha;
+            image.color = color;
+        }
+
+        /// <summary>Makes a tap on the trigger run the action.</summary>
+        public static void OnInitButton(EventTrigger trigger, Action action)
+        {
+            EventTrigger.Entry entry = new EventTrigger.Entry();
+            entry.eventID = EventTriggerType.PointerClick;
+            entry.callback.AddListener(data => action());
+            trigger.triggers.Add(entry);
+        }
     }
 }

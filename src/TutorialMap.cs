@@ -572,11 +572,11 @@ public class TutorialMap : MonoBehaviour
         modelReward.boostPan = 3;
 
         UIManager.Instance.CreateGiftBoxAutoDestroy(this.transform, modelReward, 8,
-            onClickReward: () =>
+            onClaim: () =>
             {
                 SetStep(5);
             },
-            onCompleteTween: () =>
+            onInit: () =>
             {
                 if (modelReward.whisk > 0)
                 {

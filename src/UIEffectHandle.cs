@@ -1,8 +1,9 @@
 using System;
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// The gift box: OnStartEffect shows it with its reward; opening it (a tap on the box, or at once with
+/// The gift box: OnStartEffect pops it in with its reward, then calls onInit; opening it (a tap on the box, or at once with
 /// autoOpening) grants the reward (coins, gems, boosts, endless tickets, infinite hearts) and calls
 /// callBackClaim.
 /// </summary>
@@ -19,14 +20,18 @@ public class UIEffectHandle : MonoBehaviour
         this.modelReward = modelReward;
         isOpened = false;
         canvas.sortingOrder = orderInLayer;
-        if (onInit != null)
+        transform.localScale = Vector3.zero;
+        transform.DOScale(Vector3.one, GameSupport.GameSupportUI.timeStart).SetUpdate(true).OnComplete(() =>
         {
-            onInit();
-        }
-        if (autoOpening)
-        {
-            OnClickOpen();
-        }
+            if (onInit != null)
+            {
+                onInit();
+            }
+            if (autoOpening)
+            {
+                OnClickOpen();
+            }
+        });
     }
 
     public void OnClickOpen()

@@ -13,6 +13,13 @@ namespace DG.Tweening
     public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InBack, OutBack, InOutBack, OutBounce, InBounce, OutElastic, InElastic, Flash }
     public enum UpdateType { Normal, Late, Fixed, Manual }
 
+    /// <summary>DOTween Pro's inspector-made tween component; its settings live in the scene, so DOPlay only marks it played.</summary>
+    public class DOTweenAnimation : MonoBehaviour
+    {
+        [NonSerialized] public bool isPlaying;
+        public void DOPlay() => isPlaying = true;
+    }
+
     public class Tween
     {
         internal readonly TweenRun run = new TweenRun();
@@ -95,4 +102,9 @@ namespace DG.Tweening
             return DOTween.Make(d, img, () => from = img.fillAmount, k => img.fillAmount = from + (end - from) * k);
         }
     }
+}
+
+namespace DG.Tweening.Plugins.Options
+{
+    internal static class Namespace { }
 }

@@ -16,6 +16,15 @@ namespace Facebook.Unity
         IDictionary<string, object> ResultDictionary { get; }
     }
     public interface IAppLinkResult : IResult { string TargetUrl { get; } }
+    public interface IGraphResult : IResult { bool Cancelled { get; } }
+    public enum HttpMethod { GET, POST, DELETE }
+
+    class GraphResult : IGraphResult
+    {
+        public string Error => "Not logged in";
+        public bool Cancelled => false;
+        public IDictionary<string, object> ResultDictionary { get; } = new Dictionary<string, object>();
+    }
 
     class AppLinkResult : IAppLinkResult
     {
@@ -34,6 +43,8 @@ namespace Facebook.Unity
             onInitComplete?.Invoke();
         }
         public static void ActivateApp() { }
+        /// <summary>Nobody is logged in, so every Graph call fails.</summary>
+        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null) => callback?.Invoke(new GraphResult());
 
         public static class Mobile
         {

@@ -42,6 +42,7 @@ namespace UnityEngine
         public static void LogException(Exception e) => Engine.Report(e);
     }
 
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum RuntimePlatform { Android = 11, IPhonePlayer = 8, WindowsEditor = 7 }
     public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23, Portuguese = 28, Russian = 30, Spanish = 34, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
 
@@ -62,6 +63,9 @@ namespace UnityEngine
         /// <summary>The device's language (the host may set it, as a device would).</summary>
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static bool isPlaying => true;
+        public static string identifier { get; set; } = "com.example.game";
+        /// <summary>The device's connection (the host may set it, as a device would).</summary>
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static readonly List<string> OpenedUrls = new List<string>();
         public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
         public static void Quit() => PlayerPrefs.Save();
@@ -180,4 +184,23 @@ namespace UnityEngine
         }
         public void Dispose() { }
     }
+}
+
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+        public float time;
+        public void Simulate(float t, bool withChildren, bool restart) => time = restart ? t : time + t;
+    }
+    public class Collision2D
+    {
+        public GameObject gameObject;
+        public Transform transform => gameObject.transform;
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    internal static class Namespace { }
 }

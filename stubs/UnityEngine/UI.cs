@@ -55,6 +55,13 @@ namespace UnityEngine.UI
         public Graphic targetGraphic;
         public Image image { get => GetComponent<Image>(); set { } }
     }
+    public class ScrollRect : Behaviour
+    {
+        public RectTransform content;
+        public float verticalNormalizedPosition, horizontalNormalizedPosition;
+    }
+    public class GraphicRaycaster : Behaviour { public bool ignoreReversedGraphics; }
+    public static class LayoutRebuilder { public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { } }
     public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEngine.Events.UnityEvent { }

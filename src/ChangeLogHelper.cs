@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+/// <summary>The log of gem changes that goes with the cloud save: one line per change.</summary>
+public static class ChangeLogHelper
+{
+    public static void AddChangeLog(EVENT_NAME eventName, int value)
+    {
+        string log = PlayerPrefs.GetString("CHANGE_LOG");
+        DataSyncUtils.SetString("CHANGE_LOG", log + DateTime.Now.ToString("s") + " " + eventName + " " + value + "\n");
+    }
+}

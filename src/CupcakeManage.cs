@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>The cupcake cart on the map: its button opens the cupcake popup.</summary>
+public class CupcakeManage : MonoBehaviour
+{
+    public static CupcakeManage intance;
+    public GameObject popupCupcake;
+
+    private void Awake()
+    {
+        intance = this;
+    }
+
+    public void ClickBtnCupcake()
+    {
+        popupCupcake.SetActive(true);
+    }
+}

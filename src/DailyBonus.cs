@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// The daily login bonus: ShowDailyBonus marks the day CurDay (1 to 7); claiming pays that day's coins,
+/// saves the day reached under DailyBonus and goes on with the map.
+/// </summary>
+public class DailyBonus : MonoBehaviour
+{
+    public int CurDay;
+    public GameObject[] days;
+    public int[] coinRewards = { 100, 200, 300, 400, 500, 600, 1000 };
+
+    public void ShowDailyBonus()
+    {
+        for (int i = 0; i < days.Length; i++)
+        {
+            days[i].SetActive(i == CurDay - 1);
+        }
+    }
+
+    public void ClickClaim()
+    {
+        GameConstan.AddCoin(coinRewards[CurDay - 1], true);
+        DataSyncUtils.SetInt("DailyBonus", CurDay);
+        gameObject.SetActive(false);
+        LoadData.instance.CheckTutorial();
+    }
+}

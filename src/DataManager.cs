@@ -1,0 +1,10 @@
+/// <summary>The rewards that TimerHeart reads from the database at start, kept for the popups that grant them.</summary>
+public class DataManager : SingletonPersistent<DataManager>
+{
+    public ModelReward rewardHardTypeDailyGoal = new ModelReward();
+    public ModelReward rewardDailyRewardIAP = new ModelReward();
+    public ModelReward reward7DaysDailyGoal = new ModelReward();
+    public ModelReward reward6LevelsQuestWeekend = new ModelReward();
+    public ModelReward reward12LevelsQuestWeekend = new ModelReward();
+    public ModelReward rewardBuyStarterPack = new ModelReward();
+}

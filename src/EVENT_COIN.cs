@@ -1,0 +1,5 @@
+/// <summary>Why coins changed, for the tracking.</summary>
+public enum EVENT_COIN
+{
+    FINISH_TUTORIAL_LOSE
+}

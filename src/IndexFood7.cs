@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>The deli's order quotas and order list, filled from MenuSubway before play.</summary>
+public class IndexFood7 : MonoBehaviour
+{
+    public static List<int> listOrderFood = new List<int>();
+    public static List<int> listOrderFoodSave = new List<int>();
+    public static bool isCall;
+    public static int maxSubway, maxSubway1, maxSubway2, maxSubway3, maxSubway4, maxSubway5, maxSubway6, maxSubway7;
+    public static int maxCoca, maxDonut, maxSoup;
+}

@@ -1,0 +1,5 @@
+/// <summary>The boosts the boost shop sells.</summary>
+public enum KindBoost
+{
+    None
+}

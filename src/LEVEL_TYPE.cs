@@ -1,0 +1,8 @@
+namespace GameSupport
+{
+    public enum LEVEL_TYPE
+    {
+        TIME_LIMIT,
+        CUSTOMER_LIMIT
+    }
+}

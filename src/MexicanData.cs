@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>The Mexican restaurant's upgrade levels, kept under keys prefixed "Mexican".</summary>
+public class MexicanData : MonoBehaviour
+{
+    /// <summary>Returns 1 when the key is missing, as CakeShopData and DonutData do.</summary>
+    public static int GetValues(string playerPrefName)
+    {
+        return PlayerPrefsX.GetInt("Mexican" + playerPrefName, 1);
+    }
+}

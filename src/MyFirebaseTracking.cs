@@ -1,0 +1,30 @@
+using Firebase.Analytics;
+
+/// <summary>The game's Firebase events.</summary>
+public static class MyFirebaseTracking
+{
+    static void Log(string eventName, string parameter = "value", double value = 0)
+    {
+        FirebaseAnalytics.LogEvent(eventName, parameter, value);
+    }
+
+    public static void MapShowLevelTarget() { Log("Map_ShowLevelTarget", "level", GameSetting.Num_Levels); }
+    public static void MapClickPlayLevel() { Log("Map_ClickPlayLevel", "level", GameSetting.Num_Levels); }
+    public static void Level_NotStart() { Log("Level_NotStart", "level", GameSetting.Num_Levels); }
+    public static void Level_NotStartEndless() { Log("Level_NotStartEndless", "restaurant", SupportEndless.Id_Restaurant_Click); }
+
+    public static void WhiskChange(EVENT_NAME eventName, string detail = null, string detail2 = null, int number = 0, int reward = 0, int addWhisk = 0)
+    {
+        Log("Whisk_" + eventName, "amount", number + reward + addWhisk);
+    }
+
+    public static void CoinChange(EVENT_COIN eventName, string detail = null, string detail2 = null, int number = 0, int reward = 0, int addCoin = 0)
+    {
+        Log("Coin_" + eventName, "amount", number + reward + addCoin);
+    }
+
+    public static void TicketChange(EVENT_TICKET eventName, string detail, string detail2, int number)
+    {
+        Log("Ticket_" + eventName, "amount", number);
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>The no-burn (teflon pan) boost of the level screen: a tap chooses it for the level when one is owned.</summary>
+public class NotFireBoost : MonoBehaviour
+{
+    public static NotFireBoost instance;
+    public GameObject iconUsed;
+
+    private void OnEnable()
+    {
+        instance = this;
+    }
+
+    public void ClickUsed()
+    {
+        if (PlayerPrefs.GetInt("NumberNotFire") == 0)
+        {
+            SoundManager.instance.SoundButtonClick();
+            return;
+        }
+        GameConstan.notFire = !GameConstan.notFire;
+        iconUsed.SetActive(GameConstan.notFire);
+        SoundManager.instance.SoundBoostClick();
+    }
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+
+/// <summary>The game's analytics events: each call records its event (kept in memory here, nothing is sent).</summary>
+public static class UnityAnalyticsManager
+{
+    public static readonly List<string> events = new List<string>();
+
+    static void Send(string eventName, params object[] values)
+    {
+        events.Add(values.Length == 0 ? eventName : eventName + ":" + string.Join(",", values));
+    }
+
+    public static void Burger_restaurant_played() { Send("Burger_restaurant_played"); }
+    public static void Cake_restaurant_played() { Send("Cake_restaurant_played"); }
+    public static void Mexican_restaurant_played() { Send("Mexican_restaurant_played"); }
+    public static void Donut_restaurant_played() { Send("Donut_restaurant_played"); }
+    public static void Deli_restaurant_played() { Send("Deli_restaurant_played"); }
+    public static void Sushi_restaurant_played() { Send("Sushi_restaurant_played"); }
+    public static void Pizza_restaurant_played() { Send("Pizza_restaurant_played"); }
+    public static void Seafood_restaurant_played() { Send("Seafood_restaurant_played"); }
+    public static void Review_button_click() { Send("Review_button_click"); }
+    public static void Coin_earning(int coin) { Send("Coin_earning", coin); }
+    public static void boost_lvscreen_moneymaker_clicked() { Send("boost_lvscreen_moneymaker_clicked"); }
+    public static void boost_lvscreen_flashfry_clicked() { Send("boost_lvscreen_flashfry_clicked"); }
+    public static void tutorial_04() { Send("tutorial_04"); }
+    public static void tutorial_07() { Send("tutorial_07"); }
+    public static void tutorial_08() { Send("tutorial_08"); }
+    public static void tutorial_09() { Send("tutorial_09"); }
+    public static void tutorial_10() { Send("tutorial_10"); }
+    public static void tutorial_12() { Send("tutorial_12"); }
+    public static void tutorial_13() { Send("tutorial_13"); }
+    public static void tutorial_16() { Send("tutorial_16"); }
+    public static void tutorial_17() { Send("tutorial_17"); }
+    public static void tutorial_18() { Send("tutorial_18"); }
+    public static void tutorial_20() { Send("tutorial_20"); }
+    public static void tutorial_21() { Send("tutorial_21"); }
+    public static void tutorial_23() { Send("tutorial_23"); }
+    public static void tutorial_complete() { Send("tutorial_complete"); }
+}
