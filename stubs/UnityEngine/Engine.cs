@@ -30,10 +30,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var go in world.ToArray())
-            {
-                go.destroyed = true;
-                foreach (var c in go.components) c.destroyed = true;
-            }
+                if (go && go.transform.parent == null) DestroyNow(go);
             world.Clear(); coroutines.Clear(); invokes.Clear(); tweens.Clear(); pendingDestroy.Clear(); pendingLoads.Clear();
             SceneBuilders.Clear(); Errors.Clear();
             Time.Reset();
