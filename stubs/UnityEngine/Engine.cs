@@ -49,6 +49,8 @@ namespace UnityEngine
             Facebook.Unity.FB.Reset();
             PaperPlaneTools.Alert.Shown.Clear();
             PaperPlaneTools.Alert.AutoAnswer = null;
+            AndroidJavaObject.Called.Clear();
+            Input.KeysDown.Clear();
         }
 
         public static void Run(float seconds, float dt = 0.02f)
@@ -82,6 +84,7 @@ namespace UnityEngine
                 LoadScene(op.sceneIndex);
                 op.progress = 1; op.isDone = true;
             }
+            Input.KeysDown.Clear();
         }
 
         static void RunStarts()

@@ -1,0 +1,56 @@
+// Stand-in for the Spine runtime (Spine, Spine.Unity): the skeleton components keep their skeleton data,
+// animation name, loop flag and time scale; nothing is drawn. An animation lasts a nominal 1 s, as no
+// skeleton data gives a duration here.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Spine
+{
+    public class Animation
+    {
+        public string Name;
+        public float Duration = 1;
+    }
+    public class TrackEntry
+    {
+        public Animation Animation;
+        public bool Loop;
+    }
+    public class AnimationState
+    {
+        readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
+        public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop) =>
+            tracks[trackIndex] = new TrackEntry { Animation = new Animation { Name = animationName }, Loop = loop };
+        public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out var t) ? t : null;
+    }
+}
+
+namespace Spine.Unity
+{
+    public class SkeletonDataAsset : Object { }
+
+    public class SkeletonAnimation : MonoBehaviour
+    {
+        public SkeletonDataAsset skeletonDataAsset;
+        public float timeScale = 1;
+        [System.NonSerialized] public Spine.AnimationState state = new Spine.AnimationState();
+        public string AnimationName => state.GetCurrent(0)?.Animation.Name;
+    }
+
+    public class SkeletonGraphic : UnityEngine.UI.Graphic
+    {
+        public SkeletonDataAsset skeletonDataAsset;
+        public string startingAnimation = "";
+        public bool startingLoop, freeze;
+        public float timeScale = 1;
+        [System.NonSerialized] public Spine.AnimationState AnimationState = new Spine.AnimationState();
+        public string AnimationName => AnimationState.GetCurrent(0)?.Animation.Name;
+
+        /// <summary>Rebuilds the skeleton: the starting animation becomes the current one.</summary>
+        public void Initialize(bool overwrite)
+        {
+            AnimationState = new Spine.AnimationState();
+            if (!string.IsNullOrEmpty(startingAnimation)) AnimationState.SetAnimation(0, startingAnimation, startingLoop);
+        }
+    }
+}
