@@ -13,6 +13,8 @@ public static class GameConstan
     public static string valeSound = "valeSound";
     public static string valeMusic = "valeMusic";
     public static bool isWhatNewShow;
+    /// <summary>The no-fire boost is on for this level.</summary>
+    public static bool notFire;
 
     /// <summary>
     /// Adds (or, negative, takes) coins. With sync the change is also marked for the cloud save.

@@ -5,6 +5,16 @@ namespace GameSupport
     /// <summary>The player's progress as the scenes read it.</summary>
     public static class GameData
     {
+        /// <summary>Set when the level's coins go to the pantry with the pantry effect.</summary>
+        public static bool changeCoinPantry;
+
+        /// <summary>The coins saved in the pantry ("totalCoinPantry").</summary>
+        public static int totalCoinPantry
+        {
+            get { return PlayerPrefs.GetInt("totalCoinPantry"); }
+            set { DataSyncUtils.SetInt("totalCoinPantry", value); }
+        }
+
         /// <summary>The level the player has reached ("Levels").</summary>
         public static int OnGetLevel()
         {

@@ -13,6 +13,24 @@ public static class GameSetting
     public static int MeatUp, BaconUp, BurgerUp, TomatoUp, CokeUp, LettuceUp, CheeseUp, SodaUp, TimeMeat, TimeSoda;
     public static int NumCard;
     public static bool isCompleteDownloadPlist;
+    /// <summary>The level's state; playing is spelled isPlaying, Playing and Play by the kitchens.</summary>
+    public enum GameState
+    {
+        isPlaying = 0,
+        Playing = 0,
+        Play = 0,
+        isPause,
+        isGameover
+    }
+    public static GameState _gameState;
+    public static int Current_Coins, PercentTotalCoin, totalCoinPantryLevel2;
+    public static bool isDecorate;
+
+    /// <summary>Goals that forbid throwing food away: 7, 9, 12, 15 and 16.</summary>
+    public static bool LevelNoTrash()
+    {
+        return isFinish == 7 || isFinish == 9 || isFinish == 12 || isFinish == 15 || isFinish == 16;
+    }
 
     public static void LogEvent(string eventName, float value)
     {

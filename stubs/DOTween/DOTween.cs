@@ -12,6 +12,8 @@ namespace DG.Tweening
     public delegate void DOSetter<in T>(T value);
     public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InBack, OutBack, InOutBack, OutBounce, InBounce, OutElastic, InElastic, Flash }
     public enum UpdateType { Normal, Late, Fixed, Manual }
+    public enum PathType { Linear, CatmullRom }
+    public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
 
     public class Tween
     {
@@ -84,6 +86,17 @@ namespace DG.Tweening
             V3(t, () => t.localPosition, v => t.localPosition = v, new Vector3(end, t.localPosition.y, t.localPosition.z), d);
         public static Tweener DOAnchorPos(this RectTransform t, Vector2 end, float d, bool snapping = false) =>
             V3(t, () => t.anchoredPosition, v => t.anchoredPosition = v, end, d);
+        /// <summary>Moves through the waypoints in turn, each leg taking an equal share of the time.</summary>
+        public static Tweener DOPath(this Transform t, Vector3[] path, float d, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
+        {
+            Vector3 from = default;
+            return DOTween.Make(d, t, () => from = t.position, k =>
+            {
+                float leg = k * path.Length;
+                int i = Math.Min((int)leg, path.Length - 1);
+                t.position = Vector3.Lerp(i == 0 ? from : path[i - 1], path[i], leg - i);
+            });
+        }
         public static Tweener DOFade(this Graphic g, float end, float d)
         {
             float from = 0;

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>The level's manager: it holds the level's panels and the counter coins.</summary>
+public class GameManage : MonoBehaviour
+{
+    public static GameManage instance;
+    public GameObject[] coins;
+    public GameObject _gameLose;
+    public bool _checkGameOver = true;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    /// <summary>Stops the customers still due to come in.</summary>
+    public void CancelInvokeCharacter()
+    {
+        CancelInvoke();
+    }
+}

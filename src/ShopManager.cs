@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>The in-app shop screen (billing is never paid here).</summary>
+public class ShopManager : MonoBehaviour
+{
+    public IAPInfo iapInfo;
+    public IAP_TAB activeTab;
+
+    public void SetActiveLayout(IAP_TAB tab)
+    {
+        activeTab = tab;
+    }
+
+    public void ActiveShop()
+    {
+        transform.localScale = Vector3.one;
+    }
+}
