@@ -184,4 +184,28 @@ public class BurgerLevelTests : GameTest
         Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialTrash"));
     }
+
+    [Fact]
+    public void ShopAndOfflinePopupOpenOnDemandAndALoadGoesBehindTheLoadingScreen()
+    {
+        var handle = Add<UIGamePlayHandle>("UIGamePlayHandle");
+        var shop = Add<ShopManager>("IAPScreen");
+        shop.iapInfo = shop.gameObject.AddComponent<IAPInfo>();
+        handle.prefabIAPScreen = shop.gameObject;
+        handle.prefabLoading = Add<LoadingAnimation>("loading").gameObject;
+        SceneBuilder.Wire(handle);
+        Engine.Step();
+
+        Assert.False(handle.shopManager.gameObject.activeSelf);
+        Assert.Equal(handle.canvasIAPScreen.transform, handle.shopManager.transform.parent);
+        handle.OnShowShop(default(IAP_TAB));
+        Assert.True(handle.shopManager.gameObject.activeSelf);
+        Assert.Equal(Vector3.one, handle.shopManager.transform.localScale);
+
+        handle.OnShowNoInternet();
+        handle.OnLoadSceneAsync(2);
+        Assert.Equal(2, handle.canvasParent.transform.childCount);
+        Engine.Run(0.1f);
+        Assert.Equal(2, Scene);
+    }
 }
