@@ -6,7 +6,7 @@ public class GameManage : MonoBehaviour
     public static GameManage instance;
     public GameObject[] coins;
     public GameObject _gameLose;
-    public bool _checkGameOver = true;
+    public bool _checkGameOver;
 
     void Awake()
     {

@@ -17,7 +17,7 @@ namespace GameSupport
         public static void OnPlayCountEffect(int from, int to, float time, Text text, string prefix, Action onComplete = null)
         {
             int value = from;
-            DOTween.To(() => value, x => { value = x; text.text = prefix + x; }, to, time).SetUpdate(true).OnComplete(() =>
+            DOTween.To(() => value, x => { value = x; text.text = prefix + x; }, to, time).OnComplete(() =>
             {
                 if (onComplete != null)
                 {
