@@ -42,6 +42,23 @@ public static class GameSetting
     public static int[] rewardIAPNormal = new int[8], rewardIAPBundles1 = new int[8], rewardIAPBundles2 = new int[8], rewardIAPBundles3 = new int[8], rewardIAPBundles4 = new int[8];
     public static int[] rewardIAPVip1 = new int[8], rewardIAPVip2 = new int[8], rewardIAPVip3 = new int[8];
     public static int[] rewardLuckyBox = new int[10], percentRewardLuckyBox = new int[9];
+    /// <summary>The level's state; playing is spelled isPlaying, Playing and Play by the kitchens.</summary>
+    public enum GameState
+    {
+        isPlaying = 0,
+        Playing = 0,
+        Play = 0,
+        isPause,
+        isGameover
+    }
+    public static GameState _gameState;
+    public static int Current_Coins, PercentTotalCoin;
+
+    /// <summary>Goals that forbid throwing food away (the level screen's trash icon): 5, 7, 12, 14, 16, 17, 19 and 20.</summary>
+    public static bool LevelNoTrash()
+    {
+        return isFinish == 5 || isFinish == 7 || isFinish == 12 || isFinish == 14 || isFinish == 16 || isFinish == 17 || isFinish == 19 || isFinish == 20;
+    }
 
     public static void LogEvent(string eventName, float value)
     {

@@ -1,4 +1,5 @@
 using System;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -41,6 +42,19 @@ namespace GameSupport
             entry.eventID = EventTriggerType.PointerClick;
             entry.callback.AddListener(data => action());
             trigger.triggers.Add(entry);
+        }
+
+        /// <summary>Counts the label from one number to another over the time, then calls back.</summary>
+        public static void OnPlayCountEffect(int from, int to, float time, Text text, string prefix, Action onComplete = null)
+        {
+            int value = from;
+            DOTween.To(() => value, x => { value = x; text.text = prefix + x; }, to, time).OnComplete(() =>
+            {
+                if (onComplete != null)
+                {
+                    onComplete();
+                }
+            });
         }
     }
 }

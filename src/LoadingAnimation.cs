@@ -1,7 +1,8 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-/// <summary>The loading screen's bar: it follows the scene load that is handed to it.</summary>
+/// <summary>The loading screen shown over a scene load: its bar follows the load that is handed to it.</summary>
 public class LoadingAnimation : MonoBehaviour
 {
     public AsyncOperation async;
@@ -13,5 +14,10 @@ public class LoadingAnimation : MonoBehaviour
         {
             process.fillAmount = async.progress;
         }
+    }
+
+    public void LoadNextScene(int sceneID)
+    {
+        async = SceneManager.LoadSceneAsync(sceneID);
     }
 }

@@ -1,9 +1,11 @@
 using UnityEngine;
 
-/// <summary>The no-burn (teflon pan) boost of the level screen: a tap chooses it for the level when one is owned.</summary>
+/// <summary>The no-burn (teflon pan) boost's button: a tap chooses it for the level when one is owned.</summary>
 public class NotFireBoost : MonoBehaviour
 {
     public static NotFireBoost instance;
+    /// <summary>Set when the boost is used from the pause menu.</summary>
+    public static bool isUsedFromPause;
     public GameObject iconUsed;
 
     private void OnEnable()

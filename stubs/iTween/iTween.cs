@@ -1,5 +1,5 @@
 // Stand-in for iTween: MoveTo/MoveBy/ScaleTo/ScaleFrom/RotateTo/ShakeRotation read their arguments from a
-// Hash (position, x, y, z, scale, time, delay, islocal, oncomplete, oncompletetarget) and run on the engine's
+// Hash (position, x, y, z, scale, time, delay, islocal, oncomplete, oncompletetarget, oncompleteparams) and run on the engine's
 // shared tween runner (linear eases); oncomplete is sent by name to oncompletetarget.
 using System;
 using System.Collections;
@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class iTween
 {
-    public enum EaseType { linear, easeOutQuart, easeInCubic, easeOutElastic }
+    public enum EaseType { linear, easeInQuad, easeOutQuad, easeInCubic, easeOutQuart, easeOutElastic }
 
     public static Hashtable Hash(params object[] args)
     {
@@ -27,7 +27,7 @@ public class iTween
         if (h["oncomplete"] is string method)
         {
             var target = h["oncompletetarget"] as GameObject ?? go;
-            t.onComplete = () => target.SendMessage(method);
+            t.onComplete = () => { if (target) target.SendMessage(method, h["oncompleteparams"]); };
         }
         t.Play();
     }
