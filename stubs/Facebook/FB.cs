@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): Init succeeds at once, nobody is logged in, and there is
-// no deferred app link.
+// no deferred app link. Logged purchases are kept in memory, nothing is sent.
 using System;
 using System.Collections.Generic;
 
@@ -34,12 +34,15 @@ namespace Facebook.Unity
             onInitComplete?.Invoke();
         }
         public static void ActivateApp() { }
+        public static readonly List<string> LoggedPurchases = new List<string>();
+        public static void LogPurchase(float logPurchase, string currency = null, Dictionary<string, object> parameters = null)
+            => LoggedPurchases.Add(logPurchase + " " + currency);
 
         public static class Mobile
         {
             public static ShareDialogMode ShareDialogMode { get; set; }
             public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback) => callback?.Invoke(new AppLinkResult());
         }
-        internal static void Reset() => IsInitialized = false;
+        internal static void Reset() { IsInitialized = false; LoggedPurchases.Clear(); }
     }
 }
