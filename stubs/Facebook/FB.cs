@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): Init succeeds at once, nobody is logged in, and there is
-// no deferred app link.
+// no deferred app link. Logged purchases are kept in memory, nothing is sent.
 using System;
 using System.Collections.Generic;
 
@@ -45,12 +45,15 @@ namespace Facebook.Unity
         public static void ActivateApp() { }
         /// <summary>Nobody is logged in, so every Graph call fails.</summary>
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null) => callback?.Invoke(new GraphResult());
+        public static readonly List<string> LoggedPurchases = new List<string>();
+        public static void LogPurchase(float logPurchase, string currency = null, Dictionary<string, object> parameters = null)
+            => LoggedPurchases.Add(logPurchase + " " + currency);
 
         public static class Mobile
         {
             public static ShareDialogMode ShareDialogMode { get; set; }
             public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback) => callback?.Invoke(new AppLinkResult());
         }
-        internal static void Reset() => IsInitialized = false;
+        internal static void Reset() { IsInitialized = false; LoggedPurchases.Clear(); }
     }
 }
