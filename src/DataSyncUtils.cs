@@ -20,6 +20,12 @@ public static class DataSyncUtils
         changedKeys.Add(key);
     }
 
+    public static void SetFloat(string key, float value)
+    {
+        PlayerPrefs.SetFloat(key, value);
+        changedKeys.Add(key);
+    }
+
     public static void DeleteKey(string key)
     {
         PlayerPrefs.DeleteKey(key);

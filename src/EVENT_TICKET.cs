@@ -2,5 +2,6 @@
 public enum EVENT_TICKET
 {
     UNLOCK_ENDLESS,
-    BUY_1TICKET
+    BUY_1TICKET,
+    BUY_BUNDLE_PACKS
 }

@@ -76,6 +76,11 @@ public static class GameConstan
         DataSyncUtils.SetInt("LevelUnlock", level);
     }
 
+    public static void OnSetAlpha(UnityEngine.UI.Image image, float alpha)
+    {
+        GameSupport.GameSupportUI.OnSetAlphaImage(image, alpha);
+    }
+
     /// <summary>Seconds as "mm:ss".</summary>
     public static string convertTime(float seconds)
     {

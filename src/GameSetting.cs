@@ -52,7 +52,11 @@ public static class GameSetting
         isGameover
     }
     public static GameState _gameState;
-    public static int Current_Coins, PercentTotalCoin;
+    public static int Current_Coins, PercentTotalCoin, Current_Cus;
+    public static bool _isShowAdsOrSpOnMap, _isIap;
+    /// <summary>The store's prices, as the billing service reports them.</summary>
+    public static string IAP_Currency, priceStaterPack, priceOfferStaterPack;
+    public static System.Collections.Generic.List<string> localPriceArray = new System.Collections.Generic.List<string>();
 
     /// <summary>Goals that forbid throwing food away (the level screen's trash icon): 5, 7, 12, 14, 16, 17, 19 and 20.</summary>
     public static bool LevelNoTrash()
@@ -108,6 +112,12 @@ public static class GameSetting
     public static void ShowConfirmIAP(bool isShowStore = false)
     {
         ShowPopup(isShowStore ? "Prefab/gamePlay/IAPScreen" : "Prefab/gamePlay/ConfirmIAP");
+    }
+
+    /// <summary>The starter-pack offer.</summary>
+    public static void ShowSPScale()
+    {
+        ShowPopup("Prefab/Tutorial/PackIAP");
     }
 
     public static void showNoInternetPopup()

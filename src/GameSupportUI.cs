@@ -15,6 +15,8 @@ namespace GameSupport
         public static Vector3 endScale = Vector3.zero;
         public static float timeStart = 0.3f, timeStart2 = 0.1f, timeClose = 0.2f;
         public static float fadeAmount = 0.8f, timeFade = 0.3f;
+        /// <summary>Set while a purchase's reward effect plays.</summary>
+        public static bool playingEffectIAP;
 
         public static void OnLoadNextScene(int scene)
         {

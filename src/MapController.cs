@@ -10,6 +10,7 @@ public class MapController : MonoBehaviour
     public static MapController instance;
     public static bool isClickIconUpgrade;
     public GameObject btnRate;
+    public AudioSource audioMap;
     public GameObject spinWheelPopup;
     public bool isCountTime = true;
     public bool isShowingHandAnimation;

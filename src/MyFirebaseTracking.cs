@@ -13,6 +13,11 @@ public static class MyFirebaseTracking
     public static void Level_NotStart() { Log("Level_NotStart", "level", GameSetting.Num_Levels); }
     public static void Level_NotStartEndless() { Log("Level_NotStartEndless", "restaurant", SupportEndless.Id_Restaurant_Click); }
 
+    public static void LevelLose() { Log("Level_Lose", "level", GameSetting.Num_Levels); }
+    public static void LevelLoseA() { Log("Level_LoseA", "level", GameSetting.Num_Levels); }
+    public static void LevelLoseB() { Log("Level_LoseB", "level", GameSetting.Num_Levels); }
+    public static void LevelLoseC() { Log("Level_LoseC", "level", GameSetting.Num_Levels); }
+
     public static void WhiskChange(EVENT_NAME eventName, string detail = null, string detail2 = null, int number = 0, int reward = 0, int addWhisk = 0)
     {
         Log("Whisk_" + eventName, "amount", number + reward + addWhisk);

@@ -4,6 +4,7 @@ using UnityEngine;
 public class TopBar : MonoBehaviour
 {
     public static TopBar instance;
+    public UnityEngine.UI.Text txtCoins;
 
     void Awake()
     {

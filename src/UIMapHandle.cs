@@ -11,6 +11,12 @@ public class UIMapHandle : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>The pantry pack is bought: the pantry starts again from empty.</summary>
+    public void OnResetPantryPack()
+    {
+        GameSupport.GameData.totalCoinPantry = 0;
+    }
+
     public void OnShowStarterPack()
     {
         starterPack.SetActive(true);

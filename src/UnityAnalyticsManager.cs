@@ -36,4 +36,13 @@ public static class UnityAnalyticsManager
     public static void tutorial_21() { Send("tutorial_21"); }
     public static void tutorial_23() { Send("tutorial_23"); }
     public static void tutorial_complete() { Send("tutorial_complete"); }
+    public static void Whisk_purchase(int gems) { Send("Whisk_purchase", gems); }
+    public static void Whisk_spending(int gems) { Send("Whisk_spending", gems); }
+    public static void Coin_purchase(int coins, string source) { Send("Coin_purchase", coins, source); }
+    public static void Bundle_purchase(int bundle) { Send("Bundle_purchase", bundle); }
+    public static void Subscription_purchase(SubscriptionType type) { Send("Subscription_purchase", type); }
+    public static void Subscription_free_trial(SubscriptionType type) { Send("Subscription_free_trial", type); }
+    public static void Subscription_canceled(SubscriptionType type, int remainDay, bool canceled) { Send("Subscription_canceled", type, remainDay, canceled); }
+    public static void Transactions(string productId, float price, string currency, string transactionId) { Send("Transactions", productId, price, currency, transactionId); }
+    public static void Lose_level(int level, int stars) { Send("Lose_level", level, stars); }
 }

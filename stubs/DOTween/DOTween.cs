@@ -91,6 +91,8 @@ namespace DG.Tweening
         public static Tweener DOLocalMove(this Transform t, Vector3 end, float d, bool snapping = false) => V3(t, () => t.localPosition, v => t.localPosition = v, end, d);
         public static Tweener DOLocalMoveX(this Transform t, float end, float d, bool snapping = false) =>
             V3(t, () => t.localPosition, v => t.localPosition = v, new Vector3(end, t.localPosition.y, t.localPosition.z), d);
+        public static Tweener DOLocalMoveY(this Transform t, float end, float d, bool snapping = false) =>
+            V3(t, () => t.localPosition, v => t.localPosition = v, new Vector3(t.localPosition.x, end, t.localPosition.z), d);
         public static Tweener DOAnchorPos(this RectTransform t, Vector2 end, float d, bool snapping = false) =>
             V3(t, () => t.anchoredPosition, v => t.anchoredPosition = v, end, d);
         /// <summary>Moves through the waypoints in turn, each leg taking an equal share of the time.</summary>

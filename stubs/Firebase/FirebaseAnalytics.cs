@@ -6,6 +6,7 @@ namespace Firebase.Analytics
     public static class FirebaseAnalytics
     {
         public static readonly List<string> Logged = new List<string>();
+        public static void SetUserProperty(string name, string value) => Logged.Add("property " + name + "=" + value);
         public static void LogEvent(string name, string parameterName, double parameterValue) => Logged.Add(name + ":" + parameterName + "=" + parameterValue);
     }
 }

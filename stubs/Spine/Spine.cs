@@ -35,6 +35,8 @@ namespace Spine.Unity
         public float timeScale = 1;
         [System.NonSerialized] public Spine.AnimationState state = new Spine.AnimationState();
         public string AnimationName => state.GetCurrent(0)?.Animation.Name;
+        /// <summary>Advances the animation by hand (as while the game is paused).</summary>
+        public void Update(float deltaTime) { }
     }
 
     public class SkeletonGraphic : UnityEngine.UI.Graphic

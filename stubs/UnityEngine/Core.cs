@@ -43,7 +43,13 @@ namespace UnityEngine
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum RuntimePlatform { Android = 11, IPhonePlayer = 8, WindowsEditor = 7 }
+    public enum RuntimePlatform { OSXPlayer = 1, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, tvOS = 31 }
+    public enum ApplicationSandboxType { Unknown, NotSandboxed, Sandboxed, SandboxBroken }
+    /// <summary>JSON of a serializable class, handed on to Newtonsoft.Json.</summary>
+    public static class JsonUtility
+    {
+        public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json);
+    }
     public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23, Portuguese = 28, Russian = 30, Spanish = 34, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
 
     public static class Application
@@ -63,6 +69,7 @@ namespace UnityEngine
         /// <summary>The device's language (the host may set it, as a device would).</summary>
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static bool isPlaying => true;
+        public static ApplicationSandboxType sandboxType => ApplicationSandboxType.NotSandboxed;
         public static string identifier { get; set; } = "com.example.game";
         /// <summary>The device's connection (the host may set it, as a device would).</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -162,6 +169,7 @@ namespace UnityEngine
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
+        public void UnPause() { isPlaying = clip != null; }
         public void PlayOneShot(AudioClip c, float v = 1) { }
     }
 

@@ -107,12 +107,12 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static object Call(Component c, string name, object arg = null)
         {
-            var key = (c.GetType(), name);
+            var key = (c.GetType(), name + (arg == null ? "" : "/1"));
             if (!methods.TryGetValue(key, out var m))
             {
                 for (var t = c.GetType(); t != null && m == null; t = t.BaseType)
                     m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(x => x.Name == name && x.GetParameters().Length <= 1).OrderBy(x => x.GetParameters().Length == (arg == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
+                        .Where(x => x.Name == name && x.GetParameters().Length <= (arg == null ? 0 : 1)).OrderByDescending(x => x.GetParameters().Length).FirstOrDefault();
                 methods[key] = m;
             }
             if (m == null) return null;

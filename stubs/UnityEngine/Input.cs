@@ -20,6 +20,7 @@ namespace UnityEngine
         static readonly Camera main0 = new Camera();
         public static Camera main => main0;
         public Vector3 ScreenToWorldPoint(Vector3 p) => p;
+        public float orthographicSize = 5;
     }
 
     public class Renderer : Component { public int sortingOrder; }
