@@ -172,7 +172,7 @@ public class LoadData : MonoBehaviour
 										{
 											TutorialMap.instance.SetStep(22);
 											Transform transform = GridMapControl.instance.dragLevel[10].transform;
-											float num = transform.localPosition.x + transform.parent.localPosition.x + transform.parent.localPosition.x;
+											float num = transform.localPosition.x + transform.parent.localPosition.x + transform.parent.parent.localPosition.x;
 											this.grid.transform.localPosition = new Vector3(-num, 384f, 0f);
 											Transform transform2 = TutorialMap.instance.Tutorial[22].transform.Find("hand");
 											// The hand is reparented under the unlock icon and
@@ -836,7 +836,7 @@ public class LoadData : MonoBehaviour
 			SpinWheel.percent_kFreeSpin = result;
 			break;
 		case "Get1Gem":
-			SpinWheel.percent_kFreeSpin = result;
+			SpinWheel.percent_kGet1Gem = result;
 			break;
 		}
 		return this.gtri;
@@ -1669,7 +1669,7 @@ public class LoadData : MonoBehaviour
 			for (int i = 0; i < this.listDailyGoalAlert.Count; i++)
 			{
 				// Every queued alert is marked as shown before the list is cleared.
-				DataSyncUtils.SetInt("AchievementAlert" + this.listDailyGoalAlert[i].dailyType, 1);
+				DataSyncUtils.SetInt("DailyGoalAlert" + this.listDailyGoalAlert[i].dailyType, 1);
 			}
 			this.listDailyGoalAlert.Clear();
 		}

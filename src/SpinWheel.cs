@@ -7,7 +7,7 @@ using UnityEngine;
 public class SpinWheel : MonoBehaviour
 {
     public static bool isFreeSpin;
-    public static int percent_kCoins, percent_kGems, percent_kTryAgain, percent_kTeflon, percent_kEco, percent_kInstant, percent_kHeart, percent_kFreeSpin;
+    public static int percent_kCoins, percent_kGems, percent_kTryAgain, percent_kTeflon, percent_kEco, percent_kInstant, percent_kHeart, percent_kFreeSpin, percent_kGet1Gem;
     public bool hasStopped;
     public bool isSpinning;
 

@@ -16,6 +16,7 @@ public class TutorialBonus : MonoBehaviour {
     void Start ()
     {
         intance = this;
+        lvBonus = dragSelect.gameObject;
         scrollRectMap = GameObject.Find("Canvas/Map");
         LoadData.fromUgrade = false;
     }

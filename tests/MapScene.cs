@@ -28,6 +28,18 @@ public static class MapScene
         return list;
     }
 
+    /// <summary>The map's top bar, with its five heart slots.</summary>
+    public static TopBarMap TopBar()
+    {
+        var bar = Add<TopBarMap>(GameObject.Find("Canvas").transform, false);
+        bar.txtTimeHeart.transform.SetParent(new GameObject("timer").transform);
+        var hearts = new Image[5];
+        for (int i = 0; i < 5; i++) hearts[i] = new GameObject("heart" + i).AddComponent<Image>();
+        SceneBuilder.Set(bar, "Heart", hearts);
+        bar.gameObject.SetActive(true);
+        return bar;
+    }
+
     public static LoadData Build()
     {
         SceneBuilder.BuildLoadingScene().enabled = false;
@@ -53,8 +65,9 @@ public static class MapScene
         var data = SceneBuilder.Wire(root.AddComponent<LoadData>());
         data._dailyBonus = Add<DailyBonus>(root.transform, false);
         data._dailyBonus.days = Children(data._dailyBonus.transform, 7);
-        data.uiAchievementAlert.gameObject.SetActive(false);
-        data.uiDailyTaskAlert.gameObject.SetActive(false);
+        data.uiAchievementAlert = Add<UIAchievementAlert>(root.transform, false);
+        data.uiDailyTaskAlert = Add<UIDailyTaskAlert>(root.transform, false);
+        data.unlock1 = Add<UnlockLevel>(root.transform);
         var tutorial = Add<TutorialMap>(root.transform, false);
         tutorial.Tutorial = Children(tutorial.transform, 45);
         data.prefabTutorialMap = tutorial.gameObject;

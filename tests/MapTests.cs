@@ -1,6 +1,9 @@
 using System;
+using System.IO;
+using System.Linq;
 using GameSupport;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MapTests : GameTest
@@ -11,7 +14,18 @@ public class MapTests : GameTest
         PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
         PlayerPrefs.SetInt("Levels", 3);
         GameSetting.idRestaurant = 1;
+        GameSetting.Num_Levels = 1;
         LoadData.fromUgrade = false;
+        LoadData.levelScroll = 0;
+        GameData.gameState = GameState.START;
+    }
+
+    static LevelScreen OpenLevel(int level)
+    {
+        var icon = MapScene.Add<DragSelectLevel>(GameObject.Find("Canvas").transform);
+        icon.level = level;
+        icon.AutoClickLevel();
+        return CanvasPopupMap.intance.levelScreen.GetComponent<LevelScreen>();
     }
 
     [Fact]
@@ -23,18 +37,349 @@ public class MapTests : GameTest
         Assert.True(data._dailyBonus.gameObject.activeSelf);
         Assert.False(CanvasPopupMap.intance.levelScreen.activeSelf);
 
-        Engine.Reset();
-        InstallDatabases();
-        PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
-        PlayerPrefs.SetInt("Levels", 3);
+        data._dailyBonus.ClickClaim();
+        Assert.False(data._dailyBonus.gameObject.activeSelf);
+        Assert.Equal(100, GameConstan.GetCoin());
+
         LoadData.fromUgrade = true;
         LoadData.levelScroll = 2;
         GameSetting.Num_Levels = 2;
-        MapScene.Build();
-        Engine.Run(1.5f);
+        data.CheckTutorial();
         Assert.True(CanvasPopupMap.intance.levelScreen.activeSelf);
-        Assert.Equal(2, GameSetting.Num_Levels);
         Assert.Equal(13, GameSetting.isFinish);
         Assert.Equal(90, GameSetting.TIME_LEVEL);
     }
+
+    [Fact]
+    public void MapTutorialStepsComeBeforeTheSpinWheel()
+    {
+        PlayerPrefs.SetInt("Levels", 14);
+        MapScene.Build();
+        Engine.Run(1.5f);
+        Assert.Equal(4, TutorialMap.currentStep);
+        Assert.True(TutorialMap.isTutorialMap);
+        Assert.True(TutorialMap.instance.Tutorial[4].activeSelf);
+    }
+
+    [Fact]
+    public void OldSavesAreMovedDownOneRestaurantAndToldSo()
+    {
+        PlayerPrefs.DeleteKey("rewardChangeRestaurant");
+        PlayerPrefs.SetInt("LevelUnlock", 100);
+        PlayerPrefs.SetInt("Levels", 85);
+        PlayerPrefs.SetInt("LevelUp75", 3);
+        MapScene.Build();
+        Engine.Step();
+
+        Assert.Equal(1, PlayerPrefs.GetInt("rewardChangeRestaurant"));
+        Assert.Equal(55, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal(3, PlayerPrefs.GetInt("LevelUp45"));
+        Assert.False(PlayerPrefs.HasKey("LevelUp75"));
+        Assert.Equal(70, GameConstan.GetLevelUnlock());
+        Assert.True(CanvasPopupMap.intance.popupChangeRestaurant.activeSelf);
+        Assert.Equal("55", CloudSave.Saved["Levels"]);
+    }
+
+    [Fact]
+    public void PromoOfThisDeviceOpensItsPopupOnceAndClaimGrantsIt()
+    {
+        SystemInfo.deviceUniqueIdentifier = "promo-device";
+        var prefab = new GameObject("PopPromote");
+        prefab.SetActive(false);
+        prefab.AddComponent<RewardPromote>();
+        Resources.registered["Prefab/Map/PopPromote"] = prefab;
+        var data = MapScene.Build();
+        Engine.Run(1.5f);
+
+        Assert.True(data.havePromote);
+        var popup = UnityEngine.Object.FindObjectOfType<RewardPromote>();
+        Assert.Equal("PROMO1", popup.keySave);
+        Assert.Equal(3, popup.modelReward.boostPan);
+        Assert.False(CanvasPopupMap.intance.levelScreen.activeSelf);
+
+        popup.ClickClaim();
+        UnityEngine.Object.FindObjectOfType<UIEffectHandle>().OnClickOpen();
+        Engine.Step();
+        Assert.Equal(500, GameConstan.GetCoin());
+        Assert.Equal(20, GameConstan.GetGem());
+        Assert.Equal("PROMO1", PlayerPrefs.GetString("PRC_UQID"));
+        SystemInfo.deviceUniqueIdentifier = "device";
+    }
+
+    [Fact]
+    public void DailyBonusCountsConsecutiveDaysAndRestartsAfterAGap()
+    {
+        var data = MapScene.Build();
+        PlayerPrefs.SetString("TimeLogin", DateTime.Now.AddDays(-1).ToString());
+        PlayerPrefs.SetInt("DailyBonus", 1);
+        data.ShowDailyBonus();
+        Assert.Equal(2, data._dailyBonus.CurDay);
+        data._dailyBonus.ClickClaim();
+        Assert.Equal(2, PlayerPrefs.GetInt("DailyBonus"));
+
+        PlayerPrefs.SetString("TimeLogin", DateTime.Now.AddDays(-3).ToString());
+        data.ShowDailyBonus();
+        Assert.Equal(1, data._dailyBonus.CurDay);
+        Assert.Equal(0, PlayerPrefs.GetInt("DailyBonus"));
+    }
+
+    [Fact]
+    public void DailyGoalAndAchievementAlertsShowOnceAndClearing()
+    {
+        var data = MapScene.Build();
+        Engine.Run(1.5f);
+        var goal = MapScene.Add<DailyItem>(data.transform);
+        goal.dailyType = 4;
+        data.listDailyGoalAlert.Add(goal);
+        data.OnCheckShowDailyGoal();
+        Assert.True(data.uiDailyTaskAlert.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("DailyGoalAlert4"));
+        Assert.Empty(data.listDailyGoalAlert);
+
+        var achievement = MapScene.Add<AchievementItem>(data.transform);
+        achievement.archivnetType = 2;
+        achievement.levelComplete = 10;
+        data.listAchievementAlert.Add(achievement);
+        data.OnCheckShowAchievement();
+        Assert.True(data.uiAchievementAlert.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("AchievementAlert210"));
+
+        var other = MapScene.Add<DailyItem>(data.transform);
+        other.dailyType = 5;
+        data.listDailyGoalAlert.Add(other);
+        data.onClearDailyGoalAlert();
+        Assert.Equal(1, PlayerPrefs.GetInt("DailyGoalAlert5"));
+        Assert.False(PlayerPrefs.HasKey("AchievementAlert5"));
+    }
+
+    [Fact]
+    public void LevelDataOfEachRestaurantIsReadIntoTheGameAndItsMenu()
+    {
+        MapScene.Build();
+        var expected = new (int level, Func<int> orders)[]
+        {
+            (1, () => IndexFood.listOrderFood.Count), (16, () => IndexFood8.listOrderFood.Count), (41, () => IndexFood2.listOrderFood.Count),
+            (71, () => IndexFood3.listOrderFood.Count), (101, () => IndexFood7.listOrderFood.Count), (131, () => IndexFood4.listOrderFood.Count),
+            (161, () => IndexFood6.listOrderFood.Count), (191, () => IndexFood1.listOrderFood.Count), (221, () => IndexFood9.listOrderFood.Count),
+        };
+        foreach (var (level, orders) in expected)
+        {
+            OpenLevel(level);
+            Assert.Equal(level, GameSetting.Num_Levels);
+            Assert.Equal(level == 1 ? 5 : 6, GameSetting.CUS_NUM);
+            Assert.Equal(level == 1 ? 5 : 5, orders());
+        }
+        Assert.Equal(3, IndexFood4.maxSushi);
+        Assert.Equal(new[] { 3, 2, 0, 0 }, IndexFood9.ArrayMaxWaffle);
+    }
+
+    [Theory]
+    [InlineData(1, 3, 4)]
+    [InlineData(45, 7, 8)]
+    [InlineData(230, 19, 20)]
+    public void LevelScreenPlaysUpgradesOrDecoratesTheLevelsRestaurant(int level, int playScene, int upgradeScene)
+    {
+        MapScene.Build();
+        Engine.Run(1.5f);
+        GameSetting.Num_Levels = level;
+        var screen = CanvasPopupMap.intance.levelScreen.GetComponent<LevelScreen>();
+        CanvasPopupMap.intance.levelScreen.SetActive(true);
+        screen.Play();
+        Engine.Step();
+        Assert.Equal(playScene, Scene);
+
+        Engine.Reset();
+        InstallDatabases();
+        PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
+        MapScene.Build();
+        GameSetting.Num_Levels = level;
+        screen = CanvasPopupMap.intance.levelScreen.GetComponent<LevelScreen>();
+        screen.UpgradeScene();
+        Engine.Step();
+        Assert.Equal(upgradeScene, Scene);
+        Assert.True(LoadData.fromUgrade);
+        Assert.Equal(level, LoadData.levelScroll);
+    }
+
+    [Fact]
+    public void LevelScreenShowsTheGoalLocksAndHintAndDecorateOrCloseLeaveIt()
+    {
+        PlayerPrefs.SetInt("Levels", 7);
+        PlayerPrefs.SetInt("TutorialLevel19", 1);
+        MapScene.Build();
+        Engine.Run(1.5f);
+        var screen = OpenLevel(2);
+        Engine.Run(0.5f);
+        Assert.Equal("90s", Get<Text>(screen, "txtTarget").text);
+        Assert.True(Get<Image>(screen, "imgLock1").gameObject.activeSelf);
+        Assert.Equal(BOOST_RECOMENT.TIME, GameSetting._boost_recoment);
+        Assert.True(Get<GameObject>(screen, "btnDecorate").activeSelf);
+
+        screen.Closed();
+        Engine.Run(0.5f);
+        Assert.False(screen.gameObject.activeSelf);
+
+        screen.LoadDecorateScene();
+        Engine.Step();
+        Assert.True(GameSetting.isDecorate);
+        Assert.Equal(3, Scene);
+        GameSetting.isDecorate = false;
+    }
+
+    [Fact]
+    public void TopBarShowsTheSavedBalancesAndHeartsAndTheUnlimitedLivesCountdown()
+    {
+        PlayerPrefs.SetInt("PlayerCoins", 1200);
+        PlayerPrefs.SetInt("PlayerGems1", 30);
+        PlayerPrefs.SetInt("PlayerHeart", 3);
+        PlayerPrefs.SetString("TIME_INFINITE_HEART", DateTime.Now.AddHours(30).ToString());
+        MapScene.Build();
+        var bar = MapScene.TopBar();
+        Engine.Run(1f);
+
+        Assert.Equal("1200", bar.txtCoins.text);
+        Assert.Equal("30", bar.txtGems.text);
+        Assert.Equal(3, GameConstan.maxHeart);
+        Assert.True(TimerHeart.isInfiniteHeart);
+        Assert.True(DateTime.Parse(PlayerPrefs.GetString("TIME_INFINITE_HEART")) <= DateTime.Now.AddHours(24));
+
+        GameConstan.AddCoin(300, true);
+        bar.updateCoinGem();
+        Engine.Run(1.2f);
+        Assert.Equal("1500", bar.txtCoins.text);
+
+        bar.saveTimeAdsOnMap(10);
+        Assert.InRange(DateTime.FromOADate(TopBarMap.GetDouble("reactivatestartVideoEarn1Gem")), DateTime.Now.AddMinutes(9), DateTime.Now.AddMinutes(11));
+        Assert.Equal(1, PlayerPrefs.GetInt("show ads VideoEarn1Gem"));
+    }
+
+    [Fact]
+    public void UnlockingARestaurantSpendsStarsRaisesTheCapAndReloadsTheMap()
+    {
+        PlayerPrefs.SetInt("Levels", 16);
+        PlayerPrefs.SetInt("PlayerStars", 20);
+        MapScene.Build();
+        Engine.Step();
+        GameSetting.idRestaurant = 2;
+        var unlock = MapScene.Add<UnlockRestaurant>(GameObject.Find("Canvas").transform);
+        unlock.ClickButton();
+        Engine.Run(0.5f);
+        Assert.Equal(3, GameConstan.GetStar());
+        Assert.Equal(40, GameConstan.GetLevelUnlock());
+        Assert.Equal(2, Scene);
+
+        Engine.Reset();
+        InstallDatabases();
+        GameSetting.idRestaurant = 1;
+        PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
+        PlayerPrefs.SetInt("Levels", 16);
+        PlayerPrefs.SetInt("PlayerStars", 10);
+        MapScene.Build();
+        Engine.Step();
+        GameSetting.idRestaurant = 2;
+        unlock = MapScene.Add<UnlockRestaurant>(GameObject.Find("Canvas").transform);
+        unlock.ClickButton();
+        Engine.Run(0.5f);
+        Assert.Equal(10, GameConstan.GetStar());
+        Assert.Equal(15, GameConstan.GetLevelUnlock());
+        Assert.Equal(0, Scene);
+        GameSetting.idRestaurant = 1;
+    }
+
+    [Fact]
+    public void UnlockCardCountsStarsAndItsTutorialIsSavedAsSeen()
+    {
+        PlayerPrefs.SetInt("Levels", 16);
+        PlayerPrefs.SetInt("PlayerStars", 18);
+        var data = MapScene.Build();
+        data.unlock1.numStardUnlock = 17;
+        data.unlock1.restaurantId.idRestaurant = 2;
+        data.unlock1.UpdateText();
+        Assert.Equal("18/17", data.unlock1.txtCard.text);
+        Assert.True(data.unlock1.animationFlight.activeSelf);
+
+        PlayerPrefs.SetInt("LevelUnlock", 5);
+        var tutorial = MapScene.Add<TutorialUnlockLevel>(data.transform);
+        tutorial.ClickButton();
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialCard"));
+        Assert.False(tutorial.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MapTutorialRewardsTheRateTheLostLevelAndOpensEndless()
+    {
+        MapScene.Build();
+        MapScene.TopBar();
+        Engine.Step();
+        var tutorial = TutorialMap.instance;
+
+        tutorial.ShowGiftBoxRate();
+        Engine.Run(0.5f);
+        UnityEngine.Object.FindObjectOfType<UIEffectHandle>().OnClickOpen();
+        Engine.Step();
+        Assert.Equal(20, GameConstan.GetGem());
+        Assert.Equal(3, PlayerPrefs.GetInt("NumberNotFire"));
+        Assert.Equal(5, TutorialMap.currentStep);
+        Assert.Contains("RATE_REWARD 20", PlayerPrefs.GetString("CHANGE_LOG"));
+
+        tutorial.FinishTutorialLost();
+        Assert.Equal(500, GameConstan.GetCoin());
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialLost"));
+
+        EndlessMapControl.instance.popupGoalEndless.gameObject.SetActive(true);
+        tutorial.ClickPlayEndless();
+        Assert.Equal(3, SupportEndless.GetTicketEndless());
+        Assert.True(SupportEndless.CheckUnlockEndless(0));
+        Assert.Equal(1, PlayerPrefs.GetInt("KEY_OPEN_ENDLESS"));
+    }
+
+    [Fact]
+    public void SpinWheelShowsTheSliceItStopsOnAndAFreeSpinSavesTheNextFreeTime()
+    {
+        MapScene.Build();
+        var result = MapScene.Add<SpinResult>(GameObject.Find("Canvas").transform, false);
+        result.gameObject.AddComponent<AudioSource>();
+        result.spinWheel = MapScene.Add<SpinWheel>(result.transform);
+        var slices = new[] { "Coins", "Gems" }.Select(n => { var g = new GameObject(n); g.SetActive(false); g.AddComponent<DG.Tweening.DOTweenAnimation>(); return g; }).ToList();
+        result.rewardsArray = slices;
+        MapScene.Add<AdsController>(GameObject.Find("Canvas").transform);
+        result.gameObject.SetActive(true);
+        Engine.Step();
+        SpinWheel.isFreeSpin = true;
+        result.spinWheel.Spin();
+        Engine.Run(3.1f);
+        var slice = new GameObject("Gems") { tag = "slide" };
+        typeof(SpinResult).GetMethod("OnCollisionStay2D", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(result, new object[] { new Collision2D { gameObject = slice } });
+
+        Assert.Equal("Gems", WheelScene.spinResult);
+        Assert.True(slices[1].activeSelf);
+        Assert.False(slices[0].activeSelf);
+        Assert.False(SpinWheel.isFreeSpin);
+        Assert.InRange(DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelTime"))), DateTime.Now.AddHours(23), DateTime.Now.AddHours(25));
+        Assert.False(MapController.instance.OnCheckTimeOpen());
+    }
+
+    [Fact]
+    public void ParametersOfTheWheelAdsCombosAndPricesAreReadFromTheDatabase()
+    {
+        var data = MapScene.Build();
+        Assert.Equal(200, data.OnGetRewardItem("Coins"));
+        Assert.Equal(30, SpinWheel.percent_kCoins);
+        data.OnGetRewardItem("FreeSpin");
+        data.OnGetRewardItem("Get1Gem");
+        Assert.Equal(3, SpinWheel.percent_kFreeSpin);
+        Assert.Equal(2, SpinWheel.percent_kGet1Gem);
+        Assert.Equal(10, data.OnGetPriceSpin(9));
+        data.LoadTimesAds();
+        Assert.Equal(30, GameSetting.timeDelayWatchAds);
+        Assert.Equal(5, GameSetting.NumberWatchAds);
+        data.loadValueClickSoon();
+        Assert.Equal(3, GameConstan.num_click_comingSoon);
+        data.LoadFriceFromDB("Pack1");
+        Assert.Equal(1000, GameSetting.Price_Coin);
+        Assert.Equal(10, GameSetting.Price_Gem);
+    }
+
+    static T Get<T>(object target, string field) =>
+        (T)target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(target);
 }

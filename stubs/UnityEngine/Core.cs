@@ -80,7 +80,8 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier => "device-" + Environment.MachineName;
+        /// <summary>The device's id (the host may set it, as a device would).</summary>
+        public static string deviceUniqueIdentifier { get; set; } = "device-" + Environment.MachineName;
         public static string operatingSystem => "Android OS 13 / API-33";
     }
 
