@@ -4,9 +4,9 @@ using UnityEngine;
 /// <summary>The log of gem changes that goes with the cloud save: one line per change.</summary>
 public static class ChangeLogHelper
 {
-    public static void AddChangeLog(EVENT_NAME eventName, int value)
+    public static void AddChangeLog(EVENT_NAME eventName, int value, string item = "", string detail = "")
     {
         string log = PlayerPrefs.GetString("CHANGE_LOG");
-        DataSyncUtils.SetString("CHANGE_LOG", log + DateTime.Now.ToString("s") + " " + eventName + " " + value + "\n");
+        DataSyncUtils.SetString("CHANGE_LOG", log + DateTime.Now.ToString("s") + " " + eventName + " " + value + (item == "" ? "" : " " + item) + "\n");
     }
 }

@@ -7,4 +7,11 @@ public class DataManager : SingletonPersistent<DataManager>
     public ModelReward reward6LevelsQuestWeekend = new ModelReward();
     public ModelReward reward12LevelsQuestWeekend = new ModelReward();
     public ModelReward rewardBuyStarterPack = new ModelReward();
+    public static bool isLockBackKey;
+
+    /// <summary>Lets the device's back key act again.</summary>
+    public static void OnUnlockBackKey()
+    {
+        isLockBackKey = false;
+    }
 }

@@ -999,9 +999,7 @@ public class DragProductUpgrade1 : MonoBehaviour
                 txt2.text = (MexicanData.SodaMachineUp + 1).ToString();
                 ShowInfo(idProduct, MexicanData.SodaMachineUp, txt3);
                 ShowInfo(idProduct, MexicanData.SodaMachineUp + 1, txt4);
-                // For machines, txt2 holds the next level number rather than a stat, so setNew
-                // receives that number.
-                infoProduct.setNew = int.Parse(txt2.text);
+                infoProduct.setNew = int.Parse(txt4.text);
                 break;
             case Product_Type1.GuacamoleMachine:
                 infoProduct._typeName = _type1;
@@ -1009,7 +1007,7 @@ public class DragProductUpgrade1 : MonoBehaviour
                 txt2.text = (MexicanData.GuacamolMachineUp + 1).ToString();
                 ShowInfo(idProduct, MexicanData.GuacamolMachineUp, txt3);
                 ShowInfo(idProduct, MexicanData.GuacamolMachineUp + 1, txt4);
-                infoProduct.setNew = int.Parse(txt2.text);
+                infoProduct.setNew = int.Parse(txt4.text);
                 break;
             default:
                 break;

@@ -1007,13 +1007,11 @@ public class DragProductUpgrade8 : MonoBehaviour
                 break;
             case Product_Type8.CreamMachine:
                 infoProduct._typeName = _type8;
-                // setNew is parsed from txt2, the next level number (level 2 gives 3), not from
-                // txt4's stat value.
                 txt1.text = CakeShopData.CreamMachineUp.ToString();
                 txt2.text = (CakeShopData.CreamMachineUp + 1).ToString();
                 ShowInfo(idProduct, CakeShopData.CreamMachineUp, txt3);
                 ShowInfo(idProduct, CakeShopData.CreamMachineUp + 1, txt4);
-                infoProduct.setNew = int.Parse(txt2.text);
+                infoProduct.setNew = int.Parse(txt4.text);
                 break;
 
         }

@@ -823,13 +823,11 @@ public class DragProductUpgrade9 : MonoBehaviour {
                 break;
             case Product_Type9.BeerMachine:
                 infoProduct._typeName = _type9;
-                // BeerMachine takes setNew from txt2, which holds the next level number itself
-                // rather than a value read from the table.
                 txt1.text = CreamData.BeerMachineUp.ToString();
                 txt2.text = (CreamData.BeerMachineUp + 1).ToString();
                 ShowInfo(idProduct, CreamData.BeerMachineUp, txt3);
                 ShowInfo(idProduct, CreamData.BeerMachineUp + 1, txt4);
-                infoProduct.setNew = int.Parse(txt2.text);
+                infoProduct.setNew = int.Parse(txt4.text);
 
                 break;
             case Product_Type9.CreamCookie:

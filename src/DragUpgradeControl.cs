@@ -278,8 +278,8 @@ public class DragUpgradeControl : MonoBehaviour
     {
         try
         {
-            // Only iPhone uses persistentDataPath. Other platforms use dataPath.
-            if (Application.platform != RuntimePlatform.IPhonePlayer)
+            // Android uses persistentDataPath. Other platforms use dataPath.
+            if (Application.platform != RuntimePlatform.Android)
             {
                 path = Application.dataPath + "/" + GameConstan.dataName;
             }

@@ -2,5 +2,6 @@
 public enum EVENT_NAME
 {
     RATE_REWARD,
-    BUY_TICKET
+    BUY_TICKET,
+    UPGRADE
 }

@@ -34,6 +34,13 @@ public static class GameConstan
         Add("PlayerGems1", number, muc);
     }
 
+    /// <summary>Pays for an upgrade: takes the coins and the gems.</summary>
+    public static void BuyUpgrade(int coin, int gem, bool muc = false)
+    {
+        AddCoin(-coin, muc);
+        AddGem(-gem, muc);
+    }
+
     public static int GetCoin()
     {
         return PlayerPrefs.GetInt("PlayerCoins");

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -13,11 +14,19 @@ public static class GameSetting
     public static int Round_Pan_Num, Square_Pan_Num, Dish_Bugger_Num, Dish_Hotdog_Num;
     public static int MeatUp, BaconUp, BurgerUp, TomatoUp, CokeUp, LettuceUp, CheeseUp, SodaUp, TimeMeat, TimeSoda;
     public static int NumCard;
+    // The sushi kitchen's levels, and the deli kitchen's (levels start at 0 there: not bought yet).
+    public static int PanSushiUp, PanSoupUp, SoupUp, RiceUp, SeaweedUp, TunaUp, SalmonUp, AvocadoUp, WasabiUp, GingerUp, OnionUp, TeaUp, TeaMachineUp;
+    public static int Bun7Up, Donut7Up, Salad7Up, Meat7Up, Soda7Up, MachineSoda7Up, Cheese7Up, Tomato7Up, MachineSoup7Up, Soup7Up;
+    // Cook times of the sushi and deli kitchens.
+    public static int TimeRice, TimeSoup, TimeTea, TimeBun7, TimeDonut7, TimeSoda7, TimeSoup7;
+    /// <summary>The kitchens' sprites by name, for the upgrade tiles; empty, as no art is shipped.</summary>
+    public static Dictionary<string, Sprite> listMexican = new Dictionary<string, Sprite>(), listDonut = new Dictionary<string, Sprite>(),
+        listSubway = new Dictionary<string, Sprite>(), listCake = new Dictionary<string, Sprite>(), listCream = new Dictionary<string, Sprite>();
     public static bool isCompleteDownloadPlist;
     public static int hardLevel, PercentTimeBar, PlayerCoins, PlayerGems, Price_Coin, Price_Gem;
     public static int timeDelayWatchAds, NumberWatchAds, rewardCombo3, rewardCombo4, rewardCombo5;
     public static float timeCoutCombo;
-    public static bool isEndlessLv, isDecorate, deleteTutorialMap, endScaleGift, hasPromo, rateBoxShow, isShowVipPrivate, isShowSubcription;
+    public static bool isEndlessLv, isDecorate, CheckShowLv, inGamePlay, deleteTutorialMap, endScaleGift, hasPromo, rateBoxShow, isShowVipPrivate, isShowSubcription;
     public static bool ActiveMorazella, ActiveMushrooms, ActivePepperoni, ActivePeppers, ActiveSauce;
     public static bool useBoost2, useBoost3, _callBoostShop, HasOffer, isBoostHeart, isTester;
     public static int chooseBoost, gemSkipGame;
@@ -69,6 +78,13 @@ public static class GameSetting
     public static void ShopShow()
     {
         ShowPopup("Prefab/gamePlay/IAPScreen");
+    }
+
+    /// <summary>Not enough gems: opens the shop on its gems.</summary>
+    public static void gemPopupShow()
+    {
+        GameConstan.gemChoose = true;
+        ShopShow();
     }
 
     public static void OnShowBundleTab()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>The loading screen's bar: it follows the scene load that is handed to it.</summary>
@@ -6,6 +7,12 @@ public class LoadingAnimation : MonoBehaviour
 {
     public AsyncOperation async;
     public Image process;
+
+    /// <summary>Starts loading the scene and follows it.</summary>
+    public void LoadNextScene(int scene)
+    {
+        async = SceneManager.LoadSceneAsync(scene);
+    }
 
     private void Update()
     {

@@ -221,11 +221,10 @@ public class SetInforUpgradeControl : MonoBehaviour
     public void ShowConvertPopup()
     {
         var _coin = GameConstan.GetCoin();
-        // Integer division rounds the gem count down, and the check below tests whether it still
-        // covers the price. For example, price 1000, 200 coins and rate 100 give 8 gems, which
-        // covers it exactly.
+        // Integer division rounds the gem count down. For example, price 1000, 200 coins and rate
+        // 100 give 8 gems. The check below tests whether the gems held cover the shortfall.
         var _gemQuantity = (priceCoin - _coin) / GameConstan.exchangeRate;
-        if ((_coin + _gemQuantity * GameConstan.exchangeRate) >= priceCoin)
+        if ((_coin + GameConstan.GetGem() * GameConstan.exchangeRate) >= priceCoin)
         {
             UIUpgradeHandle.Instance.uiPopupNotEnough.onSetData(priceCoin, _gemQuantity);
             UIUpgradeHandle.Instance.uiPopupNotEnough.gameObject.SetActive(true);

@@ -18,6 +18,7 @@ public static class UnityAnalyticsManager
     public static void Sushi_restaurant_played() { Send("Sushi_restaurant_played"); }
     public static void Pizza_restaurant_played() { Send("Pizza_restaurant_played"); }
     public static void Seafood_restaurant_played() { Send("Seafood_restaurant_played"); }
+    public static void Upgrade_made(int restaurant) { Send("Upgrade_made", restaurant); }
     public static void Review_button_click() { Send("Review_button_click"); }
     public static void Coin_earning(int coin) { Send("Coin_earning", coin); }
     public static void boost_lvscreen_moneymaker_clicked() { Send("boost_lvscreen_moneymaker_clicked"); }

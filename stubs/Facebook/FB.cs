@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): Init succeeds at once, nobody is logged in, and there is
-// no deferred app link.
+// no deferred app link. App events are kept in memory.
 using System;
 using System.Collections.Generic;
 
@@ -43,6 +43,8 @@ namespace Facebook.Unity
             onInitComplete?.Invoke();
         }
         public static void ActivateApp() { }
+        public static readonly List<string> LoggedEvents = new List<string>();
+        public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null) => LoggedEvents.Add(logEvent);
         /// <summary>Nobody is logged in, so every Graph call fails.</summary>
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null) => callback?.Invoke(new GraphResult());
 
@@ -51,6 +53,6 @@ namespace Facebook.Unity
             public static ShareDialogMode ShareDialogMode { get; set; }
             public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback) => callback?.Invoke(new AppLinkResult());
         }
-        internal static void Reset() => IsInitialized = false;
+        internal static void Reset() { IsInitialized = false; LoggedEvents.Clear(); }
     }
 }

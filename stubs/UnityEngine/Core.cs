@@ -153,6 +153,11 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
     }
     public class AudioClip : Object { public float length; }
+    public static class Input
+    {
+        public static bool multiTouchEnabled = true;
+    }
+
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -162,6 +167,7 @@ namespace UnityEngine
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
+        public void UnPause() { isPlaying = clip != null; }
         public void PlayOneShot(AudioClip c, float v = 1) { }
     }
 

@@ -1,0 +1,397 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The kitchen upgrade screens (scenes 4–20): tiles, their popups, the gem exchange, the buttons, the tutorial.</summary>
+public class UpgradeTests : GameTest
+{
+    GameObject root;
+    readonly UIPopupNotEnough notEnough;
+
+    public UpgradeTests()
+    {
+        TutorialUpgrade.isTutorial = TutorialUpgrade.hasTutorialLost = GameConstan.gemChoose = false;
+        GameConstan.exchangeRate = 50;
+        var path = Path.Combine(Application.persistentDataPath, GameConstan.dataName);
+        using (var conn = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + path + ";Pooling=False"))
+        {
+            conn.Open();
+            var cmd = conn.CreateCommand();
+            cmd.CommandText = File.ReadAllText(Path.Combine(UploadAndDownload.StorageRoot, "Android/KBAndroid.db.sql"));
+            cmd.ExecuteNonQuery();
+        }
+        PlayerPrefs.SetString("PATH_DATABASE1_1_7", path);
+        var sound = new GameObject("SoundManager");
+        SceneBuilder.Wire(sound.AddComponent<SoundManager>()).audio = sound.AddComponent<AudioSource>();
+        new GameObject("Canvas");
+        TopBarMap.instance = SceneBuilder.Wire(Inactive("TopBarMap").AddComponent<TopBarMap>());
+        TopBarMap.instance.txtCoins.text = TopBarMap.instance.txtGems.text = "0";
+        root = Inactive("Upgrade");
+        notEnough = Popup<UIPopupNotEnough>();
+    }
+
+    static GameObject Inactive(string name)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    static T Popup<T>() where T : Component => SceneBuilder.Wire(Inactive(typeof(T).Name).AddComponent<T>());
+
+    static void Wallet(int coins, int gems)
+    {
+        PlayerPrefs.SetInt("PlayerCoins", coins);
+        PlayerPrefs.SetInt("PlayerGems1", gems);
+    }
+
+    /// <summary>A tile of the screen: its level slots (five, the last for the top level) and its popup.</summary>
+    T Tile<T>(int id, Component popup, object type = null) where T : Component
+    {
+        var go = new GameObject(typeof(T).Name + id);
+        go.transform.SetParent(root.transform, false);
+        go.AddComponent<Image>();
+        var tile = go.AddComponent<T>();
+        foreach (var f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            if (f.FieldType == typeof(GameObject[]) || f.FieldType == typeof(Image[]))
+            {
+                var slots = Enumerable.Range(0, 5).Select(i => new GameObject(f.Name + i).AddComponent<Image>()).ToArray();
+                foreach (var s in slots) s.transform.SetParent(go.transform, false);
+                f.SetValue(tile, f.FieldType == typeof(Image[]) ? slots : (object)slots.Select(s => s.gameObject).ToArray());
+            }
+            else if (f.FieldType == typeof(UIPopupNotEnough)) f.SetValue(tile, notEnough);
+            else if (f.Name == "popupInfo") f.SetValue(tile, popup.gameObject);
+            else if (f.Name == "idProduct") f.SetValue(tile, id);
+            else if (type != null && f.FieldType == type.GetType()) f.SetValue(tile, type);
+        }
+        SceneBuilder.Wire(tile);
+        (typeof(T).GetField("iconBest")?.GetValue(tile) as GameObject)?.SetActive(false);
+        return tile;
+    }
+
+    static GameObject Slot(Component tile, string slots, int i) => tile.transform.Find(slots + i).gameObject;
+
+    static Sprite Frame(Component tile) => tile.GetComponent<Image>().sprite;
+
+    /// <summary>The screen at the player's level, with its tiles, after its first frame.</summary>
+    UpgradeManage Open(int level, Action<UpgradeManage> tiles)
+    {
+        if (!root) root = Inactive("Upgrade");
+        PlayerPrefs.SetInt("Levels", level);
+        GameSetting.Num_Levels = level;
+        SceneBuilder.Wire(root.AddComponent<UIUpgrade>());
+        var handle = root.AddComponent<UIUpgradeHandle>();
+        handle.upgradeControl = Popup<SetInforUpgradeControl>();
+        handle.uiPopupNotEnough = notEnough;
+        handle.TableUpgrade = "UpgradeBurger";
+        SceneBuilder.Wire(handle);
+        var screen = root.AddComponent<UpgradeManage>();
+        screen.PopupInfo = Popup<PopupInfoUpgrade>().gameObject;
+        tiles(screen);
+        SceneBuilder.Wire(screen);
+        root.SetActive(true);
+        Engine.Step();
+        return screen;
+    }
+
+    [Fact]
+    public void OpeningAScreenStylesEachTileAndHighlightsTheRecommendedOneAfterHalfASecond()
+    {
+        Wallet(1000, 0);
+        PlayerPrefs.SetInt("DonutVanillaUp", 2);
+        var popup = Popup<SetInfoProduct2>();
+        var vanilla = Tile<DragProductUpgrade2>(3, popup, Product_Type2.Vanilla);
+        var chocolate = Tile<DragProductUpgrade2>(4, popup, Product_Type2.Chocolate);
+        var sugar = Tile<DragProductUpgrade2>(5, popup, Product_Type2.Sugar);
+        var jelly = Tile<DragProductUpgrade2>(10, popup, Product_Type2.Jelly);
+        var screen = Open(80, m => m.productUpgrade2 = new[] { vanilla, chocolate, sugar, jelly });
+        var ui = UIUpgrade.instance;
+
+        Assert.True(Slot(vanilla, "Vanilla", 1).activeSelf);
+        Assert.False(Slot(vanilla, "Vanilla", 0).activeSelf);
+        Assert.Equal("1000", vanilla.txtPrice.text);
+        Assert.Same(ui.sprEnable, Frame(vanilla));
+        Assert.False(chocolate.unlock);
+        Assert.Same(ui.sprDisable, Frame(chocolate));
+        Assert.True(sugar.unlock);
+        Assert.Same(ui.sprDisable, Frame(sugar));
+        Assert.False(jelly.recoment.activeSelf);
+        Assert.True(screen.btnDecorate.activeSelf);
+
+        Engine.Run(0.5f);
+        Assert.True(jelly.recoment.activeSelf);
+        Assert.Same(ui.sprRecoment, Frame(jelly));
+        Assert.False(vanilla.recoment.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void DonutPanUpgradePaysSavesLevelAndCookTimeRefreshesTheTileAndStopsAtTheCap()
+    {
+        Wallet(1500, 5);
+        PlayerPrefs.SetInt("DonutPanDonut", 2);
+        var popup = Popup<SetInfoProduct2>();
+        var pan = Tile<DragProductUpgrade2>(1, popup, Product_Type2.PanDonut);
+        Open(80, m => m.productUpgrade2 = new[] { pan });
+
+        pan.ClickButton();
+        Assert.Equal("6", pan.txt3.text);
+        popup.Upgrade();
+        Assert.Equal(300, GameConstan.GetCoin());
+        Assert.Equal(3, GameConstan.GetGem());
+        Assert.Equal(3, DonutData.GetValues("PanDonut"));
+        Assert.Equal(5, DonutData.GetTime("TimeDonut"));
+        Assert.True(Slot(pan, "Pan_DonutLv", 4).activeSelf);
+
+        Engine.Run(1);
+        Assert.True(UpgradeManage.isEffectUpgrade);
+        Assert.NotNull(pan.transform.Find("FxUpgradeItem(Clone)"));
+        Engine.Run(1);
+        Assert.False(UpgradeManage.isEffectUpgrade);
+        Assert.Null(pan.transform.Find("FxUpgradeItem(Clone)"));
+
+        popup.Upgrade();
+        Assert.Equal(300, GameConstan.GetCoin());
+        Assert.Equal(3, DonutData.GetValues("PanDonut"));
+    }
+
+    [Fact]
+    public void CakeCreamMachineUpgradeSavesTheNextCookTimeNotTheLevel()
+    {
+        Wallet(2000, 3);
+        PlayerPrefs.SetInt("CakeShopCreamMachineUp", 2);
+        var popup = Popup<SetInforProduct8>();
+        var machine = Tile<DragProductUpgrade8>(5, popup, Product_Type8.CreamMachine);
+        Open(30, m => m.productUpgrade8 = new[] { machine });
+
+        machine.ClickButton();
+        popup.Upgrade();
+        Assert.Equal(500, GameConstan.GetCoin());
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.Equal(3, CakeShopData.GetValues("CreamMachineUp"));
+        Assert.Equal(4, CakeShopData.TimeCream);
+        Assert.Equal(4, CakeShopData.GetTime("TimeCream"));
+    }
+
+    [Fact]
+    public void IceCreamBeerMachineUpgradeSavesTheNextCookTimeNotTheLevel()
+    {
+        Wallet(1000, 0);
+        var popup = Popup<SetInforProduct9>();
+        var machine = Tile<DragProductUpgrade9>(13, popup, Product_Type9.BeerMachine);
+        Open(225, m => m.productUpgrade9 = new[] { machine });
+
+        machine.ClickButton();
+        popup.Upgrade();
+        Assert.Equal(100, GameConstan.GetCoin());
+        Assert.Equal(2, CreamData.GetValues("BeerMachineUp"));
+        Assert.Equal(7, CreamData.TimeBeer);
+        Assert.Equal(7, PlayerPrefs.GetInt("CreamTimeBeer"));
+    }
+
+    [Fact]
+    public void MexicanSodaMachineUpgradeSavesTheLevelAndTheNextCookTime()
+    {
+        Wallet(900, 1);
+        var popup = Popup<SetInfoProduct1>();
+        var machine = Tile<DragProductUpgrade1>(14, popup, Product_Type1.SodaMachine);
+        Open(50, m => m.productUpgrade1 = new[] { machine });
+
+        machine.ClickButton();
+        popup.Upgrade();
+        Assert.Equal(100, GameConstan.GetCoin());
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.Equal(2, MexicanData.GetValues("SodaMachineUp"));
+        Assert.Equal(5, MexicanData.TimeSoda);
+        Assert.Equal("1600", machine.txtPrice.text);
+    }
+
+    [Fact]
+    public void SushiTeaMachineUpgradeSavesTheLevelAndTheNextCookTime()
+    {
+        Wallet(1200, 2);
+        GameSetting.TeaMachineUp = 1;
+        var popup = Popup<SetInfoProduct4>();
+        var machine = Tile<DragProductUpgrade4>(13, popup, Product_Type4.TeaMachine);
+        Open(140, m => m.productUpgrade4 = new[] { machine });
+
+        machine.ClickButton();
+        popup.Upgrade();
+        Assert.Equal(200, GameConstan.GetCoin());
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.Equal(2, GameSetting.TeaMachineUp);
+        Assert.Equal(2, PlayerPrefs.GetInt("TeaMachineUp"));
+        Assert.Equal(6, GameSetting.TimeTea);
+        Assert.Equal("2000", machine.txtPrice.text);
+    }
+
+    [Fact]
+    public void DeliOvenUpgradeShowsTheOvenCountAndSavesWhereTheKitchenReadsIt()
+    {
+        Wallet(1500, 0);
+        GameSetting.Round_Pan_Num = 1;
+        var popup = Popup<SetInforProduct7>();
+        var oven = Tile<DragProductUpgrade7>(1, popup, Product_Type7.SubwayPan);
+        Open(110, m => m.productUpgrade7 = new[] { oven });
+
+        oven.ClickButton();
+        // The kitchen has Round_Pan_Num + 1 ovens (DragButton7).
+        Assert.Equal("2", oven.txt1.text);
+        Assert.Equal("3", oven.txt2.text);
+        popup.Upgrade();
+        Assert.Equal(300, GameConstan.GetCoin());
+        Assert.Equal(2, PlayerPrefs.GetInt("SubwayPan"));
+        Assert.Equal(8, GameSetting.TimeBun7);
+        Assert.True(Slot(oven, "SubwayPan", 1).activeSelf);
+    }
+
+    DragUpgradeControl BurgerScreen(string key)
+    {
+        var meat = Tile<DragUpgradeControl>(4, null, TypeUpgrade.TimeAndNumber);
+        meat.KeyUpgrade = key;
+        meat.btnPrice.gameObject.AddComponent<Image>();
+        var tile = Tile<DragProductUpgrade>(0, null);
+        Open(10, m =>
+        {
+            m.productUpgrade = new[] { tile };
+            m.upgradeControl = new[] { meat };
+        });
+        return meat;
+    }
+
+    [Fact]
+    public void BurgerGenericTileReadsTheDownloadedDatabaseAndUpgradesItsKey()
+    {
+        Wallet(500, 0);
+        var meat = BurgerScreen("MeatUp");
+        var popup = UIUpgradeHandle.Instance.upgradeControl;
+
+        meat.ClickButtonPrice();
+        Assert.True(popup.gameObject.activeSelf);
+        Assert.Equal(400, popup.priceCoin);
+        Assert.Equal(5, popup.dbCurrent);
+        Assert.Equal(7, popup.dbLevelUp);
+        popup.ClickButtonUpgrade();
+        Assert.Equal(100, GameConstan.GetCoin());
+        Assert.Equal(2, PlayerPrefsX.GetInt("MeatUp", 1));
+        Assert.Equal("900", meat.transform.Find("txtPrice").GetComponent<Text>().text);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TooFewCoinsOffersGemsAtTheRateAndConfirmingPaysAndUpgradesOnce()
+    {
+        Wallet(100, 10);
+        var popup = Popup<SetInfoProduct2>();
+        var vanilla = Tile<DragProductUpgrade2>(3, popup, Product_Type2.Vanilla);
+        var jelly = Tile<DragProductUpgrade2>(10, popup, Product_Type2.Jelly);
+        Open(80, m => m.productUpgrade2 = new[] { vanilla, jelly });
+
+        vanilla.ClickButton();
+        popup.Upgrade();
+        Assert.True(notEnough.gameObject.activeSelf);
+        Assert.Equal("8", notEnough.transform.Find("txtGem").GetComponent<Text>().text);
+        notEnough.transform.Find("btnUpgrade").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(0, GameConstan.GetCoin());
+        Assert.Equal(2, GameConstan.GetGem());
+        Assert.Equal(2, DonutData.GetValues("VanillaUp"));
+        Assert.False(vanilla.isBuyConvert);
+        Assert.Contains("NewEco_Exchange_Gem_To_Coin_Upgrade", Facebook.Unity.FB.LoggedEvents);
+
+        Engine.Run(2);
+        jelly.ClickButton();
+        popup.Upgrade();
+        notEnough.transform.Find("btnUpgrade").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(2, GameConstan.GetGem());
+        Assert.Equal(1, DonutData.GetValues("JellyUp"));
+        Assert.True(GameConstan.gemChoose);
+        Assert.NotNull(GameObject.Find("Canvas/IAPScreen(Clone)"));
+    }
+
+    [Fact]
+    public void GenericTileWithoutGemsOpensTheGemShopInsteadOfAConversion()
+    {
+        Wallet(300, 0);
+        var meat = BurgerScreen("BaconUp");
+
+        meat.ClickButtonPrice();
+        UIUpgradeHandle.Instance.upgradeControl.ClickButtonUpgrade();
+        notEnough.transform.Find("btnUpgrade").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.Equal(300, GameConstan.GetCoin());
+        Assert.Equal(1, PlayerPrefsX.GetInt("BaconUp", 1));
+        Assert.True(GameConstan.gemChoose);
+    }
+
+    [Fact]
+    public void ALockedTileShowsItsInfoPopupAndUpgradesNothing()
+    {
+        Wallet(5000, 50);
+        var popup = Popup<SetInforProduct8>();
+        var strawberry = Tile<DragProductUpgrade8>(6, popup, Product_Type8.Strawberry);
+        var screen = Open(20, m => m.productUpgrade8 = new[] { strawberry });
+
+        strawberry.ClickButton();
+        Assert.True(screen.PopupInfo.activeSelf);
+        Assert.Equal(LocalizationText.GetText("item19"), screen.PopupInfo.GetComponent<PopupInfoUpgrade>().txtTitle.text);
+        Assert.False(popup.gameObject.activeSelf);
+        Assert.Equal(5000, GameConstan.GetCoin());
+        Assert.Equal(1, CakeShopData.GetValues("StrawBerryUp"));
+    }
+
+    [Fact]
+    public void ScreenButtonsOpenTheShopAndGoBackToTheMapOrToDecorate()
+    {
+        var screen = Open(85, m => m.productUpgrade2 = new[] { Tile<DragProductUpgrade2>(10, Popup<SetInfoProduct2>(), Product_Type2.Jelly) });
+        screen.ShowShopPopup();
+        Assert.Equal(Vector3.zero, GameObject.Find("Canvas/IAPScreen(Clone)").transform.localScale);
+        screen.BackMap();
+        Engine.Step();
+        Assert.Equal(2, Scene);
+        Assert.True(GameSetting.CheckShowLv);
+
+        screen = Open(85, m => m.productUpgrade2 = new[] { Tile<DragProductUpgrade2>(10, Popup<SetInfoProduct2>(), Product_Type2.Jelly) });
+        screen.LoadSceneDecorate();
+        Engine.Step();
+        Assert.Equal(9, Scene);
+        Assert.True(GameSetting.isDecorate);
+        Assert.Equal(2, GameSetting.Round_Pan_Num);
+    }
+
+    static TutorialUpgrade StartTutorial()
+    {
+        var tutorial = SceneBuilder.Wire(Inactive("TutorialUpgrade").AddComponent<TutorialUpgrade>());
+        tutorial.Tutorial = Enumerable.Range(0, 11).Select(i => new GameObject("step" + i)).ToArray();
+        tutorial.gameObject.SetActive(true);
+        Engine.Step();
+        return tutorial;
+    }
+
+    [Fact]
+    public void UpgradeTutorialAndTheLostTutorialWithItsCoinsRunOnce()
+    {
+        GameSetting.Num_Levels = 5;
+        var tutorial = StartTutorial();
+        Assert.True(TutorialUpgrade.isTutorial);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+        tutorial.SetStep(2);
+        tutorial.FinishTutorial();
+        StartTutorial();
+        Assert.False(TutorialUpgrade.isTutorial);
+
+        GameSetting.Num_Levels = 12;
+        TutorialUpgrade.hasTutorialLost = true;
+        tutorial = StartTutorial();
+        Assert.Equal(7, tutorial.currentStep);
+        tutorial.FinishTutorialLost();
+        Assert.Equal(500, GameConstan.GetCoin());
+        StartTutorial();
+        Assert.False(TutorialUpgrade.isTutorial);
+        Assert.Equal(500, GameConstan.GetCoin());
+    }
+}
