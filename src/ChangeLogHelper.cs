@@ -7,6 +7,6 @@ public static class ChangeLogHelper
     public static void AddChangeLog(EVENT_NAME eventName, int value, string item = "", string detail = "")
     {
         string log = PlayerPrefs.GetString("CHANGE_LOG");
-        DataSyncUtils.SetString("CHANGE_LOG", log + DateTime.Now.ToString("s") + " " + eventName + " " + value + " " + item + " " + detail + "\n");
+        DataSyncUtils.SetString("CHANGE_LOG", log + DateTime.Now.ToString("s") + " " + eventName + " " + value + (item == "" ? "" : " " + item) + "\n");
     }
 }

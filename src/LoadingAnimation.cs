@@ -8,6 +8,12 @@ public class LoadingAnimation : MonoBehaviour
     public AsyncOperation async;
     public Image process;
 
+    /// <summary>Starts loading the scene and follows it.</summary>
+    public void LoadNextScene(int scene)
+    {
+        async = SceneManager.LoadSceneAsync(scene);
+    }
+
     private void Update()
     {
         if (async != null)
