@@ -21,9 +21,4 @@ public class LoadingAnimation : MonoBehaviour
             process.fillAmount = async.progress;
         }
     }
-
-    public void LoadNextScene(int sceneID)
-    {
-        async = SceneManager.LoadSceneAsync(sceneID);
-    }
 }

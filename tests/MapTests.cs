@@ -62,6 +62,33 @@ public class MapTests : GameTest
     }
 
     [Fact]
+    public void TutorialStepsPointAtTheirTargets()
+    {
+        PlayerPrefs.SetInt("PlayerStars", 17);
+        var data = MapScene.Build();
+        var icon = GridMapControl.instance.dragLevel[10].transform;
+        icon.localPosition = new Vector3(100, 0, 0);
+        icon.parent.localPosition = new Vector3(1000, 0, 0);
+        icon.parent.parent.localPosition = new Vector3(5000, 0, 0);
+        Engine.Run(1.5f);
+        Assert.Equal(22, TutorialMap.currentStep);
+        Assert.Equal(-6100f, data.grid.transform.localPosition.x);
+
+        var bonus = MapScene.Add<TutorialBonus>(data.transform, false);
+        bonus.Tutorial = MapScene.Children(bonus.transform, 4);
+        bonus.dragSelect = GridMapControl.instance.dragLevel[3];
+        new GameObject("Bonuslv").transform.SetParent(bonus.dragSelect.transform, false);
+        new GameObject("BonusGem", typeof(Canvas)).transform.SetParent(bonus.dragSelect.transform.Find("Bonuslv"), false);
+        bonus.gameObject.SetActive(true);
+        Engine.Step();
+        bonus.SetStep(1);
+        Assert.Equal(6, bonus.dragSelect.GetComponent<Canvas>().sortingOrder);
+        bonus.SetStep(2);
+        Assert.Equal(1, bonus.dragSelect.GetComponent<Canvas>().sortingOrder);
+        Assert.False(bonus.dragSelect.transform.Find("handBonus").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void OldSavesAreMovedDownOneRestaurantAndToldSo()
     {
         PlayerPrefs.DeleteKey("rewardChangeRestaurant");
@@ -378,6 +405,76 @@ public class MapTests : GameTest
         data.LoadFriceFromDB("Pack1");
         Assert.Equal(1000, GameSetting.Price_Coin);
         Assert.Equal(10, GameSetting.Price_Gem);
+    }
+
+    [Fact]
+    public void LanguagePickerMarksTheChosenFlagAndWhatsNewLinksAndCountsComingSoon()
+    {
+        PlayerPrefs.SetInt("IdCountry", 6);
+        MapScene.Build();
+        Engine.Step();
+        var settings = MapScene.Add<SettingControler>(GameObject.Find("Canvas").transform);
+        settings.flagsSelected = Enumerable.Range(0, 10).Select(i => new Sprite { name = "on" + i }).ToArray();
+        settings.flagsDeSelected = Enumerable.Range(0, 10).Select(i => new Sprite { name = "off" + i }).ToArray();
+        var picker = MapScene.Add<UIPopupMoreLanguage>(GameObject.Find("Canvas").transform, false);
+        picker.modelLanguage = new[] { LanguageCode.EN, LanguageCode.JA }.Select(code =>
+        {
+            var flag = MapScene.Add<ModelLanguage>(picker.transform);
+            flag.gameObject.AddComponent<Image>();
+            flag.language = code;
+            return flag;
+        }).ToArray();
+        picker.gameObject.SetActive(true);
+        Assert.Equal("off0", picker.modelLanguage[0].GetComponent<Image>().sprite.name);
+        Assert.Equal("on6", picker.modelLanguage[1].GetComponent<Image>().sprite.name);
+
+        var news = MapScene.Add<WhatNew>(GameObject.Find("Canvas").transform, false);
+        news.Lable = new[] { new GameObject().AddComponent<Text>(), new GameObject().AddComponent<Text>(), new GameObject().AddComponent<Text>() };
+        news.ContentText = new Text[0];
+        news.icon = MapScene.Children(news.transform, 3);
+        news.textLable = MapScene.Children(news.transform, 2);
+        news.gameObject.SetActive(true);
+        Engine.Step();
+        Assert.True(news.great.activeSelf);
+        news.Close(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("click_ComingSoon"));
+        news.gameObject.SetActive(true);
+        news.ClickOK(0);
+        Assert.Contains("http://newsletter.example/subscribe", Application.OpenedUrls);
+        Assert.Equal(1, PlayerPrefs.GetInt("click_what_new"));
+        Assert.Equal(1, PlayerPrefs.GetInt("click_ComingSoon"));
+    }
+
+    [Fact]
+    public void RatePopupOpensTheStoreOnlineElseTheNoInternetPopupAndNoAvatarWithoutLogin()
+    {
+        EasyDownloaderExample.saveContentPlist();
+        MapScene.Build();
+        Engine.Step();
+        var rate = MapScene.Add<RatingManager>(GameObject.Find("Canvas").transform);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        rate.SendRate();
+        Assert.NotNull(GameObject.Find("NoInternet(Clone)"));
+        Assert.False(PlayerPrefs.HasKey("isAlreadyRateGame"));
+
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        rate.SendRate();
+        Assert.Equal(1, PlayerPrefs.GetInt("isAlreadyRateGame"));
+        Assert.Single(Application.OpenedUrls);
+        Assert.False(MapController.instance.btnRate.activeSelf);
+
+        var cloud = MapScene.Add<UIInternetCloud>(GameObject.Find("Canvas").transform);
+        cloud.Closed();
+        Engine.Step();
+        Assert.False(cloud);
+
+        var avatar = MapScene.Add<AvatarFB>(GameObject.Find("Canvas").transform);
+        var none = avatar.avatar.sprite;
+        avatar.LoadPlayerPic();
+        Engine.Run(4);
+        Assert.Same(none, avatar.avatar.sprite);
+        Assert.Equal(Vector3.zero + new Vector3(0, 70, 0), avatar.transform.localPosition);
+        Assert.True(PlayerPrefs.HasKey("Level Run Avatar1"));
     }
 
     static T Get<T>(object target, string field) =>

@@ -161,11 +161,6 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
     }
     public class AudioClip : Object { public float length; }
-    public static class Input
-    {
-        public static bool multiTouchEnabled = true;
-    }
-
     public class AudioSource : Behaviour
     {
         public AudioClip clip;

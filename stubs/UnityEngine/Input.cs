@@ -10,6 +10,7 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
+        public static bool multiTouchEnabled = true;
         /// <summary>The keys pressed this frame (the host adds them before a step; the step clears them).</summary>
         public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
         public static bool GetKeyDown(KeyCode key) => KeysDown.Contains(key);
