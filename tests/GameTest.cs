@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -10,11 +11,31 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Engine.Reset();
+        ResetGameStatics();
         Environment.SetEnvironmentVariable("STORAGE_EXAMPLE_ROOT", null);
         Application.version = "1.0";
         Application.systemLanguage = SystemLanguage.English;
         EasyDownloaderExample.startdownload = false;
         AdsController.isDataOnCloud = -1;
+    }
+
+    /// <summary>The game keeps much of its state in static fields; each test starts them as a new process would.</summary>
+    static readonly System.Collections.Generic.List<(System.Reflection.FieldInfo field, object value)> initialStatics = typeof(GameSetting).Assembly.GetTypes()
+        .Where(t => !t.ContainsGenericParameters)
+        .SelectMany(t => t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToList();
+
+    static void ResetGameStatics()
+    {
+        foreach (var (field, value) in initialStatics)
+        {
+            object copy = value;
+            if (value is Array array) copy = array.Clone();
+            else if (value is System.Collections.ICollection && !(value is Array)) copy = Activator.CreateInstance(value.GetType(), value);
+            else if (value != null && !value.GetType().IsValueType && !(value is string) && !(value is UnityEngine.Object) && !(value is Delegate))
+                copy = typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(value, null);
+            field.SetValue(null, copy);
+        }
     }
 
     /// <summary>Like Unity, the engine logs a script's exception and goes on; a test fails on one.</summary>
