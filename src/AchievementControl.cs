@@ -20,4 +20,11 @@ public class AchievementControl : MonoBehaviour
     public void OnUpdateAchievement(AchievementType type)
     {
     }
+
+    // area 10: decoration
+    /// <summary>Counts a decoration bought, in any room.</summary>
+    public static void AchievementDecorate()
+    {
+        DataSyncUtils.SetInt("AchievementDecorate", PlayerPrefs.GetInt("AchievementDecorate") + 1);
+    }
 }

@@ -165,7 +165,7 @@ public class BuyTimeDecorate : MonoBehaviour
 			{
 				text3 = "0" + timeSpan.Seconds;
 			}
-			if (timeSpan.Hours > 0)
+			if (timeSpan.Hours + timeSpan.Days * 24 > 0)
 			{
 				txtTime.text = text + ":" + text2 + ":" + text3;
 			}
@@ -175,11 +175,11 @@ public class BuyTimeDecorate : MonoBehaviour
 			}
 			// The build is finished at exactly zero, or once any component turns negative because
 			// the deadline has passed.
-			if (timeSpan.Hours == 0 && timeSpan.Minutes == 0 && timeSpan.Seconds == 0)
+			if (timeSpan.Days == 0 && timeSpan.Hours == 0 && timeSpan.Minutes == 0 && timeSpan.Seconds == 0)
 			{
 				FinishCountTime();
 			}
-			else if (timeSpan.Hours < 0 || timeSpan.Minutes < 0 || timeSpan.Seconds < 0)
+			else if (timeSpan.Days < 0 || timeSpan.Hours < 0 || timeSpan.Minutes < 0 || timeSpan.Seconds < 0)
 			{
 				FinishCountTime();
 			}

@@ -27,7 +27,8 @@ public class ClickDecorateControl : MonoBehaviour, IPointerClickHandler
 
 	private Vector3 _vec_image = Vector3.zero;
 
-	private CountTimeDecorate iconTime;
+	[SerializeField]
+	private CountTimeDecorateControl iconTime;
 
 	private void Awake()
 	{

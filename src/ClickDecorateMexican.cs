@@ -44,14 +44,14 @@ public class ClickDecorateMexican : MonoBehaviour, IPointerClickHandler
         instance = this;
     }
     /// <summary>
-    /// Uses dataPath on every platform except iPhone, which uses persistentDataPath. Errors are
+    /// Uses dataPath on every platform except Android, which uses persistentDataPath. Errors are
     /// only logged, so _conn may stay unopened or null.
     /// </summary>
     void ConnectDB()
     {
         try
         {
-            if (Application.platform != RuntimePlatform.IPhonePlayer)
+            if (Application.platform != RuntimePlatform.Android)
             {
                 path = Application.dataPath + "/" + GameConstan.dataName;
             }

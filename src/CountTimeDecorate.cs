@@ -16,7 +16,7 @@ using UnityEngine.UI;
 public class CountTimeDecorate : MonoBehaviour
 {
     /// <summary>
-    /// Shows the time left as h:mm:ss, or as mm:ss when the hours part is zero.
+    /// Shows the time left as h:mm:ss, or as mm:ss under an hour.
     /// </summary>
     public Text txtTime;
 
@@ -198,7 +198,7 @@ public class CountTimeDecorate : MonoBehaviour
             second = "0" + d.Seconds;
         }
         
-        if (d.Hours > 0)
+        if (d.Hours + d.Days * 24 > 0)
         {
             txtTime.text = hours + ":" + minute + ":" + second;
         }
@@ -208,11 +208,11 @@ public class CountTimeDecorate : MonoBehaviour
         }
         // Finishes on an exact zero reading or on any negative component, which also catches ticks
         // that land past the deadline.
-        if (d.Hours == 0 && d.Minutes == 0 && d.Seconds == 0)
+        if (d.Days == 0 && d.Hours == 0 && d.Minutes == 0 && d.Seconds == 0)
         {
             FinishCountTime();
         }
-        else if (d.Hours < 0 || d.Minutes < 0 || d.Seconds < 0)
+        else if (d.Days < 0 || d.Hours < 0 || d.Minutes < 0 || d.Seconds < 0)
         {
             FinishCountTime();
         }
@@ -377,6 +377,10 @@ public class CountTimeDecorate : MonoBehaviour
         else if (ClickDecorateSeafood.instance)
         {
             ClickDecorateSeafood.instance.CheckPercentCoinGemAll();
+        }
+        else if (ClickDecorateCream.instance)
+        {
+            ClickDecorateCream.instance.CheckPercentCoinGemAll();
         }
     }
 

@@ -180,7 +180,7 @@ public class DecorateCream : MonoBehaviour
 
             UnityAnalyticsManager.Coin_spending(DecorateCreamData.PriceCoin[index - 1]);
             UnityAnalyticsManager.Whisk_spending(DecorateCreamData.PriceGem[index - 1]);
-            UnityAnalyticsManager.Decoration_made(2);
+            UnityAnalyticsManager.Decoration_made(9);
             // End Track
             DecorateCreamData.SetValues(nameKey + "" + index, 1);
             obj.SetActive(true);
@@ -243,7 +243,7 @@ public class DecorateCream : MonoBehaviour
 
             UnityAnalyticsManager.Coin_spending(coin);
             UnityAnalyticsManager.Whisk_spending(gem);
-            UnityAnalyticsManager.Decoration_made(2);
+            UnityAnalyticsManager.Decoration_made(9);
             // End Track
 
             DecorateCreamData.SetValues(nameKey + "" + index, 1);

@@ -170,7 +170,7 @@ public class DecoratePizza : MonoBehaviour
 		}
 		else if (GameConstan.GetGem() < DecoratePizzaData.PriceGem[index - 1])
 		{
-			GameSetting.ShowConfirmIAP(present: true);
+			GameSetting.ShowConfirmIAP(isShowStore: true);
 			IAPControler.IAP_eventState = IAP_State.IAP_store_opened_customization_screen;
 		}
 		else
@@ -273,7 +273,7 @@ public class DecoratePizza : MonoBehaviour
 		}
 		else
 		{
-			GameSetting.ShowConfirmIAP(present: true);
+			GameSetting.ShowConfirmIAP(isShowStore: true);
 		}
 	}
 

@@ -264,7 +264,7 @@ public class DecorateSeafood : MonoBehaviour
             UnityAnalyticsManager.Whisk_spending_customization(gem);
             UnityAnalyticsManager.Coin_spending(coin);
             UnityAnalyticsManager.Whisk_spending(gem);
-            UnityAnalyticsManager.Decoration_made(DecorateChange.SUSHI_SHOP);
+            UnityAnalyticsManager.Decoration_made(DecorateChange.SEAFOOD_SHOP);
 
             DecorateSeafoodData.SetValues(nameKey + "" + index, 1);
             obj.SetActive(true);

@@ -1,5 +1,7 @@
 /// <summary>Why coins changed, for the tracking.</summary>
 public enum EVENT_COIN
 {
-    FINISH_TUTORIAL_LOSE
+    FINISH_TUTORIAL_LOSE,
+    // area 10: decoration
+    BUY_DECORATE_ITEM
 }

@@ -5,5 +5,8 @@ public enum EVENT_NAME
     BUY_TICKET,
     BUY_WHISKS_PACKS,
     BUY_SUBSCRIPTION_PACKS,
-    BUY_BUNDLE_PACKS
+    BUY_BUNDLE_PACKS,
+    // area 10: decoration
+    BUY_DECORATE,
+    BUY_TIME_DECORATE
 }

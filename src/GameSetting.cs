@@ -160,4 +160,15 @@ public static class GameSetting
         }
         return Mathf.Min(9, 3 + (level - 41) / 30);
     }
+
+    // area 10: decoration
+    public static bool isLockAddPercent, isDecorateFull, isDecorateItem;
+    public static int countAddPercent, PercentTotalWisk;
+    public static int PercentWisk1, PercentWisk2, PercentCoinAll1, PercentCoinAll2, PercentCoinItem1, PercentCoinItem2;
+    /// <summary>The rooms' decoration sprites by name (prefix + variant digit).</summary>
+    public static System.Collections.Generic.Dictionary<string, Sprite> listBurger = new System.Collections.Generic.Dictionary<string, Sprite>(),
+        listCake = new System.Collections.Generic.Dictionary<string, Sprite>(), listCream = new System.Collections.Generic.Dictionary<string, Sprite>(),
+        listDonut = new System.Collections.Generic.Dictionary<string, Sprite>(), listMexican = new System.Collections.Generic.Dictionary<string, Sprite>(),
+        listPizza = new System.Collections.Generic.Dictionary<string, Sprite>(), listSeafood = new System.Collections.Generic.Dictionary<string, Sprite>(),
+        listSubway = new System.Collections.Generic.Dictionary<string, Sprite>(), listSushi = new System.Collections.Generic.Dictionary<string, Sprite>();
 }

@@ -45,4 +45,10 @@ public static class UnityAnalyticsManager
     public static void Subscription_canceled(SubscriptionType type, int remainDay, bool canceled) { Send("Subscription_canceled", type, remainDay, canceled); }
     public static void Transactions(string productId, float price, string currency, string transactionId) { Send("Transactions", productId, price, currency, transactionId); }
     public static void Lose_level(int level, int stars) { Send("Lose_level", level, stars); }
+
+    // area 10: decoration
+    public static void Coin_spending(int coin) { Send("Coin_spending", coin); }
+    public static void Coin_spending_customization(int coin) { Send("Coin_spending_customization", coin); }
+    public static void Whisk_spending_customization(int gems) { Send("Whisk_spending_customization", gems); }
+    public static void Decoration_made(int room) { Send("Decoration_made", room); }
 }

@@ -116,6 +116,13 @@ namespace DG.Tweening
             float from = 0;
             return DOTween.Make(d, img, () => from = img.fillAmount, k => img.fillAmount = from + (end - from) * k);
         }
+        /// <summary>Shakes the position sideways by up to strength, fading out, and ends where it started.</summary>
+        public static Tweener DOShakePosition(this Transform t, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
+        {
+            Vector3 from = default;
+            return DOTween.Make(duration, t, () => from = t.position, k =>
+                t.position = k >= 1 ? from : from + new Vector3(strength * (1 - k) * (float)Math.Sin(k * vibrato * 2 * Math.PI), 0, 0));
+        }
     }
 }
 

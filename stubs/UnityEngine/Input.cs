@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Escape = 27, R = 114 }
+    public enum KeyCode { None = 0, Escape = 27, R = 114, Mouse0 = 323 }
 
     public static class Input
     {
@@ -13,6 +13,8 @@ namespace UnityEngine
         /// <summary>The keys pressed this frame (the host adds them before a step; the step clears them).</summary>
         public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
         public static bool GetKeyDown(KeyCode key) => KeysDown.Contains(key);
+        /// <summary>"Fire1" is the primary mouse button (KeyCode.Mouse0 among the keys pressed this frame).</summary>
+        public static bool GetButtonDown(string buttonName) => buttonName == "Fire1" && KeysDown.Contains(KeyCode.Mouse0);
     }
 
     public class Camera : Behaviour
