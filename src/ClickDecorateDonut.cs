@@ -203,7 +203,7 @@ public class ClickDecorateDonut : MonoBehaviour, IPointerClickHandler {
             }
         }
 
-        // Bonuses are added here only until the lock is set after five calls.
+        // Bonuses are added here only until the lock is set after four calls.
         if (!GameSetting.isLockAddPercent)
         {
             CheckPercentCoinGem(nameKey);
@@ -231,11 +231,11 @@ public class ClickDecorateDonut : MonoBehaviour, IPointerClickHandler {
         if (GameSetting.isEndlessLv)
             return;
 
-        // The fifth increment sets the lock; the counter never goes past 5 here.
+        // The fourth increment sets the lock, once each of the room's four spots has added.
         if (GameSetting.countAddPercent <= 5)
         {
             GameSetting.countAddPercent++;
-            if  (GameSetting.countAddPercent == 5)
+            if  (GameSetting.countAddPercent == 4)
             {
                 //set lock 
                 GameSetting.isLockAddPercent = true;

@@ -32,9 +32,17 @@ public class UIDecorateControl : MonoBehaviour
 
     public OpenDecorateDone openDecorateDone;
 
+    /// <summary>
+    /// Runs before the spots' Start, so each room scene sums its own spots' bonus afresh: they add
+    /// to the totals until each has done so, then the lock stops them.
+    /// </summary>
     void Awake()
     {
         instace = this;
+        GameSetting.countAddPercent = 0;
+        GameSetting.isLockAddPercent = false;
+        GameSetting.PercentTotalWisk = 0;
+        GameSetting.PercentTotalCoin = 0;
     }
 
     void Start()
