@@ -6,5 +6,8 @@ public enum EVENT_NAME
     BUY_WHISKS_PACKS,
     BUY_SUBSCRIPTION_PACKS,
     BUY_BUNDLE_PACKS,
-    UPGRADE
+    UPGRADE,
+    // area 10: decoration
+    BUY_DECORATE,
+    BUY_TIME_DECORATE
 }
