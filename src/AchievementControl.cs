@@ -20,4 +20,15 @@ public class AchievementControl : MonoBehaviour
     public void OnUpdateAchievement(AchievementType type)
     {
     }
+    // area 11: boosts, lives, shop, endless
+    public static void AddScoreAchiment(AchievementType type, int score)
+    {
+        AddScoreAchiment(type, score, false);
+    }
+
+    /// <summary>The same counter as AddScoreAchiment, under its other spelling.</summary>
+    public static void AddScoreAchievement(AchievementType type, int score, bool reset)
+    {
+        AddScoreAchiment(type, score, reset);
+    }
 }

@@ -15,4 +15,27 @@ public class BackgroudMusic : MonoBehaviour
     {
         audioSource.Pause();
     }
+    // area 11: boosts, lives, shop, endless
+    /// <summary>The win and lose jingles, played on their own source while the music pauses.</summary>
+    public AudioSource audioJingle;
+    public AudioClip musicGameWin, musicGameLose;
+
+    public void PlayMusic()
+    {
+        audioSource.Play();
+    }
+
+    public void Sound_GameWin()
+    {
+        audioSource.Pause();
+        audioJingle.clip = musicGameWin;
+        audioJingle.Play();
+    }
+
+    public void Sound_GameLose()
+    {
+        audioSource.Pause();
+        audioJingle.clip = musicGameLose;
+        audioJingle.Play();
+    }
 }

@@ -15,4 +15,12 @@ public class CupcakeManage : MonoBehaviour
     {
         popupCupcake.SetActive(true);
     }
+    // area 11: boosts, lives, shop, endless
+    public UnityEngine.UI.Text txtNumberCupcake;
+
+    /// <summary>Shows the cupcakes (lollipops) owned on the cart.</summary>
+    public void UpdateCupcake()
+    {
+        txtNumberCupcake.text = "" + PlayerPrefs.GetInt("NumberCupcake");
+    }
 }

@@ -7,4 +7,7 @@ public class DataManager : SingletonPersistent<DataManager>
     public ModelReward reward6LevelsQuestWeekend = new ModelReward();
     public ModelReward reward12LevelsQuestWeekend = new ModelReward();
     public ModelReward rewardBuyStarterPack = new ModelReward();
+    // area 11: boosts, lives, shop, endless
+    /// <summary>Set while the pause popup is shown.</summary>
+    public static bool showPauseUI;
 }

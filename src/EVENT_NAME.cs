@@ -5,5 +5,10 @@ public enum EVENT_NAME
     BUY_TICKET,
     BUY_WHISKS_PACKS,
     BUY_SUBSCRIPTION_PACKS,
-    BUY_BUNDLE_PACKS
+    BUY_BUNDLE_PACKS,
+    // area 11: boosts, lives, shop, endless
+    BUY_BOOST,
+    BUY_NSC,
+    ENDLESS_LEVEL_REWARD,
+    DAILY_HAPPINESS
 }

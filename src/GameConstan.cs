@@ -146,4 +146,17 @@ public static class GameConstan
             PlayerPrefs.SetInt(key, value);
         }
     }
+    // area 11: boosts, lives, shop, endless
+    /// <summary>Set when the player had no heart left for the level LevelUnlockWhenNoHeart: a won heart opens it.</summary>
+    public static bool whenNoheart;
+    public static int LevelUnlockWhenNoHeart;
+    /// <summary>Set when an endless run was left ("LostEndlessLV").</summary>
+    public static bool LostEndlessLV;
+    /// <summary>What the reward popup gives after a video: a gem (isGemReward) or a heart (isHeartReward).</summary>
+    public static bool isGemReward, isHeartReward, Earn1GemVideo, ClosePopupEarn1GemVideo;
+
+    public static int GetNumberNotFire()
+    {
+        return PlayerPrefs.GetInt("NumberNotFire");
+    }
 }

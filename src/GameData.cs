@@ -31,5 +31,12 @@ namespace GameSupport
         {
             return PlayerPrefs.GetInt("Levels", 1);
         }
+        // area 11: boosts, lives, shop, endless
+        /// <summary>The levels won towards the daily happiness tasks ("countTotalWinLevel").</summary>
+        public static int countTotalWinLevel
+        {
+            get { return PlayerPrefs.GetInt("countTotalWinLevel"); }
+            set { DataSyncUtils.SetInt("countTotalWinLevel", value); }
+        }
     }
 }

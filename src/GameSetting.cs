@@ -160,4 +160,94 @@ public static class GameSetting
         }
         return Mathf.Min(9, 3 + (level - 41) / 30);
     }
+    // area 11: boosts, lives, shop, endless
+    /// <summary>Why a level failed: the second-chance popup, the end-of-level offer and FxError show it.</summary>
+    public enum TypeError
+    {
+        NoBurn,
+        NoCusLeave,
+        DontFinish,
+        NoEnoughGoal,
+        NoTrash
+    }
+    public static TypeError typeError;
+    /// <summary>The two-star goal, and the level's served dishes and happy customers (dish and heart goals).</summary>
+    public static int STAR2, Current_Gems, Current_Heart;
+    /// <summary>Set once the level's second chance is bought.</summary>
+    public static bool isBuyNM;
+    /// <summary>Set when the rewarded video was watched to the end, so its reward is due.</summary>
+    public static bool isNotCloseAds;
+    /// <summary>How long Happy hour lasts, in seconds.</summary>
+    public static float timeStopBoost;
+
+    /// <summary>Goals counted in served dishes (the dish-spoon goal icon): 4, 12, 14, 16, 17 and 18.</summary>
+    public static bool LevelDish()
+    {
+        return isFinish == 4 || isFinish == 12 || isFinish == 14 || isFinish == 16 || isFinish == 17 || isFinish == 18;
+    }
+
+    /// <summary>Goals counted in happy customers (the heart goal icon): 3, 10, 13, 15, 19 and 20.</summary>
+    public static bool LevelHeart()
+    {
+        return isFinish == 3 || isFinish == 10 || isFinish == 13 || isFinish == 15 || isFinish == 19 || isFinish == 20;
+    }
+
+    /// <summary>A tablet-shaped screen (4:3 and the like), where some popups sit elsewhere.</summary>
+    public static bool ScreenIpad()
+    {
+        return (float)Screen.width / Screen.height < 1.5f;
+    }
+
+    /// <summary>True while a kitchen tutorial or a gameplay hint is running.</summary>
+    public static bool isTutorial()
+    {
+        return TutorialController.isTutorial || TutorialRestaurant1.isTutorial || TutorialRes2.isTutorial || TutorialRes3.isTutorial || TutorialRes4.isTutorial || TutorialRes6.isTutorial || TutorialRes7.isTutorial
+            || TutorialBurn.isTutorial || TutorialCustomer.isTutorial || TutorialNoel.isTutorial || TutorialTrash.isTutorial || TutorialVipEndless.isTutorial;
+    }
+
+    /// <summary>The day's videos are used up: the map's watch-ad cooldown starts.</summary>
+    public static void SavetimeShowAds()
+    {
+        TopBarMap.instance.saveTimeAdsOnMap(timeDelayWatchAds);
+    }
+
+    /// <summary>No rewarded video is ready.</summary>
+    public static void ShowPopupNoRewardAds()
+    {
+        ShowPopup("Prefab/NoRewardAds");
+    }
+
+    /// <summary>No more rewarded videos today.</summary>
+    public static void ShowPopupNoRewardAds1()
+    {
+        ShowPopup("Prefab/NoRewardAds1");
+    }
+
+    /// <summary>The daily lucky box's amounts by slot (coins, gems, happy hour, cupcake, groceries, no-fire, x2, time), as TimerHeart reads them into DataManager.</summary>
+    public static System.Collections.Generic.List<int> rewardDailyRewardIAP
+    {
+        get
+        {
+            ModelReward reward = DataManager.Instance.rewardDailyRewardIAP;
+            return new System.Collections.Generic.List<int> { reward.coin, reward.whisk, reward.boostIce, reward.boostCake, reward.boostServe, reward.boostPan, reward.boostX2, reward.boostTime };
+        }
+    }
+
+    /// <summary>The slots' percents as running totals: the bounds that the box's roll of 0..99 is checked against.</summary>
+    public static System.Collections.Generic.List<int> percentRewardIAP
+    {
+        get
+        {
+            ModelReward reward = DataManager.Instance.rewardDailyRewardIAP;
+            int[] percents = { reward.coinPercent, reward.whiskPercent, reward.boostIcePercent, reward.boostCakePercent, reward.boostServePercent, reward.boostPanPercent, reward.boostX2Percent, reward.boostTimePercent };
+            System.Collections.Generic.List<int> bounds = new System.Collections.Generic.List<int>();
+            int total = 0;
+            for (int i = 0; i < percents.Length; i++)
+            {
+                total += percents[i];
+                bounds.Add(total);
+            }
+            return bounds;
+        }
+    }
 }

@@ -58,5 +58,11 @@ namespace GameSupport
                 }
             });
         }
+        // area 11: boosts, lives, shop, endless
+        /// <summary>Counts the label from one number to another, with no prefix.</summary>
+        public static void OnPlayCountEffect(int from, int to, float time, Text text)
+        {
+            OnPlayCountEffect(from, to, time, text, string.Empty);
+        }
     }
 }

@@ -4,6 +4,8 @@ namespace GameSupport
     public enum IAP_BUY_TYPE
     {
         NORMAL,
-        STARTERPACK
+        STARTERPACK,
+        // area 11: boosts, lives, shop, endless
+        NONE
     }
 }

@@ -6,8 +6,13 @@ public class ItemBoostShop : MonoBehaviour
     public KindBoost kind_Boost;
     public GameObject sale;
 
+    /// <summary>Puts the item's kind among the boosts the shop may put on sale.</summary>
     public void OnInitData()
     {
+        if (!BoostShopControler.listKindBoost.Contains(kind_Boost))
+        {
+            BoostShopControler.listKindBoost.Add(kind_Boost);
+        }
     }
 
     public void OnShowSales()

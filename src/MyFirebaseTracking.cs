@@ -32,4 +32,16 @@ public static class MyFirebaseTracking
     {
         Log("Ticket_" + eventName, "amount", number);
     }
+    // area 11: boosts, lives, shop, endless
+    public static void Level_Retry(string level, int gems, int count) { Log("Level_Retry_" + level, "gem", gems); }
+    public static void GamePlayClickQuit() { Log("GamePlay_ClickQuit", "level", GameSetting.Num_Levels); }
+    public static void LevelQuitA() { Log("Level_QuitA", "level", GameSetting.Num_Levels); }
+    public static void LevelQuitB() { Log("Level_QuitB", "level", GameSetting.Num_Levels); }
+    public static void LevelQuitC() { Log("Level_QuitC", "level", GameSetting.Num_Levels); }
+    public static void LevelCompleteEndlessA() { Log("Level_CompleteEndlessA", "stage", SupportEndless.LevelEndless); }
+    public static void LevelCompleteEndlessB() { Log("Level_CompleteEndlessB", "stage", SupportEndless.LevelEndless); }
+    public static void LevelCompleteEndlessC() { Log("Level_CompleteEndlessC", "stage", SupportEndless.LevelEndless); }
+    public static void BoostSpent(BOOST_CHANCE_LOCATION location) { Log("Boost_Spent_" + location); }
+    public static void BoostPurchase(BOOST_CHANCE_LOCATION location) { Log("Boost_Purchase_" + location); }
+    public static void BoostEarn(BOOST_CHANCE_LOCATION location) { Log("Boost_Earn_" + location); }
 }

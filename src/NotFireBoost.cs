@@ -24,4 +24,24 @@ public class NotFireBoost : MonoBehaviour
         iconUsed.SetActive(GameConstan.notFire);
         SoundManager.instance.SoundBoostClick();
     }
+    // area 11: boosts, lives, shop, endless
+    public GameObject btnBuyBoost, UsedBoost;
+    public UnityEngine.UI.Text numberText;
+
+    /// <summary>Call after a purchase so the counter and buttons match the stored count.</summary>
+    public void Refresh()
+    {
+        int numberBoost = GameConstan.GetNumberNotFire();
+        if (numberBoost == 0)
+        {
+            btnBuyBoost.SetActive(true);
+            UsedBoost.SetActive(false);
+        }
+        else
+        {
+            btnBuyBoost.SetActive(false);
+            UsedBoost.SetActive(true);
+            numberText.text = "" + numberBoost;
+        }
+    }
 }

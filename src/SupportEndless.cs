@@ -44,4 +44,65 @@ public static class SupportEndless
     {
         DataSyncUtils.SetInt("TicketEndless", UnityEngine.PlayerPrefs.GetInt("TicketEndless") + number);
     }
+    // area 11: boosts, lives, shop, endless
+    /// <summary>The restaurant of the endless run: the one whose endless popup was opened.</summary>
+    public static int indexRestaurant
+    {
+        get { return Id_Restaurant_Click; }
+        set { Id_Restaurant_Click = value; }
+    }
+
+    public static void SetHightScoreEndless(int score)
+    {
+        DataSyncUtils.SetInt("HIGHT_SCORE_ENDLESS" + Id_Restaurant_Click, score);
+    }
+
+    /// <summary>The stages' rewards, indexed by stage - 1: the database's RewardEndless rows by Stage.</summary>
+    public static int[] List_Reward_Coin { get { return RewardColumn(1); } }
+    public static int[] List_Reward_Gem { get { return RewardColumn(2); } }
+    public static int[] List_Reward_HappyHour { get { return RewardColumn(3); } }
+    public static int[] List_Reward_Lollipop { get { return RewardColumn(4); } }
+    public static int[] List_Reward_Groceries { get { return RewardColumn(5); } }
+    public static int[] List_Reward_Ticket { get { return RewardColumn(6); } }
+    public static int[] List_Reward_Percent_Coin { get { return RewardColumn(7); } }
+    static System.Collections.Generic.List<int[]> rewardRows;
+
+    static int[] RewardColumn(int column)
+    {
+        if (rewardRows == null)
+        {
+            LoadRewardEndless();
+        }
+        int[] values = new int[rewardRows.Count];
+        for (int i = 0; i < values.Length; i++)
+        {
+            values[i] = rewardRows[i][column];
+        }
+        return values;
+    }
+
+    static void LoadRewardEndless()
+    {
+        string path = UnityEngine.Application.persistentDataPath + "/" + GameConstan.dataName;
+        if (UnityEngine.PlayerPrefs.HasKey("PATH_DATABASE1_1_7") && System.IO.File.Exists(UnityEngine.PlayerPrefs.GetString("PATH_DATABASE1_1_7")))
+        {
+            path = UnityEngine.PlayerPrefs.GetString("PATH_DATABASE1_1_7");
+        }
+        rewardRows = new System.Collections.Generic.List<int[]>();
+        Mono.Data.Sqlite.SqliteConnection conn = new Mono.Data.Sqlite.SqliteConnection("URI=file:" + path);
+        conn.Open();
+        Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand("select * from RewardEndless order by Stage", conn);
+        Mono.Data.Sqlite.SqliteDataReader reader = cmd.ExecuteReader();
+        while (reader.Read())
+        {
+            int[] row = new int[8];
+            for (int i = 1; i < 8; i++)
+            {
+                row[i] = reader.GetInt32(i);
+            }
+            rewardRows.Add(row);
+        }
+        reader.Close();
+        conn.Close();
+    }
 }

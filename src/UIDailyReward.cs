@@ -310,7 +310,7 @@ public class UIDailyReward : MonoBehaviour
             if (PlayerPrefs.GetInt("Levels") >= 8)
             {
                 iconReward.sprite = boostCake;
-                SupportCupcake.AddNumberCupcake(GameSetting.rewardLuckyBox[7]);
+                GameConstan.AddNumberCupcake(GameSetting.rewardLuckyBox[7]);
                 numberClaim.text = "x" + GameSetting.rewardLuckyBox[7];
             }
             else

@@ -45,4 +45,15 @@ public static class UnityAnalyticsManager
     public static void Subscription_canceled(SubscriptionType type, int remainDay, bool canceled) { Send("Subscription_canceled", type, remainDay, canceled); }
     public static void Transactions(string productId, float price, string currency, string transactionId) { Send("Transactions", productId, price, currency, transactionId); }
     public static void Lose_level(int level, int stars) { Send("Lose_level", level, stars); }
+    // area 11: boosts, lives, shop, endless
+    public static void Whisk_earning(int gems) { Send("Whisk_earning", gems); }
+    public static void Retry_level(int level, int gems) { Send("Retry_level", level, gems); }
+    public static void Fail_screen_triggered(int level) { Send("Fail_screen_triggered", level); }
+    public static void boost_playscreen_groceries_clicked() { Send("boost_playscreen_groceries_clicked"); }
+    public static void boost_playscreen_happyhour_clicked() { Send("boost_playscreen_happyhour_clicked"); }
+    public static void Endless_boost_used(During_boost boost) { Send("Endless_boost_used", boost); }
+    public static void Endless_level_played(int restaurant, int stage) { Send("Endless_level_played", restaurant, stage); }
+    public static void Endless_Level_Coin_Collected(int coins) { Send("Endless_Level_Coin_Collected", coins); }
+    public static void Happiness_offerwall_claimed_final() { Send("Happiness_offerwall_claimed_final"); }
+    public static void Happiness_offerwall_claimed_individual() { Send("Happiness_offerwall_claimed_individual"); }
 }

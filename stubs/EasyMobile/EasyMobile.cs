@@ -7,5 +7,16 @@ namespace EasyMobile
         public static bool IsInterstitialAdReady() => false;
         public static void LoadInterstitialAd() => LoadRequests++;
         public static void ShowInterstitialAd() { }
+        /// <summary>Raised when a rewarded video was watched to the end (never here: none is ever ready).</summary>
+        public static event System.Action RewardedAdCompleted;
+        public static bool IsRewardedAdReady() => false;
+        public static void LoadRewardedAd() => LoadRequests++;
+        public static void ShowRewardedAd()
+        {
+            if (IsRewardedAdReady() && RewardedAdCompleted != null)
+            {
+                RewardedAdCompleted();
+            }
+        }
     }
 }

@@ -13,6 +13,7 @@ namespace UnityEngine
         /// <summary>The keys pressed this frame (the host adds them before a step; the step clears them).</summary>
         public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
         public static bool GetKeyDown(KeyCode key) => KeysDown.Contains(key);
+        public static bool multiTouchEnabled = true;
     }
 
     public class Camera : Behaviour

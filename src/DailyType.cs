@@ -1,0 +1,5 @@
+/// <summary>The daily tasks, by number.</summary>
+public enum DailyType
+{
+    Type7 = 7
+}
