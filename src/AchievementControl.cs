@@ -31,4 +31,39 @@ public class AchievementControl : MonoBehaviour
     {
         AddScoreAchiment(type, score, reset);
     }
+
+    /// <summary>Set when food burns in the level, which spoils the no-burn achievement.</summary>
+    public static bool isBurn;
+
+    /// <summary>Each served dish of a kind counts towards its achievement ("Achievement" + the kind).</summary>
+    public static void AchievementServeBurgers() { AddCount("AchievementServeBurgers"); }
+    public static void AchievementServeCakes() { AddCount("AchievementServeCakes"); }
+    public static void AchievementServeDonut() { AddCount("AchievementServeDonut"); }
+    public static void AchievementServeFish() { AddCount("AchievementServeFish"); }
+    public static void AchievementServeFloats() { AddCount("AchievementServeFloats"); }
+    public static void AchievementServeLobster() { AddCount("AchievementServeLobster"); }
+    public static void AchievementServePizza() { AddCount("AchievementServePizza"); }
+    public static void AchievementServeQuesadillas() { AddCount("AchievementServeQuesadillas"); }
+    public static void AchievementServeRolls() { AddCount("AchievementServeRolls"); }
+    public static void AchievementServeSandwich() { AddCount("AchievementServeSandwich"); }
+    public static void AchievementServeSudaes() { AddCount("AchievementServeSudaes"); }
+    public static void AchievementServeTaco() { AddCount("AchievementServeTaco"); }
+
+    /// <summary>A topping added counts towards its achievement and the day's topping task.</summary>
+    public static void AchievementAndDailyGoalTopping()
+    {
+        AddCount("AchievementTopping");
+        AddCount("DailyTopping");
+    }
+
+    /// <summary>A decoration bought counts towards its achievement.</summary>
+    public static void AchievementDecorate()
+    {
+        AddCount("AchievementDecorate");
+    }
+
+    static void AddCount(string key)
+    {
+        DataSyncUtils.SetInt(key, PlayerPrefs.GetInt(key) + 1);
+    }
 }

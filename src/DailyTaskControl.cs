@@ -45,4 +45,14 @@ public class DailyTaskControl : UnityEngine.MonoBehaviour
     {
         txtScore[(int)type].text = "" + UnityEngine.PlayerPrefs.GetInt("Daily" + type);
     }
+
+    public static void OnAddScoreServeCustomer()
+    {
+        DataSyncUtils.SetInt("DailyServeCustomer", UnityEngine.PlayerPrefs.GetInt("DailyServeCustomer") + 1);
+    }
+
+    public static void DailyGoalServeShrimps()
+    {
+        DataSyncUtils.SetInt("DailyServeShrimps", UnityEngine.PlayerPrefs.GetInt("DailyServeShrimps") + 1);
+    }
 }

@@ -45,6 +45,9 @@ public static class SupportEndless
         DataSyncUtils.SetInt("TicketEndless", UnityEngine.PlayerPrefs.GetInt("TicketEndless") + number);
     }
     // area 11: boosts, lives, shop, endless
+    /// <summary>Set while the endless run's VIP customer is in the restaurant.</summary>
+    public static bool hasVipEndless;
+
     /// <summary>The restaurant of the endless run: the one whose endless popup was opened.</summary>
     public static int indexRestaurant
     {
