@@ -141,7 +141,7 @@ public class FinishEndless : MonoBehaviour
     /// <summary>
     /// Integer math multiplies before dividing: 1000 coins at PercentTotalCoin 15 gives coinBonus
     /// 15000/100 = 150 and coinReward 1150, while 999 coins gives 14985/100 = 149. The best score
-    /// is compared against the bonus-inclusive total, but the value saved is Current_Coins.
+    /// is the bonus-inclusive total.
     /// </summary>
     private void SetTextScore()
     {
@@ -150,7 +150,7 @@ public class FinishEndless : MonoBehaviour
 
         if (coinReward > SupportEndless.GetHightScoreEndless())
         {
-            SupportEndless.SetHightScoreEndless(GameSetting.Current_Coins);
+            SupportEndless.SetHightScoreEndless(coinReward);
         }
 
         txtHightScore.text = SupportEndless.GetHightScoreEndless().ToString();

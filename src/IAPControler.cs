@@ -339,7 +339,7 @@ public class IAPControler : MonoBehaviour, IStoreListener
                     {
                         GameSetting.priceOfferStaterPack = item.metadata.localizedPrice.ToString();
                     }
-                    GameSetting.localPriceArray.Add(GameSetting.IAP_Currency + string.Format(CultureInfo.InvariantCulture, "{0:0,0}", item.metadata.localizedPrice));
+                    GameSetting.localPriceArray.Add(GameSetting.IAP_Currency + string.Format(CultureInfo.InvariantCulture, "{0:#,0}", item.metadata.localizedPrice));
 
 				}
 			}
@@ -452,7 +452,7 @@ public class IAPControler : MonoBehaviour, IStoreListener
                     {
                         GameSetting.priceOfferStaterPack = item.metadata.localizedPrice.ToString();
                     }
-                    GameSetting.localPriceArray.Add(GameSetting.IAP_Currency + string.Format(CultureInfo.InvariantCulture, "{0:0,0}", item.metadata.localizedPrice));
+                    GameSetting.localPriceArray.Add(GameSetting.IAP_Currency + string.Format(CultureInfo.InvariantCulture, "{0:#,0}", item.metadata.localizedPrice));
 
                 }
             }
@@ -945,10 +945,9 @@ public class IAPControler : MonoBehaviour, IStoreListener
                 }
                 else if (string.Equals(args.purchasedProduct.definition.id, productGemPack4x3, StringComparison.Ordinal))
                 {
-                    AddPromoCoinsGems(productGemPack1x3);
+                    AddPromoCoinsGems(productGemPack4x3);
                     GameSetting.hasPromo = true;
-                    GameSetting.modelRewardProme.whisk = GameSetting.rewardIAPNormal[0];
-                    GameSetting.modelRewardProme.tickets = GameSetting.rewardIAPNormal[7];
+                    GameSetting.modelRewardProme.whisk = GameSetting.iapGemPackGem1 * 3;
                 }
                 else if (string.Equals(args.purchasedProduct.definition.id, productGemPack4x5, StringComparison.Ordinal))
                 {

@@ -162,8 +162,7 @@ public class UIDailyReward : MonoBehaviour
             if (GameData.OnGetLevel() >= 12)
             {
                 iconReward.sprite = boostNoFire;
-                GameConstan.AddCoin(numReward[5], true);
-                UnityAnalyticsManager.Coin_earning(numReward[5]);
+                GameConstan.AddNumberNotFire(numReward[5]);
                 numberClaim.text = "x" + numReward[5];
             }
             else
@@ -176,8 +175,7 @@ public class UIDailyReward : MonoBehaviour
             if (GameData.OnGetLevel() >= 6)
             {
                 iconReward.sprite = boostX2;
-                GameConstan.AddCoin(numReward[6], true);
-                UnityAnalyticsManager.Coin_earning(numReward[6]);
+                GameConstan.AddNumberDoubleCoin(numReward[6]);
                 numberClaim.text = "x" + numReward[6];
             }
             else
@@ -190,8 +188,7 @@ public class UIDailyReward : MonoBehaviour
             if (GameData.OnGetLevel() >= 19)
             {
                 iconReward.sprite = boostTime;
-                GameConstan.AddCoin(numReward[7], true);
-                UnityAnalyticsManager.Coin_earning(numReward[7]);
+                GameConstan.AddNumberFastCook(numReward[7]);
                 numberClaim.text = "x" + numReward[7];
             }
             else
