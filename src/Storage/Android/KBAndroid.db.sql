@@ -57,3 +57,86 @@ INSERT INTO SingleParams VALUES (1, 1, 2.5, 0, 30, 5, 10, 20, 30), (2, 2, 0, 0, 
 
 CREATE TABLE CoinsGems (Pack TEXT, Price_Coin INTEGER, Price_Gem INTEGER);
 INSERT INTO CoinsGems VALUES ('Pack1', 1000, 10);
+
+-- area 11: boosts, lives, shop, endless
+-- SingleParams as TimerHeart reads it: column 3 is the wait for a heart (minutes), then 10 the gems to
+-- skip a level, 13 snow, 14 the level that unlocks Cupid, 15 the remote download switch, 16 the rate box,
+-- 17 the gems-to-coins exchange rate.
+ALTER TABLE SingleParams ADD COLUMN Param9 INTEGER DEFAULT 0;
+ALTER TABLE SingleParams ADD COLUMN GemSkipGame INTEGER DEFAULT 10;
+ALTER TABLE SingleParams ADD COLUMN Param11 INTEGER DEFAULT 0;
+ALTER TABLE SingleParams ADD COLUMN Param12 INTEGER DEFAULT 0;
+ALTER TABLE SingleParams ADD COLUMN TurnOnSnow INTEGER DEFAULT 0;
+ALTER TABLE SingleParams ADD COLUMN UnlockCupidLv INTEGER DEFAULT 0;
+ALTER TABLE SingleParams ADD COLUMN DownloadRemoteServer INTEGER DEFAULT 0;
+ALTER TABLE SingleParams ADD COLUMN IsRateBox INTEGER DEFAULT 0;
+ALTER TABLE SingleParams ADD COLUMN ExchangeRate INTEGER DEFAULT 100;
+UPDATE SingleParams SET Param3 = 30 WHERE Level = 1;
+
+-- Level 1: gem packs, gem-pack gems, the starter pack (coins, gems, happy hour, lollipop, groceries,
+-- unlimited-lives seconds), the pantry (coins at level 1, boosts 1 and 2, coins at level 2).
+-- Level 2: the packs' US$ amounts (1-3 packs, 4 pantry, 7/9/11 packs 4-6, 13 starter pack, 14 its sale).
+CREATE TABLE IAP (Level INTEGER, V1 INTEGER, V2 INTEGER, V3 INTEGER, V4 INTEGER, V5 INTEGER, V6 INTEGER, V7 INTEGER, V8 INTEGER,
+  V9 INTEGER, V10 INTEGER, V11 INTEGER, V12 INTEGER, V13 INTEGER, V14 INTEGER, V15 INTEGER, V16 INTEGER);
+INSERT INTO IAP VALUES (1, 100, 550, 1200, 2500, 6500, 14000, 4000, 300, 10, 3, 5, 86400, 20000, 3, 3, 40000),
+  (2, 1, 5, 10, 3, 0, 0, 20, 0, 50, 0, 100, 0, 5, 3, 0, 0);
+
+-- Level 1: the lucky box's amounts; level 2: their percents.
+CREATE TABLE LuckyBoxNew (Level INTEGER, V1 INTEGER, V2 INTEGER, V3 INTEGER, V4 INTEGER, V5 INTEGER, V6 INTEGER, V7 INTEGER, V8 INTEGER, V9 INTEGER);
+INSERT INTO LuckyBoxNew VALUES (1, 100, 1, 1, 1, 1, 1, 1, 1, 1), (2, 40, 10, 10, 10, 10, 5, 5, 5, 5);
+
+-- Gems and coins for connecting, liking, following and inviting.
+CREATE TABLE RewardFreeCoinGem (Level INTEGER, V1 INTEGER, V2 INTEGER, V3 INTEGER, V4 INTEGER, V5 INTEGER, V6 INTEGER, V7 INTEGER, V8 INTEGER);
+INSERT INTO RewardFreeCoinGem VALUES (1, 5, 5, 5, 5, 100, 100, 100, 100);
+
+CREATE TABLE TimeBurnItem (Level INTEGER, TimeBurnItemBurger REAL, TimeBurnItem REAL);
+INSERT INTO TimeBurnItem VALUES (1, 10, 8);
+
+-- The daily lucky box by slot (coins, gems, happy hour, lollipop, groceries, no-fire, x2, time): level 1 the
+-- amounts, level 2 the percents (summing to 100) and, last, the boost shop's sale percent.
+CREATE TABLE DailyRewardIAP (Level INTEGER, V1 INTEGER, V2 INTEGER, V3 INTEGER, V4 INTEGER, V5 INTEGER, V6 INTEGER, V7 INTEGER, V8 INTEGER, V9 INTEGER);
+INSERT INTO DailyRewardIAP VALUES (1, 200, 2, 1, 1, 1, 1, 1, 1, 0), (2, 30, 10, 10, 10, 10, 10, 10, 10, 20);
+
+-- The weekend quest's rewards after 6 and 12 levels (coins, gems, lollipop, no-fire, x2, time, unlimited lives s).
+CREATE TABLE QuestWeekend (Level INTEGER, V1 INTEGER, V2 INTEGER, V3 INTEGER, V4 INTEGER, V5 INTEGER, V6 INTEGER, V7 INTEGER);
+INSERT INTO QuestWeekend VALUES (1, 500, 5, 1, 1, 1, 1, 0), (2, 1000, 10, 2, 2, 2, 2, 3600);
+
+-- Boost prices in gems (happy hour, lollipop, groceries, no-fire, fast cook, x2, an endless ticket): level 1
+-- for one, level 2 for three.
+CREATE TABLE PriceBoost (Level INTEGER, Ice INTEGER, Cake INTEGER, Server INTEGER, NoBurn INTEGER, FastCook INTEGER, DoubleCoin INTEGER, Ticket INTEGER);
+INSERT INTO PriceBoost VALUES (1, 5, 5, 5, 5, 5, 5, 5), (2, 12, 12, 12, 12, 12, 12, 12);
+
+-- The gem ladders of "need more time", "need more customers" and the second chance.
+CREATE TABLE PriceNMT (Level INTEGER, NMT1 INTEGER, NMT2 INTEGER, NMT3 INTEGER, NMT4 INTEGER, NMT5 INTEGER,
+  NMC1 INTEGER, NMC2 INTEGER, NMC3 INTEGER, NMC4 INTEGER, NMC5 INTEGER, NSC1 INTEGER, NSC2 INTEGER, NSC3 INTEGER, NSC4 INTEGER, NSC5 INTEGER);
+INSERT INTO PriceNMT VALUES (1, 10, 15, 20, 25, 30, 10, 15, 20, 25, 30, 10, 15, 20, 25, 30);
+
+-- Bundles 1-4, VIP 1-3 (types 5-7) and the normal pack (type 8): gems, x2, no-fire, time, lollipop, happy
+-- hour, groceries, endless tickets.
+CREATE TABLE IAPBundles (type INTEGER, Whisk INTEGER, X2 INTEGER, Pan INTEGER, Time INTEGER, Cake INTEGER, Ice INTEGER, Serve INTEGER, Tickets INTEGER);
+INSERT INTO IAPBundles VALUES (1, 100, 2, 2, 2, 2, 2, 2, 1), (2, 250, 4, 4, 4, 4, 4, 4, 2), (3, 600, 8, 8, 8, 8, 8, 8, 4),
+  (4, 1500, 15, 15, 15, 15, 15, 15, 8), (5, 10, 1, 1, 1, 1, 1, 1, 0), (6, 20, 2, 2, 2, 2, 2, 2, 1),
+  (7, 40, 3, 3, 3, 3, 3, 3, 2), (8, 300, 0, 0, 0, 0, 0, 0, 1);
+
+-- The daily goals' rewards: 7 days (level 1 amounts, level 2 percents), hard tasks (levels 3 and 4).
+CREATE TABLE DailyTaskReward (Level INTEGER, Param1 INTEGER, V2 INTEGER, V3 INTEGER, V4 INTEGER, V5 INTEGER, V6 INTEGER, V7 INTEGER, V8 INTEGER, V9 INTEGER);
+INSERT INTO DailyTaskReward VALUES (1, 0, 1000, 20, 2, 2, 2, 2, 2, 2), (2, 0, 30, 10, 10, 10, 10, 10, 10, 10),
+  (3, 0, 300, 5, 1, 1, 1, 1, 1, 1), (4, 0, 30, 10, 10, 10, 10, 10, 10, 10);
+
+-- The starter-pack offer: on (1), the weekdays it runs (Monday to Sunday), the first offer's delay, the
+-- countdown switch.
+CREATE TABLE TimeOfferStarterPack (Level INTEGER, CheckOffer INTEGER, Param2 INTEGER, Mon INTEGER, Tue INTEGER, Wed INTEGER, Thu INTEGER,
+  Fri INTEGER, Sat INTEGER, Sun INTEGER, FirstTimeOffer INTEGER, ShowCountDown INTEGER);
+INSERT INTO TimeOfferStarterPack VALUES (1, 1, 0, 0, 0, 0, 0, 1, 1, 1, 24, 1);
+
+-- The daily happiness tasks: title, coins (or, with none, gems) and the wait in seconds before the claim.
+CREATE TABLE DailyHappiness (Type INTEGER, Title TEXT, Coin INTEGER, Whisk INTEGER, TimeElapse INTEGER);
+INSERT INTO DailyHappiness VALUES (1, 'Play a level', 100, 0, 0), (2, 'Visit the shop', 150, 0, 30), (3, 'Decorate', 0, 2, 60),
+  (4, 'Upgrade the kitchen', 200, 0, 120), (5, 'All tasks done', 0, 5, 0);
+
+-- The endless stages' rewards (SupportEndless, by Stage): coins, gems, happy hour, lollipop, groceries,
+-- tickets, and from stage 7 a percent of the score added to the coins.
+CREATE TABLE RewardEndless (Stage INTEGER, Coin INTEGER, Gem INTEGER, HappyHour INTEGER, Lollipop INTEGER, Groceries INTEGER, Ticket INTEGER, PercentCoin INTEGER);
+INSERT INTO RewardEndless VALUES (1, 100, 0, 0, 0, 0, 0, 0), (2, 200, 1, 0, 0, 0, 0, 0), (3, 300, 1, 1, 0, 0, 0, 0),
+  (4, 400, 2, 1, 1, 0, 0, 0), (5, 500, 2, 1, 1, 1, 0, 0), (6, 600, 3, 1, 1, 1, 1, 0), (7, 700, 3, 2, 1, 1, 1, 5),
+  (8, 800, 4, 2, 2, 1, 1, 10), (9, 900, 4, 2, 2, 2, 1, 15), (10, 1000, 5, 2, 2, 2, 2, 20);
