@@ -14,4 +14,7 @@ public class DataManager : SingletonPersistent<DataManager>
     {
         isLockBackKey = false;
     }
+    // area 11: boosts, lives, shop, endless
+    /// <summary>Set while the pause popup is shown.</summary>
+    public static bool showPauseUI;
 }

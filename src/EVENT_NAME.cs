@@ -9,5 +9,10 @@ public enum EVENT_NAME
     UPGRADE,
     // area 10: decoration
     BUY_DECORATE,
-    BUY_TIME_DECORATE
+    BUY_TIME_DECORATE,
+    // area 11: boosts, lives, shop, endless
+    BUY_BOOST,
+    BUY_NSC,
+    ENDLESS_LEVEL_REWARD,
+    DAILY_HAPPINESS
 }
