@@ -128,12 +128,12 @@ public static class GameConstan
 
     public static void AddNumberBoostStopTime(int number)
     {
-        Add("NumberBoostStopTime", number, true);
+        Add("BoostTimeCharacter", number, true, 3);
     }
 
     public static void AddNumberBoostServeFast(int number)
     {
-        Add("NumberBoostServeFast", number, true);
+        Add("BoostFastFood", number, true, 3);
     }
 
     public static void AddNumberCupcake(int number)
@@ -141,9 +141,9 @@ public static class GameConstan
         Add("NumberCupcake", number, true);
     }
 
-    static void Add(string key, int number, bool sync)
+    static void Add(string key, int number, bool sync, int defaultValue = 0)
     {
-        int value = PlayerPrefs.GetInt(key) + number;
+        int value = PlayerPrefsX.GetInt(key, defaultValue) + number;
         if (sync)
         {
             DataSyncUtils.SetInt(key, value);

@@ -62,7 +62,7 @@ public class PersistentUITests : GameTest
         Assert.Equal(5, GameConstan.GetGem());
         Assert.Equal(3, PlayerPrefs.GetInt("NumberNotFire"));
         Assert.Equal(2, PlayerPrefs.GetInt("NumberDoubleCoin"));
-        Assert.Equal(1, PlayerPrefs.GetInt("NumberBoostStopTime"));
+        Assert.Equal(4, PlayerPrefs.GetInt("BoostTimeCharacter"));
         Assert.Equal(2, PlayerPrefs.GetInt("TicketEndless"));
         Assert.True(DateTime.Parse(PlayerPrefs.GetString("TIME_INFINITE_HEART")) > DateTime.Now.AddMinutes(59));
         Assert.False(box);
