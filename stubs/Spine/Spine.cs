@@ -22,6 +22,7 @@ namespace Spine
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop) =>
             tracks[trackIndex] = new TrackEntry { Animation = new Animation { Name = animationName }, Loop = loop };
         public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out var t) ? t : null;
+        public void ClearTrack(int trackIndex) => tracks.Remove(trackIndex);
     }
 }
 
@@ -34,7 +35,17 @@ namespace Spine.Unity
         public SkeletonDataAsset skeletonDataAsset;
         public float timeScale = 1;
         [System.NonSerialized] public Spine.AnimationState state = new Spine.AnimationState();
-        public string AnimationName => state.GetCurrent(0)?.Animation.Name;
+        public bool loop;
+        /// <summary>Setting it starts that animation on track 0 with the loop flag; an empty name clears the track.</summary>
+        public string AnimationName
+        {
+            get => state.GetCurrent(0)?.Animation.Name;
+            set
+            {
+                if (string.IsNullOrEmpty(value)) state.ClearTrack(0);
+                else if (value != AnimationName) state.SetAnimation(0, value, loop);
+            }
+        }
         /// <summary>Advances the animation by hand (as while the game is paused).</summary>
         public void Update(float deltaTime) { }
     }
