@@ -20,4 +20,40 @@ public class AchievementControl : MonoBehaviour
     public void OnUpdateAchievement(AchievementType type)
     {
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>Food burnt during the level (the no-burn achievements check it).</summary>
+    public static bool isBurn;
+
+    public static void AchievementServeBurgers()
+    {
+        AddCount("ServeBurgers");
+    }
+
+    public static void AchievementServeRolls()
+    {
+        AddCount("ServeRolls");
+    }
+
+    public static void AchievementServeFish()
+    {
+        AddCount("ServeFish");
+    }
+
+    public static void AchievementServeLobster()
+    {
+        AddCount("ServeLobster");
+    }
+
+    /// <summary>A dish with toppings served: counts for the achievement and the daily goal.</summary>
+    public static void AchievementAndDailyGoalTopping()
+    {
+        AddCount("Topping");
+        DataSyncUtils.SetInt("DailyTopping", PlayerPrefs.GetInt("DailyTopping") + 1);
+    }
+
+    static void AddCount(string name)
+    {
+        DataSyncUtils.SetInt("Achievement" + name, PlayerPrefs.GetInt("Achievement" + name) + 1);
+    }
 }

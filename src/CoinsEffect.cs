@@ -8,4 +8,8 @@ public class CoinsEffect : MonoBehaviour
         SoundManager.instance.Sound_ClickCoin();
         gameObject.SetActive(false);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>The customer's bonus coins (3/2/1 by how fast it was served).</summary>
+    public int bonus;
 }

@@ -6,4 +6,17 @@ public static class DailyTaskControl
     {
         DataSyncUtils.SetInt("DailyCompleteLevelWithoutFailing", 0);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>A customer served: the day's count of served customers grows.</summary>
+    public static void OnAddScoreServeCustomer()
+    {
+        DataSyncUtils.SetInt("DailyServeCustomer", UnityEngine.PlayerPrefs.GetInt("DailyServeCustomer") + 1);
+    }
+
+    /// <summary>A lobster served: the day's count of served shrimps grows.</summary>
+    public static void DailyGoalServeShrimps()
+    {
+        DataSyncUtils.SetInt("DailyServeShrimps", UnityEngine.PlayerPrefs.GetInt("DailyServeShrimps") + 1);
+    }
 }

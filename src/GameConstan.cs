@@ -146,4 +146,8 @@ public static class GameConstan
             PlayerPrefs.SetInt(key, value);
         }
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>How fast customers walk, in world units a second.</summary>
+    public static float speedCus = 1.5f;
 }

@@ -160,4 +160,67 @@ public static class GameSetting
         }
         return Mathf.Min(9, 3 + (level - 41) / 30);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>Why an endless run was lost.</summary>
+    public enum TypeError
+    {
+        NoBurn,
+        NoTrash,
+        NoCusLeave,
+        DontFinish,
+        NoEnoughGoal
+    }
+    public static TypeError typeError;
+    /// <summary>Why a level was lost: 1 food burnt, 2 food thrown away, 3 a customer left.</summary>
+    public static int numTypeError;
+    public static int Current_Gems, Current_Heart, numCoinBin, numCoinFood, numDoubleCoin;
+    public static bool hasBurn, hasBin, liveGame, isBonusLevel;
+    public static int PercentTotalWisk, WiskEarnDecorate;
+    public static int HotdogUp, FriedUp, TimeFried;
+    public static int PriceBurger, PriceMeat, PriceBacon, PriceChesse, PriceLettuce, PriceTomato, PriceSoda;
+    public static int PanSushiUp, PanSoupUp, SoupUp, RiceUp, SeaweedUp, TunaUp, SalmonUp, AvocadoUp, WasabiUp, GingerUp, OnionUp, TeaUp, TeaMachineUp;
+    public static int PriceRice, PriceSeaWeed, PriceTuna, PriceSalmon, PriceAvocado, PriceWasabi, PriceGinger, PriceOnion, PriceSoup, PriceTea;
+    public static int TimeRice, TimeSoup, TimeTea;
+    public static int FishUp, ShrimpUp, MazineUp, LemondUp, Lettuce2Up, SaladsUp, SoupUp2, Soda3Up, CokeMachineUp, SoupMachineUp;
+    public static int PriceFish, PriceShrimp, PriceLettuce2, PriceSalads, PriceLemond, PriceMazine, PriceSoup2, PriceCoke;
+    public static int TimeFish, TimeShrimp, TimeMachinCoke, TimeSoup2;
+
+    /// <summary>Goals that forbid burning food (the level screen's fire icon): 4, 8, 11, 13, 15, 18, 19 and 20.</summary>
+    public static bool LevelNoBurn()
+    {
+        return isFinish == 4 || isFinish == 8 || isFinish == 11 || isFinish == 13 || isFinish == 15 || isFinish == 18 || isFinish == 19 || isFinish == 20;
+    }
+
+    /// <summary>Goals that forbid a customer leaving unserved (the level screen's angry icon): 3, 6, 15, 16, 17 and 18.</summary>
+    public static bool LevelNoCusMove()
+    {
+        return isFinish == 3 || isFinish == 6 || isFinish == 15 || isFinish == 16 || isFinish == 17 || isFinish == 18;
+    }
+
+    /// <summary>Goals that count dishes served (the goal card's dish icon): 4, 12, 14, 16, 17 and 18.</summary>
+    public static bool LevelDish()
+    {
+        return isFinish == 4 || isFinish == 12 || isFinish == 14 || isFinish == 16 || isFinish == 17 || isFinish == 18;
+    }
+
+    /// <summary>A kitchen tutorial or a hint overlay runs in the level (the customers' patience stops meanwhile).</summary>
+    public static bool isTutorial()
+    {
+        return TutorialController.isTutorial || TutorialRes2.isTutorial || TutorialRes3.isTutorial || TutorialRes4.isTutorial || TutorialRes6.isTutorial
+            || TutorialRes7.isTutorial || TutorialRestaurant1.isTutorial || TutorialCustomer.isTutorial || TutorialNoel.isTutorial
+            || TutorialVipEndless.isTutorial || TutorialTrash.isTutorial;
+    }
+
+    /// <summary>A tutorial hides the goal card: the same as isTutorial.</summary>
+    public static bool HasTutorial()
+    {
+        return isTutorial();
+    }
+
+    /// <summary>A tablet-shaped screen (4:3 or squarer).</summary>
+    public static bool ScreenIpad()
+    {
+        return (float)Screen.width / Screen.height > 0.7f && (float)Screen.width / Screen.height < 1.4f;
+    }
 }

@@ -8,4 +8,8 @@ public class MexicanData : MonoBehaviour
     {
         return PlayerPrefsX.GetInt("Mexican" + playerPrefName, 1);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>The Mexican kitchen's soda upgrade level (the drink cup's skin).</summary>
+    public static int SodaUp;
 }

@@ -44,4 +44,8 @@ public static class SupportEndless
     {
         DataSyncUtils.SetInt("TicketEndless", UnityEngine.PlayerPrefs.GetInt("TicketEndless") + number);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>A VIP customer is in the endless run.</summary>
+    public static bool hasVipEndless;
 }
