@@ -7,4 +7,10 @@ public class DataManager : SingletonPersistent<DataManager>
     public ModelReward reward6LevelsQuestWeekend = new ModelReward();
     public ModelReward reward12LevelsQuestWeekend = new ModelReward();
     public ModelReward rewardBuyStarterPack = new ModelReward();
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>The level's state when the back-key popup opened (the popup resumes play only if it was playing).</summary>
+    public static GameSetting.GameState GamePlayState;
+    /// <summary>The back-key popup is open.</summary>
+    public static bool showPauseUI;
 }

@@ -134,6 +134,7 @@ public class DragOderFood : MonoBehaviour, IPointerDownHandler
         PriceFood *= doubleCoin;
 
         idCus = 0;
+        min = 0;
         // Gathers customers still tagged "Player" that ordered this food. The break adds each
         // customer only once, even if several slots match.
         for (int j = 0; j < Manage._List_Player.Count; j++)

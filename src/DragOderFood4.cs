@@ -238,6 +238,7 @@ public class DragOderFood4 : MonoBehaviour, IPointerDownHandler
         }
         PriceFood = PriceFood * pro;
         idCus = 0;
+        min = 0;
 
         // Collects every still-waiting customer (tag "Player") with this dish in one of the first
         // three order slots. The break keeps each customer in the list only once.

@@ -491,7 +491,7 @@ public class GameLost : MonoBehaviour
 			break;
 		}
 		// Scene index depends on the level band: below 16 goes to 4, 16 to 40 to 6, and so on,
-		// with 161 and above going to 16.
+		// up to 221 and above going to 20.
 		if (PlayerPrefs.HasKey("TutorialUpgrade"))
 		{
 			if (GameSetting.Num_Levels < 16)
@@ -518,9 +518,17 @@ public class GameLost : MonoBehaviour
 			{
 				loadingDay(base.transform.root, 0, 14);
 			}
-			else
+			else if (GameSetting.Num_Levels < 191)
 			{
 				loadingDay(base.transform.root, 0, 16);
+			}
+			else if (GameSetting.Num_Levels < 221)
+			{
+				loadingDay(base.transform.root, 0, 18);
+			}
+			else
+			{
+				loadingDay(base.transform.root, 0, 20);
 			}
 		}
 		else

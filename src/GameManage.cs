@@ -1,6 +1,14 @@
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
-/// <summary>The level's manager: it holds the level's panels and the counter coins.</summary>
+/// <summary>
+/// The level's manager: it holds the level's panels and the counter coins, the kitchen's state
+/// tables (plates "Bugger"/"Hotdog"+i, pans "Meat"/"Sausage"+i, the machine, the side-dish slots
+/// "Fried"+i) and objects, sends the customers in (CUS_NUM of them, TIME_CUS apart, or the gaps of
+/// ListTimeCusRandom) to the free seats, runs the level clock and ends the level by its goal.
+/// </summary>
 public class GameManage : MonoBehaviour
 {
     public static GameManage instance;
@@ -45,5 +53,309 @@ public class GameManage : MonoBehaviour
     {
         Time.timeScale = 1;
         GameSupport.GameSupportUI.OnLoadNextScene(2);
+    }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    public static int coutCombo, num_customer, indexMana;
+    public static float coutTimeCombo;
+    public Dictionary<string, int> SetState_ListDish_Bugger = new Dictionary<string, int>();
+    public Dictionary<string, int> SetState_ListDish_Hotdog = new Dictionary<string, int>();
+    public Dictionary<string, int> SetState_Round_Pan = new Dictionary<string, int>();
+    public Dictionary<string, int> SetState_Square_Pan = new Dictionary<string, int>();
+    public Dictionary<string, int> StateMachine = new Dictionary<string, int>();
+    public Dictionary<string, int> List_Fried = new Dictionary<string, int>();
+    public GameObject[] ListDish_Bugger, ListDish_Hotdog, Round_Pan, Square_Pan, Clock_Round, Clock_Square, ClockCokeUp1, ClockCokeUp2, Fried;
+    /// <summary>The plates', hot-dog trays', pans' and square pans' pictures.</summary>
+    public Image[] Bugger, Hotdog, Meat, Sausage;
+    public GameObject ClockCoke, ClockMachine, Soda, Coke1, RecycleBin, Background, _CusBuyTime, popupBuyError;
+    public TopBar topBar;
+    /// <summary>The customer prefabs (one is picked at random) and the seats (ListOrder) they walk to.</summary>
+    public GameObject[] Customers;
+    public Transform[] Seats;
+    /// <summary>Where customers come in, under Background.</summary>
+    public Transform SpawnPoint;
+    /// <summary>Customers sent in so far.</summary>
+    public int CountCus;
+    public List<PlayerController> _List_Player = new List<PlayerController>();
+    /// <summary>The level's clock, in seconds played.</summary>
+    public float timePlay;
+    private float timeNextCus;
+    private int extraCus;
+
+    void Start()
+    {
+        for (int i = 0; i < ListDish_Bugger.Length; i++)
+        {
+            SetState_ListDish_Bugger["Bugger" + i] = 0;
+        }
+        for (int i = 0; i < ListDish_Hotdog.Length; i++)
+        {
+            SetState_ListDish_Hotdog["Hotdog" + i] = 0;
+        }
+        for (int i = 0; i < Mathf.Max(Round_Pan.Length, Clock_Round.Length); i++)
+        {
+            SetState_Round_Pan["Meat" + i] = 0;
+        }
+        for (int i = 0; i < Mathf.Max(Square_Pan.Length, Clock_Square.Length); i++)
+        {
+            SetState_Square_Pan["Sausage" + i] = 0;
+        }
+        for (int i = 0; i < Mathf.Max(3, Fried.Length); i++)
+        {
+            List_Fried["Fried" + i] = 0;
+        }
+        StateMachine["Machine"] = 0;
+        coutCombo = 0;
+        coutTimeCombo = 0;
+        num_customer = 0;
+        CountCus = 0;
+        timePlay = 0;
+        timeNextCus = 0;
+        GameSetting.Current_Coins = 0;
+        GameSetting.Current_Cus = 0;
+        GameSetting.Current_Gems = 0;
+        GameSetting.Current_Heart = 0;
+        GameSetting.hasBurn = false;
+        GameSetting.hasBin = false;
+        GameSetting.numCoinFood = 0;
+        GameSetting.numDoubleCoin = 0;
+        GameSetting.numCoinBin = 0;
+        GameSetting._gameState = GameSetting.GameState.isPlaying;
+    }
+
+    void Update()
+    {
+        if (GameSetting._gameState != GameSetting.GameState.isPlaying || _StateGame || _checkGameOver)
+        {
+            return;
+        }
+        coutTimeCombo += Time.deltaTime;
+        if (GameSetting.isTutorial())
+        {
+            return;
+        }
+        timePlay += Time.deltaTime;
+        if (CanSendCustomer() && timePlay >= timeNextCus)
+        {
+            if (SendCustomer())
+            {
+                timeNextCus = timePlay + NextGap();
+            }
+        }
+        CheckEnd();
+    }
+
+    /// <summary>Customer levels send CUS_NUM customers (plus those bought); timer levels keep sending until the clock ends.</summary>
+    bool CanSendCustomer()
+    {
+        if (GameSetting.LevelTimer() || GameSetting.isEndlessLv)
+        {
+            return true;
+        }
+        return CountCus < GameSetting.CUS_NUM + extraCus;
+    }
+
+    /// <summary>The wait before the next customer: the level row's gap for this customer, else TIME_CUS / 3.</summary>
+    float NextGap()
+    {
+        float[] gaps = GameSetting.ListTimeCusRandom;
+        if (gaps != null && gaps.Length > 0)
+        {
+            return gaps[(CountCus - 1) % gaps.Length];
+        }
+        return Mathf.Max(1f, GameSetting.TIME_CUS / 3f);
+    }
+
+    /// <summary>Sends a customer to the first free seat; false when every seat is taken.</summary>
+    bool SendCustomer()
+    {
+        for (int i = 0; i < Seats.Length; i++)
+        {
+            ListOrder seat = Seats[i].GetComponent<ListOrder>();
+            if (seat.checkCus || SeatTaken(Seats[i]) || Customers.Length == 0)
+            {
+                continue;
+            }
+            GameObject cus = Instantiate(Customers[Random.Range(0, Customers.Length)]);
+            cus.transform.SetParent(Background != null ? Background.transform : transform, false);
+            if (SpawnPoint != null)
+            {
+                cus.transform.position = SpawnPoint.position;
+            }
+            PlayerController player = cus.GetComponent<PlayerController>();
+            player._target = Seats[i];
+            player.indexCustomer = CountCus;
+            cus.tag = "Player";
+            CountCus++;
+            _List_Player.Add(player);
+            cus.SetActive(true);
+            return true;
+        }
+        return false;
+    }
+
+    bool SeatTaken(Transform seat)
+    {
+        for (int i = 0; i < _List_Player.Count; i++)
+        {
+            if (_List_Player[i] != null && _List_Player[i]._target == seat)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The level's end by its goal. Timer levels end when TIME_LEVEL runs out, customer levels once
+    /// every customer has left. Coin goals need STAR1 coins, heart and dish goals STAR1 hearts or dishes,
+    /// rush-hour goals STAR1 customers served: reached is a win, else the level is lost.
+    /// </summary>
+    void CheckEnd()
+    {
+        bool over;
+        if (GameSetting.LevelTimer())
+        {
+            over = timePlay >= GameSetting.TIME_LEVEL;
+        }
+        else
+        {
+            over = !CanSendCustomer() && num_customer >= CountCus && CountCus > 0;
+        }
+        if (!over || GameSetting.isEndlessLv)
+        {
+            return;
+        }
+        _checkGameOver = true;
+        if (GoalReached())
+        {
+            GameSetting._gameState = GameSetting.GameState.isGameover;
+            _gameWin.SetActive(true);
+        }
+        else
+        {
+            GameSetting.numTypeError = 0;
+            TopBar.instance.CallGameLost();
+        }
+    }
+
+    bool GoalReached()
+    {
+        int score;
+        if (GameSetting.LevelDish())
+        {
+            score = GameSetting.Current_Gems;
+        }
+        else if (GameSetting.isFinish == 3 || GameSetting.isFinish == 10 || GameSetting.isFinish == 13 || GameSetting.isFinish == 15
+            || GameSetting.isFinish == 19 || GameSetting.isFinish == 20)
+        {
+            score = GameSetting.Current_Heart;
+        }
+        else if (GameSetting.LevelCoin())
+        {
+            score = GameSetting.Current_Coins;
+        }
+        else
+        {
+            score = GameSetting.Current_Cus;
+        }
+        return score >= GameSetting.STAR1;
+    }
+
+    /// <summary>The customers still at the counter.</summary>
+    public PlayerController[] GetPlayer()
+    {
+        _List_Player.RemoveAll(p => p == null);
+        return _List_Player.ToArray();
+    }
+
+    /// <summary>Pulses the plates whose dish a waiting customer has ordered.</summary>
+    public void CheckTaskDisk()
+    {
+        for (int i = 0; i < ListDish_Bugger.Length && i < Bugger.Length; i++)
+        {
+            int idFood = DishId(ListDish_Bugger[i]);
+            if (idFood != 0 && Ordered(idFood) && !LeanTween.isTweening(Bugger[i].gameObject))
+            {
+                GameObject dish = Bugger[i].gameObject;
+                LeanTween.scale(dish, new Vector3(1.07f, 1.07f, 1f), 0.2f).setOnComplete(() =>
+                {
+                    LeanTween.scale(dish, Vector3.one, 0.2f);
+                });
+            }
+        }
+    }
+
+    static int DishId(GameObject dish)
+    {
+        if (dish.GetComponent<DragOderFood>() != null) return dish.GetComponent<DragOderFood>().idFood;
+        if (dish.GetComponent<DragOderFood4>() != null) return dish.GetComponent<DragOderFood4>().idFood;
+        if (dish.GetComponent<DragOrderFood5>() != null) return dish.GetComponent<DragOrderFood5>().idFood;
+        return 0;
+    }
+
+    bool Ordered(int idFood)
+    {
+        foreach (PlayerController player in GetPlayer())
+        {
+            if (player.tag == "Player" && System.Array.IndexOf(player.idFood, idFood) >= 0)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>The bin's lid opens and closes.</summary>
+    public IEnumerator RecycleBinSpine()
+    {
+        Animator bin = RecycleBin.GetComponent<Animator>();
+        if (bin != null)
+        {
+            bin.SetTrigger("Open");
+        }
+        yield return new WaitForSeconds(0.5f);
+        if (bin != null)
+        {
+            bin.SetTrigger("Close");
+        }
+    }
+
+    /// <summary>Pauses (the popups over the level) or resumes the level.</summary>
+    public void OnPauseGame(bool pause)
+    {
+        GameSetting._gameState = pause ? GameSetting.GameState.isPause : GameSetting.GameState.isPlaying;
+        Time.timeScale = pause ? 0 : 1;
+    }
+
+    public void OnResumeGame()
+    {
+        OnPauseGame(false);
+    }
+
+    /// <summary>Bought more customers: five more come in and the level goes on.</summary>
+    public void NeedCusbuy()
+    {
+        extraCus += 5;
+        _checkGameOver = false;
+        OnResumeGame();
+    }
+
+    /// <summary>Bought more time: the clock goes back 20 s and the level goes on.</summary>
+    public void NeedTimeBuy()
+    {
+        timePlay = Mathf.Max(0, timePlay - 20f);
+        _checkGameOver = false;
+        OnResumeGame();
+    }
+
+    /// <summary>Sends every customer away (the endless run is quit).</summary>
+    public void RemoveCustomer()
+    {
+        foreach (PlayerController player in GetPlayer())
+        {
+            Destroy(player.gameObject);
+        }
+        _List_Player.Clear();
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>The in-level bar.</summary>
 public class TopBar : MonoBehaviour
@@ -15,5 +16,86 @@ public class TopBar : MonoBehaviour
     public void CallGameLost()
     {
         GameManage.instance._gameLose.SetActive(true);
+    }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    public Image iconCoins;
+    public Text txtCombo;
+    /// <summary>The goal's progress bar (coins, customers, hearts or dishes over STAR1).</summary>
+    public Image progress;
+    public Text txtProgress;
+    public Text txtXP;
+
+    /// <summary>The coin count and the progress toward the goal.</summary>
+    public void updateProgressCoin()
+    {
+        txtCoins.text = GameSetting.Current_Coins.ToString();
+        UpdateProgress(GameSetting.LevelCoin() ? GameSetting.Current_Coins : GameSetting.Current_Cus);
+    }
+
+    public void updateProgressGem()
+    {
+        UpdateProgress(GameSetting.Current_Gems);
+    }
+
+    public void updateProgressHeart()
+    {
+        UpdateProgress(GameSetting.Current_Heart);
+    }
+
+    /// <summary>The sushi kitchen's served-dish count.</summary>
+    public void updateProcessXP(int xp)
+    {
+        if (txtXP != null)
+        {
+            txtXP.text = xp.ToString();
+        }
+    }
+
+    void UpdateProgress(int value)
+    {
+        if (progress != null && GameSetting.STAR1 > 0)
+        {
+            progress.fillAmount = (float)value / GameSetting.STAR1;
+        }
+        if (txtProgress != null)
+        {
+            txtProgress.text = value + "/" + GameSetting.STAR1;
+        }
+    }
+
+    /// <summary>The combo streak shown on the bar starts again.</summary>
+    public void ResetCombo()
+    {
+        if (txtCombo != null)
+        {
+            txtCombo.text = "";
+        }
+    }
+
+    /// <summary>An endless run ends (typeError says why): its finish popup.</summary>
+    public void CallGameLostEndless()
+    {
+        GameSetting._gameState = GameSetting.GameState.isGameover;
+        EndlessManager.instance.ShowPopupFinish();
+    }
+
+    /// <summary>The second chance was declined: the lost panel.</summary>
+    public void CallGameLostGame()
+    {
+        CallGameLost();
+    }
+
+    /// <summary>The first food ever thrown away: the trash hint, once.</summary>
+    public void CallTutorialTrash()
+    {
+        if (PlayerPrefs.HasKey("TutorialTrash") || TutorialTrash.isTutorial)
+        {
+            return;
+        }
+        GameObject tutorial = Instantiate(Resources.Load("Prefab/Tutorial/TutorialTrash") as GameObject);
+        tutorial.transform.SetParent(GameManage.instance.transform, false);
+        GameSetting._gameState = GameSetting.GameState.isPause;
+        tutorial.SetActive(true);
     }
 }

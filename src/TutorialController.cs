@@ -24,4 +24,30 @@ public class TutorialController : MonoBehaviour
         gameObject.SetActive(false);
         DataSyncUtils.SetInt("TutorialDay1", 1);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>The tutorial's panels, one a step.</summary>
+    public GameObject[] Tutorial;
+    /// <summary>The hand over the coins that the first served customer leaves.</summary>
+    public GameObject handB5;
+
+    void Start()
+    {
+        isTutorial = false;
+        if (GameSetting.Num_Levels == 1 && HasTutorial("TutorialDay1"))
+        {
+            isTutorial = true;
+            SetStep(0);
+        }
+    }
+
+    /// <summary>Shows the step's panel and hides the others (a step without a panel hides them all).</summary>
+    public void SetStep(int step)
+    {
+        CurrentStep = step;
+        for (int i = 0; i < Tutorial.Length; i++)
+        {
+            Tutorial[i].SetActive(i == step);
+        }
+    }
 }
