@@ -8,4 +8,8 @@ public class CreamData : MonoBehaviour
     {
         return PlayerPrefsX.GetInt("Cream" + playerPrefName, 1);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>The ice-cream kitchen's beer upgrade level (the drink cup's skin).</summary>
+    public static int BeerUp;
 }

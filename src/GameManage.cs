@@ -64,14 +64,15 @@ public class GameManage : MonoBehaviour
     public Dictionary<string, int> SetState_Square_Pan = new Dictionary<string, int>();
     public Dictionary<string, int> StateMachine = new Dictionary<string, int>();
     public Dictionary<string, int> List_Fried = new Dictionary<string, int>();
-    public GameObject[] ListDish_Bugger, ListDish_Hotdog, Round_Pan, Square_Pan, Clock_Round, Clock_Square, ClockCokeUp1, ClockCokeUp2, Fried;
+    public GameObject[] ListDish_Bugger = new GameObject[0], ListDish_Hotdog = new GameObject[0], Round_Pan = new GameObject[0], Square_Pan = new GameObject[0];
+    public GameObject[] Clock_Round = new GameObject[0], Clock_Square = new GameObject[0], ClockCokeUp1 = new GameObject[0], ClockCokeUp2 = new GameObject[0], Fried = new GameObject[0];
     /// <summary>The plates', hot-dog trays', pans' and square pans' pictures.</summary>
-    public Image[] Bugger, Hotdog, Meat, Sausage;
+    public Image[] Bugger = new Image[0], Hotdog = new Image[0], Meat = new Image[0], Sausage = new Image[0];
     public GameObject ClockCoke, ClockMachine, Soda, Coke1, RecycleBin, Background, _CusBuyTime, popupBuyError;
     public TopBar topBar;
-    /// <summary>The customer prefabs (one is picked at random) and the seats (ListOrder) they walk to.</summary>
-    public GameObject[] Customers;
-    public Transform[] Seats;
+    /// <summary>The scene's customers (inactive while resting) and the seats (ListOrder) they walk to.</summary>
+    public GameObject[] Customers = new GameObject[0];
+    public Transform[] Seats = new Transform[0];
     /// <summary>Where customers come in, under Background.</summary>
     public Transform SpawnPoint;
     /// <summary>Customers sent in so far.</summary>
@@ -166,18 +167,32 @@ public class GameManage : MonoBehaviour
         return Mathf.Max(1f, GameSetting.TIME_CUS / 3f);
     }
 
-    /// <summary>Sends a customer to the first free seat; false when every seat is taken.</summary>
+    /// <summary>
+    /// Sends a resting customer (one of the scene's inactive customer objects, picked at random) to
+    /// the first free seat; false when every seat is taken or nobody is resting. Customers that
+    /// leave are deactivated and come back later.
+    /// </summary>
     bool SendCustomer()
     {
+        List<GameObject> resting = new List<GameObject>();
+        for (int i = 0; i < Customers.Length; i++)
+        {
+            if (Customers[i] != null && !Customers[i].activeSelf)
+            {
+                resting.Add(Customers[i]);
+            }
+        }
+        if (resting.Count == 0)
+        {
+            return false;
+        }
         for (int i = 0; i < Seats.Length; i++)
         {
-            ListOrder seat = Seats[i].GetComponent<ListOrder>();
-            if (seat.checkCus || SeatTaken(Seats[i]) || Customers.Length == 0)
+            if (Seats[i].GetComponent<ListOrder>().checkCus || SeatTaken(Seats[i]))
             {
                 continue;
             }
-            GameObject cus = Instantiate(Customers[Random.Range(0, Customers.Length)]);
-            cus.transform.SetParent(Background != null ? Background.transform : transform, false);
+            GameObject cus = resting[Random.Range(0, resting.Count)];
             if (SpawnPoint != null)
             {
                 cus.transform.position = SpawnPoint.position;
@@ -232,9 +247,14 @@ public class GameManage : MonoBehaviour
             GameSetting._gameState = GameSetting.GameState.isGameover;
             _gameWin.SetActive(true);
         }
+        else if (_CusBuyTime != null)
+        {
+            // Short of the goal: the offer of more customers or more time, which loses on Quit.
+            NeedBuyCus.isLost = true;
+            _CusBuyTime.SetActive(true);
+        }
         else
         {
-            GameSetting.numTypeError = 0;
             TopBar.instance.CallGameLost();
         }
     }
@@ -333,20 +353,38 @@ public class GameManage : MonoBehaviour
         OnPauseGame(false);
     }
 
-    /// <summary>Bought more customers: five more come in and the level goes on.</summary>
+    /// <summary>Bought more customers for NeedBuyCus.PriceGem gems: five more come in and the level goes on.</summary>
     public void NeedCusbuy()
     {
-        extraCus += 5;
-        _checkGameOver = false;
-        OnResumeGame();
+        if (BuyMore())
+        {
+            extraCus += 5;
+        }
     }
 
-    /// <summary>Bought more time: the clock goes back 20 s and the level goes on.</summary>
+    /// <summary>Bought more time for NeedBuyCus.PriceGem gems: the clock goes back 20 s and the level goes on.</summary>
     public void NeedTimeBuy()
     {
-        timePlay = Mathf.Max(0, timePlay - 20f);
+        if (BuyMore())
+        {
+            timePlay = Mathf.Max(0, timePlay - 20f);
+        }
+    }
+
+    /// <summary>Pays the offer's gems and closes the offer; too few gems ask to open the store.</summary>
+    bool BuyMore()
+    {
+        if (GameConstan.GetGem() < NeedBuyCus.PriceGem)
+        {
+            GameSetting.ShowConfirmIAP();
+            return false;
+        }
+        GameConstan.AddGem(-NeedBuyCus.PriceGem);
+        _CusBuyTime.SetActive(false);
+        _StateGame = false;
         _checkGameOver = false;
         OnResumeGame();
+        return true;
     }
 
     /// <summary>Sends every customer away (the endless run is quit).</summary>

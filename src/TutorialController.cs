@@ -27,7 +27,7 @@ public class TutorialController : MonoBehaviour
 
     // area 4a: gameplay core, burger, sushi, seafood
     /// <summary>The tutorial's panels, one a step.</summary>
-    public GameObject[] Tutorial;
+    public GameObject[] Tutorial = new GameObject[0];
     /// <summary>The hand over the coins that the first served customer leaves.</summary>
     public GameObject handB5;
 
