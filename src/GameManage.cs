@@ -6,8 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The level's manager: it holds the level's panels and the counter coins, the kitchen's state
 /// tables (plates "Bugger"/"Hotdog"+i, pans "Meat"/"Sausage"+i, the machine, the side-dish slots
-/// "Fried"+i) and objects, sends the customers in (CUS_NUM of them, TIME_CUS apart, or the gaps of
-/// ListTimeCusRandom) to the free seats, runs the level clock and ends the level by its goal.
+/// "Fried"+i) and objects, sends the customers in (CUS_NUM of them, a random ListTimeCusRandom range
+/// apart) to the free seats, runs the level clock and ends the level by its goal.
 /// </summary>
 public class GameManage : MonoBehaviour
 {
@@ -131,11 +131,12 @@ public class GameManage : MonoBehaviour
             return;
         }
         coutTimeCombo += Time.deltaTime;
-        if (GameSetting.isTutorial())
+        // A tutorial stops the level's clock: the customer it needs comes in, the next ones wait.
+        bool tutorial = GameSetting.isTutorial();
+        if (!tutorial)
         {
-            return;
+            timePlay += Time.deltaTime;
         }
-        timePlay += Time.deltaTime;
         if (CanSendCustomer() && timePlay >= timeNextCus)
         {
             if (SendCustomer())
@@ -143,7 +144,10 @@ public class GameManage : MonoBehaviour
                 timeNextCus = timePlay + NextGap();
             }
         }
-        CheckEnd();
+        if (!tutorial)
+        {
+            CheckEnd();
+        }
     }
 
     /// <summary>Customer levels send CUS_NUM customers (plus those bought); timer levels keep sending until the clock ends.</summary>
@@ -156,13 +160,13 @@ public class GameManage : MonoBehaviour
         return CountCus < GameSetting.CUS_NUM + extraCus;
     }
 
-    /// <summary>The wait before the next customer: the level row's gap for this customer, else TIME_CUS / 3.</summary>
+    /// <summary>The wait before the next customer: a random time in the level row's range (ListTimeCusRandom), else TIME_CUS / 3.</summary>
     float NextGap()
     {
-        float[] gaps = GameSetting.ListTimeCusRandom;
-        if (gaps != null && gaps.Length > 0)
+        float[] range = GameSetting.ListTimeCusRandom;
+        if (range != null && range.Length >= 2)
         {
-            return gaps[(CountCus - 1) % gaps.Length];
+            return Random.Range(range[0], range[1]);
         }
         return Mathf.Max(1f, GameSetting.TIME_CUS / 3f);
     }
