@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Picks and fills a burger customer's order. Menu entries (Food_ID): 1 burger, 2 soda, 3 burger and
-/// soda, 4 two sodas, 5 two burgers, 6 two burgers and soda. A burger is one of the unlocked recipes
-/// (ids 1 to FoodID1, at most 5), soda is id 8. The day's quotas (IndexFood) count only while
-/// IndexFood.isCall is set.
+/// Picks and fills a burger customer's order. Menu entries (Food_ID, as the MenuBurger row's Order1 to
+/// Order7 count them): 1 to 5 one burger of that recipe (1 plain, 2 cheese, 3 lettuce, 4 bacon,
+/// 5 tomato: the ids DragOderFood prices), 6 a burger and a soda, 7 a soda (id 8). The day's quotas
+/// (IndexFood) count only while IndexFood.isCall is set.
 /// </summary>
 public class ShowOrderBurger : MonoBehaviour
 {
@@ -28,31 +28,18 @@ public class ShowOrderBurger : MonoBehaviour
 
     public void CreateOrderBurger(GameObject objInitFood, int Food_ID, Transform MenuOrder, int[] idFood)
     {
-        switch (Food_ID)
+        if (Food_ID >= 1 && Food_ID <= 5)
         {
-            case 1:
-                RandomBurger(0, idFood);
-                break;
-            case 2:
-                Soda(0, idFood);
-                break;
-            case 3:
-                RandomBurger(0, idFood);
-                Soda(1, idFood);
-                break;
-            case 4:
-                Soda(0, idFood);
-                Soda(1, idFood);
-                break;
-            case 5:
-                RandomBurger(0, idFood);
-                RandomBurger(1, idFood);
-                break;
-            case 6:
-                RandomBurger(0, idFood);
-                RandomBurger(1, idFood);
-                Soda(2, idFood);
-                break;
+            Burger(0, Food_ID, idFood);
+        }
+        else if (Food_ID == 6)
+        {
+            Burger(0, RandomBurger(), idFood);
+            Soda(1, idFood);
+        }
+        else if (Food_ID == 7)
+        {
+            Soda(0, idFood);
         }
         if (IndexFood.isCall)
         {
@@ -73,24 +60,13 @@ public class ShowOrderBurger : MonoBehaviour
         }
     }
 
-    /// <summary>One of the unlocked burgers, preferring those still under their day's quota.</summary>
-    void RandomBurger(int index, int[] idFood)
+    void Burger(int index, int recipe, int[] idFood)
     {
-        int unlocked = Mathf.Clamp(GameSetting.FoodID1, 1, 5);
-        List<int> open = new List<int>();
-        for (int id = 1; id <= unlocked; id++)
-        {
-            if (!IndexFood.isCall || Count(id) < Max(id))
-            {
-                open.Add(id);
-            }
-        }
-        int pick = open.Count > 0 ? open[Random.Range(0, open.Count)] : Random.Range(1, unlocked + 1);
-        idFood[index] = pick;
+        idFood[index] = recipe;
         if (IndexFood.isCall)
         {
             IndexFood.numBurger++;
-            switch (pick)
+            switch (recipe)
             {
                 case 1: IndexFood.numBurger1++; break;
                 case 2: IndexFood.numBurger2++; break;
@@ -99,6 +75,20 @@ public class ShowOrderBurger : MonoBehaviour
                 case 5: IndexFood.numBurger5++; break;
             }
         }
+    }
+
+    /// <summary>A recipe still under its day's quota, else the plain burger.</summary>
+    int RandomBurger()
+    {
+        List<int> open = new List<int>();
+        for (int id = 1; id <= 5; id++)
+        {
+            if (Count(id) < Max(id))
+            {
+                open.Add(id);
+            }
+        }
+        return open.Count > 0 ? open[Random.Range(0, open.Count)] : 1;
     }
 
     int Count(int id)
