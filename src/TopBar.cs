@@ -86,16 +86,20 @@ public class TopBar : MonoBehaviour
         CallGameLost();
     }
 
-    /// <summary>The first food ever thrown away: the trash hint, once.</summary>
+    /// <summary>The first food ever thrown away: the trash hint (once, until its key is saved) pauses the level.</summary>
     public void CallTutorialTrash()
     {
-        if (PlayerPrefs.HasKey("TutorialTrash") || TutorialTrash.isTutorial)
+        if (PlayerPrefs.HasKey(TutorialTrash.TrashKey) || TutorialTrash.isTutorial || GameSetting.isEndlessLv
+            || GameSetting._gameState == GameSetting.GameState.isGameover)
         {
             return;
         }
-        GameObject tutorial = Instantiate(Resources.Load("Prefab/Tutorial/TutorialTrash") as GameObject);
-        tutorial.transform.SetParent(GameManage.instance.transform, false);
         GameSetting._gameState = GameSetting.GameState.isPause;
-        tutorial.SetActive(true);
+        TutorialTrash.isTutorial = true;
+        GameObject tutorial = Instantiate(Resources.Load("Prefab/Tutorial/TutorialTrash"), Vector3.one, Quaternion.identity) as GameObject;
+        tutorial.transform.SetParent(GameObject.Find("Canvas/Panel").transform);
+        tutorial.GetComponent<RectTransform>().offsetMin = Vector2.zero;
+        tutorial.GetComponent<RectTransform>().offsetMax = Vector2.zero;
+        tutorial.transform.localScale = Vector3.one;
     }
 }
