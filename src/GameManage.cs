@@ -19,12 +19,14 @@ public class GameManage : MonoBehaviour
     void Awake()
     {
         instance = this;
+        InitLevel();
     }
 
     /// <summary>Stops the customers still due to come in.</summary>
     public void CancelInvokeCharacter()
     {
         CancelInvoke();
+        stopCustomers = true;
     }
 
     /// <summary>The loading cover while an interstitial ad would load (no ad is ever ready here).</summary>
@@ -82,22 +84,27 @@ public class GameManage : MonoBehaviour
     public float timePlay;
     private float timeNextCus;
     private int extraCus;
+    private bool stopCustomers;
 
-    void Start()
+    /// <summary>
+    /// A new level: every plate, pan and side-dish slot empty (as many as the kitchen's equipment or
+    /// the scene's objects, whichever is more), the counters and the clock at zero, play running.
+    /// </summary>
+    void InitLevel()
     {
-        for (int i = 0; i < ListDish_Bugger.Length; i++)
+        for (int i = 0; i < Mathf.Max(GameSetting.Dish_Bugger_Num, ListDish_Bugger.Length); i++)
         {
             SetState_ListDish_Bugger["Bugger" + i] = 0;
         }
-        for (int i = 0; i < ListDish_Hotdog.Length; i++)
+        for (int i = 0; i < Mathf.Max(GameSetting.Dish_Hotdog_Num, ListDish_Hotdog.Length); i++)
         {
             SetState_ListDish_Hotdog["Hotdog" + i] = 0;
         }
-        for (int i = 0; i < Mathf.Max(Round_Pan.Length, Clock_Round.Length); i++)
+        for (int i = 0; i < Mathf.Max(GameSetting.Round_Pan_Num, Mathf.Max(Round_Pan.Length, Clock_Round.Length)); i++)
         {
             SetState_Round_Pan["Meat" + i] = 0;
         }
-        for (int i = 0; i < Mathf.Max(Square_Pan.Length, Clock_Square.Length); i++)
+        for (int i = 0; i < Mathf.Max(GameSetting.Square_Pan_Num, Mathf.Max(Square_Pan.Length, Clock_Square.Length)); i++)
         {
             SetState_Square_Pan["Sausage" + i] = 0;
         }
@@ -153,6 +160,10 @@ public class GameManage : MonoBehaviour
     /// <summary>Customer levels send CUS_NUM customers (plus those bought); timer levels keep sending until the clock ends.</summary>
     bool CanSendCustomer()
     {
+        if (stopCustomers)
+        {
+            return false;
+        }
         if (GameSetting.LevelTimer() || GameSetting.isEndlessLv)
         {
             return true;
