@@ -67,4 +67,7 @@ public class AchievementControl : MonoBehaviour
     {
         DataSyncUtils.SetInt(key, PlayerPrefs.GetInt(key) + 1);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+
 }

@@ -19,4 +19,6 @@ public class CreamData : MonoBehaviour
     {
         DataSyncUtils.SetInt("Cream" + playerPrefName, value);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
 }

@@ -55,4 +55,6 @@ public class DailyTaskControl : UnityEngine.MonoBehaviour
     {
         DataSyncUtils.SetInt("DailyServeShrimps", UnityEngine.PlayerPrefs.GetInt("DailyServeShrimps") + 1);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
 }

@@ -17,4 +17,8 @@ public class DataManager : SingletonPersistent<DataManager>
     // area 11: boosts, lives, shop, endless
     /// <summary>Set while the pause popup is shown.</summary>
     public static bool showPauseUI;
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>The level's state when the back-key popup opened (the popup resumes play only if it was playing).</summary>
+    public static GameSetting.GameState GamePlayState;
 }

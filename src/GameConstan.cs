@@ -166,4 +166,8 @@ public static class GameConstan
     {
         return PlayerPrefs.GetInt("NumberNotFire");
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>How fast customers walk, in world units a second.</summary>
+    public static float speedCus = 1.5f;
 }

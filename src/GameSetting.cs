@@ -274,4 +274,36 @@ public static class GameSetting
             return bounds;
         }
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
+    /// <summary>Why a level was lost: 1 food burnt, 2 food thrown away, 3 a customer left.</summary>
+    public static int numTypeError;
+    public static int numCoinBin, numCoinFood, numDoubleCoin;
+    public static bool hasBurn, hasBin, liveGame, isBonusLevel;
+    public static int WiskEarnDecorate;
+    public static int HotdogUp, FriedUp, TimeFried;
+    public static int PriceBurger, PriceMeat, PriceBacon, PriceChesse, PriceLettuce, PriceTomato, PriceSoda;
+    public static int PriceRice, PriceSeaWeed, PriceTuna, PriceSalmon, PriceAvocado, PriceWasabi, PriceGinger, PriceOnion, PriceSoup, PriceTea;
+    public static int FishUp, ShrimpUp, MazineUp, LemondUp, Lettuce2Up, SaladsUp, SoupUp2, Soda3Up, CokeMachineUp, SoupMachineUp;
+    public static int PriceFish, PriceShrimp, PriceLettuce2, PriceSalads, PriceLemond, PriceMazine, PriceSoup2, PriceCoke;
+    public static int TimeFish, TimeShrimp, TimeMachinCoke, TimeSoup2;
+
+    /// <summary>Goals that forbid burning food (the level screen's fire icon): 4, 8, 11, 13, 15, 18, 19 and 20.</summary>
+    public static bool LevelNoBurn()
+    {
+        return isFinish == 4 || isFinish == 8 || isFinish == 11 || isFinish == 13 || isFinish == 15 || isFinish == 18 || isFinish == 19 || isFinish == 20;
+    }
+
+    /// <summary>Goals that forbid a customer leaving unserved (the level screen's angry icon): 3, 6, 15, 16, 17 and 18.</summary>
+    public static bool LevelNoCusMove()
+    {
+        return isFinish == 3 || isFinish == 6 || isFinish == 15 || isFinish == 16 || isFinish == 17 || isFinish == 18;
+    }
+
+    /// <summary>A tutorial hides the goal card: the same as isTutorial.</summary>
+    public static bool HasTutorial()
+    {
+        return isTutorial();
+    }
+
 }

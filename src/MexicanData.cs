@@ -19,4 +19,6 @@ public class MexicanData : MonoBehaviour
     {
         DataSyncUtils.SetInt("Mexican" + playerPrefName, value);
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
 }

@@ -108,4 +108,6 @@ public static class SupportEndless
         reader.Close();
         conn.Close();
     }
+
+    // area 4a: gameplay core, burger, sushi, seafood
 }

@@ -123,6 +123,11 @@ namespace DG.Tweening
             return DOTween.Make(duration, t, () => from = t.position, k =>
                 t.position = k >= 1 ? from : from + new Vector3(strength * (1 - k) * (float)Math.Sin(k * vibrato * 2 * Math.PI), 0, 0));
         }
+        public static Tweener DOColor(this Graphic g, Color end, float d)
+        {
+            Color from = default;
+            return DOTween.Make(d, g, () => from = g.color, k => g.color = Color.Lerp(from, end, k));
+        }
     }
 }
 
