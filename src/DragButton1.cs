@@ -477,7 +477,7 @@ public class DragButton1 : MonoBehaviour, IPointerDownHandler
 				if (Manage.SetState_Round_Pan["Meat" + num2] == 0)
 				{
 					Manage.SetState_Round_Pan["Meat" + num2] = 1;
-					SetSpineMeatBurrito(num2, "Burrito-cook" + MexicanData.BurritoUp, true);
+					SetSpineMeatBurrito(num2, "Burrito-cook" + MexicanData.MeatBurritoUp, true);
 					Manage.Clock_Round[num2].SetActive(true);
 					Manage.Clock_Round[num2].GetComponent<TimeCooking1>()._timeNum = MexicanData.TimeBurrito;
 					if (GameConstan.fastCooking)

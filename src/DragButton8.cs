@@ -52,7 +52,7 @@ public class DragButton8 : MonoBehaviour, IPointerDownHandler
     {
         try
         {
-            if (Application.platform != RuntimePlatform.IPhonePlayer)
+            if (Application.platform != RuntimePlatform.Android)
             {
                 path = Application.dataPath + "/" + GameConstan.dataName;
             }

@@ -166,6 +166,7 @@ public class DragOderFood1 : MonoBehaviour, IPointerDownHandler
 			// four times the base price.
 			this.PriceFood *= num;
 			this.idCus = 0;
+			this.min = 0;
 			for (int i = 0; i < this.Manage._List_Player.Count; i++)
 			{
 				for (int j = 0; j < 3; j++)

@@ -156,6 +156,7 @@ public class DragOrderFood6 : MonoBehaviour, IPointerDownHandler
         }
         PriceFood = PriceFood * isDouleCoin;
         idCus = 0;
+        min = 0;
         // Collects every customer still tagged "Player" with this item in any of the first three
         // order slots. The break adds each customer at most once.
         for (int i = 0; i < Manage._List_Player.Count; i++)

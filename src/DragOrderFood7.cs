@@ -123,6 +123,7 @@ public class DragOrderFood7 : MonoBehaviour, IPointerDownHandler
 
         PriceFood = PriceFood * num;
         idCus = 0;
+        min = 0;
 
         // A customer is added once, even if the same food appears in several of their three slots.
         // Customers tagged "PlayerDone" are skipped.

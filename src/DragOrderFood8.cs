@@ -113,7 +113,7 @@ public class DragOrderFood8 : MonoBehaviour, IPointerDownHandler
                 PriceFood = CakeShopData.PriceVanilla + CakeShopData.PriceStrawBerry + CakeShopData.PriceChocolateIcing;
                 break;
             case 4:
-                PriceFood = CakeShopData.PriceVanilla + CakeShopData.PriceStrawBerry + CakeShopData.PriceChocolateIcing;
+                PriceFood = CakeShopData.PriceVanilla + CakeShopData.PriceChocolateFlake + CakeShopData.PriceChocolateIcing;
                 break;
             case 5:
                 PriceFood = CakeShopData.PriceVanilla + CakeShopData.PriceStrawBerry + CakeShopData.PriceWhite;
@@ -154,6 +154,7 @@ public class DragOrderFood8 : MonoBehaviour, IPointerDownHandler
         PriceFood = PriceFood * multiDouble;
 
         idCus = 0;
+        min = 0;
 
         for (int i = 0; i < Manage._List_Player.Count; i++)
         {
@@ -390,7 +391,7 @@ public class DragOrderFood8 : MonoBehaviour, IPointerDownHandler
         else if (transform.Find("CakeSpine") != null)
         {
             // Food cannot be thrown away during the tutorial.
-            if (TutorialRes2.isTutorial) return;
+            if (TutorialRes8.isTutorial) return;
 
             idFood = 0;
             Manage.SetState_ListDish_Bugger["Bugger" + DishCakeID] = 0;
@@ -425,7 +426,7 @@ public class DragOrderFood8 : MonoBehaviour, IPointerDownHandler
         }
         else if (transform.Find("CanolliSpine") != null)
         {
-            if (TutorialRes2.isTutorial) return;
+            if (TutorialRes8.isTutorial) return;
 
             idFood = 0;
             Manage.SetState_ListDish_Hotdog["Hotdog" + DishCanolliID] = 0;

@@ -251,10 +251,10 @@ public class FoodManage2 : MonoBehaviour
     void LoadVanillaFood()
     {
         ListVanilla[0] = LoadImage("v" + DonutData.VanillaUp);
-        // Each stage key extends the previous one. For example, VanillaUp 2 and JellyUp 1 give
-        // "v2", "v2-s2" and "v2-s2-j1".
-        ListVanilla[3] = LoadImage("v" + DonutData.VanillaUp + "-s" + DonutData.VanillaUp);
-        ListVanilla[4] = LoadImage("v" + DonutData.VanillaUp + "-s" + DonutData.VanillaUp + "-j" + DonutData.JellyUp);
+        // Each stage key extends the previous one. For example, VanillaUp 2, SugarUp 1 and JellyUp 1
+        // give "v2", "v2-s1" and "v2-s1-j1".
+        ListVanilla[3] = LoadImage("v" + DonutData.VanillaUp + "-s" + DonutData.SugarUp);
+        ListVanilla[4] = LoadImage("v" + DonutData.VanillaUp + "-s" + DonutData.SugarUp + "-j" + DonutData.JellyUp);
     }
 
     void LoadChocolateFood()

@@ -160,4 +160,45 @@ public static class GameSetting
         }
         return Mathf.Min(9, 3 + (level - 41) / 30);
     }
+
+    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
+    /// <summary>Set while a burnt item sits on a pan; hasBin once an item went to the bin.</summary>
+    public static bool hasBurn, hasBin;
+    /// <summary>Why the level was lost (1 burnt food); typeError is the endless-mode reason.</summary>
+    public static int numTypeError;
+    public enum TypeError
+    {
+        NoBurn,
+        NoTrash
+    }
+    public static TypeError typeError;
+    /// <summary>Coins of the level: those lost to the bin, those earned by food, those the double-coin boost added.</summary>
+    public static int numCoinBin, numCoinFood, numDoubleCoin;
+    /// <summary>Sprites and Spine data of the donut, cake and ice-cream kitchens, by name.</summary>
+    public static System.Collections.Generic.Dictionary<string, Sprite> listDonut = new System.Collections.Generic.Dictionary<string, Sprite>();
+    public static System.Collections.Generic.Dictionary<string, Sprite> listCake = new System.Collections.Generic.Dictionary<string, Sprite>();
+    public static System.Collections.Generic.Dictionary<string, Sprite> listCream = new System.Collections.Generic.Dictionary<string, Sprite>();
+    public static System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset> listSpineDonut = new System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset>();
+    public static System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset> listSpineCake = new System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset>();
+    public static System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset> listSpineCream = new System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset>();
+    /// <summary>Pizza kitchen: upgrade levels, prices and times (UpgradePizza).</summary>
+    public static int SauceUp, MozarellaUp, PeppersUp, MushroomsUp, PepperoniUp, BunPizzaUp, ChickenUp, ChickenMachineUp, SodaPizzaUp, MSodaPizzaUp;
+    public static int PriceSauce, PriceBunPizza, PriceMozarella, PricePeppers, PriceMushrooms, PricePepperoni, PriceSodaPizza, PriceChicken;
+    public static int TimePizzaMachine, TimeChicken, TimeSodaPizza;
+    /// <summary>Deli: upgrade levels, prices and times (UpgradeSubway).</summary>
+    public static int Bun7Up, Meat7Up, Salad7Up, Cheese7Up, Tomato7Up, Donut7Up, Soda7Up, Soup7Up, MachineSoda7Up, MachineSoup7Up;
+    public static int PriceBun7, PriceMeat7, PriceSalad7, PriceCheese7, PriceTomato7, PriceDonut7, PriceSoda7, PriceSoup7;
+    public static int TimeBun7, TimeDonut7, TimeSoda7, TimeSoup7;
+
+    /// <summary>Goals that forbid burning food (the level screen's fire icon): 4, 8, 11, 13, 15, 18, 19 and 20.</summary>
+    public static bool LevelNoBurn()
+    {
+        return isFinish == 4 || isFinish == 8 || isFinish == 11 || isFinish == 13 || isFinish == 15 || isFinish == 18 || isFinish == 19 || isFinish == 20;
+    }
+
+    /// <summary>A screen shaped like a tablet's (4:3) rather than a phone's.</summary>
+    public static bool ScreenIpad()
+    {
+        return (float)Screen.height / Screen.width < 1.5f;
+    }
 }

@@ -306,17 +306,17 @@ public class TimeCooking7 : MonoBehaviour
                     SoundManager.instance.Sound_dinkDone();
                     this.img.sprite = FoodManager7.intance.soda1;
                     this.isDone = true;
-                    if (TutorialRestaurant1.isTutorial && TutorialRestaurant1.CurrentStep == 9)
+                    if (TutorialRes7.isTutorial && TutorialRes7.CurrentStep == 9)
                     {
-                        TutorialRestaurant1.instance.SetStep(9);
+                        TutorialRes7.instance.SetStep(9);
                     }
                 }
             }
             else if (this._timeCook >= this._timeNum && !this.isDone)
             {
-                // During TutorialRestaurant1 the elapsed time is kept, so the following phase
+                // During TutorialRes7 the elapsed time is kept, so the following phase
                 // counts on from it instead of from 0.
-                if (!TutorialRestaurant1.isTutorial)
+                if (!TutorialRes7.isTutorial)
                 {
                     this._timeCook = 0f;
                 }

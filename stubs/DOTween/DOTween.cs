@@ -116,6 +116,11 @@ namespace DG.Tweening
             float from = 0;
             return DOTween.Make(d, img, () => from = img.fillAmount, k => img.fillAmount = from + (end - from) * k);
         }
+        public static Tweener DOColor(this Graphic g, Color end, float d)
+        {
+            Color from = default;
+            return DOTween.Make(d, g, () => from = g.color, k => g.color = Color.Lerp(from, end, k));
+        }
     }
 }
 

@@ -36,6 +36,7 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public RectTransform rectTransform => (RectTransform)transform;
+        public bool raycastTarget = true;
     }
     public class Text : Graphic
     {
