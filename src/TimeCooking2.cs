@@ -85,13 +85,10 @@ public class TimeCooking2 : MonoBehaviour
                 imgClockFull.sprite = UIGamePlay.instance.clock1_full;
             }
         }
-        if (audio != null)
-        {
-            audio.clip = sound_cooking;
-            audio.loop = true;
-            audio.volume = _foodOption == FoodOption.Coke ? SettingSoundMusic.volumSoundMax : SettingSoundMusic.volumSound;
-            audio.Play();
-        }
+        audio.clip = sound_cooking;
+        audio.loop = true;
+        audio.volume = _foodOption == FoodOption.Coke ? SettingSoundMusic.volumSoundMax : SettingSoundMusic.volumSound;
+        audio.Play();
         Time_Burn_Item = GameConstan.TimeBurnItem;
         isComplete = false;
     }
@@ -111,10 +108,10 @@ public class TimeCooking2 : MonoBehaviour
     {
         if (GameSetting._gameState != GameSetting.GameState.isPlaying || TutorialNoel.isTutorial || TutorialVipEndless.isTutorial)
         {
-            if (audio != null) audio.Pause();
+            audio.Pause();
             return;
         }
-        if (audio != null) audio.UnPause();
+        audio.UnPause();
         _timeCook += Time.deltaTime;
         if (imgClockFull.fillAmount < 0.75f)
         {
@@ -150,7 +147,7 @@ public class TimeCooking2 : MonoBehaviour
             isDone = true;
             return;
         }
-        if (fastCook != null && GameConstan.fastCooking)
+        if (GameConstan.fastCooking)
         {
             fastCook.SetActive(false);
         }
@@ -196,7 +193,6 @@ public class TimeCooking2 : MonoBehaviour
     /// <summary>The look of the food at this stage ("done" or "burn").</summary>
     private void SetSpine(string stage)
     {
-        if (imgFoodSpine == null) return;
         switch (_foodOption)
         {
             case FoodOption.Vanilla:

@@ -84,20 +84,17 @@ public class TimeCooking8 : MonoBehaviour
                 imgClockFull.sprite = UIGamePlay.instance.clock1_full;
             }
         }
-        if (audio != null)
-        {
-            audio.clip = sound_cooking;
-            audio.loop = true;
-            audio.volume = _foodOption == FoodOption.Coke ? SettingSoundMusic.volumSoundMax : SettingSoundMusic.volumSound;
-            audio.Play();
-        }
+        audio.clip = sound_cooking;
+        audio.loop = true;
+        audio.volume = _foodOption == FoodOption.Coke ? SettingSoundMusic.volumSoundMax : SettingSoundMusic.volumSound;
+        audio.Play();
         Time_Burn_Item = GameConstan.TimeBurnItem;
         isComplete = false;
     }
 
     private void Start()
     {
-        // A coffee clock starts hidden and done: the glass begins ready to serve as id 14.
+        // A cream clock starts hidden and done: the glass begins ready to serve as id 14.
         if (_foodOption == FoodOption.Coke)
         {
             base.transform.GetComponentInParent<DragOrderFood8>().idFood = 14;
@@ -110,10 +107,10 @@ public class TimeCooking8 : MonoBehaviour
     {
         if (GameSetting._gameState != GameSetting.GameState.isPlaying || TutorialNoel.isTutorial || TutorialVipEndless.isTutorial)
         {
-            if (audio != null) audio.Pause();
+            audio.Pause();
             return;
         }
-        if (audio != null) audio.UnPause();
+        audio.UnPause();
         _timeCook += Time.deltaTime;
         if (imgClockFull.fillAmount < 0.75f)
         {
@@ -149,7 +146,7 @@ public class TimeCooking8 : MonoBehaviour
             isDone = true;
             return;
         }
-        if (fastCook != null && GameConstan.fastCooking)
+        if (GameConstan.fastCooking)
         {
             fastCook.SetActive(false);
         }
@@ -183,7 +180,6 @@ public class TimeCooking8 : MonoBehaviour
     /// <summary>The look of the food at this stage ("done" or "burn").</summary>
     private void SetSpine(string stage)
     {
-        if (imgFoodSpine == null) return;
         imgFoodSpine.startingAnimation = _foodOption == FoodOption.Cake ? stage : stage + CakeShopData.CanolliUp;
         imgFoodSpine.startingLoop = true;
         imgFoodSpine.Initialize(true);
