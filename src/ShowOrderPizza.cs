@@ -11,11 +11,14 @@ public class ShowOrderPizza : MonoBehaviour
 {
     public static ShowOrderPizza instance;
 
-    /// <summary>Dish kinds per Food_ID (1 = first entry): P pizza, S soda, C fried chicken.</summary>
+    /// <summary>
+    /// Dish kinds per Food_ID (1 = first entry): S soda, P pizza, C fried chicken. Food_ID 2, a
+    /// pizza alone, is the order of the tutorial's first customer.
+    /// </summary>
     private static readonly string[] Combos =
     {
-        "P", "S", "C", "PP", "PS", "PC", "SS", "SC", "CC", "PPP", "PPS", "PPC", "PSS", "PSC",
-        "PCC"
+        "S", "P", "C", "PP", "PS", "PC", "SC", "PPS", "PPC", "PSC", "PPP", "SS", "CC", "PCC",
+        "PSS"
     };
 
     private void Awake()
