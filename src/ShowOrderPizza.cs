@@ -2,9 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Fills the idFood slots of one pizza customer order. Food_ID picks the combination (one dish,
-/// then two, then three, in the order of Combos); each dish of the combination gets a recipe id
-/// among those unlocked (GameSetting.FoodID1/2/3). While IndexFood6.isCall is set, ids still under
+/// Fills the idFood slots of one pizza customer order. Food_ID picks the combination of one to
+/// three dishes from Combos; each dish of the combination gets a recipe id among those unlocked (GameSetting.FoodID1/2/3). While IndexFood6.isCall is set, ids still under
 /// their daily caps are preferred and the counters move.
 /// </summary>
 public class ShowOrderPizza : MonoBehaviour
