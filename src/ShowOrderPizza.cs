@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Fills the idFood slots of one pizza customer order. Food_ID picks the combination of one to
-/// three dishes from Combos; each dish of the combination gets a recipe id among those unlocked (GameSetting.FoodID1/2/3). While IndexFood6.isCall is set, ids still under
-/// their daily caps are preferred and the counters move.
+/// three dishes from Combos; each dish of the combination gets a recipe id among those unlocked
+/// (GameSetting.FoodID1/2/3). While IndexFood6.isCall is set, ids still under their daily caps
+/// are preferred and the counters move.
 /// </summary>
 public class ShowOrderPizza : MonoBehaviour
 {
