@@ -59,43 +59,53 @@ CREATE TABLE CoinsGems (Pack TEXT, Price_Coin INTEGER, Price_Gem INTEGER);
 INSERT INTO CoinsGems VALUES ('Pack1', 1000, 10);
 
 -- area 4b: Mexican, donut, cake, ice cream, deli, pizza
--- Upgrade tables: IdProduct, Rank (the upgrade level, or the pan count for pan times), Value (column 2:
+-- Upgrade tables: IdProduct, Rank (the upgrade level, or the pan count for pan times), Value
+-- (column 2:
 -- seconds for times, coins for prices), ranks 1 to 3.
--- Mexican (DragButton1): 1 burrito pan and 2 taco pan times, 14 soda and 15 guacamole machine times; prices 17 burrito, 6 taco, 8 meat burrito, 11 meat taco, 5 rice, 9 salad, 16 tomato, 7 cheese, 13 soda, 10 guacamole
+-- Mexican (DragButton1): 1 burrito pan and 2 taco pan times, 14 soda and 15 guacamole machine
+-- times; prices 17 burrito, 6 taco, 8 meat burrito, 11 meat taco, 5 rice, 9 salad, 16 tomato, 7
+-- cheese, 13 soda, 10 guacamole
 CREATE TABLE UpgradeMexican (IdProduct INTEGER, Rank INTEGER, Value INTEGER);
 INSERT INTO UpgradeMexican VALUES (1, 1, 7), (1, 2, 6), (1, 3, 5), (2, 1, 7), (2, 2, 6), (2, 3, 5),
 (5, 1, 2), (5, 2, 3), (5, 3, 4), (6, 1, 5), (6, 2, 7), (6, 3, 9), (7, 1, 2), (7, 2, 3), (7, 3, 4), (8, 1, 5),
 (8, 2, 7), (8, 3, 9), (9, 1, 2), (9, 2, 3), (9, 3, 4), (10, 1, 3), (10, 2, 4), (10, 3, 5), (11, 1, 5),
 (11, 2, 7), (11, 3, 9), (13, 1, 3), (13, 2, 4), (13, 3, 5), (14, 1, 10), (14, 2, 8), (14, 3, 6), (15, 1, 10),
 (15, 2, 8), (15, 3, 6), (16, 1, 2), (16, 2, 3), (16, 3, 4), (17, 1, 5), (17, 2, 7), (17, 3, 9);
--- donut (DragButton2): 1 pan, 7 hole machine and 11 coffee times; prices 3 vanilla, 4 chocolate, 5 sugar, 6 chocolate icing, 9 swirl, 10 jelly, 8 holes, 12 coffee
+-- donut (DragButton2): 1 pan, 7 hole machine and 11 coffee times; prices 3 vanilla, 4 chocolate, 5
+-- sugar, 6 chocolate icing, 9 swirl, 10 jelly, 8 holes, 12 coffee
 CREATE TABLE UpgradeDonut (IdProduct INTEGER, Rank INTEGER, Value INTEGER);
 INSERT INTO UpgradeDonut VALUES (1, 1, 7), (1, 2, 6), (1, 3, 5), (3, 1, 5), (3, 2, 7), (3, 3, 9), (4, 1, 5),
 (4, 2, 7), (4, 3, 9), (5, 1, 2), (5, 2, 3), (5, 3, 4), (6, 1, 2), (6, 2, 3), (6, 3, 4), (7, 1, 10),
 (7, 2, 8), (7, 3, 6), (8, 1, 3), (8, 2, 4), (8, 3, 5), (9, 1, 2), (9, 2, 3), (9, 3, 4), (10, 1, 2),
 (10, 2, 3), (10, 3, 4), (11, 1, 10), (11, 2, 8), (11, 3, 6), (12, 1, 3), (12, 2, 4), (12, 3, 5);
--- cake shop (DragButton8): 3 vanilla pan, 13 canolli pan and 5 cream machine times; prices 1 vanilla, 12 canolli, 9 pink, 10 chocolate icing, 11 white, 6 strawberry, 7 chocolate flake, 8 blueberry, 4 cream
+-- cake shop (DragButton8): 3 vanilla pan, 13 canolli pan and 5 cream machine times; prices 1
+-- vanilla, 12 canolli, 9 pink, 10 chocolate icing, 11 white, 6 strawberry, 7 chocolate flake, 8
+-- blueberry, 4 cream
 CREATE TABLE UpgradeCakeShop (IdProduct INTEGER, Rank INTEGER, Value INTEGER);
 INSERT INTO UpgradeCakeShop VALUES (1, 1, 5), (1, 2, 7), (1, 3, 9), (3, 1, 7), (3, 2, 6), (3, 3, 5),
 (4, 1, 3), (4, 2, 4), (4, 3, 5), (5, 1, 10), (5, 2, 8), (5, 3, 6), (6, 1, 2), (6, 2, 3), (6, 3, 4),
 (7, 1, 2), (7, 2, 3), (7, 3, 4), (8, 1, 2), (8, 2, 3), (8, 3, 4), (9, 1, 2), (9, 2, 3), (9, 3, 4),
 (10, 1, 2), (10, 2, 3), (10, 3, 4), (11, 1, 2), (11, 2, 3), (11, 3, 4), (12, 1, 5), (12, 2, 7), (12, 3, 9),
 (13, 1, 7), (13, 2, 6), (13, 3, 5);
--- ice cream (DragButton9): 1 waffle pan, 7 cookie pan and 13 drink machine times; prices 2 waffle, 9 cookie, 5 cream waffle, 3 sauce, 4 cherry, 10 cream cookie, 11 chocolate, 12 sprinkles, 14 drink
+-- ice cream (DragButton9): 1 waffle pan, 7 cookie pan and 13 drink machine times; prices 2 waffle,
+-- 9 cookie, 5 cream waffle, 3 sauce, 4 cherry, 10 cream cookie, 11 chocolate, 12 sprinkles, 14
+-- drink
 CREATE TABLE UpgradeIceCream (IdProduct INTEGER, Rank INTEGER, Value INTEGER);
 INSERT INTO UpgradeIceCream VALUES (1, 1, 7), (1, 2, 6), (1, 3, 5), (2, 1, 5), (2, 2, 7), (2, 3, 9),
 (3, 1, 2), (3, 2, 3), (3, 3, 4), (4, 1, 2), (4, 2, 3), (4, 3, 4), (5, 1, 2), (5, 2, 3), (5, 3, 4), (7, 1, 7),
 (7, 2, 6), (7, 3, 5), (9, 1, 5), (9, 2, 7), (9, 3, 9), (10, 1, 2), (10, 2, 3), (10, 3, 4), (11, 1, 2),
 (11, 2, 3), (11, 3, 4), (12, 1, 2), (12, 2, 3), (12, 3, 4), (13, 1, 10), (13, 2, 8), (13, 3, 6), (14, 1, 3),
 (14, 2, 4), (14, 3, 5);
--- deli (DragButton7): 1 bread pan, 2 donut pan, 9 soda and 10 soup machine times; prices 5 bread, 7 meat, 6 donut, 11 salad, 12 cheese, 13 tomato, 8 soda, 14 soup
+-- deli (DragButton7): 1 bread pan, 2 donut pan, 9 soda and 10 soup machine times; prices 5 bread, 7
+-- meat, 6 donut, 11 salad, 12 cheese, 13 tomato, 8 soda, 14 soup
 CREATE TABLE UpgradeSubway (IdProduct INTEGER, Rank INTEGER, Value INTEGER);
 INSERT INTO UpgradeSubway VALUES (1, 1, 7), (1, 2, 6), (1, 3, 5), (2, 1, 7), (2, 2, 6), (2, 3, 5), (5, 1, 5),
 (5, 2, 7), (5, 3, 9), (6, 1, 5), (6, 2, 7), (6, 3, 9), (7, 1, 5), (7, 2, 7), (7, 3, 9), (8, 1, 3), (8, 2, 4),
 (8, 3, 5), (9, 1, 10), (9, 2, 8), (9, 3, 6), (10, 1, 10), (10, 2, 8), (10, 3, 6), (11, 1, 2), (11, 2, 3),
 (11, 3, 4), (12, 1, 2), (12, 2, 3), (12, 3, 4), (13, 1, 2), (13, 2, 3), (13, 3, 4), (14, 1, 3), (14, 2, 4),
 (14, 3, 5);
--- pizza (DragButton6): 1 oven, 10 chicken machine and 9 soda times; prices 2 base, 7 sauce, 6 mozzarella, 5 peppers, 4 mushrooms, 12 pepperoni, 8 soda, 11 chicken
+-- pizza (DragButton6): 1 oven, 10 chicken machine and 9 soda times; prices 2 base, 7 sauce, 6
+-- mozzarella, 5 peppers, 4 mushrooms, 12 pepperoni, 8 soda, 11 chicken
 CREATE TABLE UpgradePizza (IdProduct INTEGER, Rank INTEGER, Value INTEGER);
 INSERT INTO UpgradePizza VALUES (1, 1, 7), (1, 2, 6), (1, 3, 5), (2, 1, 5), (2, 2, 7), (2, 3, 9), (4, 1, 2),
 (4, 2, 3), (4, 3, 4), (5, 1, 2), (5, 2, 3), (5, 3, 4), (6, 1, 2), (6, 2, 3), (6, 3, 4), (7, 1, 2), (7, 2, 3),
