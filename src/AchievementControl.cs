@@ -70,4 +70,12 @@ public class AchievementControl : MonoBehaviour
 
     // area 4a: gameplay core, burger, sushi, seafood
 
+
+    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
+
+    /// <summary>One more served under the counter "Achievement" + name.</summary>
+    private static void AddScoreServe(string name)
+    {
+        DataSyncUtils.SetInt("Achievement" + name, PlayerPrefs.GetInt("Achievement" + name) + 1);
+    }
 }

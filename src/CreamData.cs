@@ -21,4 +21,16 @@ public class CreamData : MonoBehaviour
     }
 
     // area 4a: gameplay core, burger, sushi, seafood
+
+    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
+    public static int PriceWaffle;
+    public static int PriceCreamWaffle;
+    public static int PriceSauce;
+    public static int PriceCherry;
+    public static int PriceCookie;
+    public static int PriceCreamCookie;
+    public static int PriceChocolate;
+    public static int PriceSprinkes;
+    public static int PriceBeer;
+
 }

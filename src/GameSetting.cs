@@ -306,4 +306,16 @@ public static class GameSetting
         return isTutorial();
     }
 
+
+    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
+    /// <summary>Spine data of the donut, cake and ice-cream kitchens, by name.</summary>
+    public static System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset> listSpineDonut = new System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset>();
+    public static System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset> listSpineCake = new System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset>();
+    public static System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset> listSpineCream = new System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset>();
+    /// <summary>Pizza kitchen: upgrade levels, prices and times (UpgradePizza).</summary>
+    public static int SauceUp, MozarellaUp, PeppersUp, MushroomsUp, PepperoniUp, BunPizzaUp, ChickenUp, ChickenMachineUp, SodaPizzaUp, MSodaPizzaUp;
+    public static int PriceSauce, PriceBunPizza, PriceMozarella, PricePeppers, PriceMushrooms, PricePepperoni, PriceSodaPizza, PriceChicken;
+    public static int TimePizzaMachine, TimeChicken, TimeSodaPizza;
+    public static int PriceBun7, PriceMeat7, PriceSalad7, PriceCheese7, PriceTomato7, PriceDonut7, PriceSoda7, PriceSoup7;
+
 }

@@ -21,4 +21,16 @@ public class MexicanData : MonoBehaviour
     }
 
     // area 4a: gameplay core, burger, sushi, seafood
+
+    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
+    public static int PriceBurrito;
+    public static int PriceTaco;
+    public static int PriceMeatBurrito;
+    public static int PriceMeatTaco;
+    public static int PriceCheese;
+    public static int PriceSalad;
+    public static int PriceTomato;
+    public static int PriceRice;
+    public static int PriceSoda;
+    public static int PriceGuacamol;
 }

@@ -55,10 +55,10 @@ public class BurgerLevelTests : GameTest
         PlayerPrefs.SetInt("first_time_unlock_pantry", 1);
         PlayerPrefs.SetInt("Levels", 16);
         PlayerPrefs.SetInt("totalCoinPantry", 100);
-        GameSetting.Current_Coins = 200;
         GameSetting.PercentTotalCoin = 10;
         GameSupport.GameData.changeCoinPantry = false;
         var manage = Level(16, 1);
+        GameSetting.Current_Coins = 200;
         TutorialBurn.isTutorial = true;
         Add<TutorialBurn>("TutorialBurn", manage.transform);
         var win = Win(manage);
@@ -84,11 +84,12 @@ public class BurgerLevelTests : GameTest
     {
         PlayerPrefs.SetInt("LevelUnlock", 40);
         PlayerPrefs.SetInt("totalCoinPantry", 100);
-        GameSetting.Current_Coins = 200;
         GameSetting.PercentTotalCoin = 0;
         GameSetting.totalCoinPantryLevel2 = 250;
         GameSupport.GameData.changeCoinPantry = true;
-        var win = Win(Level(20, 1));
+        var manage = Level(20, 1);
+        GameSetting.Current_Coins = 200;
+        var win = Win(manage);
         Engine.Run(2.5f);
 
         Assert.Equal(250, GameSupport.GameData.totalCoinPantry);

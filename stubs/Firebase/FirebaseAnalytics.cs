@@ -10,3 +10,6 @@ namespace Firebase.Analytics
         public static void LogEvent(string name, string parameterName, double parameterValue) => Logged.Add(name + ":" + parameterName + "=" + parameterValue);
     }
 }
+
+// Stand-in for Unity Analytics (UnityEngine.Analytics): a script imports the namespace without using it.
+namespace UnityEngine.Analytics { internal static class Namespace { } }
