@@ -1,4 +1,6 @@
+using Spine.Unity;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -32,7 +34,7 @@ public class BurgerLevelTests : GameTest
         SceneBuilder.Wire(sound).audio = sound.gameObject.AddComponent<AudioSource>();
         var manage = SceneBuilder.Wire(Add<GameManage>("Panel", new GameObject("Canvas").transform));
         manage._gameLose.SetActive(false);
-        Add<TopBar>("TopBar");
+        SceneBuilder.Wire(Add<TopBar>("TopBar"));
         return manage;
     }
 
@@ -208,5 +210,164 @@ public class BurgerLevelTests : GameTest
         Assert.Equal(2, handle.canvasParent.transform.childCount);
         Engine.Run(0.1f);
         Assert.Equal(2, Scene);
+    }
+
+    // The burger kitchen: one plate, one pan, the bun/meat/cheese buttons, a customer resting by one seat.
+    static T Button<T>(string name, Transform parent, System.Action<T> set) where T : Component
+    {
+        var go = new GameObject(name, typeof(Image));
+        go.SetActive(false);
+        go.transform.SetParent(parent, false);
+        var c = go.AddComponent<T>();
+        set(c);
+        return c;
+    }
+
+    static GameObject Prefab<T>(string name, Transform holder) where T : Component
+    {
+        var go = new GameObject(name, typeof(Image));
+        go.transform.SetParent(holder, false);
+        SceneBuilder.Wire(go.AddComponent<T>());
+        return go;
+    }
+
+    static GameManage Kitchen(int level, int isFinish, float[] patience = null)
+    {
+        InstallDatabases();
+        GameSetting.Dish_Bugger_Num = 1;
+        GameSetting.Round_Pan_Num = 1;
+        GameSetting.BurgerUp = GameSetting.MeatUp = GameSetting.CheeseUp = GameSetting.SodaUp = GameSetting.CokeUp = 1;
+        GameSetting.TIME_CUS = 20;
+        GameSetting.PercentTimeBar = 100;
+        GameSetting.CUS_NUM = 1;
+        GameSetting.STAR1 = 10;
+        GameConstan.TimeBurnItemBurger = 4;
+        var manage = Level(level, isFinish);
+        manage.gameObject.tag = "GameController";
+        manage._CusBuyTime.SetActive(false);
+        SceneBuilder.Wire(Add<UIGamePlay>("UIGamePlay"));
+        var holder = new GameObject("Prefabs");
+        holder.SetActive(false);
+        var food = Add<FoodManage>("FoodManage", manage.transform);
+        food.List_Food = new GameObject[6];
+        for (int i = 0; i < 6; i++) food.List_Food[i] = Prefab<MoveOrder1>("Dish" + i, holder.transform);
+        food.List_Food_Order = new GameObject[7];
+        for (int i = 0; i < 7; i++) food.List_Food_Order[i] = Prefab<MenuOrder>("Order" + i, holder.transform);
+        food.SpineBurger = new[] { Add<SkeletonGraphic>("BurgerSpine", manage.transform) };
+        food.Meat = new[] { Add<SkeletonGraphic>("MeatSpine", manage.transform) };
+        food.Trash = Add<SkeletonGraphic>("Trash", manage.transform);
+        Add<ShowOrderBurger>("ShowOrder", manage.transform);
+        Add<IndexFood>("IndexFood", manage.transform);
+
+        var plate = Button<DragOderFood>("Plate0", manage.transform, d => d._listFoodOrder = DragOderFood.ListFood.BurgerOrder);
+        food.SpineBurger[0].transform.SetParent(plate.transform, false);
+        var pan = Button<DragButton>("Pan0", manage.transform, d => d.FoodID = DragButton.Function.PanMeat);
+        food.Meat[0].transform.SetParent(pan.transform, false);
+        var clock = new GameObject("Clock");
+        clock.SetActive(false);
+        clock.transform.SetParent(pan.transform, false);
+        SceneBuilder.Wire(clock.AddComponent<TimeCooking>()).audio = clock.AddComponent<AudioSource>();
+        manage.ListDish_Bugger = new[] { plate.gameObject };
+        manage.Bugger = new[] { plate.GetComponent<Image>() };
+        manage.Clock_Round = new[] { clock };
+        manage.Meat = new[] { food.Meat[0].GetComponent<Image>() ?? food.Meat[0].gameObject.AddComponent<Image>() };
+        foreach (var f in new[] { DragButton.Function.Bun1, DragButton.Function.Meat, DragButton.Function.Chesse })
+        {
+            Button<DragButton>(f.ToString(), manage.transform, d => d.FoodID = f).gameObject.SetActive(true);
+        }
+        plate.gameObject.SetActive(true);
+        pan.gameObject.SetActive(true);
+
+        var seat = SceneBuilder.Wire(Add<ListOrder>("Seat0", manage.transform));
+        seat.Coins.AddComponent<CoinsEffect>();
+        seat.Coins.SetActive(false);
+        var cus = new GameObject("Customer0");
+        cus.SetActive(false);
+        cus.transform.SetParent(manage.transform.parent, false);
+        cus.transform.position = new Vector3(-5, 0, 0);
+        var player = cus.AddComponent<PlayerController>();
+        player.animationSpine = cus.AddComponent<SkeletonAnimation>();
+        cus.AddComponent<MeshRenderer>();
+        var banner = new GameObject("Banner", typeof(Image));
+        banner.transform.SetParent(cus.transform, false);
+        SceneBuilder.Wire(banner.AddComponent<CountTimeOrder>()).img = banner.GetComponent<Image>();
+        player._OrderBanner = banner;
+        player.idFood = new int[3];
+        SceneBuilder.Wire(player);
+        for (int i = 0; i < 4; i++) new GameObject("slot" + i).transform.SetParent(player.MenuOrder, false);
+        manage.Customers = new[] { cus };
+        manage.Seats = new[] { seat.transform };
+        return manage;
+    }
+
+    static PlayerController Seated(GameManage manage, int order)
+    {
+        IndexFood.isCall = true;
+        IndexFood.listOrderFood.Add(order);
+        IndexFood.listOrderFoodSave.Add(7);
+        Engine.Run(5);
+        return manage._List_Player[0];
+    }
+
+    [Fact]
+    public void ACustomerWalksInOrdersFromTheDaysListAndLeavesHungry()
+    {
+        var manage = Kitchen(2, 6);
+        var player = Seated(manage, 2);
+
+        Assert.True(player.isOrder);
+        Assert.True(player._OrderBanner.activeSelf);
+        Assert.Equal(new[] { 2, 0, 0 }, player.idFood);
+        Assert.Equal(new[] { 7 }, IndexFood.listOrderFood);
+        Assert.True(manage.Seats[0].GetComponent<ListOrder>().checkCus);
+        var bar = player._countTimeOrder;
+        Engine.Run(10);
+        Assert.Equal(bar.barSad, bar.img.sprite);
+
+        Engine.Run(10);
+        Assert.True(PlayerController.hungry);
+        Assert.False(player._OrderBanner.activeSelf);
+        Assert.Equal(1, SupportTracking.cus_out_hungry);
+        Assert.Equal(1, GameManage.num_customer);
+        Assert.False(manage.Seats[0].GetComponent<ListOrder>().checkCus);
+        Engine.Run(6.5f);
+        Assert.False(player.gameObject.activeSelf);
+        Assert.True(manage._gameLose.activeSelf);
+        Assert.Equal(3, GameSetting.numTypeError);
+    }
+
+    [Fact]
+    public void CookAndServeACheeseBurgerPaysTheDatabasePricesDoubled()
+    {
+        var manage = Kitchen(2, 1);
+        GameConstan.doubleCoin = true;
+        var player = Seated(manage, 2);
+        var pan = manage.Clock_Round[0].transform.parent.GetComponent<DragButton>();
+        var plate = manage.ListDish_Bugger[0].GetComponent<DragOderFood>();
+        EventSystem.Press(GameObject.Find("Bun1"));
+        EventSystem.Press(GameObject.Find("Meat"));
+        Assert.True(manage.Clock_Round[0].activeSelf);
+        EventSystem.Press(pan.gameObject);
+        Assert.Equal(1, manage.SetState_ListDish_Bugger["Bugger0"]);
+
+        Engine.Run(3.2f);
+        Assert.True(pan.MeatCompletel);
+        EventSystem.Press(pan.gameObject);
+        EventSystem.Press(GameObject.Find("Chesse"));
+        Assert.Equal(9, manage.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.Equal(2, plate.idFood);
+        Assert.False(manage.Clock_Round[0].activeSelf);
+
+        EventSystem.Press(plate.gameObject);
+        Assert.Equal(2 * (5 + 4 + 2), GameSetting.Current_Coins);
+        Assert.Equal(0, plate.idFood);
+        Assert.Equal(0, manage.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.Equal("PlayerDone", player.tag);
+        Assert.NotNull(plate.GetComponentInChildren<MoveOrder1>());
+        Engine.Run(1);
+        Assert.Null(plate.GetComponentInChildren<MoveOrder1>());
+        Assert.True(manage.Seats[0].GetComponent<ListOrder>().Coins.activeSelf);
+        Assert.Equal(1, GameSetting.Current_Cus);
+        Assert.Equal(3, manage.Seats[0].GetComponent<ListOrder>().Coins.GetComponent<CoinsEffect>().bonus);
     }
 }

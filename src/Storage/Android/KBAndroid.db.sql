@@ -200,3 +200,8 @@ INSERT INTO UpgradeIceCream (IdProduct, Rank, Value) VALUES (1, 1, 7), (1, 2, 6)
 INSERT INTO UpgradeSubway (IdProduct, Rank, Value) VALUES (2, 1, 7), (2, 2, 6), (2, 3, 5), (5, 1, 5), (5, 2, 7), (5, 3, 9), (6, 1, 5), (6, 2, 7), (6, 3, 9), (7, 1, 5), (7, 2, 7), (7, 3, 9), (8, 1, 3), (8, 2, 4), (8, 3, 5), (9, 1, 10), (9, 2, 8), (9, 3, 6), (10, 1, 10), (10, 2, 8), (10, 3, 6), (11, 1, 2), (11, 2, 3), (11, 3, 4), (12, 1, 2), (12, 2, 3), (12, 3, 4), (13, 1, 2), (13, 2, 3), (13, 3, 4), (14, 1, 3), (14, 2, 4), (14, 3, 5);
 CREATE TABLE UpgradePizza (IdProduct INTEGER, Rank INTEGER, Value INTEGER, Level INTEGER, Name TEXT, PriceCoin INTEGER, PriceGem INTEGER, Recommend INTEGER);
 INSERT INTO UpgradePizza (IdProduct, Rank, Value) VALUES (1, 1, 7), (1, 2, 6), (1, 3, 5), (2, 1, 5), (2, 2, 7), (2, 3, 9), (4, 1, 2), (4, 2, 3), (4, 3, 4), (5, 1, 2), (5, 2, 3), (5, 3, 4), (6, 1, 2), (6, 2, 3), (6, 3, 4), (7, 1, 2), (7, 2, 3), (7, 3, 4), (8, 1, 3), (8, 2, 4), (8, 3, 5), (9, 1, 10), (9, 2, 8), (9, 3, 6), (10, 1, 10), (10, 2, 8), (10, 3, 6), (11, 1, 5), (11, 2, 7), (11, 3, 9), (12, 1, 2), (12, 2, 3), (12, 3, 4);
+-- burger restaurant (scene 3)
+-- The burger kitchen at rank 0 and 1: 1 the pan's cook time (rank Round_Pan_Num - 1), 3 bun, 6 soda price,
+-- 7 cheese, 9 the soda's pour time.
+INSERT INTO UpgradeBurger VALUES (1, 0, 3, 1, 'Pan', 0, 0, 0), (3, 1, 4, 1, 'Bun', 0, 0, 0), (6, 1, 6, 1, 'Soda', 0, 0, 0),
+    (7, 1, 2, 1, 'Cheese', 0, 0, 0), (9, 1, 2, 1, 'Soda', 0, 0, 0);
