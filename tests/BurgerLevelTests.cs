@@ -245,6 +245,7 @@ public class BurgerLevelTests : GameTest
         var manage = Level(level, isFinish);
         manage.gameObject.tag = "GameController";
         manage._CusBuyTime.SetActive(false);
+        manage._gameWin.SetActive(false);
         SceneBuilder.Wire(Add<UIGamePlay>("UIGamePlay"));
         var holder = new GameObject("Prefabs");
         holder.SetActive(false);
@@ -279,6 +280,7 @@ public class BurgerLevelTests : GameTest
         pan.gameObject.SetActive(true);
 
         var seat = SceneBuilder.Wire(Add<ListOrder>("Seat0", manage.transform));
+        seat.transform.position = new Vector3(3, 0, 0);
         seat.Coins.AddComponent<CoinsEffect>();
         seat.Coins.SetActive(false);
         var cus = new GameObject("Customer0");
@@ -369,5 +371,73 @@ public class BurgerLevelTests : GameTest
         Assert.True(manage.Seats[0].GetComponent<ListOrder>().Coins.activeSelf);
         Assert.Equal(1, GameSetting.Current_Cus);
         Assert.Equal(3, manage.Seats[0].GetComponent<ListOrder>().Coins.GetComponent<CoinsEffect>().bonus);
+    }
+
+    static void Register<T>(string path) where T : Component
+    {
+        var holder = new GameObject("Resources");
+        holder.SetActive(false);
+        Resources.registered[path] = Prefab<T>(path, holder.transform);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void MeatLeftOnThePanBurnsAndLosesANoBurnLevelOnceItsHintIsDone(bool seen)
+    {
+        if (seen) PlayerPrefs.SetInt("TutorialBurn", 1);
+        Register<TutorialBurn>("Prefab/Tutorial/TutorialBurn");
+        var manage = Kitchen(4, 4);
+        GameSetting.CUS_NUM = 0;
+        var pan = manage.Clock_Round[0].transform.parent.GetComponent<DragButton>();
+        Engine.Step();
+        EventSystem.Press(GameObject.Find("Meat"));
+        Engine.Run(3.2f);
+        Assert.True(pan.MeatCompletel);
+        Engine.Run(4.2f);
+
+        Assert.True(pan.burn);
+        Assert.True(GameSetting.hasBurn);
+        Assert.False(manage.Clock_Round[0].activeSelf);
+        Assert.Equal(seen, manage._gameLose.activeSelf);
+        Assert.Equal(!seen, TutorialBurn.isTutorial);
+        Assert.Equal(seen ? GameSetting.GameState.isPlaying : GameSetting.GameState.isPause, GameSetting._gameState);
+
+        EventSystem.Press(pan.gameObject);
+        Engine.Step();
+        Assert.False(pan.burn);
+        Assert.True(GameSetting.hasBin);
+        Assert.Equal(0, manage.SetState_Round_Pan["Meat0"]);
+        Assert.False(pan.transform.Find("MeatSpine").gameObject.activeSelf);
+        Assert.True(manage._gameLose.activeSelf);
+        Assert.Equal(1, GameSetting.numTypeError);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialBurn"));
+        Assert.Null(Object.FindObjectOfType<TutorialBurn>());
+    }
+
+    [Theory]
+    [InlineData(false, 5)]
+    [InlineData(true, 5)]
+    [InlineData(true, 1)]
+    public void ASecondQuickTapBinsUnwantedFoodAndLosesANoTrashLevel(bool seen, int isFinish)
+    {
+        if (seen) PlayerPrefs.SetInt("TutorialTrash", 1);
+        Register<TutorialTrash>("Prefab/Tutorial/TutorialTrash");
+        var manage = Kitchen(7, isFinish);
+        GameSetting.CUS_NUM = 0;
+        var plate = manage.ListDish_Bugger[0].GetComponent<DragOderFood>();
+        Engine.Run(1);
+        manage.SetState_ListDish_Bugger["Bugger0"] = 2;
+        plate.idFood = 1;
+        EventSystem.Press(plate.gameObject);
+        Assert.Equal(1, plate.idFood);
+        Engine.Run(0.3f);
+        EventSystem.Press(plate.gameObject);
+
+        Assert.Equal(0, plate.idFood);
+        Assert.Equal(0, manage.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.Equal("Bin", FoodManage.instance.Trash.AnimationName);
+        Assert.Equal(seen && isFinish == 5, manage._gameLose.activeSelf);
+        Assert.Equal(!seen, TutorialTrash.isTutorial);
     }
 }
