@@ -440,4 +440,98 @@ public class BurgerLevelTests : GameTest
         Assert.Equal(seen && isFinish == 5, manage._gameLose.activeSelf);
         Assert.Equal(!seen, TutorialTrash.isTutorial);
     }
+
+    static GameLost Lost(int level)
+    {
+        var manage = Level(level, 1);
+        SceneBuilder.Wire(Add<ShowInterstitialScript>("Ads"));
+        SceneBuilder.Wire(Add<BackgroudMusic>("Music"));
+        SceneBuilder.Wire(Add<UIGamePlay>("UIGamePlay"));
+        var go = new GameObject("GameLost");
+        go.SetActive(false);
+        go.transform.SetParent(manage.transform, false);
+        var lost = go.AddComponent<GameLost>();
+        lost.imgStar = new[] { Add<Image>("star0", go.transform), Add<Image>("star1", go.transform), Add<Image>("star2", go.transform) };
+        SceneBuilder.Wire(lost);
+        lost.skip5Gem.AddComponent<Canvas>();
+        lost.btnSkip.AddComponent<Button>();
+        SceneBuilder.Wire(manage);
+        manage._gameWin.SetActive(false);
+        manage._gameLose = go;
+        foreach (var f in new[] { "iconTypeLv" }) ((GameObject)typeof(GameLost).GetField(f, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(lost)).AddComponent<Image>();
+        TopBar.instance.CallGameLost();
+        Engine.Step();
+        return lost;
+    }
+
+    [Fact]
+    public void LostPanelTakesAHeartShowsTheStarsAndBackGoesToTheMap()
+    {
+        PlayerPrefs.SetInt("LevelUp12", 2);
+        var lost = Lost(12);
+        Assert.Equal(GameConstan.maxHeart - 1, GameConstan.GetHeart());
+        Assert.Equal(lost.spriteStarFull, lost.imgStar[1].sprite);
+        Assert.Equal(lost.spriteStarEmpty, lost.imgStar[2].sprite);
+        Assert.Equal(GameSetting.GameState.isGameover, GameSetting._gameState);
+        Assert.Equal(1, PlayerPrefs.GetInt("indextGameLost"));
+
+        lost.BackMap();
+        Engine.Step();
+        Assert.Equal(2, Scene);
+    }
+
+    [Theory]
+    [InlineData(false, 4)]
+    [InlineData(true, 2)]
+    public void ReplayAfterAnEarlyLossGoesThroughTheUpgradeTutorialOnce(bool seen, int scene)
+    {
+        PlayerPrefs.SetInt("Levels", 8);
+        PlayerPrefs.SetInt("LevelUnlock", 15);
+        if (seen) PlayerPrefs.SetInt("TutorialLost", 1);
+        Lost(7).Replay();
+        Engine.Step();
+        Assert.Equal(scene, Scene);
+        Assert.Equal(!seen, TutorialUpgrade.hasTutorialLost);
+    }
+
+    [Theory]
+    [InlineData(20, true, 13, 4)]
+    [InlineData(20, true, 200, 18)]
+    [InlineData(20, false, 13, 2)]
+    public void SkipForGemsRecordsTheLevelAndLoadsTheNextScene(int gems, bool upgradeSeen, int level, int scene)
+    {
+        GameSetting.gemSkipGame = 10;
+        GameConstan.AddGem(gems);
+        PlayerPrefs.SetInt("Levels", level);
+        if (upgradeSeen) PlayerPrefs.SetInt("TutorialUpgrade", 1);
+        Lost(level).ButtonSkip();
+        Engine.Step();
+
+        Assert.Equal(scene, Scene);
+        Assert.Equal(gems - 10, GameConstan.GetGem());
+        Assert.Equal(1, PlayerPrefs.GetInt("numberStar" + level));
+        Assert.Equal(level + 1, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelUp" + level));
+    }
+
+    [Theory]
+    [InlineData(true, "Prefab/gamePlay/IAPScreen")]
+    [InlineData(false, "Prefab/NoInternet")]
+    public void SkipWithTooFewGemsOpensTheShopOrTheOfflinePopup(bool online, string popup)
+    {
+        GameSetting.gemSkipGame = 10;
+        GameConstan.AddGem(9);
+        var shown = new GameObject(popup);
+        shown.SetActive(false);
+        Resources.registered[popup] = shown;
+        if (!online) Application.internetReachability = NetworkReachability.NotReachable;
+        Lost(9).ButtonSkip();
+        Engine.Step();
+
+        Assert.Equal(9, GameConstan.GetGem());
+        Assert.False(PlayerPrefs.HasKey("numberStar9"));
+        var open = System.Linq.Enumerable.Single(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith(popup));
+        Assert.Equal("Canvas", open.parent.name);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+    }
 }
