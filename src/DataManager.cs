@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>The rewards that TimerHeart reads from the database at start, kept for the popups that grant them.</summary>
 public class DataManager : SingletonPersistent<DataManager>
 {
@@ -21,4 +23,34 @@ public class DataManager : SingletonPersistent<DataManager>
     // area 4a: gameplay core, burger, sushi, seafood
     /// <summary>The level's state when the back-key popup opened (the popup resumes play only if it was playing).</summary>
     public static GameSetting.GameState GamePlayState;
+
+    // area 4: burger restaurant (scene 3)
+    /// <summary>
+    /// The device's back key in a level or the upgrade screen: the quit-game popup (UIPauseHandle,
+    /// Prefab/UIPause) over the scene's canvas; the level's state is kept and play pauses until the
+    /// popup closes.
+    /// </summary>
+    void Update()
+    {
+        if (!Input.GetKeyDown(KeyCode.Escape) || isLockBackKey || showPauseUI || (!GameManage.instance && !UpgradeManage.intance))
+        {
+            return;
+        }
+        showPauseUI = true;
+        GamePlayState = GameSetting._gameState;
+        if (GameManage.instance)
+        {
+            if (GamePlayState == GameSetting.GameState.isPlaying)
+            {
+                GameManage.instance.OnPauseGame(true);
+            }
+        }
+        else
+        {
+            Time.timeScale = 0f;
+        }
+        GameObject popup = Instantiate(Resources.Load("Prefab/UIPause") as GameObject);
+        popup.transform.SetParent(GameObject.Find("Canvas").transform, false);
+        popup.SetActive(true);
+    }
 }

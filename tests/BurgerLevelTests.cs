@@ -534,4 +534,37 @@ public class BurgerLevelTests : GameTest
         Assert.Equal("Canvas", open.parent.name);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
+
+    [Fact]
+    public void BackKeyPausesTheLevelNoResumesAndYesLeavesTheGame()
+    {
+        var manage = Level(5, 1);
+        Register<UIPauseHandle>("Prefab/UIPause");
+        DataManager.Instance.ToString();
+        Engine.Step();
+        Input.KeysDown.Add(KeyCode.Escape);
+        Engine.Step();
+        Input.KeysDown.Clear();
+        Engine.Run(0.5f);
+        var pause = Object.FindObjectOfType<UIPauseHandle>();
+        Assert.True(DataManager.showPauseUI);
+        Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(0, AudioListener.volume);
+
+        pause.btnNo.onClick.Invoke();
+        Engine.Run(1);
+        Assert.Null(Object.FindObjectOfType<UIPauseHandle>());
+        Assert.False(DataManager.showPauseUI);
+        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, AudioListener.volume);
+
+        Input.KeysDown.Add(KeyCode.Escape);
+        Engine.Step();
+        Input.KeysDown.Clear();
+        Engine.Step();
+        Object.FindObjectOfType<UIPauseHandle>().btnYes.onClick.Invoke();
+        Assert.Contains("moveTaskToBack", string.Join(",", AndroidJavaObject.Called));
+    }
 }
