@@ -1,4 +1,6 @@
+using Spine.Unity;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -32,7 +34,7 @@ public class BurgerLevelTests : GameTest
         SceneBuilder.Wire(sound).audio = sound.gameObject.AddComponent<AudioSource>();
         var manage = SceneBuilder.Wire(Add<GameManage>("Panel", new GameObject("Canvas").transform));
         manage._gameLose.SetActive(false);
-        Add<TopBar>("TopBar");
+        SceneBuilder.Wire(Add<TopBar>("TopBar"));
         return manage;
     }
 
@@ -208,5 +210,361 @@ public class BurgerLevelTests : GameTest
         Assert.Equal(2, handle.canvasParent.transform.childCount);
         Engine.Run(0.1f);
         Assert.Equal(2, Scene);
+    }
+
+    // The burger kitchen: one plate, one pan, the bun/meat/cheese buttons, a customer resting by one seat.
+    static T Button<T>(string name, Transform parent, System.Action<T> set) where T : Component
+    {
+        var go = new GameObject(name, typeof(Image));
+        go.SetActive(false);
+        go.transform.SetParent(parent, false);
+        var c = go.AddComponent<T>();
+        set(c);
+        return c;
+    }
+
+    static GameObject Prefab<T>(string name, Transform holder) where T : Component
+    {
+        var go = new GameObject(name, typeof(Image));
+        go.transform.SetParent(holder, false);
+        SceneBuilder.Wire(go.AddComponent<T>());
+        return go;
+    }
+
+    static GameManage Kitchen(int level, int isFinish, float[] patience = null)
+    {
+        InstallDatabases();
+        GameSetting.Dish_Bugger_Num = 1;
+        GameSetting.Round_Pan_Num = 1;
+        GameSetting.BurgerUp = GameSetting.MeatUp = GameSetting.CheeseUp = GameSetting.SodaUp = GameSetting.CokeUp = 1;
+        GameSetting.TIME_CUS = 20;
+        GameSetting.PercentTimeBar = 100;
+        GameSetting.CUS_NUM = 1;
+        GameSetting.STAR1 = 10;
+        GameConstan.TimeBurnItemBurger = 4;
+        var manage = Level(level, isFinish);
+        manage.gameObject.tag = "GameController";
+        manage._CusBuyTime.SetActive(false);
+        manage._gameWin.SetActive(false);
+        SceneBuilder.Wire(Add<UIGamePlay>("UIGamePlay"));
+        var holder = new GameObject("Prefabs");
+        holder.SetActive(false);
+        var food = Add<FoodManage>("FoodManage", manage.transform);
+        food.List_Food = new GameObject[6];
+        for (int i = 0; i < 6; i++) food.List_Food[i] = Prefab<MoveOrder1>("Dish" + i, holder.transform);
+        food.List_Food_Order = new GameObject[7];
+        for (int i = 0; i < 7; i++) food.List_Food_Order[i] = Prefab<MenuOrder>("Order" + i, holder.transform);
+        food.SpineBurger = new[] { Add<SkeletonGraphic>("BurgerSpine", manage.transform) };
+        food.Meat = new[] { Add<SkeletonGraphic>("MeatSpine", manage.transform) };
+        food.Trash = Add<SkeletonGraphic>("Trash", manage.transform);
+        Add<ShowOrderBurger>("ShowOrder", manage.transform);
+        Add<IndexFood>("IndexFood", manage.transform);
+
+        var plate = Button<DragOderFood>("Plate0", manage.transform, d => d._listFoodOrder = DragOderFood.ListFood.BurgerOrder);
+        food.SpineBurger[0].transform.SetParent(plate.transform, false);
+        var pan = Button<DragButton>("Pan0", manage.transform, d => d.FoodID = DragButton.Function.PanMeat);
+        food.Meat[0].transform.SetParent(pan.transform, false);
+        var clock = new GameObject("Clock");
+        clock.SetActive(false);
+        clock.transform.SetParent(pan.transform, false);
+        SceneBuilder.Wire(clock.AddComponent<TimeCooking>()).audio = clock.AddComponent<AudioSource>();
+        manage.ListDish_Bugger = new[] { plate.gameObject };
+        manage.Bugger = new[] { plate.GetComponent<Image>() };
+        manage.Clock_Round = new[] { clock };
+        manage.Meat = new[] { food.Meat[0].GetComponent<Image>() ?? food.Meat[0].gameObject.AddComponent<Image>() };
+        foreach (var f in new[] { DragButton.Function.Bun1, DragButton.Function.Meat, DragButton.Function.Chesse })
+        {
+            Button<DragButton>(f.ToString(), manage.transform, d => d.FoodID = f).gameObject.SetActive(true);
+        }
+        plate.gameObject.SetActive(true);
+        pan.gameObject.SetActive(true);
+
+        var seat = SceneBuilder.Wire(Add<ListOrder>("Seat0", manage.transform));
+        seat.transform.position = new Vector3(3, 0, 0);
+        seat.Coins.AddComponent<CoinsEffect>();
+        seat.Coins.SetActive(false);
+        var cus = new GameObject("Customer0");
+        cus.SetActive(false);
+        cus.transform.SetParent(manage.transform.parent, false);
+        cus.transform.position = new Vector3(-5, 0, 0);
+        var player = cus.AddComponent<PlayerController>();
+        player.animationSpine = cus.AddComponent<SkeletonAnimation>();
+        cus.AddComponent<MeshRenderer>();
+        var banner = new GameObject("Banner", typeof(Image));
+        banner.transform.SetParent(cus.transform, false);
+        SceneBuilder.Wire(banner.AddComponent<CountTimeOrder>()).img = banner.GetComponent<Image>();
+        player._OrderBanner = banner;
+        player.idFood = new int[3];
+        SceneBuilder.Wire(player);
+        for (int i = 0; i < 4; i++) new GameObject("slot" + i).transform.SetParent(player.MenuOrder, false);
+        manage.Customers = new[] { cus };
+        manage.Seats = new[] { seat.transform };
+        return manage;
+    }
+
+    static PlayerController Seated(GameManage manage, int order)
+    {
+        IndexFood.isCall = true;
+        IndexFood.listOrderFood.Add(order);
+        IndexFood.listOrderFoodSave.Add(7);
+        Engine.Run(5);
+        return manage._List_Player[0];
+    }
+
+    [Fact]
+    public void ACustomerWalksInOrdersFromTheDaysListAndLeavesHungry()
+    {
+        var manage = Kitchen(2, 6);
+        var player = Seated(manage, 2);
+
+        Assert.True(player.isOrder);
+        Assert.True(player._OrderBanner.activeSelf);
+        Assert.Equal(new[] { 2, 0, 0 }, player.idFood);
+        Assert.Equal(new[] { 7 }, IndexFood.listOrderFood);
+        Assert.True(manage.Seats[0].GetComponent<ListOrder>().checkCus);
+        var bar = player._countTimeOrder;
+        Engine.Run(10);
+        Assert.Equal(bar.barSad, bar.img.sprite);
+
+        Engine.Run(10);
+        Assert.True(PlayerController.hungry);
+        Assert.False(player._OrderBanner.activeSelf);
+        Assert.Equal(1, SupportTracking.cus_out_hungry);
+        Assert.Equal(1, GameManage.num_customer);
+        Assert.False(manage.Seats[0].GetComponent<ListOrder>().checkCus);
+        Engine.Run(6.5f);
+        Assert.False(player.gameObject.activeSelf);
+        Assert.True(manage._gameLose.activeSelf);
+        Assert.Equal(3, GameSetting.numTypeError);
+    }
+
+    [Fact]
+    public void CookAndServeACheeseBurgerPaysTheDatabasePricesDoubled()
+    {
+        var manage = Kitchen(2, 1);
+        GameConstan.doubleCoin = true;
+        var player = Seated(manage, 2);
+        var pan = manage.Clock_Round[0].transform.parent.GetComponent<DragButton>();
+        var plate = manage.ListDish_Bugger[0].GetComponent<DragOderFood>();
+        EventSystem.Press(GameObject.Find("Bun1"));
+        EventSystem.Press(GameObject.Find("Meat"));
+        Assert.True(manage.Clock_Round[0].activeSelf);
+        EventSystem.Press(pan.gameObject);
+        Assert.Equal(1, manage.SetState_ListDish_Bugger["Bugger0"]);
+
+        Engine.Run(3.2f);
+        Assert.True(pan.MeatCompletel);
+        EventSystem.Press(pan.gameObject);
+        EventSystem.Press(GameObject.Find("Chesse"));
+        Assert.Equal(9, manage.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.Equal(2, plate.idFood);
+        Assert.False(manage.Clock_Round[0].activeSelf);
+
+        EventSystem.Press(plate.gameObject);
+        Assert.Equal(2 * (5 + 4 + 2), GameSetting.Current_Coins);
+        Assert.Equal(0, plate.idFood);
+        Assert.Equal(0, manage.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.Equal("PlayerDone", player.tag);
+        Assert.NotNull(plate.GetComponentInChildren<MoveOrder1>());
+        Engine.Run(1);
+        Assert.Null(plate.GetComponentInChildren<MoveOrder1>());
+        Assert.True(manage.Seats[0].GetComponent<ListOrder>().Coins.activeSelf);
+        Assert.Equal(1, GameSetting.Current_Cus);
+        Assert.Equal(3, manage.Seats[0].GetComponent<ListOrder>().Coins.GetComponent<CoinsEffect>().bonus);
+    }
+
+    static void Register<T>(string path) where T : Component
+    {
+        var holder = new GameObject("Resources");
+        holder.SetActive(false);
+        Resources.registered[path] = Prefab<T>(path, holder.transform);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void MeatLeftOnThePanBurnsAndLosesANoBurnLevelOnceItsHintIsDone(bool seen)
+    {
+        if (seen) PlayerPrefs.SetInt("TutorialBurn", 1);
+        Register<TutorialBurn>("Prefab/Tutorial/TutorialBurn");
+        var manage = Kitchen(4, 4);
+        GameSetting.CUS_NUM = 0;
+        var pan = manage.Clock_Round[0].transform.parent.GetComponent<DragButton>();
+        Engine.Step();
+        EventSystem.Press(GameObject.Find("Meat"));
+        Engine.Run(3.2f);
+        Assert.True(pan.MeatCompletel);
+        Engine.Run(4.2f);
+
+        Assert.True(pan.burn);
+        Assert.True(GameSetting.hasBurn);
+        Assert.False(manage.Clock_Round[0].activeSelf);
+        Assert.Equal(seen, manage._gameLose.activeSelf);
+        Assert.Equal(!seen, TutorialBurn.isTutorial);
+        Assert.Equal(seen ? GameSetting.GameState.isPlaying : GameSetting.GameState.isPause, GameSetting._gameState);
+
+        EventSystem.Press(pan.gameObject);
+        Engine.Step();
+        Assert.False(pan.burn);
+        Assert.True(GameSetting.hasBin);
+        Assert.Equal(0, manage.SetState_Round_Pan["Meat0"]);
+        Assert.False(pan.transform.Find("MeatSpine").gameObject.activeSelf);
+        Assert.True(manage._gameLose.activeSelf);
+        Assert.Equal(1, GameSetting.numTypeError);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialBurn"));
+        Assert.Null(Object.FindObjectOfType<TutorialBurn>());
+    }
+
+    [Theory]
+    [InlineData(false, 5)]
+    [InlineData(true, 5)]
+    [InlineData(true, 1)]
+    public void ASecondQuickTapBinsUnwantedFoodAndLosesANoTrashLevel(bool seen, int isFinish)
+    {
+        if (seen) PlayerPrefs.SetInt("TutorialTrash", 1);
+        Register<TutorialTrash>("Prefab/Tutorial/TutorialTrash");
+        var manage = Kitchen(7, isFinish);
+        GameSetting.CUS_NUM = 0;
+        var plate = manage.ListDish_Bugger[0].GetComponent<DragOderFood>();
+        Engine.Run(1);
+        manage.SetState_ListDish_Bugger["Bugger0"] = 2;
+        plate.idFood = 1;
+        EventSystem.Press(plate.gameObject);
+        Assert.Equal(1, plate.idFood);
+        Engine.Run(0.3f);
+        EventSystem.Press(plate.gameObject);
+
+        Assert.Equal(0, plate.idFood);
+        Assert.Equal(0, manage.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.Equal("Bin", FoodManage.instance.Trash.AnimationName);
+        Assert.Equal(seen && isFinish == 5, manage._gameLose.activeSelf);
+        Assert.Equal(!seen, TutorialTrash.isTutorial);
+    }
+
+    static GameLost Lost(int level)
+    {
+        var manage = Level(level, 1);
+        SceneBuilder.Wire(Add<ShowInterstitialScript>("Ads"));
+        SceneBuilder.Wire(Add<BackgroudMusic>("Music"));
+        SceneBuilder.Wire(Add<UIGamePlay>("UIGamePlay"));
+        var go = new GameObject("GameLost");
+        go.SetActive(false);
+        go.transform.SetParent(manage.transform, false);
+        var lost = go.AddComponent<GameLost>();
+        lost.imgStar = new[] { Add<Image>("star0", go.transform), Add<Image>("star1", go.transform), Add<Image>("star2", go.transform) };
+        SceneBuilder.Wire(lost);
+        lost.skip5Gem.AddComponent<Canvas>();
+        lost.btnSkip.AddComponent<Button>();
+        SceneBuilder.Wire(manage);
+        manage._gameWin.SetActive(false);
+        manage._gameLose = go;
+        foreach (var f in new[] { "iconTypeLv" }) ((GameObject)typeof(GameLost).GetField(f, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(lost)).AddComponent<Image>();
+        TopBar.instance.CallGameLost();
+        Engine.Step();
+        return lost;
+    }
+
+    [Fact]
+    public void LostPanelTakesAHeartShowsTheStarsAndBackGoesToTheMap()
+    {
+        PlayerPrefs.SetInt("LevelUp12", 2);
+        var lost = Lost(12);
+        Assert.Equal(GameConstan.maxHeart - 1, GameConstan.GetHeart());
+        Assert.Equal(lost.spriteStarFull, lost.imgStar[1].sprite);
+        Assert.Equal(lost.spriteStarEmpty, lost.imgStar[2].sprite);
+        Assert.Equal(GameSetting.GameState.isGameover, GameSetting._gameState);
+        Assert.Equal(1, PlayerPrefs.GetInt("indextGameLost"));
+
+        lost.BackMap();
+        Engine.Step();
+        Assert.Equal(2, Scene);
+    }
+
+    [Theory]
+    [InlineData(false, 4)]
+    [InlineData(true, 2)]
+    public void ReplayAfterAnEarlyLossGoesThroughTheUpgradeTutorialOnce(bool seen, int scene)
+    {
+        PlayerPrefs.SetInt("Levels", 8);
+        PlayerPrefs.SetInt("LevelUnlock", 15);
+        if (seen) PlayerPrefs.SetInt("TutorialLost", 1);
+        Lost(7).Replay();
+        Engine.Step();
+        Assert.Equal(scene, Scene);
+        Assert.Equal(!seen, TutorialUpgrade.hasTutorialLost);
+    }
+
+    [Theory]
+    [InlineData(20, true, 13, 4)]
+    [InlineData(20, true, 200, 18)]
+    [InlineData(20, false, 13, 2)]
+    public void SkipForGemsRecordsTheLevelAndLoadsTheNextScene(int gems, bool upgradeSeen, int level, int scene)
+    {
+        GameSetting.gemSkipGame = 10;
+        GameConstan.AddGem(gems);
+        PlayerPrefs.SetInt("Levels", level);
+        if (upgradeSeen) PlayerPrefs.SetInt("TutorialUpgrade", 1);
+        Lost(level).ButtonSkip();
+        Engine.Step();
+
+        Assert.Equal(scene, Scene);
+        Assert.Equal(gems - 10, GameConstan.GetGem());
+        Assert.Equal(1, PlayerPrefs.GetInt("numberStar" + level));
+        Assert.Equal(level + 1, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelUp" + level));
+    }
+
+    [Theory]
+    [InlineData(true, "Prefab/gamePlay/IAPScreen")]
+    [InlineData(false, "Prefab/NoInternet")]
+    public void SkipWithTooFewGemsOpensTheShopOrTheOfflinePopup(bool online, string popup)
+    {
+        GameSetting.gemSkipGame = 10;
+        GameConstan.AddGem(9);
+        var shown = new GameObject(popup);
+        shown.SetActive(false);
+        Resources.registered[popup] = shown;
+        if (!online) Application.internetReachability = NetworkReachability.NotReachable;
+        Lost(9).ButtonSkip();
+        Engine.Step();
+
+        Assert.Equal(9, GameConstan.GetGem());
+        Assert.False(PlayerPrefs.HasKey("numberStar9"));
+        var open = System.Linq.Enumerable.Single(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith(popup));
+        Assert.Equal("Canvas", open.parent.name);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+    }
+
+    [Fact]
+    public void BackKeyPausesTheLevelNoResumesAndYesLeavesTheGame()
+    {
+        var manage = Level(5, 1);
+        Register<UIPauseHandle>("Prefab/UIPause");
+        DataManager.Instance.ToString();
+        Engine.Step();
+        Input.KeysDown.Add(KeyCode.Escape);
+        Engine.Step();
+        Input.KeysDown.Clear();
+        Engine.Run(0.5f);
+        var pause = Object.FindObjectOfType<UIPauseHandle>();
+        Assert.True(DataManager.showPauseUI);
+        Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(0, AudioListener.volume);
+
+        pause.btnNo.onClick.Invoke();
+        Engine.Run(1);
+        Assert.Null(Object.FindObjectOfType<UIPauseHandle>());
+        Assert.False(DataManager.showPauseUI);
+        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, AudioListener.volume);
+
+        Input.KeysDown.Add(KeyCode.Escape);
+        Engine.Step();
+        Input.KeysDown.Clear();
+        Engine.Step();
+        Object.FindObjectOfType<UIPauseHandle>().btnYes.onClick.Invoke();
+        Assert.Contains("moveTaskToBack", string.Join(",", AndroidJavaObject.Called));
     }
 }
