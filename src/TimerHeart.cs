@@ -174,15 +174,15 @@ public class TimerHeart : MonoBehaviour
     /// <summary>
     /// Catches lives up after time spent outside the app, working from the saved wall-clock stamp
     /// and the seconds already counted into the current wait. It must run after timeWait_1heart is
-    /// set, because every branch divides by or compares against it.
+    /// set, because every branch divides by or compares against it, and after the cap is set.
     /// </summary>
     public void updateState()
     {
         int heart = GameConstan.GetHeart();
 
-        if (heart < GameConstan.maxHeart)
+        if (heart < maxHeart)
         {
-            int delta = GameConstan.maxHeart - GameConstan.GetHeart();
+            int delta = maxHeart - GameConstan.GetHeart();
 
             if (!PlayerPrefs.HasKey("disAbleTimeHeart"))
             {

@@ -1,0 +1,187 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Boosts, lives, rewards, ads and the shop (issue 11).</summary>
+public class BoostShopTests : GameTest
+{
+    static T Add<T>(string name = null, Transform parent = null, bool active = true) where T : Component
+    {
+        var go = new GameObject(name ?? typeof(T).Name);
+        go.SetActive(false);
+        go.transform.SetParent(parent, false);
+        var c = SceneBuilder.Wire(go.AddComponent<T>());
+        go.SetActive(active);
+        return c;
+    }
+
+    static Transform Canvas()
+    {
+        var sound = new GameObject("SoundManager");
+        SceneBuilder.Wire(sound.AddComponent<SoundManager>()).audio = sound.AddComponent<AudioSource>();
+        return new GameObject("Canvas").transform;
+    }
+
+    static bool Shown(string prefab) => Object.FindObjectsOfType<Transform>().Any(t => t.name.StartsWith(prefab) && t.gameObject.activeInHierarchy);
+
+    [Fact]
+    public void PreLevelBoostIsChosenWithACountAndLockedBeforeItsLevel()
+    {
+        Canvas();
+        GameSetting.Num_Levels = 8;
+        PlayerPrefs.SetInt("NumberDoubleCoin", 2);
+        var x2 = Add<BoostDoubleCoin>();
+        x2.ClickUsed();
+        Assert.True(GameConstan.doubleCoin);
+        Assert.True(GameSetting.useBoost2);
+        Assert.Equal("1", x2.numberText.text);
+        Assert.Equal(2, GameConstan.GetNumberDoubleCoin());
+
+        var cook = Add<BoostFastCook>();
+        Assert.True(cook.btnBuyBoost.activeSelf);
+        cook.ClickUsed();
+        Assert.False(GameConstan.fastCooking);
+        Assert.False(GameSetting.useBoost3);
+
+        GameSetting.Num_Levels = 4;
+        x2.gameObject.SetActive(false);
+        x2.gameObject.SetActive(true);
+        Assert.True(x2.imageLock.gameObject.activeSelf);
+        Assert.False(x2.itemBoost.gameObject.activeSelf);
+        Assert.False(GameConstan.doubleCoin);
+    }
+
+    [Fact]
+    public void ThreeBoostersCostTheDatabasePriceOrOpenTheShop()
+    {
+        InstallDatabases();
+        var canvas = Canvas();
+        Add<TimerHeart>();
+        Engine.Step();
+        GameSetting.Num_Levels = 8;
+        var x2 = Add<BoostDoubleCoin>();
+        x2.popupBuy = Add<BuyBoostIap>("BuyBoostIap", canvas, false).gameObject;
+        GameConstan.AddGem(20);
+        x2.ClickBuy();
+        var popup = x2.popupBuy.GetComponent<BuyBoostIap>();
+        Assert.Equal("12", popup.txtPrice.text);
+        popup.ClickBuy();
+        Engine.Run(1);
+        Assert.Equal(8, GameConstan.GetGem());
+        Assert.Equal(3, GameConstan.GetNumberDoubleCoin());
+        Assert.Equal("3", x2.numberText.text);
+        Assert.False(popup.gameObject.activeSelf);
+
+        popup.gameObject.SetActive(true);
+        popup.ClickBuy();
+        Assert.Equal(8, GameConstan.GetGem());
+        Assert.True(Shown("IAPScreen"));
+
+        MapScene.TopBar();
+        Add<BoostFastCook>();
+        var buy = Add<BuyBoost>();
+        buy.kindBoost = "FastCook";
+        buy.ClickBuyBoost();
+        Assert.Equal(3, GameConstan.GetGem());
+        Assert.Equal(3, GameConstan.GetNumberFastCook());
+    }
+
+    [Fact]
+    public void HeartsRegenerateUpToTheCapAndALossOrAQuitCostsOneUnlessUnlimited()
+    {
+        InstallDatabases();
+        var canvas = Canvas();
+        PlayerPrefs.SetInt("BoostShopHeart", 1);
+        PlayerPrefs.SetInt("PlayerHeart", 3);
+        PlayerPrefs.SetString("disAbleTimeHeart", System.DateTime.Now.AddSeconds(-2000).ToString());
+        PlayerPrefs.SetFloat("timeCountHeart", 600);
+        Add<TimerHeart>();
+        MapScene.TopBar();
+        Engine.Step();
+        Assert.Equal(4, GameConstan.GetHeart());
+        Engine.Run(1010, 1);
+        Assert.Equal(5, GameConstan.GetHeart());
+        Engine.Run(2000, 1);
+        Assert.Equal(5, GameConstan.GetHeart());
+
+        TimerHeart.Sub_1Heart();
+        Assert.Equal(4, GameConstan.GetHeart());
+        TimerHeart.OnSetInfiniteHeart();
+        Engine.Step();
+        Assert.Equal(GameSupport.HEART_INFINITE.FREE_BY_IAP, TimerHeart.heartInfinite);
+        TimerHeart.Sub_1Heart();
+        Assert.Equal(4, GameConstan.GetHeart());
+        var left = System.DateTime.Parse(PlayerPrefs.GetString("TIME_INFINITE_HEART")) - System.DateTime.Now;
+        Assert.InRange(left.TotalMinutes, 29, 30.1);
+
+        TimerHeart.heartInfinite = GameSupport.HEART_INFINITE.NONE;
+        GameSetting.Num_Levels = 12;
+        PlayerPrefs.SetInt("Levels", 12);
+        var lost = Add<LostHeart>("LostHeart", canvas);
+        lost.BackMap();
+        Engine.Step();
+        Assert.Equal(3, GameConstan.GetHeart());
+        Assert.Equal(2, Scene);
+    }
+
+    [Fact]
+    public void FiveHeartsCostFiveGemsAndARewardAddsOne()
+    {
+        var canvas = Canvas();
+        PlayerPrefs.SetInt("PlayerHeart", 0);
+        GameConstan.AddGem(7);
+        var lost = Add<LostHeart>("LostHeart", canvas);
+        lost.BuyHeart();
+        Assert.Equal(5, GameConstan.GetHeart());
+        Assert.Equal(2, GameConstan.GetGem());
+        lost = Add<LostHeart>("LostHeart", canvas);
+        lost.BuyHeart();
+        Engine.Step();
+        Assert.Equal(5, GameConstan.GetHeart());
+        Assert.True(Shown("IAPScreen"));
+
+        var reward = Add<UIRewardHeart>("UIRewardHeart", canvas, false);
+        reward.prefabRewardHeart = Add<UIRewardIAP>("label", new GameObject("prefabs").transform).gameObject;
+        reward.prefabRewardHeart.transform.parent.gameObject.SetActive(false);
+        reward.gameObject.SetActive(true);
+        Engine.Run(0.5f);
+        Assert.Equal(6, GameConstan.GetHeart());
+        Assert.Equal(1, reward.parentEffect.childCount);
+    }
+
+    [Fact]
+    public void LuckyBoxGrantsTheSlotItsRollFallsInByTheDatabasePercents()
+    {
+        InstallDatabases();
+        Canvas();
+        Add<TimerHeart>();
+        Engine.Step();
+        PlayerPrefs.SetInt("Levels", 20);
+        int seed = Enumerable.Range(0, 500).First(s => { Random.InitState(s); int r = Random.Range(0, 100); return r > 80 && r <= 90; });
+        Random.InitState(seed);
+        var box = Add<UIDailyReward>("UIDailyReward", null, false);
+        box.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+        var icon = (Image)typeof(UIDailyReward).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+        icon.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+        box.gameObject.SetActive(true);
+        Assert.Equal(1, GameConstan.GetNumberDoubleCoin());
+        Assert.Equal(0, GameConstan.GetCoin());
+    }
+
+    [Fact]
+    public void NoAdIsReadySoWatchingGrantsNothing()
+    {
+        Canvas();
+        GameSetting.NumberWatchAds = 5;
+        Add<ShowRewardedVideoScript>();
+        var ad = Add<WatchAd>();
+        ad.ReWardPopUp.SetActive(false);
+        ad.WatchVideo();
+        Engine.Run(6);
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.False(PlayerPrefs.HasKey("numberWatchAdsOnMapInDay"));
+        Assert.False(ad.ReWardPopUp.activeSelf);
+        Assert.True(ad.loadAdBlue.activeSelf);
+    }
+}
