@@ -195,6 +195,7 @@ public class IAPControler : MonoBehaviour, IStoreListener
 		builder.AddProduct("com.fenroza.cookit.vip1new", ProductType.Subscription);
 		builder.AddProduct("com.fenroza.cookit.vip2", ProductType.Subscription);
 		builder.AddProduct("com.fenroza.cookit.vip3new", ProductType.Subscription);
+		builder.AddProduct(productGemPack6x5, ProductType.Consumable);
         UnityPurchasing.Initialize(this, builder);
 
 

@@ -184,4 +184,57 @@ public class BoostShopTests : GameTest
         Assert.False(ad.ReWardPopUp.activeSelf);
         Assert.True(ad.loadAdBlue.activeSelf);
     }
+
+    [Fact]
+    public void TheStoreRefusesEveryPurchaseAndOnlyAHandedPurchaseGrantsItsPack()
+    {
+        InstallDatabases();
+        var canvas = Canvas();
+        var ui = new GameObject("UIManager");
+        ui.SetActive(false);
+        ui.AddComponent<UIManager>().uiEffectHandle = SceneBuilder.Prefab<UIEffectHandle>(ui.transform);
+        ui.SetActive(true);
+        Add<TimerHeart>();
+        Add<UIIAPHandle>("UIIAPHandle", canvas);
+        Add<StarterPackControler>("StarterPack", canvas);
+        var info = Add<IAPInfo>("IAPInfo", canvas);
+        info.popupErorrIAP.SetActive(false);
+        var store = IAPControler.instance;
+        Engine.Step();
+        Assert.True(IAPControler.isInitDone);
+
+        store.BuyProductID(IAPControler.productGemPack2);
+        store.BuyProductID(IAPControler.productGemPack6x5);
+        Engine.Run(1);
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.False(PlayerPrefs.HasKey("keyBuyedIAP"));
+        Assert.False(PlayerPrefs.HasKey("TIME_INFINITE_HEART"));
+        Assert.False(info.popupErorrIAP.activeSelf);
+
+        System.Action<string> buy = id => { store.BuyProductID(id); store.ProcessPurchase(new UnityEngine.Purchasing.PurchaseEventArgs(new UnityEngine.Purchasing.Product(id, UnityEngine.Purchasing.ProductType.Consumable))); };
+        buy(IAPControler.productGemPack2);
+        Engine.Run(1);
+        Assert.Equal(550, GameConstan.GetGem());
+        Assert.Equal(1, PlayerPrefs.GetInt("keyBuyedIAP"));
+        var left = System.DateTime.Parse(PlayerPrefs.GetString("TIME_INFINITE_HEART")) - System.DateTime.Now;
+        Assert.InRange(left.TotalMinutes, 29, 30.1);
+
+        buy(IAPControler.productBundle1);
+        Engine.Run(1);
+        Assert.Equal(650, GameConstan.GetGem());
+        Assert.Equal(2, GameConstan.GetNumberDoubleCoin());
+        Assert.Equal(2, GameConstan.GetNumberFastCook());
+
+        buy(IAPControler.productStarterPack);
+        Engine.Run(1);
+        buy(IAPControler.productStarterPack);
+        Engine.Run(1);
+        Assert.Equal(950, GameConstan.GetGem());
+        Assert.Equal(4000, GameConstan.GetCoin());
+        Assert.Equal(1, PlayerPrefs.GetInt("is_buy_starter_pack"));
+
+        store.ProcessPurchase(new UnityEngine.Purchasing.PurchaseEventArgs(new UnityEngine.Purchasing.Product(IAPControler.productGemPack4x3, UnityEngine.Purchasing.ProductType.Consumable)));
+        Assert.True(GameSetting.hasPromo);
+        Assert.Equal(7500, GameSetting.modelRewardProme.whisk);
+    }
 }
