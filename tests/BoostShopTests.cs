@@ -237,4 +237,87 @@ public class BoostShopTests : GameTest
         Assert.True(GameSetting.hasPromo);
         Assert.Equal(7500, GameSetting.modelRewardProme.whisk);
     }
+
+    [Fact]
+    public void BoostShopShowsTheHeartsAndPutsAnotherBoostOnSale()
+    {
+        var canvas = Canvas();
+        PlayerPrefs.SetInt("is_buy_life", 1);
+        PlayerPrefs.SetInt("PlayerHeart", 4);
+        PlayerPrefs.SetString("ITEM_SALE_BOOST", "Boost2");
+        var prefab = Add<BoostShopControler>("BoostShop", new GameObject("prefabs").transform);
+        foreach (var kind in new[] { KindBoost.Boost1, KindBoost.Boost2, KindBoost.Boost3 })
+        {
+            var item = Add<ItemBoostShop>(kind.ToString(), prefab.transform);
+            item.kind_Boost = kind;
+            prefab.listItemBoostShop.Add(item);
+        }
+        prefab.transform.parent.gameObject.SetActive(false);
+        UnityEngine.Resources.registered["Prefab/gamePlay/BoostShop"] = prefab.gameObject;
+
+        GameSetting.BoostShopShow();
+        var shop = BoostShopControler.instance;
+        Assert.Equal("4", shop.numberHeart.text);
+        Assert.False(shop.btnBuy.activeSelf);
+        shop.OnInitDataItem();
+        for (int seed = 0; seed < 10; seed++)
+        {
+            Random.InitState(seed);
+            var sale = shop.OnGetRandomItem();
+            Assert.Contains(sale, new[] { KindBoost.Boost1, KindBoost.Boost3 });
+            shop.OnShowSales(sale);
+            Assert.Equal(new[] { sale == KindBoost.Boost1, false, sale == KindBoost.Boost3 }, shop.listItemBoostShop.Select(i => i.sale.activeSelf));
+        }
+
+        shop.closeBoostShop();
+        Engine.Run(0.5f);
+        Assert.False(shop.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void HappinessTasksPayTheirRewardOnceAfterTheirCountdownAndResetNextDay()
+    {
+        InstallDatabases();
+        var canvas = Canvas();
+        PlayerPrefs.SetInt("TUTORIAL_DAILY_HAPPINESS", 1);
+        var go = new GameObject("UIDailyHappiness");
+        go.SetActive(false);
+        go.transform.SetParent(canvas, false);
+        var panel = SceneBuilder.Wire(go.AddComponent<UIDailyHappiness>());
+        panel.imgBlack.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+        SceneBuilder.Wire(panel.uiCountDown);
+        panel.prefabReward = Add<UIRewardDailyHappiness>("reward", new GameObject("prefabs").transform).gameObject;
+        panel.prefabReward.transform.parent.gameObject.SetActive(false);
+        for (int i = 0; i < 5; i++)
+        {
+            panel.listItemHappiness.Add(Add<ItemHappiness>("item" + i, panel.panelObject.transform));
+            panel.listItemHappiness[i].btnClaim.gameObject.AddComponent<Image>();
+        }
+        go.SetActive(true);
+        Engine.Step();
+        var items = panel.listItemHappiness;
+        Assert.Equal("x150", items[1].txtReward.text);
+        Assert.False(items[4].btnClaim.enabled);
+
+        items[0].btnClaim.onClick.Invoke();
+        Assert.Equal(100, GameConstan.GetCoin());
+        Assert.False(items[0].btnClaim.enabled);
+        Assert.Equal(1, PlayerPrefs.GetInt("ItemDailyHappinessDone1"));
+
+        items[1].btnClaim.onClick.Invoke();
+        Engine.Step();
+        Assert.True(panel.uiCountDown.gameObject.activeSelf);
+        Assert.Equal("00:30", panel.uiCountDown.txtTime.text);
+        Assert.Equal(100, GameConstan.GetCoin());
+        SceneBuilder.Set(panel.uiCountDown, "dateCount", System.DateTime.Now);
+        Engine.Run(1);
+        Assert.Equal(250, GameConstan.GetCoin());
+        Assert.False(panel.uiCountDown.gameObject.activeSelf);
+
+        PlayerPrefs.SetString("TIME_DAILY_HAPPINESS", System.DateTime.Now.AddSeconds(-1).ToString());
+        Engine.Run(1);
+        Assert.False(PlayerPrefs.HasKey("ItemDailyHappinessDone1"));
+        Assert.True(items[0].btnClaim.enabled);
+        Assert.False(go.activeSelf);
+    }
 }
