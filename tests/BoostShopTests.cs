@@ -320,4 +320,60 @@ public class BoostShopTests : GameTest
         Assert.True(items[0].btnClaim.enabled);
         Assert.False(go.activeSelf);
     }
+
+    [Fact]
+    public void GroceriesServeEveryOrderAndHappyHourRefillsPatienceEachForOneCharge()
+    {
+        var canvas = Canvas();
+        GameSetting.Num_Levels = 20;
+        GameSetting.isFinish = 1;
+        GameSetting.TIME_CUS = 60;
+        GameSetting.PercentTimeBar = 25;
+        GameSetting.timeStopBoost = 10;
+        GameSetting._gameState = GameSetting.GameState.isPlaying;
+        var manage = Add<GameManage>("Panel", canvas);
+        manage.popupBuyError.SetActive(false);
+        manage._CusBuyTime.SetActive(false);
+        Add<TopBar>("TopBar");
+        var food = Add<UIGamePlay>().food_cupcake = Add<MoveFoodCupCake>(null, new GameObject().transform).gameObject;
+        food.AddComponent<Image>();
+        food.transform.parent.gameObject.SetActive(false);
+        for (int i = 0; i < 3; i++)
+        {
+            var player = Add<PlayerController>("Customer" + i, manage.transform, false);
+            player.idFood = new int[3];
+            player.objInitFood.AddComponent<MenuOrder>().listFood = new Image[0];
+            player._OrderBanner.AddComponent<Image>();
+            var bar = player._OrderBanner.AddComponent<CountTimeOrder>();
+            bar.img = player._OrderBanner.GetComponent<Image>();
+            SceneBuilder.Set(player, "_countTimeOrder", bar);
+            player.isOrder = i > 0;
+            player._timeLeft = 50;
+            player.idFood[0] = i;
+            manage._List_Player.Add(player);
+        }
+        var serve = Add<BoostServeFast>("BoostServeFast", canvas);
+        var happy = Add<BoostStopTime>("BoostStopTime", canvas);
+        Engine.Step();
+
+        serve.ClickUsed();
+        Assert.Equal(2, PlayerPrefs.GetInt("BoostFastFood"));
+        Assert.All(manage._List_Player, p => Assert.Equal(0, p.idFood[0]));
+
+        manage._List_Player[1]._timeLeft = 50;
+        happy.ClickUsed();
+        Assert.Equal(2, PlayerPrefs.GetInt("BoostTimeCharacter"));
+        Assert.True(manage._List_Player.All(p => p.usedBoostTime));
+        Assert.Equal(0, manage._List_Player[1]._timeLeft);
+        Assert.True(manage._List_Player[1].spineHappyhour.activeSelf);
+        Engine.Run(9);
+        Assert.True(manage._List_Player[1].usedBoostTime);
+        Engine.Run(2);
+        Assert.False(manage._List_Player[1].usedBoostTime);
+
+        PlayerPrefs.SetInt("BoostFastFood", 0);
+        serve.Refresh();
+        serve.ClickUsed();
+        Assert.True(serve.popupBuyBoost.activeSelf);
+    }
 }
