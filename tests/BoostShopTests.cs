@@ -376,4 +376,54 @@ public class BoostShopTests : GameTest
         serve.ClickUsed();
         Assert.True(serve.popupBuyBoost.activeSelf);
     }
+
+    [Fact]
+    public void SecondChanceClimbsThePriceLadderAndMoreCustomersArePaidInGems()
+    {
+        InstallDatabases();
+        var canvas = Canvas();
+        Add<TimerHeart>();
+        Add<BackgroudMusic>();
+        GameSetting.Num_Levels = 20;
+        GameSetting.Num_Class = 2;
+        var manage = Add<GameManage>("Panel", canvas);
+        manage._gameLose.SetActive(false);
+        Add<TopBar>("TopBar").iconCoins.gameObject.AddComponent<Image>();
+        GameConstan.AddGem(30);
+        var fix = Add<BoostFixError>("BoostFixError", canvas, false);
+        foreach (var price in new[] { "10", "15" })
+        {
+            fix.gameObject.SetActive(true);
+            Engine.Step();
+            Assert.Equal(price, fix.txtNumberBuy.text);
+            Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
+            fix.ClickUsed();
+            Engine.Run(1);
+            Assert.False(fix.gameObject.activeSelf);
+            Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+        }
+        Assert.Equal(5, GameConstan.GetGem());
+        Assert.True(GameSetting.isBuyNM);
+
+        fix.gameObject.SetActive(true);
+        fix.ClickUsed();
+        Engine.Run(1);
+        Assert.Equal(5, GameConstan.GetGem());
+        Assert.True(Shown("ConfirmIAP"));
+        fix.Closed();
+        Engine.Run(1);
+        Assert.True(manage._gameLose.activeSelf);
+
+        GameConstan.AddGem(10);
+        var more = Add<NeedBuyCus>("NeedBuyCus", canvas, false);
+        manage._CusBuyTime = more.gameObject;
+        SceneBuilder.Set(more, "star", new[] { new GameObject().AddComponent<Image>(), new GameObject().AddComponent<Image>() });
+        more.gameObject.SetActive(true);
+        Engine.Step();
+        Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
+        more.BuyNeedMoreCus();
+        Assert.Equal(5, GameConstan.GetGem());
+        Assert.False(more.gameObject.activeSelf);
+        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+    }
 }
