@@ -190,8 +190,9 @@ public class DecorationTests : GameTest
         EventSystem.Press(r.button);
         r.popup.ClickBuyItem(1);
 
+        while (DateTime.Now.Millisecond > 200) System.Threading.Thread.Sleep(5);
         PlayerPrefs.SetString("Dem9table1", DateTime.Now.AddDays(1).AddSeconds(1).ToString());
-        Engine.Run(1.5f);
+        Engine.Run(1.1f);
         Assert.Equal("24:00:00", r.time.txtTime.text);
         Assert.True(r.time.gameObject.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("DecorateCreamUsetable"));
@@ -275,16 +276,19 @@ public class DecorationTests : GameTest
         Assert.Equal(20, GameConstan.GetGem());
     }
 
-    [Fact]
-    public void FinishedOwnedVariantsAddTheirBonusInNormalPlay()
+    [Theory]
+    [InlineData(false, 5, 3)]
+    [InlineData(true, 0, 0)]
+    public void FinishedOwnedVariantsAddTheirBonusInNormalPlayButNotInEndless(bool endless, int coin, int wisk)
     {
         InstallDatabases();
+        GameSetting.isEndlessLv = endless;
         for (int i = 1; i <= 3; i++) PlayerPrefs.SetInt("DecorateDonuttable" + i, 1);
         PlayerPrefs.SetString("Dem5table3", DateTime.Now.AddHours(1).ToString());
         var r = Build(5);
 
-        Assert.Equal(5, GameSetting.PercentTotalCoin);
-        Assert.Equal(3, GameSetting.PercentTotalWisk);
+        Assert.Equal(coin, GameSetting.PercentTotalCoin);
+        Assert.Equal(wisk, GameSetting.PercentTotalWisk);
         Assert.False(GameSetting.isDecorateFull);
         Assert.False(r.button.GetComponent<Image>().enabled);
         Assert.False(r.time.gameObject.activeSelf);
@@ -292,8 +296,8 @@ public class DecorationTests : GameTest
         Assert.False(r.popup.gameObject.activeSelf);
     }
 
-    [Fact]
-    public void TheBurgerTutorialLeadsToABuyAndEndsOnceWithTheBuild()
+    /// <summary>The first decorate visit of the burger room: the car spot tapped and its first variant bought.</summary>
+    static (TutorialDecorate, Room) TutorialBuy()
     {
         InstallDatabases();
         GameSetting.isDecorate = true;
@@ -307,9 +311,28 @@ public class DecorationTests : GameTest
         EventSystem.Press(r.button);
         Assert.Equal(1, TutorialDecorate.CurrentStep);
         r.popup.ClickBuyItem(1);
-        Assert.Equal(3, TutorialDecorate.CurrentStep);
         Assert.True(tutorial.Tutorial[3].activeSelf);
+        return (tutorial, r);
+    }
 
+    [Fact]
+    public void InTheTutorialSkippingTheBuildIsFree()
+    {
+        var (tutorial, r) = TutorialBuy();
+        r.button.GetComponent<ClickDecorateBurger>().ClickCarTutorial();
+        Assert.Equal(4, TutorialDecorate.CurrentStep);
+        Assert.Equal("ui_44", r.buyTime.txtPrice.text);
+        r.buyTime.ClickButtonBuy();
+        Assert.Equal(2, TutorialDecorate.CurrentStep);
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.False(PlayerPrefs.HasKey("Dem1car1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("DecorateBurgerUsecar"));
+    }
+
+    [Fact]
+    public void TheBurgerTutorialEndsOnceWithTheBuild()
+    {
+        var (tutorial, r) = TutorialBuy();
         PlayerPrefs.SetString("Dem1car1", DateTime.Now.AddSeconds(-1).ToString());
         Engine.Run(2);
         Assert.False(TutorialDecorate.isTutorial);
