@@ -426,4 +426,30 @@ public class BoostShopTests : GameTest
         Assert.False(more.gameObject.activeSelf);
         Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
     }
+
+    [Fact]
+    public void RewardEffectFliesToTheTopBarAndTheBalancesShownUpdate()
+    {
+        var canvas = Canvas();
+        var bar = MapScene.TopBar();
+        Engine.Step();
+        var prefabs = new GameObject("prefabs").transform;
+        var effect = Add<UIEffectCoinGem>("UIEffectCoinGem", prefabs);
+        effect.prefabReward = Add<UIRewardIAP>("UIRewardIAP", prefabs).gameObject;
+        prefabs.gameObject.SetActive(false);
+        var handle = Add<UIIAPHandle>("UIIAPHandle", canvas);
+        SceneBuilder.Set(handle, "prefabEffectCoinGem", effect.gameObject);
+        GameConstan.AddCoin(4000);
+        GameConstan.AddGem(300);
+        Assert.Equal("0", bar.txtGems.text);
+
+        handle.OnPlayEffect(4000, 300);
+        Engine.Run(5);
+        Assert.True(GameSupport.GameSupportUI.playingEffectIAP);
+        Engine.Run(10);
+        Assert.Equal("300", bar.txtGems.text);
+        Assert.Equal("4000", bar.txtCoins.text);
+        Assert.False(GameSupport.GameSupportUI.playingEffectIAP);
+        Assert.Null(Object.FindObjectOfType<UIEffectCoinGem>());
+    }
 }
