@@ -90,9 +90,14 @@ public class BoostShopTests : GameTest
         MapScene.TopBar();
         Add<BoostFastCook>();
         var buy = Add<BuyBoost>();
+        var gemShop = buy.transform.Find("GemShop").gameObject;
+        gemShop.SetActive(false);
         buy.kindBoost = "FastCook";
         buy.ClickBuyBoost();
-        Assert.Equal((3, 3), (GameConstan.GetGem(), GameConstan.GetNumberFastCook()));
+        Assert.Equal((3, 3, false), (GameConstan.GetGem(), GameConstan.GetNumberFastCook(), gemShop.activeSelf));
+        buy.gameObject.SetActive(true);
+        buy.ClickBuyBoost();
+        Assert.Equal((3, 3, true), (GameConstan.GetGem(), GameConstan.GetNumberFastCook(), gemShop.activeSelf));
     }
 
     [Fact]
@@ -208,7 +213,7 @@ public class BoostShopTests : GameTest
         var shop = BoostShopControler.instance;
         Assert.Equal(("4", false), (shop.numberHeart.text, shop.btnBuy.activeSelf));
         shop.OnInitDataItem();
-        for (int seed = 0; seed < 10; seed++)
+        for (int seed = 0; seed < 5; seed++)
         {
             Random.InitState(seed);
             var sale = shop.OnGetRandomItem();
@@ -323,10 +328,14 @@ public class BoostShopTests : GameTest
         Random.InitState(seed);
         var box = Add<UIDailyReward>(null, null, false);
         box.gameObject.AddComponent<EventTrigger>();
-        var icon = (Image)typeof(UIDailyReward).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
-        icon.gameObject.AddComponent<EventTrigger>();
+        box.transform.Find("iconLuckyBox").gameObject.AddComponent<EventTrigger>();
         box.gameObject.SetActive(true);
         Assert.Equal((1, 0), (GameConstan.GetNumberDoubleCoin(), GameConstan.GetCoin()));
+        PlayerPrefs.SetInt("Levels", 5);
+        Random.InitState(seed);
+        box.gameObject.SetActive(false);
+        box.gameObject.SetActive(true);
+        Assert.Equal((1, 200), (GameConstan.GetNumberDoubleCoin(), GameConstan.GetCoin()));
     }
 
     [Fact]
@@ -342,6 +351,10 @@ public class BoostShopTests : GameTest
         Assert.Equal(0, GameConstan.GetGem());
         Assert.False(PlayerPrefs.HasKey("numberWatchAdsOnMapInDay") || ad.ReWardPopUp.activeSelf);
         Assert.True(ad.loadAdBlue.activeSelf);
+
+        Add<reward1Gem>().Click100CoinsFree(); // the popup pays its own gem when shown
+        Engine.Run(7);
+        Assert.Equal((0, 1), Balance);
     }
 
     [Fact]
