@@ -18,7 +18,6 @@ public class BoostShopTests : GameTest
         return c;
     }
 
-    /// <summary>An active object under an inactive holder: instantiated clones come up active.</summary>
     static T Prefab<T>() where T : Component
     {
         var holder = new GameObject("prefabs");
@@ -40,7 +39,9 @@ public class BoostShopTests : GameTest
     }
 
     static bool Shown(string prefab) => Object.FindObjectsOfType<Transform>().Any(t => t.name.StartsWith(prefab) && t.gameObject.activeInHierarchy);
-    static (int, int) Balance => (GameConstan.GetCoin(), GameConstan.GetGem());
+    static int Coins => GameConstan.GetCoin();
+    static int Gems => GameConstan.GetGem();
+    static int Hearts => GameConstan.GetHeart();
 
     [Fact]
     public void PreLevelBoostIsChosenWithACountAndLockedBeforeItsLevel()
@@ -79,12 +80,12 @@ public class BoostShopTests : GameTest
         Assert.Equal("12", popup.txtPrice.text);
         popup.ClickBuy();
         Engine.Run(1);
-        Assert.Equal((8, 3, "3"), (GameConstan.GetGem(), GameConstan.GetNumberDoubleCoin(), x2.numberText.text));
+        Assert.Equal((8, 3, "3"), (Gems, GameConstan.GetNumberDoubleCoin(), x2.numberText.text));
         Assert.False(popup.gameObject.activeSelf);
 
         popup.gameObject.SetActive(true);
         popup.ClickBuy();
-        Assert.Equal(8, GameConstan.GetGem());
+        Assert.Equal(8, Gems);
         Assert.True(Shown("IAPScreen"));
 
         MapScene.TopBar();
@@ -94,10 +95,10 @@ public class BoostShopTests : GameTest
         gemShop.SetActive(false);
         buy.kindBoost = "FastCook";
         buy.ClickBuyBoost();
-        Assert.Equal((3, 3, false), (GameConstan.GetGem(), GameConstan.GetNumberFastCook(), gemShop.activeSelf));
+        Assert.Equal((3, 3, false), (Gems, GameConstan.GetNumberFastCook(), gemShop.activeSelf));
         buy.gameObject.SetActive(true);
         buy.ClickBuyBoost();
-        Assert.Equal((3, 3, true), (GameConstan.GetGem(), GameConstan.GetNumberFastCook(), gemShop.activeSelf));
+        Assert.Equal((3, 3, true), (Gems, GameConstan.GetNumberFastCook(), gemShop.activeSelf));
     }
 
     [Fact]
@@ -176,7 +177,7 @@ public class BoostShopTests : GameTest
         fix.gameObject.SetActive(true);
         fix.ClickUsed();
         Engine.Run(1);
-        Assert.Equal(5, GameConstan.GetGem());
+        Assert.Equal(5, Gems);
         Assert.True(Shown("ConfirmIAP"));
         fix.Closed();
         Engine.Run(1);
@@ -190,7 +191,7 @@ public class BoostShopTests : GameTest
         Engine.Step();
         Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
         more.BuyNeedMoreCus();
-        Assert.Equal((5, false, GameSetting.GameState.isPlaying), (GameConstan.GetGem(), more.gameObject.activeSelf, GameSetting._gameState));
+        Assert.Equal((5, false, GameSetting.GameState.isPlaying), (Gems, more.gameObject.activeSelf, GameSetting._gameState));
     }
 
     [Fact]
@@ -243,7 +244,7 @@ public class BoostShopTests : GameTest
         store.BuyProductID(IAPControler.productGemPack2);
         store.BuyProductID(IAPControler.productGemPack6x5);
         Engine.Run(1);
-        Assert.Equal((0, 0), Balance);
+        Assert.Equal((0, 0), (Coins, Gems));
         Assert.False(PlayerPrefs.HasKey("keyBuyedIAP") || PlayerPrefs.HasKey("TIME_INFINITE_HEART") || info.popupErorrIAP.activeSelf);
 
         System.Action<string> buy = id =>
@@ -253,14 +254,14 @@ public class BoostShopTests : GameTest
             Engine.Run(1);
         };
         buy(IAPControler.productGemPack2);
-        Assert.Equal((0, 550, 1), (GameConstan.GetCoin(), GameConstan.GetGem(), PlayerPrefs.GetInt("keyBuyedIAP")));
+        Assert.Equal((0, 550, 1), (Coins, Gems, PlayerPrefs.GetInt("keyBuyedIAP")));
         var left = System.DateTime.Parse(PlayerPrefs.GetString("TIME_INFINITE_HEART")) - System.DateTime.Now;
         Assert.InRange(left.TotalMinutes, 29, 30.1);
         buy(IAPControler.productBundle1);
-        Assert.Equal((650, 2, 2), (GameConstan.GetGem(), GameConstan.GetNumberDoubleCoin(), GameConstan.GetNumberFastCook()));
+        Assert.Equal((650, 2, 2), (Gems, GameConstan.GetNumberDoubleCoin(), GameConstan.GetNumberFastCook()));
         buy(IAPControler.productStarterPack);
         buy(IAPControler.productStarterPack);
-        Assert.Equal((4000, 950), Balance);
+        Assert.Equal((4000, 950), (Coins, Gems));
 
         store.ProcessPurchase(new PurchaseEventArgs(new Product(IAPControler.productGemPack4x3, ProductType.Consumable)));
         Assert.True(GameSetting.hasPromo);
@@ -268,7 +269,7 @@ public class BoostShopTests : GameTest
     }
 
     [Fact]
-    public void HeartsRegenerateUpToTheCapAndALossOrAQuitCostsOneUnlessUnlimited()
+    public void HeartsRegenerateToTheCapALossCostsOneUnlessUnlimitedAndFiveCostFiveGems()
     {
         PlayerPrefs.SetInt("BoostShopHeart", 1);
         PlayerPrefs.SetInt("PlayerHeart", 3);
@@ -277,45 +278,40 @@ public class BoostShopTests : GameTest
         var canvas = Canvas(true);
         MapScene.TopBar();
         Engine.Step();
-        Assert.Equal(4, GameConstan.GetHeart());
+        Assert.Equal(4, Hearts);
         Engine.Run(1010, 1);
-        Assert.Equal(5, GameConstan.GetHeart());
+        Assert.Equal(5, Hearts);
         Engine.Run(2000, 1);
-        Assert.Equal(5, GameConstan.GetHeart());
+        Assert.Equal(5, Hearts);
 
         TimerHeart.Sub_1Heart();
         TimerHeart.OnSetInfiniteHeart();
         Engine.Step();
         Assert.Equal(GameSupport.HEART_INFINITE.FREE_BY_IAP, TimerHeart.heartInfinite);
         TimerHeart.Sub_1Heart();
-        Assert.Equal(4, GameConstan.GetHeart());
+        Assert.Equal(4, Hearts);
 
         TimerHeart.heartInfinite = GameSupport.HEART_INFINITE.NONE;
         GameSetting.Num_Levels = 12;
         PlayerPrefs.SetInt("Levels", 12);
         Add<LostHeart>(null, canvas).BackMap();
         Engine.Step();
-        Assert.Equal((3, 2), (GameConstan.GetHeart(), Scene));
-    }
+        Assert.Equal((3, 2), (Hearts, Scene));
 
-    [Fact]
-    public void FiveHeartsCostFiveGemsAndARewardAddsOne()
-    {
-        var canvas = Canvas();
         PlayerPrefs.SetInt("PlayerHeart", 0);
         GameConstan.AddGem(7);
         Add<LostHeart>(null, canvas).BuyHeart();
-        Assert.Equal((5, 2), (GameConstan.GetHeart(), GameConstan.GetGem()));
+        Assert.Equal((5, 2), (Hearts, Gems));
         Add<LostHeart>(null, canvas).BuyHeart();
         Engine.Step();
-        Assert.Equal(5, GameConstan.GetHeart());
+        Assert.Equal(5, Hearts);
         Assert.True(Shown("IAPScreen"));
 
         var reward = Add<UIRewardHeart>(null, canvas, false);
         reward.prefabRewardHeart = Prefab<UIRewardIAP>().gameObject;
         reward.gameObject.SetActive(true);
         Engine.Run(0.5f);
-        Assert.Equal((6, 1), (GameConstan.GetHeart(), reward.parentEffect.childCount));
+        Assert.Equal((6, 1), (Hearts, reward.parentEffect.childCount));
     }
 
     [Fact]
@@ -330,12 +326,12 @@ public class BoostShopTests : GameTest
         box.gameObject.AddComponent<EventTrigger>();
         box.transform.Find("iconLuckyBox").gameObject.AddComponent<EventTrigger>();
         box.gameObject.SetActive(true);
-        Assert.Equal((1, 0), (GameConstan.GetNumberDoubleCoin(), GameConstan.GetCoin()));
+        Assert.Equal((1, 0), (GameConstan.GetNumberDoubleCoin(), Coins));
         PlayerPrefs.SetInt("Levels", 5);
         Random.InitState(seed);
         box.gameObject.SetActive(false);
         box.gameObject.SetActive(true);
-        Assert.Equal((1, 200), (GameConstan.GetNumberDoubleCoin(), GameConstan.GetCoin()));
+        Assert.Equal((1, 200), (GameConstan.GetNumberDoubleCoin(), Coins));
     }
 
     [Fact]
@@ -348,13 +344,13 @@ public class BoostShopTests : GameTest
         ad.ReWardPopUp.SetActive(false);
         ad.WatchVideo();
         Engine.Run(6);
-        Assert.Equal(0, GameConstan.GetGem());
+        Assert.Equal(0, Gems);
         Assert.False(PlayerPrefs.HasKey("numberWatchAdsOnMapInDay") || ad.ReWardPopUp.activeSelf);
         Assert.True(ad.loadAdBlue.activeSelf);
 
         Add<reward1Gem>().Click100CoinsFree(); // the popup pays its own gem when shown
         Engine.Run(7);
-        Assert.Equal((0, 1), Balance);
+        Assert.Equal((0, 1), (Coins, Gems));
     }
 
     [Fact]
@@ -378,13 +374,13 @@ public class BoostShopTests : GameTest
         Assert.False(items[4].btnClaim.enabled);
 
         items[0].btnClaim.onClick.Invoke();
-        Assert.Equal((100, false, 1), (GameConstan.GetCoin(), items[0].btnClaim.enabled, PlayerPrefs.GetInt("ItemDailyHappinessDone1")));
+        Assert.Equal((100, false, 1), (Coins, items[0].btnClaim.enabled, PlayerPrefs.GetInt("ItemDailyHappinessDone1")));
         items[1].btnClaim.onClick.Invoke();
         Engine.Step();
-        Assert.Equal((true, "00:30", 100), (countDown.gameObject.activeSelf, countDown.txtTime.text, GameConstan.GetCoin()));
+        Assert.Equal((true, "00:30", 100), (countDown.gameObject.activeSelf, countDown.txtTime.text, Coins));
         SceneBuilder.Set(countDown, "dateCount", System.DateTime.Now);
         Engine.Run(1);
-        Assert.Equal((250, false), (GameConstan.GetCoin(), countDown.gameObject.activeSelf));
+        Assert.Equal((250, false), (Coins, countDown.gameObject.activeSelf));
 
         PlayerPrefs.SetString("TIME_DAILY_HAPPINESS", System.DateTime.Now.AddSeconds(-1).ToString());
         Engine.Run(1);
