@@ -290,13 +290,18 @@ public class BoostShopTests : GameTest
         Assert.Equal(GameSupport.HEART_INFINITE.FREE_BY_IAP, TimerHeart.heartInfinite);
         TimerHeart.Sub_1Heart();
         Assert.Equal(4, Hearts);
+        var timer = Object.FindObjectOfType<TimerHeart>();
+        timer.SendMessage("OnApplicationPause", true);
+        PlayerPrefs.SetString("disAbleTimeHeart", System.DateTime.Now.AddSeconds(-1800).ToString());
+        timer.SendMessage("OnApplicationPause", false);
+        Assert.Equal(5, Hearts);
 
         TimerHeart.heartInfinite = GameSupport.HEART_INFINITE.NONE;
         GameSetting.Num_Levels = 12;
         PlayerPrefs.SetInt("Levels", 12);
         Add<LostHeart>(null, canvas).BackMap();
         Engine.Step();
-        Assert.Equal((3, 2), (Hearts, Scene));
+        Assert.Equal((4, 2), (Hearts, Scene));
 
         PlayerPrefs.SetInt("PlayerHeart", 0);
         GameConstan.AddGem(7);
