@@ -144,7 +144,8 @@ public class GameManage : MonoBehaviour
         {
             timePlay += Time.deltaTime;
         }
-        if (CanSendCustomer() && timePlay >= timeNextCus)
+        // A tutorial's next customer comes once the counter is empty, as its clock stands still.
+        if (CanSendCustomer() && (timePlay >= timeNextCus || tutorial && GetPlayer().Length == 0))
         {
             if (SendCustomer())
             {

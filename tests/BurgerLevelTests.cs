@@ -241,6 +241,7 @@ public class BurgerLevelTests : GameTest
         GameSetting.PercentTimeBar = 100;
         GameSetting.CUS_NUM = 1;
         GameSetting.STAR1 = 10;
+        GameSetting.NUM_FOOD = 7;
         GameConstan.TimeBurnItemBurger = 4;
         var manage = Level(level, isFinish);
         manage.gameObject.tag = "GameController";
@@ -566,5 +567,76 @@ public class BurgerLevelTests : GameTest
         Engine.Step();
         Object.FindObjectOfType<UIPauseHandle>().btnYes.onClick.Invoke();
         Assert.Contains("moveTaskToBack", string.Join(",", AndroidJavaObject.Called));
+    }
+
+    [Fact]
+    public void GoalPopupShowsTheGoalThenHandsOverToTheKitchenTutorial()
+    {
+        GameSetting.CUS_NUM = 12;
+        var manage = Level(1, 1);
+        var tutorial = SceneBuilder.Wire(Add<TutorialController>("Tutorial", manage.transform));
+        tutorial.Tutorial = new[] { new GameObject("step0"), new GameObject("step1") };
+        var go = new GameObject("GoalPopup");
+        go.SetActive(false);
+        go.transform.SetParent(manage.transform, false);
+        var goal = SceneBuilder.Wire(go.AddComponent<GoalPopup>());
+        goal.transform.localPosition = new Vector3(0, 900, 0);
+        goal.gameObject.SetActive(true);
+        Engine.Run(1.1f);
+        Assert.True(TutorialController.isTutorial);
+        Assert.Equal("x12", goal.finish.text);
+        Assert.Equal("551 1", goal.levelText.text);
+        Assert.Equal(Vector3.zero, goal.transform.localPosition);
+        tutorial.Tutorial[0].SetActive(false);
+
+        Engine.Run(5);
+        Assert.False(goal.gameObject.activeSelf);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+        Assert.Null(GameObject.Find("parente"));
+    }
+
+    [Fact]
+    public void FirstDayTutorialLeadsThroughTwoOrdersAndIsSavedWhenDone()
+    {
+        var manage = Kitchen(1, 1);
+        GameSetting.CUS_NUM = 2;
+        var tutorial = SceneBuilder.Wire(Add<TutorialController>("Tutorial", manage.transform));
+        tutorial.Tutorial = new GameObject[13];
+        for (int i = 0; i < 13; i++) tutorial.Tutorial[i] = new GameObject("step" + i);
+        var pan = manage.Clock_Round[0].transform.parent.gameObject;
+        var plate = manage.ListDish_Bugger[0];
+        System.Action cook = () =>
+        {
+            EventSystem.Press(GameObject.Find("Bun1"));
+            Assert.Equal(1, TutorialController.CurrentStep);
+            EventSystem.Press(GameObject.Find("Meat"));
+            Assert.Equal(2, TutorialController.CurrentStep);
+            Engine.Run(3.2f);
+            Assert.Equal(3, TutorialController.CurrentStep);
+            EventSystem.Press(pan);
+            Assert.Equal(7, TutorialController.CurrentStep);
+        };
+        Engine.Run(3);
+        var first = manage._List_Player[0];
+        Assert.Equal(new[] { 1, 0, 0 }, first.idFood);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+        cook();
+        EventSystem.Press(plate);
+        Assert.Equal(9, GameSetting.Current_Coins);
+        Assert.True(TutorialController.isTutorial);
+
+        Engine.Run(2);
+        EventSystem.Press(manage.Seats[0].GetComponent<ListOrder>().Coins);
+        Engine.Run(7);
+        Assert.Equal(2, manage.CountCus);
+        Assert.Equal(new[] { 2, 0, 0 }, first.idFood);
+        cook();
+        EventSystem.Press(GameObject.Find("Chesse"));
+        Assert.Equal(4, TutorialController.CurrentStep);
+        EventSystem.Press(plate);
+        Assert.False(TutorialController.isTutorial);
+        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialDay1"));
+        Assert.Equal(20, GameSetting.Current_Coins);
     }
 }
