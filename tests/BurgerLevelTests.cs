@@ -212,14 +212,14 @@ public class BurgerLevelTests : GameTest
         Assert.Equal(2, Scene);
     }
 
-    // The burger kitchen: one plate, one pan, the bun/meat/cheese buttons, a customer resting by one seat.
-    static T Button<T>(string name, Transform parent, System.Action<T> set) where T : Component
+    // The burger kitchen: one plate, one pan, the bun/meat/cheese buttons, customers resting by their seats.
+    static T Button<T>(string name, Transform parent, System.Action<T> set = null) where T : Component
     {
         var go = new GameObject(name, typeof(Image));
         go.SetActive(false);
         go.transform.SetParent(parent, false);
         var c = go.AddComponent<T>();
-        set(c);
+        set?.Invoke(c);
         return c;
     }
 
@@ -231,15 +231,14 @@ public class BurgerLevelTests : GameTest
         return go;
     }
 
-    static GameManage Kitchen(int level, int isFinish, float[] patience = null)
+    static GameManage Kitchen(int level, int isFinish, int customers = 1)
     {
         InstallDatabases();
-        GameSetting.Dish_Bugger_Num = 1;
-        GameSetting.Round_Pan_Num = 1;
+        GameSetting.Dish_Bugger_Num = GameSetting.Round_Pan_Num = 1;
+        GameSetting.CUS_NUM = customers;
         GameSetting.BurgerUp = GameSetting.MeatUp = GameSetting.CheeseUp = GameSetting.SodaUp = GameSetting.CokeUp = 1;
         GameSetting.TIME_CUS = 20;
         GameSetting.PercentTimeBar = 100;
-        GameSetting.CUS_NUM = 1;
         GameSetting.STAR1 = 10;
         GameSetting.NUM_FOOD = 7;
         GameConstan.TimeBurnItemBurger = 4;
@@ -252,27 +251,26 @@ public class BurgerLevelTests : GameTest
         holder.SetActive(false);
         var food = Add<FoodManage>("FoodManage", manage.transform);
         food.List_Food = new GameObject[6];
-        for (int i = 0; i < 6; i++) food.List_Food[i] = Prefab<MoveOrder1>("Dish" + i, holder.transform);
         food.List_Food_Order = new GameObject[7];
-        for (int i = 0; i < 7; i++) food.List_Food_Order[i] = Prefab<MenuOrder>("Order" + i, holder.transform);
-        food.SpineBurger = new[] { Add<SkeletonGraphic>("BurgerSpine", manage.transform) };
-        food.Meat = new[] { Add<SkeletonGraphic>("MeatSpine", manage.transform) };
+        for (int i = 0; i < 7; i++)
+        {
+            if (i < 6) food.List_Food[i] = Prefab<MoveOrder1>("Dish" + i, holder.transform);
+            food.List_Food_Order[i] = Prefab<MenuOrder>("Order" + i, holder.transform);
+        }
         food.Trash = Add<SkeletonGraphic>("Trash", manage.transform);
         Add<ShowOrderBurger>("ShowOrder", manage.transform);
         Add<IndexFood>("IndexFood", manage.transform);
 
-        var plate = Button<DragOderFood>("Plate0", manage.transform, d => d._listFoodOrder = DragOderFood.ListFood.BurgerOrder);
-        food.SpineBurger[0].transform.SetParent(plate.transform, false);
+        var plate = Button<DragOderFood>("Plate0", manage.transform);
+        food.SpineBurger = new[] { Add<SkeletonGraphic>("BurgerSpine", plate.transform) };
         var pan = Button<DragButton>("Pan0", manage.transform, d => d.FoodID = DragButton.Function.PanMeat);
-        food.Meat[0].transform.SetParent(pan.transform, false);
-        var clock = new GameObject("Clock");
-        clock.SetActive(false);
-        clock.transform.SetParent(pan.transform, false);
-        SceneBuilder.Wire(clock.AddComponent<TimeCooking>()).audio = clock.AddComponent<AudioSource>();
+        food.Meat = new[] { Add<SkeletonGraphic>("MeatSpine", pan.transform) };
+        var clock = Button<TimeCooking>("Clock", pan.transform);
+        SceneBuilder.Wire(clock).audio = clock.gameObject.AddComponent<AudioSource>();
         manage.ListDish_Bugger = new[] { plate.gameObject };
         manage.Bugger = new[] { plate.GetComponent<Image>() };
-        manage.Clock_Round = new[] { clock };
-        manage.Meat = new[] { food.Meat[0].GetComponent<Image>() ?? food.Meat[0].gameObject.AddComponent<Image>() };
+        manage.Clock_Round = new[] { clock.gameObject };
+        manage.Meat = new[] { food.Meat[0].gameObject.AddComponent<Image>() };
         foreach (var f in new[] { DragButton.Function.Bun1, DragButton.Function.Meat, DragButton.Function.Chesse })
         {
             Button<DragButton>(f.ToString(), manage.transform, d => d.FoodID = f).gameObject.SetActive(true);
@@ -280,26 +278,27 @@ public class BurgerLevelTests : GameTest
         plate.gameObject.SetActive(true);
         pan.gameObject.SetActive(true);
 
-        var seat = SceneBuilder.Wire(Add<ListOrder>("Seat0", manage.transform));
-        seat.transform.position = new Vector3(3, 0, 0);
-        seat.Coins.AddComponent<CoinsEffect>();
-        seat.Coins.SetActive(false);
-        var cus = new GameObject("Customer0");
-        cus.SetActive(false);
-        cus.transform.SetParent(manage.transform.parent, false);
-        cus.transform.position = new Vector3(-5, 0, 0);
-        var player = cus.AddComponent<PlayerController>();
-        player.animationSpine = cus.AddComponent<SkeletonAnimation>();
-        cus.AddComponent<MeshRenderer>();
-        var banner = new GameObject("Banner", typeof(Image));
-        banner.transform.SetParent(cus.transform, false);
-        SceneBuilder.Wire(banner.AddComponent<CountTimeOrder>()).img = banner.GetComponent<Image>();
-        player._OrderBanner = banner;
-        player.idFood = new int[3];
-        SceneBuilder.Wire(player);
-        for (int i = 0; i < 4; i++) new GameObject("slot" + i).transform.SetParent(player.MenuOrder, false);
-        manage.Customers = new[] { cus };
-        manage.Seats = new[] { seat.transform };
+        manage.Customers = new GameObject[customers];
+        manage.Seats = new Transform[customers];
+        for (int i = 0; i < customers; i++)
+        {
+            var seat = SceneBuilder.Wire(Add<ListOrder>("Seat" + i, manage.transform));
+            seat.transform.position = new Vector3(3 + i, 0, 0);
+            seat.Coins.AddComponent<CoinsEffect>();
+            seat.Coins.SetActive(false);
+            var player = Button<PlayerController>("Customer" + i, manage.transform.parent);
+            player.transform.position = new Vector3(-5, 0, 0);
+            player.animationSpine = player.gameObject.AddComponent<SkeletonAnimation>();
+            player.gameObject.AddComponent<MeshRenderer>();
+            var bar = Add<CountTimeOrder>("Banner", player.transform);
+            SceneBuilder.Wire(bar).img = bar.gameObject.AddComponent<Image>();
+            player._OrderBanner = bar.gameObject;
+            player.idFood = new int[3];
+            SceneBuilder.Wire(player);
+            for (int j = 0; j < 4; j++) new GameObject("slot" + j).transform.SetParent(player.MenuOrder, false);
+            manage.Customers[i] = player.gameObject;
+            manage.Seats[i] = seat.transform;
+        }
         return manage;
     }
 
@@ -453,13 +452,13 @@ public class BurgerLevelTests : GameTest
         go.transform.SetParent(manage.transform, false);
         var lost = go.AddComponent<GameLost>();
         lost.imgStar = new[] { Add<Image>("star0", go.transform), Add<Image>("star1", go.transform), Add<Image>("star2", go.transform) };
+        SceneBuilder.Set(lost, "iconTypeLv", new GameObject("icon", typeof(Image)));
         SceneBuilder.Wire(lost);
         lost.skip5Gem.AddComponent<Canvas>();
         lost.btnSkip.AddComponent<Button>();
         SceneBuilder.Wire(manage);
         manage._gameWin.SetActive(false);
         manage._gameLose = go;
-        foreach (var f in new[] { "iconTypeLv" }) ((GameObject)typeof(GameLost).GetField(f, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(lost)).AddComponent<Image>();
         TopBar.instance.CallGameLost();
         Engine.Step();
         return lost;
@@ -638,5 +637,30 @@ public class BurgerLevelTests : GameTest
         Assert.False(tutorial.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialDay1"));
         Assert.Equal(20, GameSetting.Current_Coins);
+    }
+
+    [Fact]
+    public void TheLongestWaitingCustomerIsServedFirstAndQuickServesCountACombo()
+    {
+        var manage = Kitchen(2, 1, 2);
+        GameSetting.ListTimeCusRandom = new[] { 2f, 2f };
+        GameSetting.timeCoutCombo = 5;
+        IndexFood.isCall = true;
+        IndexFood.listOrderFood.AddRange(new[] { 1, 1 });
+        Engine.Run(6);
+        var players = manage.GetPlayer();
+        var pan = manage.Clock_Round[0].transform.parent.gameObject;
+        for (int i = 0; i < 2; i++)
+        {
+            EventSystem.Press(GameObject.Find("Bun1"));
+            EventSystem.Press(GameObject.Find("Meat"));
+            Engine.Run(3.2f);
+            EventSystem.Press(pan);
+            EventSystem.Press(manage.ListDish_Bugger[0]);
+            Assert.Equal("PlayerDone", players[i].tag);
+            Assert.Equal(i == 0 ? "Player" : "PlayerDone", players[1].tag);
+            Assert.Equal(i + 1, GameManage.coutCombo);
+        }
+        Assert.Equal(18, GameSetting.Current_Coins);
     }
 }
