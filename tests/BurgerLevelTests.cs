@@ -271,9 +271,16 @@ public class BurgerLevelTests : GameTest
         manage.Bugger = new[] { plate.GetComponent<Image>() };
         manage.Clock_Round = new[] { clock.gameObject };
         manage.Meat = new[] { food.Meat[0].gameObject.AddComponent<Image>() };
-        foreach (var f in new[] { DragButton.Function.Bun1, DragButton.Function.Meat, DragButton.Function.Chesse })
+        var glass = Button<DragOderFood>("Glass", manage.transform, d => d._listFoodOrder = DragOderFood.ListFood.Coke);
+        glass.glassSpine = Add<SkeletonGraphic>("GlassSpine", glass.transform);
+        glass.machineSpine = Add<SkeletonGraphic>("Machine", glass.transform);
+        var soda = Button<TimeCooking>("Clock", glass.transform, t => t._foodOption = TimeCooking.FoodOption.Coke);
+        SceneBuilder.Wire(soda).audio = soda.gameObject.AddComponent<AudioSource>();
+        manage.Soda = glass.gameObject;
+        manage.ClockCoke = soda.gameObject;
+        foreach (var f in new[] { DragButton.Function.Bun1, DragButton.Function.Meat, DragButton.Function.Chesse, DragButton.Function.Coke })
         {
-            Button<DragButton>(f.ToString(), manage.transform, d => d.FoodID = f).gameObject.SetActive(true);
+            Button<DragButton>(f + "Button", manage.transform, d => d.FoodID = f).gameObject.SetActive(true);
         }
         plate.gameObject.SetActive(true);
         pan.gameObject.SetActive(true);
@@ -339,30 +346,32 @@ public class BurgerLevelTests : GameTest
     }
 
     [Fact]
-    public void CookAndServeACheeseBurgerPaysTheDatabasePricesDoubled()
+    public void CookAndServeABurgerAndASodaPaysTheDatabasePricesDoubled()
     {
         var manage = Kitchen(2, 1);
         GameConstan.doubleCoin = true;
-        var player = Seated(manage, 2);
+        var player = Seated(manage, 6);
         var pan = manage.Clock_Round[0].transform.parent.GetComponent<DragButton>();
         var plate = manage.ListDish_Bugger[0].GetComponent<DragOderFood>();
-        EventSystem.Press(GameObject.Find("Bun1"));
-        EventSystem.Press(GameObject.Find("Meat"));
-        Assert.True(manage.Clock_Round[0].activeSelf);
+        var glass = manage.Soda.GetComponent<DragOderFood>();
+        Assert.Equal(new[] { 1, 8, 0 }, player.idFood);
+        EventSystem.Press(glass.gameObject);
+        Assert.Equal(12, GameSetting.Current_Coins);
+        Assert.Equal(0, glass.idFood);
+        Assert.True(manage.ClockCoke.activeSelf);
+
+        EventSystem.Press(GameObject.Find("Bun1Button"));
+        EventSystem.Press(GameObject.Find("MeatButton"));
         EventSystem.Press(pan.gameObject);
         Assert.Equal(1, manage.SetState_ListDish_Bugger["Bugger0"]);
-
         Engine.Run(3.2f);
-        Assert.True(pan.MeatCompletel);
+        Assert.Equal(8, glass.idFood);
         EventSystem.Press(pan.gameObject);
-        EventSystem.Press(GameObject.Find("Chesse"));
-        Assert.Equal(9, manage.SetState_ListDish_Bugger["Bugger0"]);
-        Assert.Equal(2, plate.idFood);
+        Assert.Equal(2, manage.SetState_ListDish_Bugger["Bugger0"]);
         Assert.False(manage.Clock_Round[0].activeSelf);
 
         EventSystem.Press(plate.gameObject);
-        Assert.Equal(2 * (5 + 4 + 2), GameSetting.Current_Coins);
-        Assert.Equal(0, plate.idFood);
+        Assert.Equal(12 + 2 * (5 + 4), GameSetting.Current_Coins);
         Assert.Equal(0, manage.SetState_ListDish_Bugger["Bugger0"]);
         Assert.Equal("PlayerDone", player.tag);
         Assert.NotNull(plate.GetComponentInChildren<MoveOrder1>());
@@ -391,7 +400,7 @@ public class BurgerLevelTests : GameTest
         GameSetting.CUS_NUM = 0;
         var pan = manage.Clock_Round[0].transform.parent.GetComponent<DragButton>();
         Engine.Step();
-        EventSystem.Press(GameObject.Find("Meat"));
+        EventSystem.Press(GameObject.Find("MeatButton"));
         Engine.Run(3.2f);
         Assert.True(pan.MeatCompletel);
         Engine.Run(4.2f);
@@ -606,9 +615,9 @@ public class BurgerLevelTests : GameTest
         var plate = manage.ListDish_Bugger[0];
         System.Action cook = () =>
         {
-            EventSystem.Press(GameObject.Find("Bun1"));
+            EventSystem.Press(GameObject.Find("Bun1Button"));
             Assert.Equal(1, TutorialController.CurrentStep);
-            EventSystem.Press(GameObject.Find("Meat"));
+            EventSystem.Press(GameObject.Find("MeatButton"));
             Assert.Equal(2, TutorialController.CurrentStep);
             Engine.Run(3.2f);
             Assert.Equal(3, TutorialController.CurrentStep);
@@ -630,7 +639,7 @@ public class BurgerLevelTests : GameTest
         Assert.Equal(2, manage.CountCus);
         Assert.Equal(new[] { 2, 0, 0 }, first.idFood);
         cook();
-        EventSystem.Press(GameObject.Find("Chesse"));
+        EventSystem.Press(GameObject.Find("ChesseButton"));
         Assert.Equal(4, TutorialController.CurrentStep);
         EventSystem.Press(plate);
         Assert.False(TutorialController.isTutorial);
@@ -652,8 +661,8 @@ public class BurgerLevelTests : GameTest
         var pan = manage.Clock_Round[0].transform.parent.gameObject;
         for (int i = 0; i < 2; i++)
         {
-            EventSystem.Press(GameObject.Find("Bun1"));
-            EventSystem.Press(GameObject.Find("Meat"));
+            EventSystem.Press(GameObject.Find("Bun1Button"));
+            EventSystem.Press(GameObject.Find("MeatButton"));
             Engine.Run(3.2f);
             EventSystem.Press(pan);
             EventSystem.Press(manage.ListDish_Bugger[0]);
