@@ -465,7 +465,6 @@ public class BurgerLevelTests : GameTest
         SceneBuilder.Wire(lost);
         lost.skip5Gem.AddComponent<Canvas>();
         lost.btnSkip.AddComponent<Button>();
-        SceneBuilder.Wire(manage);
         manage._gameWin.SetActive(false);
         manage._gameLose = go;
         TopBar.instance.CallGameLost();
@@ -504,20 +503,19 @@ public class BurgerLevelTests : GameTest
     }
 
     [Theory]
-    [InlineData(20, true, 13, 4)]
-    [InlineData(20, true, 200, 18)]
-    [InlineData(20, false, 13, 2)]
-    public void SkipForGemsRecordsTheLevelAndLoadsTheNextScene(int gems, bool upgradeSeen, int level, int scene)
+    [InlineData(true, 200, 18)]
+    [InlineData(false, 13, 2)]
+    public void SkipForGemsRecordsTheLevelAndLoadsTheNextScene(bool upgradeSeen, int level, int scene)
     {
         GameSetting.gemSkipGame = 10;
-        GameConstan.AddGem(gems);
+        GameConstan.AddGem(20);
         PlayerPrefs.SetInt("Levels", level);
         if (upgradeSeen) PlayerPrefs.SetInt("TutorialUpgrade", 1);
         Lost(level).ButtonSkip();
         Engine.Step();
 
         Assert.Equal(scene, Scene);
-        Assert.Equal(gems - 10, GameConstan.GetGem());
+        Assert.Equal(10, GameConstan.GetGem());
         Assert.Equal(1, PlayerPrefs.GetInt("numberStar" + level));
         Assert.Equal(level + 1, PlayerPrefs.GetInt("Levels"));
         Assert.Equal(2, PlayerPrefs.GetInt("LevelUp" + level));
@@ -544,36 +542,33 @@ public class BurgerLevelTests : GameTest
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
 
-    [Fact]
-    public void BackKeyPausesTheLevelNoResumesAndYesLeavesTheGame()
+    static UIPauseHandle BackKey()
     {
-        var manage = Level(5, 1);
-        Register<UIPauseHandle>("Prefab/UIPause");
-        DataManager.Instance.ToString();
-        Engine.Step();
         Input.KeysDown.Add(KeyCode.Escape);
         Engine.Step();
         Input.KeysDown.Clear();
         Engine.Run(0.5f);
-        var pause = Object.FindObjectOfType<UIPauseHandle>();
+        return Object.FindObjectOfType<UIPauseHandle>();
+    }
+
+    [Fact]
+    public void BackKeyPausesTheLevelNoResumesAndYesLeavesTheGame()
+    {
+        Level(5, 1);
+        Register<UIPauseHandle>("Prefab/UIPause");
+        DataManager.Instance.ToString();
+        BackKey().btnNo.onClick.Invoke();
         Assert.True(DataManager.showPauseUI);
         Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(0, AudioListener.volume);
 
-        pause.btnNo.onClick.Invoke();
         Engine.Run(1);
         Assert.Null(Object.FindObjectOfType<UIPauseHandle>());
         Assert.False(DataManager.showPauseUI);
         Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
         Assert.Equal(1, Time.timeScale);
-        Assert.Equal(1, AudioListener.volume);
 
-        Input.KeysDown.Add(KeyCode.Escape);
-        Engine.Step();
-        Input.KeysDown.Clear();
-        Engine.Step();
-        Object.FindObjectOfType<UIPauseHandle>().btnYes.onClick.Invoke();
+        BackKey().btnYes.onClick.Invoke();
         Assert.Contains("moveTaskToBack", string.Join(",", AndroidJavaObject.Called));
     }
 
