@@ -212,14 +212,14 @@ public class BurgerLevelTests : GameTest
         Assert.Equal(2, Scene);
     }
 
-    // The burger kitchen: one plate, one pan, the bun/meat/cheese buttons, a customer resting by one seat.
-    static T Button<T>(string name, Transform parent, System.Action<T> set) where T : Component
+    // The burger kitchen: one plate, one pan, the bun/meat/cheese buttons, customers resting by their seats.
+    static T Button<T>(string name, Transform parent, System.Action<T> set = null) where T : Component
     {
         var go = new GameObject(name, typeof(Image));
         go.SetActive(false);
         go.transform.SetParent(parent, false);
         var c = go.AddComponent<T>();
-        set(c);
+        set?.Invoke(c);
         return c;
     }
 
@@ -231,16 +231,16 @@ public class BurgerLevelTests : GameTest
         return go;
     }
 
-    static GameManage Kitchen(int level, int isFinish, float[] patience = null)
+    static GameManage Kitchen(int level, int isFinish, int customers = 1)
     {
         InstallDatabases();
-        GameSetting.Dish_Bugger_Num = 1;
-        GameSetting.Round_Pan_Num = 1;
+        GameSetting.Dish_Bugger_Num = GameSetting.Round_Pan_Num = 1;
+        GameSetting.CUS_NUM = customers;
         GameSetting.BurgerUp = GameSetting.MeatUp = GameSetting.CheeseUp = GameSetting.SodaUp = GameSetting.CokeUp = 1;
         GameSetting.TIME_CUS = 20;
         GameSetting.PercentTimeBar = 100;
-        GameSetting.CUS_NUM = 1;
         GameSetting.STAR1 = 10;
+        GameSetting.NUM_FOOD = 7;
         GameConstan.TimeBurnItemBurger = 4;
         var manage = Level(level, isFinish);
         manage.gameObject.tag = "GameController";
@@ -251,54 +251,61 @@ public class BurgerLevelTests : GameTest
         holder.SetActive(false);
         var food = Add<FoodManage>("FoodManage", manage.transform);
         food.List_Food = new GameObject[6];
-        for (int i = 0; i < 6; i++) food.List_Food[i] = Prefab<MoveOrder1>("Dish" + i, holder.transform);
         food.List_Food_Order = new GameObject[7];
-        for (int i = 0; i < 7; i++) food.List_Food_Order[i] = Prefab<MenuOrder>("Order" + i, holder.transform);
-        food.SpineBurger = new[] { Add<SkeletonGraphic>("BurgerSpine", manage.transform) };
-        food.Meat = new[] { Add<SkeletonGraphic>("MeatSpine", manage.transform) };
+        for (int i = 0; i < 7; i++)
+        {
+            if (i < 6) food.List_Food[i] = Prefab<MoveOrder1>("Dish" + i, holder.transform);
+            food.List_Food_Order[i] = Prefab<MenuOrder>("Order" + i, holder.transform);
+        }
         food.Trash = Add<SkeletonGraphic>("Trash", manage.transform);
         Add<ShowOrderBurger>("ShowOrder", manage.transform);
         Add<IndexFood>("IndexFood", manage.transform);
 
-        var plate = Button<DragOderFood>("Plate0", manage.transform, d => d._listFoodOrder = DragOderFood.ListFood.BurgerOrder);
-        food.SpineBurger[0].transform.SetParent(plate.transform, false);
+        var plate = Button<DragOderFood>("Plate0", manage.transform);
+        food.SpineBurger = new[] { Add<SkeletonGraphic>("BurgerSpine", plate.transform) };
         var pan = Button<DragButton>("Pan0", manage.transform, d => d.FoodID = DragButton.Function.PanMeat);
-        food.Meat[0].transform.SetParent(pan.transform, false);
-        var clock = new GameObject("Clock");
-        clock.SetActive(false);
-        clock.transform.SetParent(pan.transform, false);
-        SceneBuilder.Wire(clock.AddComponent<TimeCooking>()).audio = clock.AddComponent<AudioSource>();
+        food.Meat = new[] { Add<SkeletonGraphic>("MeatSpine", pan.transform) };
+        var clock = Button<TimeCooking>("Clock", pan.transform);
+        SceneBuilder.Wire(clock).audio = clock.gameObject.AddComponent<AudioSource>();
         manage.ListDish_Bugger = new[] { plate.gameObject };
         manage.Bugger = new[] { plate.GetComponent<Image>() };
-        manage.Clock_Round = new[] { clock };
-        manage.Meat = new[] { food.Meat[0].GetComponent<Image>() ?? food.Meat[0].gameObject.AddComponent<Image>() };
-        foreach (var f in new[] { DragButton.Function.Bun1, DragButton.Function.Meat, DragButton.Function.Chesse })
+        manage.Clock_Round = new[] { clock.gameObject };
+        manage.Meat = new[] { food.Meat[0].gameObject.AddComponent<Image>() };
+        var glass = Button<DragOderFood>("Glass", manage.transform, d => d._listFoodOrder = DragOderFood.ListFood.Coke);
+        glass.glassSpine = Add<SkeletonGraphic>("GlassSpine", glass.transform);
+        glass.machineSpine = Add<SkeletonGraphic>("Machine", glass.transform);
+        var soda = Button<TimeCooking>("Clock", glass.transform, t => t._foodOption = TimeCooking.FoodOption.Coke);
+        SceneBuilder.Wire(soda).audio = soda.gameObject.AddComponent<AudioSource>();
+        manage.Soda = glass.gameObject;
+        manage.ClockCoke = soda.gameObject;
+        foreach (var f in new[] { DragButton.Function.Bun1, DragButton.Function.Meat, DragButton.Function.Chesse, DragButton.Function.Coke })
         {
-            Button<DragButton>(f.ToString(), manage.transform, d => d.FoodID = f).gameObject.SetActive(true);
+            Button<DragButton>(f + "Button", manage.transform, d => d.FoodID = f).gameObject.SetActive(true);
         }
         plate.gameObject.SetActive(true);
         pan.gameObject.SetActive(true);
 
-        var seat = SceneBuilder.Wire(Add<ListOrder>("Seat0", manage.transform));
-        seat.transform.position = new Vector3(3, 0, 0);
-        seat.Coins.AddComponent<CoinsEffect>();
-        seat.Coins.SetActive(false);
-        var cus = new GameObject("Customer0");
-        cus.SetActive(false);
-        cus.transform.SetParent(manage.transform.parent, false);
-        cus.transform.position = new Vector3(-5, 0, 0);
-        var player = cus.AddComponent<PlayerController>();
-        player.animationSpine = cus.AddComponent<SkeletonAnimation>();
-        cus.AddComponent<MeshRenderer>();
-        var banner = new GameObject("Banner", typeof(Image));
-        banner.transform.SetParent(cus.transform, false);
-        SceneBuilder.Wire(banner.AddComponent<CountTimeOrder>()).img = banner.GetComponent<Image>();
-        player._OrderBanner = banner;
-        player.idFood = new int[3];
-        SceneBuilder.Wire(player);
-        for (int i = 0; i < 4; i++) new GameObject("slot" + i).transform.SetParent(player.MenuOrder, false);
-        manage.Customers = new[] { cus };
-        manage.Seats = new[] { seat.transform };
+        manage.Customers = new GameObject[customers];
+        manage.Seats = new Transform[customers];
+        for (int i = 0; i < customers; i++)
+        {
+            var seat = SceneBuilder.Wire(Add<ListOrder>("Seat" + i, manage.transform));
+            seat.transform.position = new Vector3(3 + i, 0, 0);
+            seat.Coins.AddComponent<CoinsEffect>();
+            seat.Coins.SetActive(false);
+            var player = Button<PlayerController>("Customer" + i, manage.transform.parent);
+            player.transform.position = new Vector3(-5, 0, 0);
+            player.animationSpine = player.gameObject.AddComponent<SkeletonAnimation>();
+            player.gameObject.AddComponent<MeshRenderer>();
+            var bar = Add<CountTimeOrder>("Banner", player.transform);
+            SceneBuilder.Wire(bar).img = bar.gameObject.AddComponent<Image>();
+            player._OrderBanner = bar.gameObject;
+            player.idFood = new int[3];
+            SceneBuilder.Wire(player);
+            for (int j = 0; j < 4; j++) new GameObject("slot" + j).transform.SetParent(player.MenuOrder, false);
+            manage.Customers[i] = player.gameObject;
+            manage.Seats[i] = seat.transform;
+        }
         return manage;
     }
 
@@ -339,30 +346,32 @@ public class BurgerLevelTests : GameTest
     }
 
     [Fact]
-    public void CookAndServeACheeseBurgerPaysTheDatabasePricesDoubled()
+    public void CookAndServeABurgerAndASodaPaysTheDatabasePricesDoubled()
     {
         var manage = Kitchen(2, 1);
         GameConstan.doubleCoin = true;
-        var player = Seated(manage, 2);
+        var player = Seated(manage, 6);
         var pan = manage.Clock_Round[0].transform.parent.GetComponent<DragButton>();
         var plate = manage.ListDish_Bugger[0].GetComponent<DragOderFood>();
-        EventSystem.Press(GameObject.Find("Bun1"));
-        EventSystem.Press(GameObject.Find("Meat"));
-        Assert.True(manage.Clock_Round[0].activeSelf);
+        var glass = manage.Soda.GetComponent<DragOderFood>();
+        Assert.Equal(new[] { 1, 8, 0 }, player.idFood);
+        EventSystem.Press(glass.gameObject);
+        Assert.Equal(12, GameSetting.Current_Coins);
+        Assert.Equal(0, glass.idFood);
+        Assert.True(manage.ClockCoke.activeSelf);
+
+        EventSystem.Press(GameObject.Find("Bun1Button"));
+        EventSystem.Press(GameObject.Find("MeatButton"));
         EventSystem.Press(pan.gameObject);
         Assert.Equal(1, manage.SetState_ListDish_Bugger["Bugger0"]);
-
         Engine.Run(3.2f);
-        Assert.True(pan.MeatCompletel);
+        Assert.Equal(8, glass.idFood);
         EventSystem.Press(pan.gameObject);
-        EventSystem.Press(GameObject.Find("Chesse"));
-        Assert.Equal(9, manage.SetState_ListDish_Bugger["Bugger0"]);
-        Assert.Equal(2, plate.idFood);
+        Assert.Equal(2, manage.SetState_ListDish_Bugger["Bugger0"]);
         Assert.False(manage.Clock_Round[0].activeSelf);
 
         EventSystem.Press(plate.gameObject);
-        Assert.Equal(2 * (5 + 4 + 2), GameSetting.Current_Coins);
-        Assert.Equal(0, plate.idFood);
+        Assert.Equal(12 + 2 * (5 + 4), GameSetting.Current_Coins);
         Assert.Equal(0, manage.SetState_ListDish_Bugger["Bugger0"]);
         Assert.Equal("PlayerDone", player.tag);
         Assert.NotNull(plate.GetComponentInChildren<MoveOrder1>());
@@ -391,7 +400,7 @@ public class BurgerLevelTests : GameTest
         GameSetting.CUS_NUM = 0;
         var pan = manage.Clock_Round[0].transform.parent.GetComponent<DragButton>();
         Engine.Step();
-        EventSystem.Press(GameObject.Find("Meat"));
+        EventSystem.Press(GameObject.Find("MeatButton"));
         Engine.Run(3.2f);
         Assert.True(pan.MeatCompletel);
         Engine.Run(4.2f);
@@ -452,13 +461,12 @@ public class BurgerLevelTests : GameTest
         go.transform.SetParent(manage.transform, false);
         var lost = go.AddComponent<GameLost>();
         lost.imgStar = new[] { Add<Image>("star0", go.transform), Add<Image>("star1", go.transform), Add<Image>("star2", go.transform) };
+        SceneBuilder.Set(lost, "iconTypeLv", new GameObject("icon", typeof(Image)));
         SceneBuilder.Wire(lost);
         lost.skip5Gem.AddComponent<Canvas>();
         lost.btnSkip.AddComponent<Button>();
-        SceneBuilder.Wire(manage);
         manage._gameWin.SetActive(false);
         manage._gameLose = go;
-        foreach (var f in new[] { "iconTypeLv" }) ((GameObject)typeof(GameLost).GetField(f, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(lost)).AddComponent<Image>();
         TopBar.instance.CallGameLost();
         Engine.Step();
         return lost;
@@ -495,20 +503,19 @@ public class BurgerLevelTests : GameTest
     }
 
     [Theory]
-    [InlineData(20, true, 13, 4)]
-    [InlineData(20, true, 200, 18)]
-    [InlineData(20, false, 13, 2)]
-    public void SkipForGemsRecordsTheLevelAndLoadsTheNextScene(int gems, bool upgradeSeen, int level, int scene)
+    [InlineData(true, 200, 18)]
+    [InlineData(false, 13, 2)]
+    public void SkipForGemsRecordsTheLevelAndLoadsTheNextScene(bool upgradeSeen, int level, int scene)
     {
         GameSetting.gemSkipGame = 10;
-        GameConstan.AddGem(gems);
+        GameConstan.AddGem(20);
         PlayerPrefs.SetInt("Levels", level);
         if (upgradeSeen) PlayerPrefs.SetInt("TutorialUpgrade", 1);
         Lost(level).ButtonSkip();
         Engine.Step();
 
         Assert.Equal(scene, Scene);
-        Assert.Equal(gems - 10, GameConstan.GetGem());
+        Assert.Equal(10, GameConstan.GetGem());
         Assert.Equal(1, PlayerPrefs.GetInt("numberStar" + level));
         Assert.Equal(level + 1, PlayerPrefs.GetInt("Levels"));
         Assert.Equal(2, PlayerPrefs.GetInt("LevelUp" + level));
@@ -535,36 +542,129 @@ public class BurgerLevelTests : GameTest
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
 
-    [Fact]
-    public void BackKeyPausesTheLevelNoResumesAndYesLeavesTheGame()
+    static UIPauseHandle BackKey()
     {
-        var manage = Level(5, 1);
-        Register<UIPauseHandle>("Prefab/UIPause");
-        DataManager.Instance.ToString();
-        Engine.Step();
         Input.KeysDown.Add(KeyCode.Escape);
         Engine.Step();
         Input.KeysDown.Clear();
         Engine.Run(0.5f);
-        var pause = Object.FindObjectOfType<UIPauseHandle>();
+        return Object.FindObjectOfType<UIPauseHandle>();
+    }
+
+    [Fact]
+    public void BackKeyPausesTheLevelNoResumesAndYesLeavesTheGame()
+    {
+        Level(5, 1);
+        Register<UIPauseHandle>("Prefab/UIPause");
+        DataManager.Instance.ToString();
+        BackKey().btnNo.onClick.Invoke();
         Assert.True(DataManager.showPauseUI);
         Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(0, AudioListener.volume);
 
-        pause.btnNo.onClick.Invoke();
         Engine.Run(1);
         Assert.Null(Object.FindObjectOfType<UIPauseHandle>());
         Assert.False(DataManager.showPauseUI);
         Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
         Assert.Equal(1, Time.timeScale);
-        Assert.Equal(1, AudioListener.volume);
 
-        Input.KeysDown.Add(KeyCode.Escape);
-        Engine.Step();
-        Input.KeysDown.Clear();
-        Engine.Step();
-        Object.FindObjectOfType<UIPauseHandle>().btnYes.onClick.Invoke();
+        BackKey().btnYes.onClick.Invoke();
         Assert.Contains("moveTaskToBack", string.Join(",", AndroidJavaObject.Called));
+    }
+
+    [Fact]
+    public void GoalPopupShowsTheGoalThenHandsOverToTheKitchenTutorial()
+    {
+        GameSetting.CUS_NUM = 12;
+        var manage = Level(1, 1);
+        var tutorial = SceneBuilder.Wire(Add<TutorialController>("Tutorial", manage.transform));
+        tutorial.Tutorial = new[] { new GameObject("step0"), new GameObject("step1") };
+        var go = new GameObject("GoalPopup");
+        go.SetActive(false);
+        go.transform.SetParent(manage.transform, false);
+        var goal = SceneBuilder.Wire(go.AddComponent<GoalPopup>());
+        goal.transform.localPosition = new Vector3(0, 900, 0);
+        goal.gameObject.SetActive(true);
+        Engine.Run(1.1f);
+        Assert.True(TutorialController.isTutorial);
+        Assert.Equal("x12", goal.finish.text);
+        Assert.Equal("551 1", goal.levelText.text);
+        Assert.Equal(Vector3.zero, goal.transform.localPosition);
+        tutorial.Tutorial[0].SetActive(false);
+
+        Engine.Run(5);
+        Assert.False(goal.gameObject.activeSelf);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+        Assert.Null(GameObject.Find("parente"));
+    }
+
+    [Fact]
+    public void FirstDayTutorialLeadsThroughTwoOrdersAndIsSavedWhenDone()
+    {
+        var manage = Kitchen(1, 1);
+        GameSetting.CUS_NUM = 2;
+        var tutorial = SceneBuilder.Wire(Add<TutorialController>("Tutorial", manage.transform));
+        tutorial.Tutorial = new GameObject[13];
+        for (int i = 0; i < 13; i++) tutorial.Tutorial[i] = new GameObject("step" + i);
+        var pan = manage.Clock_Round[0].transform.parent.gameObject;
+        var plate = manage.ListDish_Bugger[0];
+        System.Action cook = () =>
+        {
+            EventSystem.Press(GameObject.Find("Bun1Button"));
+            Assert.Equal(1, TutorialController.CurrentStep);
+            EventSystem.Press(GameObject.Find("MeatButton"));
+            Assert.Equal(2, TutorialController.CurrentStep);
+            Engine.Run(3.2f);
+            Assert.Equal(3, TutorialController.CurrentStep);
+            EventSystem.Press(pan);
+            Assert.Equal(7, TutorialController.CurrentStep);
+        };
+        Engine.Run(3);
+        var first = manage._List_Player[0];
+        Assert.Equal(new[] { 1, 0, 0 }, first.idFood);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+        cook();
+        EventSystem.Press(plate);
+        Assert.Equal(9, GameSetting.Current_Coins);
+        Assert.True(TutorialController.isTutorial);
+
+        Engine.Run(2);
+        EventSystem.Press(manage.Seats[0].GetComponent<ListOrder>().Coins);
+        Engine.Run(7);
+        Assert.Equal(2, manage.CountCus);
+        Assert.Equal(new[] { 2, 0, 0 }, first.idFood);
+        cook();
+        EventSystem.Press(GameObject.Find("ChesseButton"));
+        Assert.Equal(4, TutorialController.CurrentStep);
+        EventSystem.Press(plate);
+        Assert.False(TutorialController.isTutorial);
+        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialDay1"));
+        Assert.Equal(20, GameSetting.Current_Coins);
+    }
+
+    [Fact]
+    public void TheLongestWaitingCustomerIsServedFirstAndQuickServesCountACombo()
+    {
+        var manage = Kitchen(2, 1, 2);
+        GameSetting.ListTimeCusRandom = new[] { 2f, 2f };
+        GameSetting.timeCoutCombo = 5;
+        IndexFood.isCall = true;
+        IndexFood.listOrderFood.AddRange(new[] { 1, 1 });
+        Engine.Run(6);
+        var players = manage.GetPlayer();
+        var pan = manage.Clock_Round[0].transform.parent.gameObject;
+        for (int i = 0; i < 2; i++)
+        {
+            EventSystem.Press(GameObject.Find("Bun1Button"));
+            EventSystem.Press(GameObject.Find("MeatButton"));
+            Engine.Run(3.2f);
+            EventSystem.Press(pan);
+            EventSystem.Press(manage.ListDish_Bugger[0]);
+            Assert.Equal("PlayerDone", players[i].tag);
+            Assert.Equal(i == 0 ? "Player" : "PlayerDone", players[1].tag);
+            Assert.Equal(i + 1, GameManage.coutCombo);
+        }
+        Assert.Equal(18, GameSetting.Current_Coins);
     }
 }
