@@ -225,7 +225,7 @@ public static class GameSetting
     /// <summary>True while a kitchen tutorial or a gameplay hint is running.</summary>
     public static bool isTutorial()
     {
-        return TutorialController.isTutorial || TutorialRestaurant1.isTutorial || TutorialRes2.isTutorial || TutorialRes3.isTutorial || TutorialRes4.isTutorial || TutorialRes6.isTutorial || TutorialRes7.isTutorial
+        return TutorialController.isTutorial || TutorialRestaurant1.isTutorial || TutorialRes2.isTutorial || TutorialRes3.isTutorial || TutorialRes4.isTutorial || TutorialRes6.isTutorial || TutorialRes7.isTutorial || TutorialRes8.isTutorial || TutorialRes9.isTutorial
             || TutorialBurn.isTutorial || TutorialCustomer.isTutorial || TutorialNoel.isTutorial || TutorialTrash.isTutorial || TutorialVipEndless.isTutorial;
     }
 

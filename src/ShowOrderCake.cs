@@ -49,7 +49,8 @@ public class ShowOrderCake : MonoBehaviour
                 // A dish that is still locked is replaced by the first kind, which is always open.
                 ids = Unlocked(Combos[0][0]);
             }
-            idFood[i] = Pick(ids);
+            // The tutorial's first customer wants the cake the tutorial makes: chocolate icing alone.
+            idFood[i] = TutorialRes8.isTutorial ? ids[0] : Pick(ids);
             CakeImage pictureCakeImage = menu.listFood[i].GetComponent<CakeImage>();
             if (pictureCakeImage != null)
             {

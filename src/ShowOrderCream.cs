@@ -49,7 +49,8 @@ public class ShowOrderCream : MonoBehaviour
                 // A dish that is still locked is replaced by the first kind, which is always open.
                 ids = Unlocked(Combos[0][0]);
             }
-            idFood[i] = Pick(ids);
+            // The tutorial's first customer wants the waffle the tutorial makes: with cream alone.
+            idFood[i] = TutorialRes9.isTutorial ? ids[0] : Pick(ids);
             WaffleOrder pictureWaffleOrder = menu.listFood[i].GetComponent<WaffleOrder>();
             if (pictureWaffleOrder != null)
             {

@@ -1,0 +1,187 @@
+using Spine.Unity;
+using UnityEngine;
+using Xunit;
+using static DessertScene;
+
+/// <summary>The cake shop (scene 5) and ice-cream (scene 19) kitchens: cooking, toppings, serving, tutorials.</summary>
+public class DessertTests : GameTest
+{
+    static PlayerController Orders(GameManage manage, int foodId)
+    {
+        IndexFood8.listOrderFood.Clear();
+        IndexFood8.listOrderFood.Add(foodId);
+        IndexFood9.listOrderFood.Clear();
+        IndexFood9.listOrderFood.Add(foodId);
+        var player = Customer(manage);
+        Engine.Run(0.04f);
+        return player;
+    }
+
+    [Fact]
+    public void CakeBakesTakesItsIcingAndToppingAndIsServedWithCanolliAndCream()
+    {
+        InstallDatabases();
+        var m = Cake();
+        IndexFood8.isCall = true;
+        IndexFood8.ArrayMaxCake[0] = 9;
+        IndexFood8.ArrayMaxCake[3] = 1;
+        IndexFood8.maxCanolli = IndexFood8.maxCream = 1;
+        Engine.Step();
+        Assert.Equal(14, m.Soda.GetComponent<DragOrderFood8>().idFood);
+
+        Tap(m, "Vanilla");
+        Assert.Equal(1, m.SetState_Round_Pan["Meat0"]);
+        Assert.True(m.Clock_Round[0].activeSelf);
+        Engine.Run(7.1f);
+        Assert.True(m.Round_Pan[0].GetComponent<DragButton8>().MeatCompletel);
+        Assert.Equal("done", FoodManager8.intance.cakeCookSpine[0].AnimationName);
+        Tap(m, "RoundPan0");
+        Assert.Equal(0, m.SetState_Round_Pan["Meat0"]);
+        Assert.Equal("cake0", FoodManager8.intance.cakeSpine[0].AnimationName);
+        Tap(m, "Strawberry");
+        Assert.Equal(1, m.SetState_ListDish_Bugger["Bugger0"]);
+        Tap(m, "ChocolateIcing");
+        Tap(m, "Strawberry");
+        var dish = m.ListDish_Bugger[0].GetComponent<DragOrderFood8>();
+        Assert.Equal(3, dish.idFood);
+
+        var first = Orders(m, 1);
+        Assert.Equal(new[] { 3, 0, 0 }, first.idFood);
+        Tap(m, "Dish0");
+        Assert.Equal(17, GameSetting.Current_Coins);
+        Assert.Equal(0, dish.idFood);
+        Assert.Equal("PlayerDone", first.tag);
+
+        Tap(m, "Canolli");
+        Engine.Run(7.1f);
+        Tap(m, "SquarePan0");
+        Assert.Equal(13, m.Hotdog[0].transform.parent.GetComponent<DragOrderFood8>().idFood);
+        var second = Orders(m, 8);
+        Assert.Equal(new[] { 13, 14, 0 }, second.idFood);
+        Tap(m, "CanolliDish0");
+        Tap(m, "Cream0");
+        Assert.Equal(17 + 5 + 3, GameSetting.Current_Coins);
+        Assert.Equal(0, m.Soda.GetComponent<DragOrderFood8>().idFood);
+        Engine.Run(8.1f);
+        Assert.Equal(14, m.Soda.GetComponent<DragOrderFood8>().idFood);
+    }
+
+    [Fact]
+    public void WaffleAndCookieTakeTheirToppingsAndAreServedWithAFloat()
+    {
+        InstallDatabases();
+        var m = Cream();
+        IndexFood9.isCall = true;
+        IndexFood9.ArrayMaxWaffle[3] = IndexFood9.ArrayMaxCookie[3] = IndexFood9.maxBeer = 1;
+        Engine.Step();
+        var glass = m.Soda.GetComponent<DragOrderFood9>();
+        Assert.Equal(7, glass.idFood);
+
+        Tap(m, "Waffle");
+        Tap(m, "CookieDough");
+        Assert.Equal(1, m.SetState_Round_Pan["Meat0"]);
+        Assert.Equal(1, m.SetState_Square_Pan["Sausage0"]);
+        Engine.Run(7.1f);
+        Tap(m, "PanWaffle0");
+        Tap(m, "PanCookie0");
+        Assert.Equal("w1-0", FoodManager9.instance.Dish_Waffle[0].AnimationName);
+        Assert.Equal("Open_1", FoodManager9.instance.Pan_Waffle[0].AnimationName);
+        Assert.False(FoodManager9.instance.Pan_Cookie[0].gameObject.activeSelf);
+        Tap(m, "CreamWaffle");
+        Tap(m, "Cherry");
+        var waffle = m.ListDish_Bugger[0].GetComponent<DragOrderFood9>();
+        Assert.Equal(-1, waffle.idFood);
+        Tap(m, "Sauce");
+        Assert.Equal(3, waffle.idFood);
+        Tap(m, "CreamCookie");
+        Tap(m, "Sprinkes");
+        Tap(m, "Chocolate");
+        var cookie = m.ListDish_Hotdog[0].GetComponent<DragOrderFood9>();
+        Assert.Equal(6, cookie.idFood);
+
+        var player = Orders(m, 14);
+        Assert.Equal(new[] { 3, 6, 7 }, player.idFood);
+        Tap(m, "Dish0");
+        Tap(m, "CookieDish0");
+        Tap(m, "Beer0");
+        Assert.Equal(11 + 9 + 3, GameSetting.Current_Coins);
+        Assert.Equal("PlayerDone", player.tag);
+        Assert.Equal(0, glass.idFood);
+        Engine.Run(9.1f);
+        Assert.Equal(7, glass.idFood);
+    }
+
+    static GameObject[] Panels(Transform parent, int count)
+    {
+        var panels = new GameObject[count];
+        for (int i = 0; i < count; i++) (panels[i] = new GameObject("step" + i)).transform.SetParent(parent, false);
+        return panels;
+    }
+
+    static void AssertStep(GameObject[] panels, int step) => Assert.Equal(step, System.Array.FindIndex(panels, p => p.activeSelf));
+
+    [Fact]
+    public void CakeTutorialWalksItsStepsOnceAndSavesItsKey()
+    {
+        InstallDatabases();
+        var m = Cake(16);
+        GameSetting.TIME_CUS = 20;
+        var tutorial = Make<TutorialRes8>("TutorialRes8", m.transform, t => t.Tutorial = Panels(t.transform, 13));
+        Engine.Step();
+        Assert.True(TutorialRes8.isTutorial);
+        AssertStep(tutorial.Tutorial, 0);
+        Tap(m, "Vanilla");
+        AssertStep(tutorial.Tutorial, 1);
+        Engine.Run(12f);
+        Assert.False(m.Clock_Round[0].activeSelf);
+        Tap(m, "RoundPan0");
+        AssertStep(tutorial.Tutorial, 2);
+        Tap(m, "ChocolateIcing");
+        AssertStep(tutorial.Tutorial, 4);
+        var player = Orders(m, 5);
+        Assert.Equal(new[] { 11, 0, 0 }, player.idFood);
+        Engine.Run(30f);
+        Tap(m, "Dish0");
+        AssertStep(tutorial.Tutorial, 5);
+        Assert.Equal(7, GameSetting.Current_Coins);
+        Tap(m, "Canolli");
+        AssertStep(tutorial.Tutorial, 12);
+        Engine.Run(7.1f);
+        Tap(m, "SquarePan0");
+        Assert.False(TutorialRes8.isTutorial);
+        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialCakeShopDay1"));
+        Assert.Equal(13, m.Hotdog[0].transform.parent.GetComponent<DragOrderFood8>().idFood);
+
+        var again = Make<TutorialRes8>("TutorialRes8", m.transform, t => t.Tutorial = Panels(t.transform, 13));
+        Engine.Step();
+        Assert.False(TutorialRes8.isTutorial);
+        Assert.False(again.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void IceCreamTutorialEndsWithTheFirstWaffleServed()
+    {
+        InstallDatabases();
+        var m = Cream(221);
+        GameSetting.TIME_CUS = 20;
+        var tutorial = Make<TutorialRes9>("TutorialRes9", m.transform, t => t.Tutorial = Panels(t.transform, 4));
+        Engine.Step();
+        AssertStep(tutorial.Tutorial, 0);
+        Tap(m, "Waffle");
+        AssertStep(tutorial.Tutorial, 1);
+        Engine.Run(12f);
+        Tap(m, "PanWaffle0");
+        AssertStep(tutorial.Tutorial, 2);
+        Tap(m, "CreamWaffle");
+        AssertStep(tutorial.Tutorial, 3);
+        var player = Orders(m, 4);
+        Assert.Equal(new[] { 1, 0, 0 }, player.idFood);
+        Engine.Run(30f);
+        Tap(m, "Dish0");
+        Assert.Equal(7, GameSetting.Current_Coins);
+        Assert.False(TutorialRes9.isTutorial);
+        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialIceCreamDay1"));
+    }
+}
