@@ -5,15 +5,12 @@ using UnityEngine.UI;
 /// <summary>The cake shop (scene 5) and ice-cream (scene 19) kitchens as their scenes hold them: one pan, dish and glass a line.</summary>
 public static class DessertScene
 {
-    /// <summary>A game object made inactive, its component set up, then activated (as a loaded scene wakes).</summary>
+    /// <summary>An object made inactive, its component set up, then woken (as a loaded scene does).</summary>
     public static T Make<T>(string name, Transform parent, System.Action<T> setup = null) where T : Component
     {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        go.transform.SetParent(parent, false);
-        var c = go.AddComponent<T>();
+        var c = Child<T>(name, parent, false);
         setup?.Invoke(c);
-        go.SetActive(true);
+        c.gameObject.SetActive(true);
         return c;
     }
 
@@ -33,8 +30,8 @@ public static class DessertScene
         return go;
     }
 
-    /// <summary>The level panel (Canvas/Panel, tagged GameController) with the bar, the sounds and the clocks' sprites.</summary>
-    public static GameManage Level(int level)
+    /// <summary>The level panel (Canvas/Panel, tagged GameController), its bar, sounds, clocks' sprites and combo popup.</summary>
+    static GameManage Level(int level)
     {
         GameSetting.Num_Levels = level;
         GameSetting.isFinish = 1;
@@ -43,6 +40,7 @@ public static class DessertScene
         GameSetting.CUS_NUM = 10;
         GameSetting.NUM_FOOD = 16;
         GameSetting.ListTimeCusRandom = new float[] { 0, 0 };
+        GameSetting.Dish_Bugger_Num = GameSetting.Dish_Hotdog_Num = GameSetting.Round_Pan_Num = GameSetting.Square_Pan_Num = 1;
         PlayerPrefs.SetInt("CakeShopBlueBurry", 1);
         PlayerPrefs.SetInt("CreamSprinkes", 1);
         var sound = Child<SoundManager>("SoundManager", null);
@@ -62,7 +60,6 @@ public static class DessertScene
     {
         var seat = SceneBuilder.Wire(Child<ListOrder>("Seat", manage.transform));
         seat.Coins.AddComponent<CoinsEffect>();
-        seat.Coins.SetActive(false);
         var player = Child<PlayerController>("Customer", manage.transform, false);
         player._OrderBanner = new GameObject("Banner", typeof(Image));
         player._OrderBanner.transform.SetParent(player.transform, false);
@@ -76,138 +73,123 @@ public static class DessertScene
         return player;
     }
 
-    /// <summary>An order bubble prefab: three icons, each with the picture component T.</summary>
-    static GameObject Bubble<T>() where T : Component
+    /// <summary>Sixteen order bubble prefabs, three icons each with the picture component T.</summary>
+    static GameObject[] Bubbles<T>() where T : Component
     {
-        var bubble = Prefab(typeof(MenuOrder));
-        var menu = bubble.GetComponent<MenuOrder>();
-        menu.listFood = new Image[3];
-        for (int i = 0; i < 3; i++)
+        var bubbles = new GameObject[16];
+        for (int b = 0; b < 16; b++)
         {
-            menu.listFood[i] = Child<Image>("food" + i, bubble.transform);
-            SceneBuilder.Wire(menu.listFood[i].gameObject.AddComponent<T>());
+            var menu = (bubbles[b] = Prefab(typeof(MenuOrder))).GetComponent<MenuOrder>();
+            menu.listFood = new Image[3];
+            for (int i = 0; i < 3; i++) SceneBuilder.Wire((menu.listFood[i] = Child<Image>("food" + i, bubbles[b].transform)).gameObject.AddComponent<T>());
         }
-        return bubble;
+        return bubbles;
     }
 
-    static GameObject Clock<T>(Transform parent, SkeletonGraphic food, System.Action<T> option) where T : MonoBehaviour
-    {
-        var clock = Child<T>("Clock", parent, false);
-        SceneBuilder.Set(clock, "imgFoodSpine", food);
-        option(clock);
-        SceneBuilder.Wire(clock);
-        return clock.gameObject;
-    }
+    static SkeletonGraphic Spine(string name, GameObject parent) => Child<SkeletonGraphic>(name, parent.transform, false);
 
     /// <summary>
-    /// The cake kitchen: a round pan (vanilla), a cake dish, the canolli pan and dish, a cream glass and every
-    /// button, all upgrades at level 1 and every topping and the canolli unlocked.
+    /// The stations in the scene's order: round pan, its dish, square pan, its dish, then the glass; each takes its
+    /// setting (a button's FoodID, a dish's _listFoodOrder) and a pan or the glass its clock (_foodOption), and each
+    /// gets its named look.
     /// </summary>
+    static SkeletonGraphic[] Stations<TButton, TOrder, TClock>(GameManage m, string[] names, object[] settings) where TButton : Component where TOrder : Component where TClock : MonoBehaviour
+    {
+        var looks = new SkeletonGraphic[5];
+        var objects = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            objects[i] = i % 2 == 0 && i < 4
+                ? Make<TButton>(names[i], m.transform, c => SceneBuilder.Set(c, "FoodID", settings[i])).gameObject
+                : Make<TOrder>(names[i], m.transform, c => SceneBuilder.Set(c, "_listFoodOrder", settings[i])).gameObject;
+            looks[i] = Spine(names[i + 5], objects[i]);
+        }
+        GameObject Clock(int i, object option)
+        {
+            var clock = Child<TClock>("Clock", objects[i].transform, false);
+            SceneBuilder.Set(clock, "imgFoodSpine", i < 4 ? looks[i] : null);
+            SceneBuilder.Set(clock, "_foodOption", option);
+            return SceneBuilder.Wire(clock).gameObject;
+        }
+        m.Round_Pan = new[] { objects[0] };
+        m.Clock_Round = new[] { Clock(0, settings[5]) };
+        m.ListDish_Bugger = new[] { objects[1] };
+        m.Square_Pan = new[] { objects[2] };
+        m.Clock_Square = new[] { Clock(2, settings[6]) };
+        m.ListDish_Hotdog = new[] { objects[3] };
+        m.Hotdog = new[] { Child<Image>("canolli", objects[3].transform) };
+        new GameObject("Glass").transform.SetParent(objects[4].transform, false);
+        looks[4].gameObject.SetActive(true);
+        m.Soda = objects[4];
+        m.ClockCoke = Clock(4, settings[7]);
+        return looks;
+    }
+
+    /// <summary>The buttons (every function but the pans'), each waking with its FoodID.</summary>
+    static void Buttons<T, TFunction>(GameManage m, params TFunction[] pans) where T : Component
+    {
+        foreach (TFunction f in System.Enum.GetValues(typeof(TFunction)))
+            if (System.Array.IndexOf(pans, f) < 0) Make<T>(f.ToString(), m.transform, b => SceneBuilder.Set(b, "FoodID", f));
+    }
+
+    /// <summary>The cake kitchen, all upgrades at level 1, every topping and the canolli unlocked.</summary>
     public static GameManage Cake(int level = 20)
     {
-        GameSetting.Dish_Bugger_Num = GameSetting.Dish_Hotdog_Num = GameSetting.Round_Pan_Num = GameSetting.Square_Pan_Num = 1;
         GameSetting.FoodID1 = 5;
         GameSetting.FoodID2 = 1;
         CakeShopData.VanillaUp = CakeShopData.CreamUp = CakeShopData.StrawBerryUp = CakeShopData.BlueBurryUp = CakeShopData.ChocolateFlakeUp = 1;
         CakeShopData.ChocolateIcingUp = CakeShopData.PinkUp = CakeShopData.WhiteUp = CakeShopData.CanolliUp = CakeShopData.CreamMachineUp = 1;
-        var manage = Level(level);
-        Child<ShowOrderCake>("ShowOrderCake", manage.transform);
-        Child<IndexFood8>("IndexFood8", manage.transform);
-        var kitchen = manage.transform;
-        var food = Child<FoodManager8>("FoodManager8", kitchen, false);
-        SceneBuilder.Wire(food);
-        SceneBuilder.Set(food, "creamMachine", new[] { Child<Image>("m1", kitchen), Child<Image>("m2", kitchen), Child<Image>("m3", kitchen) });
-        food.List_Food_Order = new GameObject[16];
-        for (int i = 0; i < 16; i++) food.List_Food_Order[i] = Bubble<CakeImage>();
-        var fly = new[] { Prefab(typeof(CakeImage), typeof(MoveOrder8), typeof(Canvas)), Prefab(typeof(MoveOrder8), typeof(Canvas)), Prefab(typeof(Image), typeof(MoveOrder8), typeof(Canvas)) };
-        Child<Image>("canolli", fly[1].transform).transform.SetSiblingIndex(0);
-        fly[1].GetComponent<MoveOrder8>().idFood = 13;
-        fly[2].GetComponent<MoveOrder8>().idFood = 14;
-        food.List_Food = fly;
-
-        var pan = Make<DragButton8>("RoundPan0", kitchen, b => b.FoodID = DragButton8.Function.PanCake);
-        food.cakeCookSpine = new[] { Child<SkeletonGraphic>("CakeCook", pan.transform, false) };
-        manage.Round_Pan = new[] { pan.gameObject };
-        manage.Clock_Round = new[] { Clock<TimeCooking8>(pan.transform, food.cakeCookSpine[0], c => c._foodOption = TimeCooking8.FoodOption.Cake) };
-        var dish = Make<DragOrderFood8>("Dish0", kitchen, d => d._listFoodOrder = DragOrderFood8.ListFood.CakeOrder);
-        food.cakeSpine = new[] { Child<SkeletonGraphic>("CakeSpine", dish.transform, false) };
-        manage.ListDish_Bugger = new[] { dish.gameObject };
-
-        var square = Make<DragButton8>("SquarePan0", kitchen, b => b.FoodID = DragButton8.Function.PanCanolli);
-        food.canolliCookSpine = Child<SkeletonGraphic>("CanolliCook", square.transform, false);
-        manage.Square_Pan = new[] { square.gameObject };
-        manage.Clock_Square = new[] { Clock<TimeCooking8>(square.transform, food.canolliCookSpine, c => c._foodOption = TimeCooking8.FoodOption.Canolli) };
-        var canolliDish = Make<DragOrderFood8>("CanolliDish0", kitchen, d => d._listFoodOrder = DragOrderFood8.ListFood.CanolliOrder);
-        food.canolliSpine = new[] { Child<SkeletonGraphic>("CanolliSpine", canolliDish.transform, false) };
-        manage.Hotdog = new[] { Child<Image>("canolli", canolliDish.transform) };
-
-        var glass = Make<DragOrderFood8>("Cream0", kitchen, d => d._listFoodOrder = DragOrderFood8.ListFood.Cream);
-        glass.CreamSpine = Child<SkeletonGraphic>("CreamSpine", glass.transform);
-        new GameObject("Glass").transform.SetParent(glass.transform, false);
-        manage.Soda = glass.gameObject;
-        manage.ClockCoke = Clock<TimeCooking8>(glass.transform, null, c => c._foodOption = TimeCooking8.FoodOption.Coke);
-
+        var m = Level(level);
+        Child<ShowOrderCake>("ShowOrderCake", m.transform);
+        Child<IndexFood8>("IndexFood8", m.transform);
+        var food = SceneBuilder.Wire(Child<FoodManager8>("FoodManager8", m.transform, false));
+        SceneBuilder.Set(food, "creamMachine", new[] { Child<Image>("m1", m.transform), Child<Image>("m2", m.transform), Child<Image>("m3", m.transform) });
+        food.List_Food_Order = Bubbles<CakeImage>();
+        food.List_Food = new[] { Prefab(typeof(CakeImage), typeof(MoveOrder8), typeof(Canvas)), Prefab(typeof(MoveOrder8), typeof(Canvas)), Prefab(typeof(Image), typeof(MoveOrder8), typeof(Canvas)) };
+        Child<Image>("canolli", food.List_Food[1].transform).transform.SetSiblingIndex(0);
+        food.List_Food[1].GetComponent<MoveOrder8>().idFood = 13;
+        food.List_Food[2].GetComponent<MoveOrder8>().idFood = 14;
+        var looks = Stations<DragButton8, DragOrderFood8, TimeCooking8>(m,
+            new[] { "RoundPan0", "Dish0", "SquarePan0", "CanolliDish0", "Cream0", "CakeCook", "CakeSpine", "CanolliCook", "CanolliSpine", "CreamSpine" },
+            new object[] { DragButton8.Function.PanCake, DragOrderFood8.ListFood.CakeOrder, DragButton8.Function.PanCanolli, DragOrderFood8.ListFood.CanolliOrder, DragOrderFood8.ListFood.Cream,
+                TimeCooking8.FoodOption.Cake, TimeCooking8.FoodOption.Canolli, TimeCooking8.FoodOption.Coke });
+        food.cakeCookSpine = new[] { looks[0] };
+        food.cakeSpine = new[] { looks[1] };
+        food.canolliCookSpine = looks[2];
+        food.canolliSpine = new[] { looks[3] };
+        m.Soda.GetComponent<DragOrderFood8>().CreamSpine = looks[4];
         food.gameObject.SetActive(true);
-        foreach (DragButton8.Function f in System.Enum.GetValues(typeof(DragButton8.Function)))
-        {
-            if (f != DragButton8.Function.PanCake && f != DragButton8.Function.PanCanolli)
-                Make<DragButton8>(f.ToString(), kitchen, b => b.FoodID = f);
-        }
-        return manage;
+        Buttons<DragButton8, DragButton8.Function>(m, DragButton8.Function.PanCake, DragButton8.Function.PanCanolli);
+        return m;
     }
 
-    /// <summary>
-    /// The ice-cream kitchen: a waffle pan and dish, a cookie pan and dish, a float glass and every button, all
-    /// upgrades at level 1, sauce, cherry and the whole cookie line unlocked.
-    /// </summary>
+    /// <summary>The ice-cream kitchen, all upgrades at level 1, sauce, cherry and the whole cookie line unlocked.</summary>
     public static GameManage Cream(int level = 225)
     {
-        GameSetting.Dish_Bugger_Num = GameSetting.Dish_Hotdog_Num = GameSetting.Round_Pan_Num = GameSetting.Square_Pan_Num = 1;
         GameSetting.FoodID1 = 2;
         GameSetting.FoodID2 = 3;
         CreamData.WaffleUp = CreamData.CreamWaffleUp = CreamData.CookieUp = CreamData.SauceUp = CreamData.CherryUp = 1;
         CreamData.BeerUp = CreamData.CreamCookieUp = CreamData.ChocolateUp = CreamData.SprinkesUp = CreamData.BeerMachineUp = 1;
-        var manage = Level(level);
-        Child<ShowOrderCream>("ShowOrderCream", manage.transform);
-        Child<IndexFood9>("IndexFood9", manage.transform);
-        var kitchen = manage.transform;
-        var food = Child<FoodManager9>("FoodManager9", kitchen, false);
-        SceneBuilder.Wire(food);
-        SceneBuilder.Set(food, "ListBeerMachine", new[] { Child<Image>("m1", kitchen), Child<Image>("m2", kitchen), Child<Image>("m3", kitchen) });
+        var m = Level(level);
+        Child<ShowOrderCream>("ShowOrderCream", m.transform);
+        Child<IndexFood9>("IndexFood9", m.transform);
+        var food = SceneBuilder.Wire(Child<FoodManager9>("FoodManager9", m.transform, false));
+        SceneBuilder.Set(food, "ListBeerMachine", new[] { Child<Image>("m1", m.transform), Child<Image>("m2", m.transform), Child<Image>("m3", m.transform) });
         SceneBuilder.Set(food, "Lock_Cookie", new[] { new GameObject("lock1"), new GameObject("lock2"), new GameObject("lock3") });
-        food.List_Food_Order = new GameObject[16];
-        for (int i = 0; i < 16; i++) food.List_Food_Order[i] = Bubble<WaffleOrder>();
+        food.List_Food_Order = Bubbles<WaffleOrder>();
         food.List_Food = new[] { Prefab(typeof(Image), typeof(MoveOrder9), typeof(Canvas)), Prefab(typeof(CookieOrder), typeof(MoveOrder9), typeof(Canvas)), Prefab(typeof(WaffleOrder), typeof(MoveOrder9), typeof(Canvas)) };
-
-        var pan = Make<DragButton9>("PanWaffle0", kitchen, b => b.FoodID = DragButton9.Function.PanWaffle);
-        food.Pan_Waffle = new[] { Child<SkeletonGraphic>("WaffleCook", pan.transform) };
-        manage.Round_Pan = new[] { pan.gameObject };
-        manage.Clock_Round = new[] { Clock<TimeCooking9>(pan.transform, food.Pan_Waffle[0], c => c._foodOption = TimeCooking9.FoodOption.Waffle) };
-        var dish = Make<DragOrderFood9>("Dish0", kitchen, d => d._listFoodOrder = DragOrderFood9.ListFood.WaffleOrder);
-        food.Dish_Waffle = new[] { Child<SkeletonGraphic>("WaffleSpine", dish.transform, false) };
-        manage.ListDish_Bugger = new[] { dish.gameObject };
-
-        var square = Make<DragButton9>("PanCookie0", kitchen, b => b.FoodID = DragButton9.Function.PanCookie);
-        food.Pan_Cookie = new[] { Child<SkeletonGraphic>("CookiePan", square.transform, false) };
-        manage.Square_Pan = new[] { square.gameObject };
-        manage.Clock_Square = new[] { Clock<TimeCooking9>(square.transform, food.Pan_Cookie[0], c => c._foodOption = TimeCooking9.FoodOption.Cookie) };
-        var cookieDish = Make<DragOrderFood9>("CookieDish0", kitchen, d => d._listFoodOrder = DragOrderFood9.ListFood.CookieOrder);
-        food.Dish_Cookie = new[] { Child<SkeletonGraphic>("CookieSpine", cookieDish.transform, false) };
-        manage.ListDish_Hotdog = new[] { cookieDish.gameObject };
-
-        var glass = Make<DragOrderFood9>("Beer0", kitchen, d => d._listFoodOrder = DragOrderFood9.ListFood.BeerOrder);
-        glass.BeerSpine = Child<SkeletonGraphic>("BeerSpine", glass.transform);
-        new GameObject("Glass").transform.SetParent(glass.transform, false);
-        manage.Soda = glass.gameObject;
-        manage.ClockCoke = Clock<TimeCooking9>(glass.transform, null, c => c._foodOption = TimeCooking9.FoodOption.Coke);
-
+        var looks = Stations<DragButton9, DragOrderFood9, TimeCooking9>(m,
+            new[] { "PanWaffle0", "Dish0", "PanCookie0", "CookieDish0", "Beer0", "WaffleCook", "WaffleSpine", "CookiePan", "CookieSpine", "BeerSpine" },
+            new object[] { DragButton9.Function.PanWaffle, DragOrderFood9.ListFood.WaffleOrder, DragButton9.Function.PanCookie, DragOrderFood9.ListFood.CookieOrder, DragOrderFood9.ListFood.BeerOrder,
+                TimeCooking9.FoodOption.Waffle, TimeCooking9.FoodOption.Cookie, TimeCooking9.FoodOption.Coke });
+        food.Pan_Waffle = new[] { looks[0] };
+        food.Dish_Waffle = new[] { looks[1] };
+        food.Pan_Cookie = new[] { looks[2] };
+        food.Dish_Cookie = new[] { looks[3] };
+        m.Soda.GetComponent<DragOrderFood9>().BeerSpine = looks[4];
         food.gameObject.SetActive(true);
-        foreach (DragButton9.Function f in System.Enum.GetValues(typeof(DragButton9.Function)))
-        {
-            if (f != DragButton9.Function.PanWaffle && f != DragButton9.Function.PanCookie)
-                Make<DragButton9>(f.ToString(), kitchen, b => b.FoodID = f);
-        }
-        return manage;
+        Buttons<DragButton9, DragButton9.Function>(m, DragButton9.Function.PanWaffle, DragButton9.Function.PanCookie);
+        return m;
     }
 
     public static void Tap(GameManage manage, string name) => UnityEngine.EventSystems.EventSystem.Press(manage.transform.Find(name).gameObject);

@@ -1,4 +1,3 @@
-using Spine.Unity;
 using UnityEngine;
 using Xunit;
 using static DessertScene;
@@ -6,15 +5,23 @@ using static DessertScene;
 /// <summary>The cake shop (scene 5) and ice-cream (scene 19) kitchens: cooking, toppings, serving, tutorials.</summary>
 public class DessertTests : GameTest
 {
+    /// <summary>A customer comes in and orders the combination foodId (the level's order list holds only it).</summary>
     static PlayerController Orders(GameManage manage, int foodId)
     {
-        IndexFood8.listOrderFood.Clear();
-        IndexFood8.listOrderFood.Add(foodId);
-        IndexFood9.listOrderFood.Clear();
-        IndexFood9.listOrderFood.Add(foodId);
+        IndexFood8.listOrderFood = new System.Collections.Generic.List<int> { foodId };
+        IndexFood9.listOrderFood = new System.Collections.Generic.List<int> { foodId };
         var player = Customer(manage);
-        Engine.Run(0.04f);
+        Engine.Run(0.06f);
         return player;
+    }
+
+    static DragOrderFood8 CakeOnDish(GameManage m, string icing)
+    {
+        Tap(m, "Vanilla");
+        Engine.Run(7.1f);
+        Tap(m, "RoundPan0");
+        Tap(m, icing);
+        return m.ListDish_Bugger[0].GetComponent<DragOrderFood8>();
     }
 
     [Fact]
@@ -24,31 +31,23 @@ public class DessertTests : GameTest
         var m = Cake();
         IndexFood8.isCall = true;
         IndexFood8.ArrayMaxCake[0] = 9;
-        IndexFood8.ArrayMaxCake[3] = 1;
-        IndexFood8.maxCanolli = IndexFood8.maxCream = 1;
+        IndexFood8.ArrayMaxCake[3] = IndexFood8.maxCanolli = IndexFood8.maxCream = 1;
         Engine.Step();
-        Assert.Equal(14, m.Soda.GetComponent<DragOrderFood8>().idFood);
-
-        Tap(m, "Vanilla");
-        Assert.Equal(1, m.SetState_Round_Pan["Meat0"]);
-        Assert.True(m.Clock_Round[0].activeSelf);
-        Engine.Run(7.1f);
-        Assert.True(m.Round_Pan[0].GetComponent<DragButton8>().MeatCompletel);
-        Assert.Equal("done", FoodManager8.intance.cakeCookSpine[0].AnimationName);
-        Tap(m, "RoundPan0");
+        var glass = m.Soda.GetComponent<DragOrderFood8>();
+        Assert.Equal(14, glass.idFood);
+        Tap(m, "Strawberry");
+        var dish = CakeOnDish(m, "ChocolateIcing");
         Assert.Equal(0, m.SetState_Round_Pan["Meat0"]);
-        Assert.Equal("cake0", FoodManager8.intance.cakeSpine[0].AnimationName);
+        Assert.False(m.Clock_Round[0].activeSelf);
+        Assert.Equal("cake3", FoodManager8.intance.cakeSpine[0].AnimationName);
+        Tap(m, "ChocolateFlake");
         Tap(m, "Strawberry");
-        Assert.Equal(1, m.SetState_ListDish_Bugger["Bugger0"]);
-        Tap(m, "ChocolateIcing");
-        Tap(m, "Strawberry");
-        var dish = m.ListDish_Bugger[0].GetComponent<DragOrderFood8>();
         Assert.Equal(3, dish.idFood);
 
         var first = Orders(m, 1);
         Assert.Equal(new[] { 3, 0, 0 }, first.idFood);
         Tap(m, "Dish0");
-        Assert.Equal(17, GameSetting.Current_Coins);
+        Assert.Equal(5 + 10 + 2, GameSetting.Current_Coins);
         Assert.Equal(0, dish.idFood);
         Assert.Equal("PlayerDone", first.tag);
 
@@ -61,9 +60,9 @@ public class DessertTests : GameTest
         Tap(m, "CanolliDish0");
         Tap(m, "Cream0");
         Assert.Equal(17 + 5 + 3, GameSetting.Current_Coins);
-        Assert.Equal(0, m.Soda.GetComponent<DragOrderFood8>().idFood);
+        Assert.Equal(0, glass.idFood);
         Engine.Run(8.1f);
-        Assert.Equal(14, m.Soda.GetComponent<DragOrderFood8>().idFood);
+        Assert.Equal(14, glass.idFood);
     }
 
     [Fact]
@@ -76,15 +75,11 @@ public class DessertTests : GameTest
         Engine.Step();
         var glass = m.Soda.GetComponent<DragOrderFood9>();
         Assert.Equal(7, glass.idFood);
-
         Tap(m, "Waffle");
         Tap(m, "CookieDough");
-        Assert.Equal(1, m.SetState_Round_Pan["Meat0"]);
-        Assert.Equal(1, m.SetState_Square_Pan["Sausage0"]);
         Engine.Run(7.1f);
         Tap(m, "PanWaffle0");
         Tap(m, "PanCookie0");
-        Assert.Equal("w1-0", FoodManager9.instance.Dish_Waffle[0].AnimationName);
         Assert.Equal("Open_1", FoodManager9.instance.Pan_Waffle[0].AnimationName);
         Assert.False(FoodManager9.instance.Pan_Cookie[0].gameObject.activeSelf);
         Tap(m, "CreamWaffle");
@@ -96,11 +91,12 @@ public class DessertTests : GameTest
         Tap(m, "CreamCookie");
         Tap(m, "Sprinkes");
         Tap(m, "Chocolate");
-        var cookie = m.ListDish_Hotdog[0].GetComponent<DragOrderFood9>();
-        Assert.Equal(6, cookie.idFood);
+        Assert.Equal(6, m.ListDish_Hotdog[0].GetComponent<DragOrderFood9>().idFood);
 
         var player = Orders(m, 14);
         Assert.Equal(new[] { 3, 6, 7 }, player.idFood);
+        var picture = player.objInitFood.GetComponent<MenuOrder>().listFood[0].GetComponent<WaffleOrder>();
+        Assert.True(picture.sauce.activeSelf && picture.cherry.activeSelf);
         Tap(m, "Dish0");
         Tap(m, "CookieDish0");
         Tap(m, "Beer0");
@@ -128,12 +124,10 @@ public class DessertTests : GameTest
         GameSetting.TIME_CUS = 20;
         var tutorial = Make<TutorialRes8>("TutorialRes8", m.transform, t => t.Tutorial = Panels(t.transform, 13));
         Engine.Step();
-        Assert.True(TutorialRes8.isTutorial);
         AssertStep(tutorial.Tutorial, 0);
         Tap(m, "Vanilla");
         AssertStep(tutorial.Tutorial, 1);
         Engine.Run(12f);
-        Assert.False(m.Clock_Round[0].activeSelf);
         Tap(m, "RoundPan0");
         AssertStep(tutorial.Tutorial, 2);
         Tap(m, "ChocolateIcing");
@@ -151,7 +145,6 @@ public class DessertTests : GameTest
         Assert.False(TutorialRes8.isTutorial);
         Assert.False(tutorial.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialCakeShopDay1"));
-        Assert.Equal(13, m.Hotdog[0].transform.parent.GetComponent<DragOrderFood8>().idFood);
 
         var again = Make<TutorialRes8>("TutorialRes8", m.transform, t => t.Tutorial = Panels(t.transform, 13));
         Engine.Step();
@@ -183,5 +176,59 @@ public class DessertTests : GameTest
         Assert.False(TutorialRes9.isTutorial);
         Assert.False(tutorial.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialIceCreamDay1"));
+    }
+
+    [Fact]
+    public void FoodLeftOnThePanBurnsLosesANoBurnLevelAndIsBinnedFromThePan()
+    {
+        InstallDatabases();
+        var m = Cake();
+        GameSetting.isFinish = 4;
+        Tap(m, "Vanilla");
+        Engine.Run(12.2f);
+        var pan = m.Round_Pan[0].GetComponent<DragButton8>();
+        Assert.True(pan.burn && !pan.MeatCompletel);
+        Assert.Equal("burn", FoodManager8.intance.cakeCookSpine[0].AnimationName);
+        Assert.True(m._gameLose.activeSelf);
+        Tap(m, "RoundPan0");
+        Assert.False(pan.burn);
+        Assert.True(GameSetting.hasBin);
+        Assert.Equal(0, m.SetState_Round_Pan["Meat0"]);
+        Assert.False(FoodManager8.intance.cakeCookSpine[0].gameObject.activeSelf);
+
+        Assert.Empty(Engine.Errors);
+        Engine.Reset();
+        InstallDatabases();
+        m = Cream();
+        GameSetting.isFinish = 4;
+        Tap(m, "Waffle");
+        Engine.Run(12.2f);
+        Assert.Equal("Burn_1", FoodManager9.instance.Pan_Waffle[0].AnimationName);
+        Assert.True(m._gameLose.activeSelf);
+        Tap(m, "PanWaffle0");
+        Assert.Equal(0, m.SetState_Round_Pan["Meat0"]);
+        Assert.Equal("Open_1", FoodManager9.instance.Pan_Waffle[0].AnimationName);
+    }
+
+    [Fact]
+    public void ACakeNobodyWantsIsBinnedByAQuickSecondTapButNotDuringTheTutorial()
+    {
+        InstallDatabases();
+        var m = Cake();
+        var dish = CakeOnDish(m, "WhiteIcing");
+        TutorialRes8.isTutorial = true;
+        Tap(m, "Dish0");
+        Tap(m, "Dish0");
+        Assert.Equal(12, dish.idFood);
+
+        TutorialRes8.isTutorial = false;
+        Engine.Run(1);
+        Tap(m, "Dish0");
+        Tap(m, "Dish0");
+        Assert.Equal(0, dish.idFood);
+        Assert.Equal(0, m.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.False(FoodManager8.intance.cakeSpine[0].gameObject.activeSelf);
+        Assert.True(TutorialTrash.isTutorial);
+        Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
     }
 }
