@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>The cake shop (scene 5) and ice-cream (scene 19) kitchens as their scenes hold them: one pan, dish and glass a line.</summary>
 public static class DessertScene
 {
-    /// <summary>An object made inactive, its component set up, then woken (as a loaded scene does).</summary>
+    /// <summary>An object whose component is set up before it wakes, as a loaded scene's are.</summary>
     public static T Make<T>(string name, Transform parent, System.Action<T> setup = null) where T : Component
     {
         var c = Child<T>(name, parent, false);
@@ -22,7 +22,7 @@ public static class DessertScene
         return go.AddComponent<T>();
     }
 
-    /// <summary>A prefab asset (not in the scene) carrying the components.</summary>
+    /// <summary>A prefab asset (not in the scene).</summary>
     public static GameObject Prefab(params System.Type[] types)
     {
         var go = Resources.Load<GameObject>("Prefab/Test/" + System.Guid.NewGuid());
@@ -30,7 +30,7 @@ public static class DessertScene
         return go;
     }
 
-    /// <summary>The level panel (Canvas/Panel, tagged GameController), its bar, sounds, clocks' sprites and combo popup.</summary>
+    /// <summary>The level panel (Canvas/Panel), its bar, sounds, clocks' sprites and combo popup.</summary>
     static GameManage Level(int level)
     {
         GameSetting.Num_Levels = level;
@@ -55,7 +55,7 @@ public static class DessertScene
         return manage;
     }
 
-    /// <summary>A resting customer with its seat: the level sends it in on the next frame, and it orders on arrival.</summary>
+    /// <summary>A resting customer and its seat: the level sends it in, and it orders on arrival.</summary>
     public static PlayerController Customer(GameManage manage)
     {
         var seat = SceneBuilder.Wire(Child<ListOrder>("Seat", manage.transform));
@@ -73,7 +73,7 @@ public static class DessertScene
         return player;
     }
 
-    /// <summary>Sixteen order bubble prefabs, three icons each with the picture component T.</summary>
+    /// <summary>The order bubbles: three icons, each with the picture T.</summary>
     static GameObject[] Bubbles<T>() where T : Component
     {
         var bubbles = new GameObject[16];
@@ -86,13 +86,7 @@ public static class DessertScene
         return bubbles;
     }
 
-    static SkeletonGraphic Spine(string name, GameObject parent) => Child<SkeletonGraphic>(name, parent.transform, false);
-
-    /// <summary>
-    /// The stations in the scene's order: round pan, its dish, square pan, its dish, then the glass; each takes its
-    /// setting (a button's FoodID, a dish's _listFoodOrder) and a pan or the glass its clock (_foodOption), and each
-    /// gets its named look.
-    /// </summary>
+    /// <summary>Round pan, its dish, square pan, its dish, glass (named, with their settings), their looks, and the clocks.</summary>
     static SkeletonGraphic[] Stations<TButton, TOrder, TClock>(GameManage m, string[] names, object[] settings) where TButton : Component where TOrder : Component where TClock : MonoBehaviour
     {
         var looks = new SkeletonGraphic[5];
@@ -102,7 +96,7 @@ public static class DessertScene
             objects[i] = i % 2 == 0 && i < 4
                 ? Make<TButton>(names[i], m.transform, c => SceneBuilder.Set(c, "FoodID", settings[i])).gameObject
                 : Make<TOrder>(names[i], m.transform, c => SceneBuilder.Set(c, "_listFoodOrder", settings[i])).gameObject;
-            looks[i] = Spine(names[i + 5], objects[i]);
+            looks[i] = Child<SkeletonGraphic>(names[i + 5], objects[i].transform, false);
         }
         GameObject Clock(int i, object option)
         {
@@ -125,11 +119,17 @@ public static class DessertScene
         return looks;
     }
 
-    /// <summary>The buttons (every function but the pans'), each waking with its FoodID.</summary>
+    /// <summary>A button for every function but the pans'.</summary>
     static void Buttons<T, TFunction>(GameManage m, params TFunction[] pans) where T : Component
     {
         foreach (TFunction f in System.Enum.GetValues(typeof(TFunction)))
             if (System.Array.IndexOf(pans, f) < 0) Make<T>(f.ToString(), m.transform, b => SceneBuilder.Set(b, "FoodID", f));
+    }
+
+    /// <summary>Every upgrade level (the static "…Up" fields) at 1, as the upgrade screen leaves a new kitchen.</summary>
+    static void LevelOne(System.Type data)
+    {
+        foreach (var f in data.GetFields()) if (f.Name.EndsWith("Up")) f.SetValue(null, 1);
     }
 
     /// <summary>The cake kitchen, all upgrades at level 1, every topping and the canolli unlocked.</summary>
@@ -137,8 +137,7 @@ public static class DessertScene
     {
         GameSetting.FoodID1 = 5;
         GameSetting.FoodID2 = 1;
-        CakeShopData.VanillaUp = CakeShopData.CreamUp = CakeShopData.StrawBerryUp = CakeShopData.BlueBurryUp = CakeShopData.ChocolateFlakeUp = 1;
-        CakeShopData.ChocolateIcingUp = CakeShopData.PinkUp = CakeShopData.WhiteUp = CakeShopData.CanolliUp = CakeShopData.CreamMachineUp = 1;
+        LevelOne(typeof(CakeShopData));
         var m = Level(level);
         Child<ShowOrderCake>("ShowOrderCake", m.transform);
         Child<IndexFood8>("IndexFood8", m.transform);
@@ -168,8 +167,7 @@ public static class DessertScene
     {
         GameSetting.FoodID1 = 2;
         GameSetting.FoodID2 = 3;
-        CreamData.WaffleUp = CreamData.CreamWaffleUp = CreamData.CookieUp = CreamData.SauceUp = CreamData.CherryUp = 1;
-        CreamData.BeerUp = CreamData.CreamCookieUp = CreamData.ChocolateUp = CreamData.SprinkesUp = CreamData.BeerMachineUp = 1;
+        LevelOne(typeof(CreamData));
         var m = Level(level);
         Child<ShowOrderCream>("ShowOrderCream", m.transform);
         Child<IndexFood9>("IndexFood9", m.transform);

@@ -231,4 +231,26 @@ public class DessertTests : GameTest
         Assert.True(TutorialTrash.isTutorial);
         Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
     }
+
+    [Fact]
+    public void ACakeGoesToTheCustomerWhoHasWaitedLongestSinceTheirLastDish()
+    {
+        InstallDatabases();
+        var m = Cake();
+        IndexFood8.isCall = true;
+        IndexFood8.ArrayMaxCake[0] = 9;
+        IndexFood8.ArrayMaxCake[3] = 3;
+        var first = Orders(m, 4);
+        Engine.Run(8);
+        var second = Orders(m, 1);
+        CakeOnDish(m, "ChocolateIcing");
+        Tap(m, "Strawberry");
+        Tap(m, "Dish0");
+        Assert.Equal(new[] { 0, 3, 0 }, first.idFood);
+        CakeOnDish(m, "ChocolateIcing");
+        Tap(m, "Strawberry");
+        Tap(m, "Dish0");
+        Assert.Equal(new[] { 0, 0, 0 }, second.idFood);
+        Assert.Equal(new[] { 0, 3, 0 }, first.idFood);
+    }
 }
