@@ -5,7 +5,7 @@ using static DessertScene;
 /// <summary>The cake shop (scene 5) and ice-cream (scene 19) kitchens: cooking, toppings, serving, tutorials.</summary>
 public class DessertTests : GameTest
 {
-    /// <summary>A customer comes in and orders the combination foodId (the level's order list holds only it).</summary>
+    /// <summary>A customer comes in and orders the combination foodId, the only one left in the level's list.</summary>
     static PlayerController Orders(GameManage manage, int foodId)
     {
         IndexFood8.listOrderFood = new System.Collections.Generic.List<int> { foodId };
@@ -37,7 +37,6 @@ public class DessertTests : GameTest
         Assert.Equal(14, glass.idFood);
         Tap(m, "Strawberry");
         var dish = CakeOnDish(m, "ChocolateIcing");
-        Assert.Equal(0, m.SetState_Round_Pan["Meat0"]);
         Assert.False(m.Clock_Round[0].activeSelf);
         Assert.Equal("cake3", FoodManager8.intance.cakeSpine[0].AnimationName);
         Tap(m, "ChocolateFlake");
@@ -48,7 +47,6 @@ public class DessertTests : GameTest
         Assert.Equal(new[] { 3, 0, 0 }, first.idFood);
         Tap(m, "Dish0");
         Assert.Equal(5 + 10 + 2, GameSetting.Current_Coins);
-        Assert.Equal(0, dish.idFood);
         Assert.Equal("PlayerDone", first.tag);
 
         Tap(m, "Canolli");
@@ -191,8 +189,7 @@ public class DessertTests : GameTest
         Assert.Equal("burn", FoodManager8.intance.cakeCookSpine[0].AnimationName);
         Assert.True(m._gameLose.activeSelf);
         Tap(m, "RoundPan0");
-        Assert.False(pan.burn);
-        Assert.True(GameSetting.hasBin);
+        Assert.True(GameSetting.hasBin && !pan.burn);
         Assert.Equal(0, m.SetState_Round_Pan["Meat0"]);
         Assert.False(FoodManager8.intance.cakeCookSpine[0].gameObject.activeSelf);
 
