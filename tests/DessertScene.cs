@@ -133,7 +133,7 @@ public static class DessertScene
     }
 
     /// <summary>The cake kitchen, all upgrades at level 1, every topping and the canolli unlocked.</summary>
-    public static GameManage Cake(int level = 20)
+    public static GameManage Cake(int level = 20, int creamMachine = 1)
     {
         GameSetting.FoodID1 = 5;
         GameSetting.FoodID2 = 1;
@@ -157,6 +157,16 @@ public static class DessertScene
         food.canolliCookSpine = looks[2];
         food.canolliSpine = new[] { looks[3] };
         m.Soda.GetComponent<DragOrderFood8>().CreamSpine = looks[4];
+        if (creamMachine == 2)
+        {
+            CakeShopData.CreamMachineUp = 2;
+            var glass = Make<DragOrderFood8>("Cream1", m.transform, d => d._listFoodOrder = DragOrderFood8.ListFood.Cream);
+            glass.CreamSpine = Child<SkeletonGraphic>("CreamSpine", glass.transform);
+            new GameObject("Glass").transform.SetParent(glass.transform, false);
+            var clock = Child<TimeCooking8>("Clock", glass.transform, false);
+            clock._foodOption = TimeCooking8.FoodOption.Coke;
+            m.ClockCokeUp1 = new[] { m.ClockCoke, SceneBuilder.Wire(clock).gameObject };
+        }
         food.gameObject.SetActive(true);
         Buttons<DragButton8, DragButton8.Function>(m, DragButton8.Function.PanCake, DragButton8.Function.PanCanolli);
         return m;

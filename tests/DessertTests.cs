@@ -250,4 +250,23 @@ public class DessertTests : GameTest
         Assert.Equal(new[] { 0, 0, 0 }, second.idFood);
         Assert.Equal(new[] { 0, 3, 0 }, first.idFood);
     }
+
+    [Fact]
+    public void AnEmptyGlassOfTheUpgradedCreamMachinePassesTheTapToAFilledOne()
+    {
+        InstallDatabases();
+        var m = Cake(creamMachine: 2);
+        IndexFood8.isCall = true;
+        var glasses = new[] { m.Soda.GetComponent<DragOrderFood8>(), m.transform.Find("Cream1").GetComponent<DragOrderFood8>() };
+        var player = Orders(m, 9);
+        Assert.Equal(new[] { 14, 14, 0 }, player.idFood);
+        Assert.Equal(14, glasses[1].idFood);
+        Tap(m, "Cream0");
+        Tap(m, "Cream0");
+        Assert.Equal(new[] { 0, 0, 0 }, player.idFood);
+        Assert.Equal(new[] { 0, 0 }, new[] { glasses[0].idFood, glasses[1].idFood });
+        Assert.Equal(3 + 3, GameSetting.Current_Coins);
+        Engine.Run(6.1f);
+        Assert.Equal(new[] { 14, 14 }, new[] { glasses[0].idFood, glasses[1].idFood });
+    }
 }
