@@ -25,17 +25,18 @@ public class DessertTests : GameTest
     }
 
     [Fact]
-    public void CakeBakesTakesItsIcingAndToppingAndIsServedWithCanolliAndCream()
+    public void CakeBakesTakesItsIcingAndToppingAndIsServedWithCanolliAndCreamFromEitherGlass()
     {
         InstallDatabases();
-        var m = Cake();
+        var m = Cake(creamMachine: 2);
         IndexFood8.isCall = true;
         IndexFood8.ArrayMaxCake[0] = 9;
-        IndexFood8.ArrayMaxCake[3] = IndexFood8.maxCanolli = IndexFood8.maxCream = 1;
+        IndexFood8.ArrayMaxCake[3] = IndexFood8.maxCanolli = 1;
         Engine.Step();
-        var glass = m.Soda.GetComponent<DragOrderFood8>();
-        Assert.Equal(14, glass.idFood);
+        var glasses = new[] { m.Soda.GetComponent<DragOrderFood8>(), m.transform.Find("Cream1").GetComponent<DragOrderFood8>() };
+        Assert.Equal(new[] { 14, 14 }, new[] { glasses[0].idFood, glasses[1].idFood });
         Tap(m, "Strawberry");
+        Tap(m, "Canolli");
         var dish = CakeOnDish(m, "ChocolateIcing");
         Assert.False(m.Clock_Round[0].activeSelf);
         Assert.Equal("cake3", FoodManager8.intance.cakeSpine[0].AnimationName);
@@ -43,24 +44,23 @@ public class DessertTests : GameTest
         Tap(m, "Strawberry");
         Assert.Equal(3, dish.idFood);
 
-        var first = Orders(m, 1);
-        Assert.Equal(new[] { 3, 0, 0 }, first.idFood);
+        var first = Orders(m, 6);
+        Assert.Equal(new[] { 3, 14, 0 }, first.idFood);
         Tap(m, "Dish0");
-        Assert.Equal(5 + 10 + 2, GameSetting.Current_Coins);
+        Tap(m, "Cream0");
+        Assert.Equal(5 + 10 + 2 + 3, GameSetting.Current_Coins);
         Assert.Equal("PlayerDone", first.tag);
 
-        Tap(m, "Canolli");
-        Engine.Run(7.1f);
         Tap(m, "SquarePan0");
         Assert.Equal(13, m.Hotdog[0].transform.parent.GetComponent<DragOrderFood8>().idFood);
         var second = Orders(m, 8);
         Assert.Equal(new[] { 13, 14, 0 }, second.idFood);
         Tap(m, "CanolliDish0");
         Tap(m, "Cream0");
-        Assert.Equal(17 + 5 + 3, GameSetting.Current_Coins);
-        Assert.Equal(0, glass.idFood);
-        Engine.Run(8.1f);
-        Assert.Equal(14, glass.idFood);
+        Assert.Equal(20 + 5 + 3, GameSetting.Current_Coins);
+        Assert.Equal(new[] { 0, 0 }, new[] { glasses[0].idFood, glasses[1].idFood });
+        Engine.Run(6.1f);
+        Assert.Equal(new[] { 14, 14 }, new[] { glasses[0].idFood, glasses[1].idFood });
     }
 
     [Fact]
@@ -249,24 +249,5 @@ public class DessertTests : GameTest
         Tap(m, "Dish0");
         Assert.Equal(new[] { 0, 0, 0 }, second.idFood);
         Assert.Equal(new[] { 0, 3, 0 }, first.idFood);
-    }
-
-    [Fact]
-    public void AnEmptyGlassOfTheUpgradedCreamMachinePassesTheTapToAFilledOne()
-    {
-        InstallDatabases();
-        var m = Cake(creamMachine: 2);
-        IndexFood8.isCall = true;
-        var glasses = new[] { m.Soda.GetComponent<DragOrderFood8>(), m.transform.Find("Cream1").GetComponent<DragOrderFood8>() };
-        var player = Orders(m, 9);
-        Assert.Equal(new[] { 14, 14, 0 }, player.idFood);
-        Assert.Equal(14, glasses[1].idFood);
-        Tap(m, "Cream0");
-        Tap(m, "Cream0");
-        Assert.Equal(new[] { 0, 0, 0 }, player.idFood);
-        Assert.Equal(new[] { 0, 0 }, new[] { glasses[0].idFood, glasses[1].idFood });
-        Assert.Equal(3 + 3, GameSetting.Current_Coins);
-        Engine.Run(6.1f);
-        Assert.Equal(new[] { 14, 14 }, new[] { glasses[0].idFood, glasses[1].idFood });
     }
 }
