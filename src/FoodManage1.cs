@@ -14,7 +14,7 @@ public class FoodManage1 : MonoBehaviour
     public SkeletonGraphic[] ListMeatBurrito;
     public SkeletonGraphic[] ListMeatTaco;
     public SkeletonGraphic Trash;
-    /// <summary>Flying dishes: 0 burrito, 1 soda, 2 taco, 3 guacamole (DragOderFood1).</summary>
+    /// <summary>Flying dishes: 0 burrito, 1 soda, 2 guacamole, 3 taco (DragOderFood1).</summary>
     public GameObject[] List_Food;
     /// <summary>Order bubble prefabs, one per order combination (PlayerController).</summary>
     public GameObject[] List_Food_Order;

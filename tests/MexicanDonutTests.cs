@@ -1,0 +1,100 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+/// <summary>The Mexican (scene 7) and donut (scene 9) restaurants: cooking, serving, burning, binning, their tutorials.</summary>
+public class MexicanDonutTests : GameTest
+{
+    static void Press(Component c) => EventSystem.Press(c.gameObject);
+
+    static MexicanKitchen Mexican(int level, int isFinish, int tacos = 1)
+    {
+        InstallDatabases();
+        MexicanData.BurritoUp = MexicanData.MeatBurritoUp = MexicanData.RiceUp = MexicanData.TacoUp = MexicanData.MeatTacoUp = 1;
+        MexicanData.SaladUp = MexicanData.TomatoUp = MexicanData.CheeseUp = MexicanData.GuacamolUp = MexicanData.GuacamolMachineUp = MexicanData.SodaMachineUp = 1;
+        var kitchen = new MexicanKitchen(KitchenScene.Level(level, isFinish, tacos, tacos), tacos);
+        Engine.Run(0.6f);
+        return kitchen;
+    }
+
+    [Fact]
+    public void MexicanOrderIsCookedAndServedAtTheUpgradePrices()
+    {
+        GameSetting.FoodID1 = 2;
+        GameSetting.FoodID3 = 1;
+        IndexFood2.isCall = true;
+        IndexFood2.listOrderFood = new System.Collections.Generic.List<int> { 8 };
+        IndexFood2.listOrderFoodSave = new System.Collections.Generic.List<int> { 8 };
+        IndexFood2.maxBurrito2 = 1;
+        var k = Mexican(42, 1);
+        var customer = KitchenScene.Customer;
+        Assert.Equal(new[] { 2, 13, 0 }, customer.idFood);
+        Assert.Equal(new[] { 8 }, IndexFood2.listOrderFood);
+
+        Press(k[DragButton1.Function.MachineGuacamol]);
+        Press(k[DragButton1.Function.Burrito]);
+        Press(k[DragButton1.Function.MeatBurrito]);
+        Engine.Run(7.1f);
+        Assert.True(k.PanBurrito.BurritoComplete);
+        Press(k.PanBurrito);
+        Press(k[DragButton1.Function.Rice]);
+        Assert.Equal(2, k.PlateBurrito.idFood);
+        Press(k.PlateBurrito);
+        Assert.Equal(12, GameSetting.Current_Coins);
+        Assert.Equal(0, k.Manage.SetState_ListDish_Bugger["Bugger0"]);
+
+        Engine.Run(3);
+        Assert.True(k.Manage.Fried[0].activeSelf);
+        Press(k.Manage.Fried[0].GetComponent<DragOderFood1>());
+        Assert.Equal(15, GameSetting.Current_Coins);
+        Assert.False(k.Manage.Fried[0].activeSelf);
+        Assert.Equal("PlayerDone", customer.tag);
+    }
+
+    static DonutKitchen Donut(int level, int isFinish, GameObject tutorial = null)
+    {
+        InstallDatabases();
+        DonutData.VanillaUp = DonutData.ChocolateUp = DonutData.SugarUp = DonutData.JellyUp = DonutData.ChocolateIcingUp = DonutData.SwirlUp = 1;
+        DonutData.HoleUp = DonutData.HoleMachineUp = DonutData.CoffeUp = DonutData.CoffeMachineUp = 1;
+        var kitchen = new DonutKitchen(KitchenScene.Level(level, isFinish, 0, 1), tutorial);
+        Engine.Run(0.6f);
+        return kitchen;
+    }
+
+    [Fact]
+    public void DonutsBakeTakeToppingsAndAreServedWithHolesAndCoffee()
+    {
+        PlayerPrefs.SetInt("TutorialDonutHole", 1);
+        GameSetting.FoodID1 = 3;
+        GameSetting.FoodID3 = 1;
+        IndexFood3.isCall = true;
+        IndexFood3.listOrderFood = new System.Collections.Generic.List<int> { 17 };
+        IndexFood3.listOrderFoodSave = new System.Collections.Generic.List<int> { 17 };
+        IndexFood3.ArrayMaxVanilla[5] = 2;
+        var k = Donut(72, 1);
+        var customer = KitchenScene.Customer;
+        Assert.Equal(new[] { 5, 5, 12 }, customer.idFood);
+        Assert.Equal(12, k.Coffee.idFood);
+
+        Press(k.Coffee);
+        Assert.Equal(3, GameSetting.Current_Coins);
+        Assert.Equal(0, k.Coffee.idFood);
+        Press(k.Hole);
+        Press(k[DragButton2.Function.Vanilla]);
+        Engine.Run(7.1f);
+        Assert.True(k.PanVanilla.MeatCompletel);
+        Press(k.PanVanilla);
+        Press(k[DragButton2.Function.Sugar]);
+        Press(k[DragButton2.Function.Jelly]);
+        Assert.Equal(5, k.Plate.idFood);
+        Press(k.Plate);
+        Assert.Equal(33, GameSetting.Current_Coins);
+
+        Engine.Run(3);
+        Assert.Equal(12, k.Coffee.idFood);
+        Assert.True(k.Hole.HolesComplete);
+        Press(k.Hole);
+        Assert.True(k.Manage.Fried[0].activeSelf);
+        Assert.Equal(11, k.Manage.Fried[0].GetComponent<DragOderFood2>().idFood);
+    }
+}
