@@ -7,13 +7,13 @@ public class MexicanDonutTests : GameTest
 {
     static void Press(Component c) => EventSystem.Press(c.gameObject);
 
-    static MexicanKitchen Mexican(int level, int isFinish, int tacos = 1)
+    static MexicanKitchen Mexican(int level, int isFinish, int tacos = 1, bool run = true)
     {
         InstallDatabases();
         MexicanData.BurritoUp = MexicanData.MeatBurritoUp = MexicanData.RiceUp = MexicanData.TacoUp = MexicanData.MeatTacoUp = 1;
         MexicanData.SaladUp = MexicanData.TomatoUp = MexicanData.CheeseUp = MexicanData.GuacamolUp = MexicanData.GuacamolMachineUp = MexicanData.SodaMachineUp = 1;
         var kitchen = new MexicanKitchen(KitchenScene.Level(level, isFinish, tacos, tacos), tacos);
-        Engine.Run(0.6f);
+        if (run) Engine.Run(0.6f);
         return kitchen;
     }
 
@@ -96,5 +96,70 @@ public class MexicanDonutTests : GameTest
         Press(k.Hole);
         Assert.True(k.Manage.Fried[0].activeSelf);
         Assert.Equal(11, k.Manage.Fried[0].GetComponent<DragOderFood2>().idFood);
+    }
+
+    static T Tutorial<T>(Transform parent, int steps) where T : Component
+    {
+        var tutorial = KitchenScene.Add<T>(typeof(T).Name, parent, false);
+        SceneBuilder.Wire(tutorial);
+        typeof(T).GetField("Tutorial").SetValue(tutorial, MapScene.Children(tutorial.transform, steps));
+        return tutorial;
+    }
+
+    [Fact]
+    public void MexicanFirstDayTutorialWalksTheFirstBurritoOnceAndIsSaved()
+    {
+        var k = Mexican(41, 1, 1, false);
+        var tutorial = Tutorial<TutorialRes2>(k.Manage.transform, 11);
+        tutorial.gameObject.SetActive(true);
+        Engine.Run(0.6f);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+        Assert.Equal(new[] { 1, 0, 0 }, KitchenScene.Customer.idFood);
+
+        Press(k[DragButton1.Function.Burrito]);
+        Assert.True(tutorial.Tutorial[1].activeSelf);
+        Press(k[DragButton1.Function.MeatBurrito]);
+        Assert.Equal(2, TutorialRes2.CurrentStep);
+        Engine.Run(7.1f);
+        Assert.True(tutorial.handB2.activeSelf);
+        Assert.False(k.Manage.Clock_Round[0].activeSelf);
+        Press(k.PanBurrito);
+        Assert.True(tutorial.Tutorial[3].activeSelf);
+        Press(k.PlateBurrito);
+        Assert.Equal(10, GameSetting.Current_Coins);
+        Assert.False(TutorialRes2.isTutorial);
+        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialRes2Day1"));
+
+        var again = Tutorial<TutorialRes2>(k.Manage.transform, 11);
+        again.gameObject.SetActive(true);
+        Engine.Step();
+        Assert.False(again.gameObject.activeSelf);
+        Assert.False(TutorialRes2.isTutorial);
+    }
+
+    [Fact]
+    public void DonutFirstDayTutorialComesWithTheKitchenAndEndsWithTheFirstDonut()
+    {
+        var holder = new GameObject("Prefabs").transform;
+        var prefab = Tutorial<TutorialRes3>(holder, 18);
+        var k = Donut(71, 1, prefab.gameObject);
+        var tutorial = GameObject.Find("Canvas/Panel/TutorialRes3").GetComponent<TutorialRes3>();
+        Assert.True(TutorialRes3.isTutorial);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+        Assert.Equal(new[] { 1, 0, 0 }, KitchenScene.Customer.idFood);
+
+        Press(k[DragButton2.Function.Vanilla]);
+        Assert.True(tutorial.Tutorial[1].activeSelf);
+        Engine.Run(7.1f);
+        Assert.False(k.Manage.Clock_Round[0].activeSelf);
+        Press(k.PanVanilla);
+        Assert.True(tutorial.Tutorial[4].activeSelf);
+        Press(k.Plate);
+        Assert.Equal(10, GameSetting.Current_Coins);
+        Assert.False(k.PanVanilla.MeatCompletel);
+        Assert.False(TutorialRes3.isTutorial);
+        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialDay1Res3"));
     }
 }
