@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Spine.Unity;
 
-/// <summary>The Mexican (7) and donut (9) kitchens as their scenes hold them: manager, top bar, customer, pans, plates, clocks.</summary>
+/// <summary>The Mexican (7) and donut (9) kitchens as their scenes hold them: manager, top bar, customers, pans, plates, clocks.</summary>
 public static class KitchenScene
 {
     public static T Add<T>(string name, Transform parent, bool active = true) where T : Component
@@ -15,19 +15,19 @@ public static class KitchenScene
         return c;
     }
 
-    /// <summary>The level's manager (tagged GameController under Canvas/Panel), sound, top bar, clock sprites and one resting customer.</summary>
-    public static GameManage Level(int level, int isFinish, int dishes, int squarePans)
+    /// <summary>The manager (tagged GameController, Canvas/Panel), sound, top bar, clock sprites, resting customers and their seats.</summary>
+    public static GameManage Level(int level, int isFinish, int tacos, int customers)
     {
         GameSetting.Num_Levels = level;
         GameSetting.isFinish = isFinish;
         GameSetting.TIME_CUS = 100;
         GameSetting.PercentTimeBar = 100;
-        GameSetting.CUS_NUM = 1;
+        GameSetting.CUS_NUM = customers;
         GameSetting.STAR1 = 1000;
-        GameSetting.Round_Pan_Num = 1;
-        GameSetting.Square_Pan_Num = squarePans;
-        GameSetting.Dish_Bugger_Num = 1;
-        GameSetting.Dish_Hotdog_Num = dishes;
+        GameSetting.ListTimeCusRandom = new[] { 1f, 1f };
+        GameSetting.Round_Pan_Num = GameSetting.Dish_Bugger_Num = 1;
+        GameSetting.Square_Pan_Num = tacos > 0 ? tacos : 1;
+        GameSetting.Dish_Hotdog_Num = tacos;
         GameConstan.TimeBurnItem = 8;
         var sound = Add<SoundManager>("SoundManager", null);
         SceneBuilder.Wire(sound).audio = sound.gameObject.AddComponent<AudioSource>();
@@ -35,27 +35,28 @@ public static class KitchenScene
         var canvas = new GameObject("Canvas").transform;
         var manage = SceneBuilder.Wire(Add<GameManage>("Panel", canvas));
         manage.gameObject.tag = "GameController";
-        manage._gameLose.SetActive(false);
-        manage._gameWin.SetActive(false);
-        manage._CusBuyTime.SetActive(false);
+        foreach (var panel in new[] { manage._gameLose, manage._gameWin, manage._CusBuyTime }) panel.SetActive(false);
         SceneBuilder.Wire(Add<TopBar>("TopBar", canvas));
-        var seat = Add<ListOrder>("Seat", manage.transform);
-        seat.Coins = Add<CoinsEffect>("Coins", seat.transform, false).gameObject;
-        var p = Add<PlayerController>("Customer", manage.transform, false);
-        p.idFood = new int[3];
-        SceneBuilder.Wire(p);
-        p.animationSpine.gameObject.AddComponent<MeshRenderer>();
-        p._OrderBanner.AddComponent<Image>();
-        SceneBuilder.Wire(p._OrderBanner.AddComponent<CountTimeOrder>());
-        for (int i = 0; i < 3; i++) new GameObject("slot" + i).transform.SetParent(p.MenuOrder, false);
-        manage.Customers = new[] { p.gameObject };
-        manage.Seats = new[] { seat.transform };
+        manage.Customers = new GameObject[customers];
+        manage.Seats = new Transform[customers];
+        for (int i = 0; i < customers; i++)
+        {
+            var seat = Add<ListOrder>("Seat" + i, manage.transform);
+            seat.Coins = Add<CoinsEffect>("Coins", seat.transform, false).gameObject;
+            var p = Add<PlayerController>("Customer" + i, manage.transform, false);
+            p.idFood = new int[3];
+            SceneBuilder.Wire(p);
+            p.animationSpine.gameObject.AddComponent<MeshRenderer>();
+            p._OrderBanner.AddComponent<Image>();
+            SceneBuilder.Wire(p._OrderBanner.AddComponent<CountTimeOrder>());
+            for (int j = 0; j < 3; j++) new GameObject("slot" + j).transform.SetParent(p.MenuOrder, false);
+            manage.Customers[i] = p.gameObject;
+            manage.Seats[i] = seat.transform;
+        }
         return manage;
     }
 
-    public static PlayerController Customer => Object.FindObjectOfType<PlayerController>();
-
-    /// <summary>Blank prefabs (inactive) carrying the flying dish component.</summary>
+    /// <summary>Inactive prefabs carrying a component (flying dishes, order bubbles).</summary>
     public static GameObject[] Prefabs<T>(int count) where T : Component
     {
         var list = new GameObject[count];
@@ -68,17 +69,27 @@ public static class KitchenScene
         return list;
     }
 
-    /// <summary>A button of the kitchen with a child picture (SkeletonGraphic) named spine.</summary>
-    public static SkeletonGraphic Spine(Component owner, string name)
+    public static SkeletonGraphic Spine(Component owner, string name) => Add<SkeletonGraphic>(name, owner.transform, false);
+
+    public static T Button<T>(Transform t, System.Action<T> set) where T : Component
     {
-        return Add<SkeletonGraphic>(name, owner.transform, false);
+        var b = Add<T>(typeof(T).Name, t, false);
+        set(b);
+        b.gameObject.SetActive(true);
+        return b;
     }
 
-    /// <summary>A clock (inactive) under parent: its images and sound wired.</summary>
-    public static T Clock<T>(Transform parent) where T : Component
+    /// <summary>Side-dish slots (inactive) that a machine fills.</summary>
+    public static GameObject[] Slots<T>(Transform t) where T : Component
     {
-        var clock = Add<T>("Clock", parent, false);
-        return SceneBuilder.Wire(clock);
+        var slots = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            slots[i] = Add<T>("Fried" + i, t, false).gameObject;
+            slots[i].AddComponent<Image>();
+            slots[i].AddComponent<Fried>().index = i;
+        }
+        return slots;
     }
 }
 
@@ -99,78 +110,54 @@ public class MexicanKitchen
         Food = KitchenScene.Add<FoodManage1>("FoodManage1", t);
         Food.List_Food = KitchenScene.Prefabs<MoveOrder2>(4);
         Food.List_Food_Order = KitchenScene.Prefabs<MenuOrder>(19);
-        Food.Trash = KitchenScene.Add<Spine.Unity.SkeletonGraphic>("Trash", t);
+        Food.Trash = KitchenScene.Spine(Food, "Trash");
         KitchenScene.Add<ShowOrderMexican>("ShowOrderMexican", t);
         KitchenScene.Add<IndexFood2>("IndexFood2", t);
-        foreach (DragButton1.Function f in new[] { DragButton1.Function.Burrito, DragButton1.Function.Rice, DragButton1.Function.MeatBurrito,
-            DragButton1.Function.Taco, DragButton1.Function.MeatTaco, DragButton1.Function.Salad, DragButton1.Function.Tomato, DragButton1.Function.Cheese })
-        {
-            Button(f, t);
-        }
-        PanBurrito = Button(DragButton1.Function.PanBurrito, t);
+        for (var f = DragButton1.Function.MachineGuacamol; f <= DragButton1.Function.Rice; f++) Button(f, t);
+        PanBurrito = this[DragButton1.Function.PanBurrito];
         Food.ListMeatBurrito = new[] { KitchenScene.Spine(PanBurrito, "MeatBurSpine") };
-        manage.Clock_Round = new[] { Clock(PanBurrito.transform, TimeCooking1.FoodOption.Burrito, Food.ListMeatBurrito[0]) };
+        manage.Clock_Round = new[] { Clock(PanBurrito, TimeCooking1.FoodOption.Burrito, Food.ListMeatBurrito[0]) };
         manage.Round_Pan = new[] { PanBurrito.gameObject };
-        PlateBurrito = Plate(DragOderFood1.ListFood.BurritoOrder, "BurritoSpine", t);
-        Food.ListDishBurrito = new[] { PlateBurrito.transform.Find("BurritoSpine").GetComponent<Spine.Unity.SkeletonGraphic>() };
+        PlateBurrito = Plate(DragOderFood1.ListFood.BurritoOrder, t);
+        Food.ListDishBurrito = new[] { KitchenScene.Spine(PlateBurrito, "BurritoSpine") };
         manage.ListDish_Bugger = new[] { PlateBurrito.gameObject };
-        manage.Bugger = new[] { PlateBurrito.gameObject.AddComponent<Image>() };
+        manage.Bugger = new[] { KitchenScene.Add<Image>("dish", PlateBurrito.transform) };
         PanTaco = new DragButton1[tacos];
         PlateTaco = new DragOderFood1[tacos];
-        Food.ListMeatTaco = new Spine.Unity.SkeletonGraphic[tacos];
-        Food.ListDishTaco = new Spine.Unity.SkeletonGraphic[tacos];
+        Food.ListMeatTaco = new SkeletonGraphic[tacos];
+        Food.ListDishTaco = new SkeletonGraphic[tacos];
         manage.Clock_Square = new GameObject[tacos];
         manage.ListDish_Hotdog = new GameObject[tacos];
         for (int i = 0; i < tacos; i++)
         {
-            PanTaco[i] = Button(DragButton1.Function.PanTaco, t);
-            PanTaco[i].PanSucsageID = i;
+            int id = i;
+            PanTaco[i] = KitchenScene.Button<DragButton1>(t, b => { b.FoodID = DragButton1.Function.PanTaco; b.PanSucsageID = id; });
             Food.ListMeatTaco[i] = KitchenScene.Spine(PanTaco[i], "TacoMeat");
-            manage.Clock_Square[i] = Clock(PanTaco[i].transform, TimeCooking1.FoodOption.Taco, Food.ListMeatTaco[i]);
-            PlateTaco[i] = Plate(DragOderFood1.ListFood.TacoOrder, "TacoSpine", t);
+            manage.Clock_Square[i] = Clock(PanTaco[i], TimeCooking1.FoodOption.Taco, Food.ListMeatTaco[i]);
+            PlateTaco[i] = Plate(DragOderFood1.ListFood.TacoOrder, t);
             PlateTaco[i].PanSucsageID = i;
-            Food.ListDishTaco[i] = PlateTaco[i].transform.Find("TacoSpine").GetComponent<Spine.Unity.SkeletonGraphic>();
+            Food.ListDishTaco[i] = KitchenScene.Spine(PlateTaco[i], "TacoSpine");
             manage.ListDish_Hotdog[i] = PlateTaco[i].gameObject;
         }
-        var machine = Button(DragButton1.Function.MachineGuacamol, t);
-        var smoke = new GameObject("cookingSmoke");
-        smoke.SetActive(false);
-        smoke.transform.SetParent(KitchenScene.Add<Image>("Machine", machine.transform).transform, false);
-        manage.ClockMachine = Clock(machine.transform, TimeCooking1.FoodOption.MachineGuacamol, null);
-        manage.Fried = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            var slot = KitchenScene.Add<DragOderFood1>("Fried" + i, t, false);
-            slot._listFoodOrder = DragOderFood1.ListFood.Guacamol;
-            slot.gameObject.AddComponent<Image>();
-            slot.gameObject.AddComponent<Fried>().index = i;
-            manage.Fried[i] = slot.gameObject;
-        }
+        var machine = this[DragButton1.Function.MachineGuacamol];
+        KitchenScene.Add<Image>("cookingSmoke", KitchenScene.Add<Image>("Machine", machine.transform).transform, false);
+        manage.ClockMachine = Clock(machine, TimeCooking1.FoodOption.MachineGuacamol, null);
+        manage.Fried = KitchenScene.Slots<DragOderFood1>(t);
+        foreach (var slot in manage.Fried) slot.GetComponent<DragOderFood1>()._listFoodOrder = DragOderFood1.ListFood.Guacamol;
     }
 
     public DragButton1 this[DragButton1.Function f] => System.Array.Find(Object.FindObjectsOfType<DragButton1>(), b => b.FoodID == f);
 
-    static DragButton1 Button(DragButton1.Function f, Transform t)
+    static void Button(DragButton1.Function f, Transform t)
     {
-        var go = new GameObject(f.ToString());
-        go.SetActive(false);
-        go.transform.SetParent(t, false);
-        go.AddComponent<DragButton1>().FoodID = f;
-        go.SetActive(true);
-        return go.GetComponent<DragButton1>();
+        if (f != DragButton1.Function.Coke && f != DragButton1.Function.Soda && f != DragButton1.Function.PanTaco) KitchenScene.Button<DragButton1>(t, b => b.FoodID = f);
     }
 
-    static DragOderFood1 Plate(DragOderFood1.ListFood kind, string spine, Transform t)
-    {
-        var plate = KitchenScene.Add<DragOderFood1>(kind.ToString(), t);
-        plate._listFoodOrder = kind;
-        KitchenScene.Add<Spine.Unity.SkeletonGraphic>(spine, plate.transform, false);
-        return plate;
-    }
+    static DragOderFood1 Plate(DragOderFood1.ListFood kind, Transform t) => KitchenScene.Button<DragOderFood1>(t, p => p._listFoodOrder = kind);
 
-    static GameObject Clock(Transform pan, TimeCooking1.FoodOption option, Spine.Unity.SkeletonGraphic food)
+    static GameObject Clock(Component pan, TimeCooking1.FoodOption option, SkeletonGraphic food)
     {
-        var clock = KitchenScene.Clock<TimeCooking1>(pan);
+        var clock = SceneBuilder.Wire(KitchenScene.Add<TimeCooking1>("Clock", pan.transform, false));
         clock._foodOption = option;
         clock.imgFoodSpine = food;
         return clock.gameObject;
@@ -185,7 +172,7 @@ public class DonutKitchen
     public DragButton2 PanVanilla, PanChocolate, Hole;
     public DragOderFood2 Plate, Coffee;
 
-    public DonutKitchen(GameManage manage, GameObject tutorial = null)
+    public DonutKitchen(GameManage manage, GameObject tutorial)
     {
         Manage = manage;
         var t = manage.transform;
@@ -199,56 +186,36 @@ public class DonutKitchen
         Food.List_Food_Order = KitchenScene.Prefabs<MenuOrder>(19);
         KitchenScene.Add<ShowOrderDonut>("ShowOrderDonut", t);
         KitchenScene.Add<IndexFood3>("IndexFood3", t);
-        foreach (var f in new[] { DragButton2.Function.Vanilla, DragButton2.Function.Chocolate, DragButton2.Function.Sugar, DragButton2.Function.Jelly,
-            DragButton2.Function.ChocolateIcing, DragButton2.Function.Swirl })
-        {
-            Button(f, t);
-        }
-        PanVanilla = Button(DragButton2.Function.PanVanilla, t);
+        for (var f = DragButton2.Function.Vanilla; f <= DragButton2.Function.Swirl; f++) Button(f, t);
+        PanVanilla = this[DragButton2.Function.PanVanilla];
         Food.SpineVanillaCook = new[] { KitchenScene.Spine(PanVanilla, "VanillaSpine") };
-        manage.Clock_Round = new[] { Clock(PanVanilla.transform, TimeCooking2.FoodOption.Vanilla, Food.SpineVanillaCook[0]) };
+        manage.Clock_Round = new[] { Clock(PanVanilla, TimeCooking2.FoodOption.Vanilla, Food.SpineVanillaCook[0]) };
         manage.Round_Pan = new[] { PanVanilla.gameObject };
-        PanChocolate = Button(DragButton2.Function.PanChocolate, t);
+        PanChocolate = this[DragButton2.Function.PanChocolate];
         Food.SpineSocolaCook = new[] { KitchenScene.Spine(PanChocolate, "SocolaSpine") };
-        manage.Clock_Square = new[] { Clock(PanChocolate.transform, TimeCooking2.FoodOption.Chocolate, Food.SpineSocolaCook[0]) };
+        manage.Clock_Square = new[] { Clock(PanChocolate, TimeCooking2.FoodOption.Chocolate, Food.SpineSocolaCook[0]) };
         Plate = KitchenScene.Add<DragOderFood2>("Plate", t);
         Food.SpineDishDonut = new[] { KitchenScene.Spine(Plate, "DonutSpine") };
         manage.ListDish_Bugger = new[] { Plate.gameObject };
         Hole = Button(DragButton2.Function.Hole, t);
-        manage.ClockMachine = Clock(Hole.transform, TimeCooking2.FoodOption.Hole, Food.SpineHoles);
-        manage.Fried = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            var slot = KitchenScene.Add<DragOderFood2>("Fried" + i, t, false);
-            slot._listFoodOrder = DragOderFood2.ListFood.DonutHoles;
-            slot.gameObject.AddComponent<Image>();
-            slot.gameObject.AddComponent<Fried>().index = i;
-            manage.Fried[i] = slot.gameObject;
-        }
+        manage.ClockMachine = Clock(Hole, TimeCooking2.FoodOption.Hole, Food.SpineHoles);
+        manage.Fried = KitchenScene.Slots<DragOderFood2>(t);
+        foreach (var slot in manage.Fried) slot.GetComponent<DragOderFood2>()._listFoodOrder = DragOderFood2.ListFood.DonutHoles;
         Coffee = KitchenScene.Add<DragOderFood2>("Coffee", t);
         Coffee._listFoodOrder = DragOderFood2.ListFood.Coffe;
         Coffee.coffeSpine = KitchenScene.Spine(Coffee, "Glass");
-        manage.ClockCoke = Clock(Coffee.transform, TimeCooking2.FoodOption.Coke, null);
-        manage.Soda.SetActive(false);
+        manage.ClockCoke = Clock(Coffee, TimeCooking2.FoodOption.Coke, null);
         Food.gameObject.SetActive(true);
         Button(DragButton2.Function.Coffe, t);
     }
 
     public DragButton2 this[DragButton2.Function f] => System.Array.Find(Object.FindObjectsOfType<DragButton2>(), b => b.FoodID == f);
 
-    static DragButton2 Button(DragButton2.Function f, Transform t)
-    {
-        var go = new GameObject(f.ToString());
-        go.SetActive(false);
-        go.transform.SetParent(t, false);
-        go.AddComponent<DragButton2>().FoodID = f;
-        go.SetActive(true);
-        return go.GetComponent<DragButton2>();
-    }
+    static DragButton2 Button(DragButton2.Function f, Transform t) => KitchenScene.Button<DragButton2>(t, b => b.FoodID = f);
 
-    static GameObject Clock(Transform pan, TimeCooking2.FoodOption option, Spine.Unity.SkeletonGraphic food)
+    static GameObject Clock(Component pan, TimeCooking2.FoodOption option, SkeletonGraphic food)
     {
-        var clock = KitchenScene.Clock<TimeCooking2>(pan);
+        var clock = SceneBuilder.Wire(KitchenScene.Add<TimeCooking2>("Clock", pan.transform, false));
         clock._foodOption = option;
         clock.imgFoodSpine = food;
         return clock.gameObject;

@@ -7,12 +7,14 @@ public class MexicanDonutTests : GameTest
 {
     static void Press(Component c) => EventSystem.Press(c.gameObject);
 
-    static MexicanKitchen Mexican(int level, int isFinish, int tacos = 1, bool run = true)
+    static PlayerController Customer(int i) => GameManage.instance.Customers[i].GetComponent<PlayerController>();
+
+    static MexicanKitchen Mexican(int level, int isFinish, int tacos = 1, bool run = true, int customers = 1)
     {
         InstallDatabases();
         MexicanData.BurritoUp = MexicanData.MeatBurritoUp = MexicanData.RiceUp = MexicanData.TacoUp = MexicanData.MeatTacoUp = 1;
         MexicanData.SaladUp = MexicanData.TomatoUp = MexicanData.CheeseUp = MexicanData.GuacamolUp = MexicanData.GuacamolMachineUp = MexicanData.SodaMachineUp = 1;
-        var kitchen = new MexicanKitchen(KitchenScene.Level(level, isFinish, tacos, tacos), tacos);
+        var kitchen = new MexicanKitchen(KitchenScene.Level(level, isFinish, tacos, customers), tacos);
         if (run) Engine.Run(0.6f);
         return kitchen;
     }
@@ -27,7 +29,7 @@ public class MexicanDonutTests : GameTest
         IndexFood2.listOrderFoodSave = new System.Collections.Generic.List<int> { 8 };
         IndexFood2.maxBurrito2 = 1;
         var k = Mexican(42, 1);
-        var customer = KitchenScene.Customer;
+        var customer = Customer(0);
         Assert.Equal(new[] { 2, 13, 0 }, customer.idFood);
         Assert.Equal(new[] { 8 }, IndexFood2.listOrderFood);
 
@@ -72,7 +74,7 @@ public class MexicanDonutTests : GameTest
         IndexFood3.listOrderFoodSave = new System.Collections.Generic.List<int> { 17 };
         IndexFood3.ArrayMaxVanilla[5] = 2;
         var k = Donut(72, 1);
-        var customer = KitchenScene.Customer;
+        var customer = Customer(0);
         Assert.Equal(new[] { 5, 5, 12 }, customer.idFood);
         Assert.Equal(12, k.Coffee.idFood);
 
@@ -114,7 +116,7 @@ public class MexicanDonutTests : GameTest
         tutorial.gameObject.SetActive(true);
         Engine.Run(0.6f);
         Assert.True(tutorial.Tutorial[0].activeSelf);
-        Assert.Equal(new[] { 1, 0, 0 }, KitchenScene.Customer.idFood);
+        Assert.Equal(new[] { 1, 0, 0 }, Customer(0).idFood);
 
         Press(k[DragButton1.Function.Burrito]);
         Assert.True(tutorial.Tutorial[1].activeSelf);
@@ -147,7 +149,7 @@ public class MexicanDonutTests : GameTest
         var tutorial = GameObject.Find("Canvas/Panel/TutorialRes3").GetComponent<TutorialRes3>();
         Assert.True(TutorialRes3.isTutorial);
         Assert.True(tutorial.Tutorial[0].activeSelf);
-        Assert.Equal(new[] { 1, 0, 0 }, KitchenScene.Customer.idFood);
+        Assert.Equal(new[] { 1, 0, 0 }, Customer(0).idFood);
 
         Press(k[DragButton2.Function.Vanilla]);
         Assert.True(tutorial.Tutorial[1].activeSelf);
@@ -161,5 +163,111 @@ public class MexicanDonutTests : GameTest
         Assert.False(TutorialRes3.isTutorial);
         Assert.False(tutorial.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialDay1Res3"));
+    }
+
+    static void CookTacos(MexicanKitchen k)
+    {
+        foreach (var plate in k.PlateTaco)
+        {
+            Press(k[DragButton1.Function.Taco]);
+            Press(k[DragButton1.Function.MeatTaco]);
+        }
+        Engine.Run(7.1f);
+        foreach (var pan in k.PanTaco) Press(pan);
+    }
+
+    [Fact]
+    public void TacoToppingsMakeTheSameRecipeInAnyOrder()
+    {
+        GameSetting.FoodID2 = 4;
+        IndexFood2.isCall = true;
+        IndexFood2.listOrderFood = new System.Collections.Generic.List<int> { 2 };
+        IndexFood2.maxTaco7 = 1;
+        var k = Mexican(50, 1, 2);
+        Assert.Equal(9, Customer(0).idFood[0]);
+        CookTacos(k);
+        Press(k[DragButton1.Function.Cheese]);
+        Assert.Equal(99, k.PlateTaco[0].idFood);
+        Press(k[DragButton1.Function.Salad]);
+        Assert.Equal(6, k.PlateTaco[0].idFood);
+        Press(k[DragButton1.Function.Tomato]);
+        Press(k[DragButton1.Function.Tomato]);
+        Press(k[DragButton1.Function.Salad]);
+        Assert.Equal(new[] { 9, 8 }, new[] { k.PlateTaco[0].idFood, k.PlateTaco[1].idFood });
+        Press(k.PlateTaco[0]);
+        Assert.Equal(16, GameSetting.Current_Coins);
+        Assert.Equal(0, k.Manage.SetState_ListDish_Hotdog["Hotdog0"]);
+        Assert.Equal(9, k.Manage.SetState_ListDish_Hotdog["Hotdog1"]);
+    }
+
+    [Fact]
+    public void ADishGoesToTheCustomerWaitingLongest()
+    {
+        IndexFood2.isCall = true;
+        IndexFood2.listOrderFood = new System.Collections.Generic.List<int> { 9, 9 };
+        GameSetting.FoodID2 = 1;
+        var k = Mexican(50, 1, 1, false, 2);
+        GameSetting.ListTimeCusRandom = new[] { 8f, 8f };
+        Engine.Run(8.5f);
+        var first = Customer(0).indexCustomer == 0 ? Customer(0) : Customer(1);
+        var second = first == Customer(0) ? Customer(1) : Customer(0);
+        Assert.Equal(new[] { 3, 3, 0 }, second.idFood);
+        CookTacos(k);
+        Press(k.PlateTaco[0]);
+        CookTacos(k);
+        Press(k.PlateTaco[0]);
+        Assert.Equal(new[] { 0, 3, 0 }, first.idFood);
+        Assert.Equal(new[] { 0, 3, 0 }, second.idFood);
+    }
+
+    [Theory]
+    [InlineData(false, 1, false, false)]
+    [InlineData(false, 4, true, true)]
+    [InlineData(true, 5, false, true)]
+    public void FoodLeftOnItsPanBurnsAndIsBinnedByTheGoalsRules(bool donut, int isFinish, bool lostOnBurn, bool lostOnBin)
+    {
+        Component pan;
+        if (donut)
+        {
+            var d = Donut(75, isFinish);
+            Press(d[DragButton2.Function.Chocolate]);
+            pan = d.PanChocolate;
+        }
+        else
+        {
+            var m = Mexican(45, isFinish);
+            Press(m[DragButton1.Function.MeatTaco]);
+            pan = m.PanTaco[0];
+        }
+        Engine.Run(15.2f);
+        Assert.True(GameSetting.hasBurn);
+        Assert.True(AchievementControl.isBurn);
+        Assert.Equal(lostOnBurn, GameManage.instance._gameLose.activeSelf);
+        Assert.Equal(lostOnBurn ? 1 : 0, GameSetting.numTypeError);
+        Press(pan);
+        Assert.False(GameSetting.hasBurn);
+        Assert.True(GameSetting.hasBin);
+        Assert.Equal(0, GameManage.instance.SetState_Square_Pan["Sausage0"]);
+        Assert.Equal(lostOnBin, GameManage.instance._gameLose.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(1, false)]
+    [InlineData(5, true)]
+    public void ADishNobodyOrderedIsBinnedByADoubleTap(int isFinish, bool trashSeen)
+    {
+        if (trashSeen) PlayerPrefs.SetInt("TutorialTrash", 1);
+        var k = Mexican(45, isFinish);
+        CookTacos(k);
+        Press(k[DragButton1.Function.Cheese]);
+        Engine.Run(0.6f);
+        Press(k.PlateTaco[0]);
+        Assert.Equal(99, k.PlateTaco[0].idFood);
+        Press(k.PlateTaco[0]);
+        Assert.Equal(0, k.PlateTaco[0].idFood);
+        Assert.Equal(0, k.Manage.SetState_ListDish_Hotdog["Hotdog0"]);
+        Assert.Equal(1, SupportTracking.item_trash);
+        Assert.Equal(!trashSeen, TutorialTrash.isTutorial);
+        Assert.Equal(trashSeen, k.Manage._gameLose.activeSelf);
     }
 }
