@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Spine.Unity;
+using M = DragButton1.Function;
+using D = DragButton2.Function;
 
 /// <summary>The Mexican (7) and donut (9) kitchens as their scenes hold them: manager, top bar, customers, pans, plates, clocks.</summary>
 public static class KitchenScene
@@ -15,7 +17,6 @@ public static class KitchenScene
         return c;
     }
 
-    /// <summary>The manager (tagged GameController, Canvas/Panel), sound, top bar, clock sprites, resting customers and their seats.</summary>
     public static GameManage Level(int level, int isFinish, int tacos, int customers)
     {
         GameSetting.Num_Levels = level;
@@ -56,7 +57,6 @@ public static class KitchenScene
         return manage;
     }
 
-    /// <summary>Inactive prefabs carrying a component (flying dishes, order bubbles).</summary>
     public static GameObject[] Prefabs<T>(int count) where T : Component
     {
         var list = new GameObject[count];
@@ -79,7 +79,6 @@ public static class KitchenScene
         return b;
     }
 
-    /// <summary>Side-dish slots (inactive) that a machine fills.</summary>
     public static GameObject[] Slots<T>(Transform t) where T : Component
     {
         var slots = new GameObject[3];
@@ -113,8 +112,8 @@ public class MexicanKitchen
         Food.Trash = KitchenScene.Spine(Food, "Trash");
         KitchenScene.Add<ShowOrderMexican>("ShowOrderMexican", t);
         KitchenScene.Add<IndexFood2>("IndexFood2", t);
-        for (var f = DragButton1.Function.MachineGuacamol; f <= DragButton1.Function.Rice; f++) Button(f, t);
-        PanBurrito = this[DragButton1.Function.PanBurrito];
+        for (var f = M.MachineGuacamol; f <= M.Rice; f++) Button(f, t);
+        PanBurrito = this[M.PanBurrito];
         Food.ListMeatBurrito = new[] { KitchenScene.Spine(PanBurrito, "MeatBurSpine") };
         manage.Clock_Round = new[] { Clock(PanBurrito, TimeCooking1.FoodOption.Burrito, Food.ListMeatBurrito[0]) };
         manage.Round_Pan = new[] { PanBurrito.gameObject };
@@ -131,7 +130,7 @@ public class MexicanKitchen
         for (int i = 0; i < tacos; i++)
         {
             int id = i;
-            PanTaco[i] = KitchenScene.Button<DragButton1>(t, b => { b.FoodID = DragButton1.Function.PanTaco; b.PanSucsageID = id; });
+            PanTaco[i] = KitchenScene.Button<DragButton1>(t, b => { b.FoodID = M.PanTaco; b.PanSucsageID = id; });
             Food.ListMeatTaco[i] = KitchenScene.Spine(PanTaco[i], "TacoMeat");
             manage.Clock_Square[i] = Clock(PanTaco[i], TimeCooking1.FoodOption.Taco, Food.ListMeatTaco[i]);
             PlateTaco[i] = Plate(DragOderFood1.ListFood.TacoOrder, t);
@@ -139,18 +138,18 @@ public class MexicanKitchen
             Food.ListDishTaco[i] = KitchenScene.Spine(PlateTaco[i], "TacoSpine");
             manage.ListDish_Hotdog[i] = PlateTaco[i].gameObject;
         }
-        var machine = this[DragButton1.Function.MachineGuacamol];
+        var machine = this[M.MachineGuacamol];
         KitchenScene.Add<Image>("cookingSmoke", KitchenScene.Add<Image>("Machine", machine.transform).transform, false);
         manage.ClockMachine = Clock(machine, TimeCooking1.FoodOption.MachineGuacamol, null);
         manage.Fried = KitchenScene.Slots<DragOderFood1>(t);
         foreach (var slot in manage.Fried) slot.GetComponent<DragOderFood1>()._listFoodOrder = DragOderFood1.ListFood.Guacamol;
     }
 
-    public DragButton1 this[DragButton1.Function f] => System.Array.Find(Object.FindObjectsOfType<DragButton1>(), b => b.FoodID == f);
+    public DragButton1 this[M f] => System.Array.Find(Object.FindObjectsOfType<DragButton1>(), b => b.FoodID == f);
 
-    static void Button(DragButton1.Function f, Transform t)
+    static void Button(M f, Transform t)
     {
-        if (f != DragButton1.Function.Coke && f != DragButton1.Function.Soda && f != DragButton1.Function.PanTaco) KitchenScene.Button<DragButton1>(t, b => b.FoodID = f);
+        if (f != M.Coke && f != M.Soda && f != M.PanTaco) KitchenScene.Button<DragButton1>(t, b => b.FoodID = f);
     }
 
     static DragOderFood1 Plate(DragOderFood1.ListFood kind, Transform t) => KitchenScene.Button<DragOderFood1>(t, p => p._listFoodOrder = kind);
@@ -186,18 +185,18 @@ public class DonutKitchen
         Food.List_Food_Order = KitchenScene.Prefabs<MenuOrder>(19);
         KitchenScene.Add<ShowOrderDonut>("ShowOrderDonut", t);
         KitchenScene.Add<IndexFood3>("IndexFood3", t);
-        for (var f = DragButton2.Function.Vanilla; f <= DragButton2.Function.Swirl; f++) Button(f, t);
-        PanVanilla = this[DragButton2.Function.PanVanilla];
+        for (var f = D.Vanilla; f <= D.Swirl; f++) Button(f, t);
+        PanVanilla = this[D.PanVanilla];
         Food.SpineVanillaCook = new[] { KitchenScene.Spine(PanVanilla, "VanillaSpine") };
         manage.Clock_Round = new[] { Clock(PanVanilla, TimeCooking2.FoodOption.Vanilla, Food.SpineVanillaCook[0]) };
         manage.Round_Pan = new[] { PanVanilla.gameObject };
-        PanChocolate = this[DragButton2.Function.PanChocolate];
+        PanChocolate = this[D.PanChocolate];
         Food.SpineSocolaCook = new[] { KitchenScene.Spine(PanChocolate, "SocolaSpine") };
         manage.Clock_Square = new[] { Clock(PanChocolate, TimeCooking2.FoodOption.Chocolate, Food.SpineSocolaCook[0]) };
         Plate = KitchenScene.Add<DragOderFood2>("Plate", t);
         Food.SpineDishDonut = new[] { KitchenScene.Spine(Plate, "DonutSpine") };
         manage.ListDish_Bugger = new[] { Plate.gameObject };
-        Hole = Button(DragButton2.Function.Hole, t);
+        Hole = Button(D.Hole, t);
         manage.ClockMachine = Clock(Hole, TimeCooking2.FoodOption.Hole, Food.SpineHoles);
         manage.Fried = KitchenScene.Slots<DragOderFood2>(t);
         foreach (var slot in manage.Fried) slot.GetComponent<DragOderFood2>()._listFoodOrder = DragOderFood2.ListFood.DonutHoles;
@@ -206,12 +205,12 @@ public class DonutKitchen
         Coffee.coffeSpine = KitchenScene.Spine(Coffee, "Glass");
         manage.ClockCoke = Clock(Coffee, TimeCooking2.FoodOption.Coke, null);
         Food.gameObject.SetActive(true);
-        Button(DragButton2.Function.Coffe, t);
+        Button(D.Coffe, t);
     }
 
-    public DragButton2 this[DragButton2.Function f] => System.Array.Find(Object.FindObjectsOfType<DragButton2>(), b => b.FoodID == f);
+    public DragButton2 this[D f] => System.Array.Find(Object.FindObjectsOfType<DragButton2>(), b => b.FoodID == f);
 
-    static DragButton2 Button(DragButton2.Function f, Transform t) => KitchenScene.Button<DragButton2>(t, b => b.FoodID = f);
+    static DragButton2 Button(D f, Transform t) => KitchenScene.Button<DragButton2>(t, b => b.FoodID = f);
 
     static GameObject Clock(Component pan, TimeCooking2.FoodOption option, SkeletonGraphic food)
     {

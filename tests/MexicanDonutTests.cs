@@ -1,18 +1,24 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using M = DragButton1.Function;
+using D = DragButton2.Function;
 
 /// <summary>The Mexican (scene 7) and donut (scene 9) restaurants: cooking, serving, burning, binning, their tutorials.</summary>
 public class MexicanDonutTests : GameTest
 {
     static void Press(Component c) => EventSystem.Press(c.gameObject);
 
-    static PlayerController Customer(int i) => GameManage.instance.Customers[i].GetComponent<PlayerController>();
+    static GameManage Manage => GameManage.instance;
+
+    static PlayerController Customer(int i) => Manage.Customers[i].GetComponent<PlayerController>();
 
     static MexicanKitchen Mexican(int level, int isFinish, int tacos = 1, bool run = true, int customers = 1)
     {
         InstallDatabases();
-        MexicanData.BurritoUp = MexicanData.MeatBurritoUp = MexicanData.RiceUp = MexicanData.TacoUp = MexicanData.MeatTacoUp = 1;
+        MexicanData.MeatBurritoUp = 2;
+        MexicanData.BurritoUp = MexicanData.RiceUp = MexicanData.TacoUp = MexicanData.MeatTacoUp = 1;
         MexicanData.SaladUp = MexicanData.TomatoUp = MexicanData.CheeseUp = MexicanData.GuacamolUp = MexicanData.GuacamolMachineUp = MexicanData.SodaMachineUp = 1;
         var kitchen = new MexicanKitchen(KitchenScene.Level(level, isFinish, tacos, customers), tacos);
         if (run) Engine.Run(0.6f);
@@ -25,38 +31,40 @@ public class MexicanDonutTests : GameTest
         GameSetting.FoodID1 = 2;
         GameSetting.FoodID3 = 1;
         IndexFood2.isCall = true;
-        IndexFood2.listOrderFood = new System.Collections.Generic.List<int> { 8 };
-        IndexFood2.listOrderFoodSave = new System.Collections.Generic.List<int> { 8 };
+        IndexFood2.listOrderFood = new List<int> { 8 };
+        IndexFood2.listOrderFoodSave = new List<int> { 8 };
         IndexFood2.maxBurrito2 = 1;
         var k = Mexican(42, 1);
         var customer = Customer(0);
         Assert.Equal(new[] { 2, 13, 0 }, customer.idFood);
         Assert.Equal(new[] { 8 }, IndexFood2.listOrderFood);
 
-        Press(k[DragButton1.Function.MachineGuacamol]);
-        Press(k[DragButton1.Function.Burrito]);
-        Press(k[DragButton1.Function.MeatBurrito]);
+        Press(k[M.MachineGuacamol]);
+        Press(k[M.Burrito]);
+        Press(k[M.MeatBurrito]);
+        Assert.Equal("Burrito-cook2", k.Food.ListMeatBurrito[0].AnimationName);
         Engine.Run(7.1f);
-        Assert.True(k.PanBurrito.BurritoComplete);
+        Assert.Equal("Burrito-done2", k.Food.ListMeatBurrito[0].AnimationName);
         Press(k.PanBurrito);
-        Press(k[DragButton1.Function.Rice]);
+        Press(k[M.Rice]);
         Assert.Equal(2, k.PlateBurrito.idFood);
         Press(k.PlateBurrito);
-        Assert.Equal(12, GameSetting.Current_Coins);
-        Assert.Equal(0, k.Manage.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.Equal(14, GameSetting.Current_Coins);
+        Assert.Equal(0, Manage.SetState_ListDish_Bugger["Bugger0"]);
 
         Engine.Run(3);
-        Assert.True(k.Manage.Fried[0].activeSelf);
-        Press(k.Manage.Fried[0].GetComponent<DragOderFood1>());
-        Assert.Equal(15, GameSetting.Current_Coins);
-        Assert.False(k.Manage.Fried[0].activeSelf);
+        Assert.True(Manage.Fried[0].activeSelf);
+        Press(Manage.Fried[0].GetComponent<DragOderFood1>());
+        Assert.Equal(17, GameSetting.Current_Coins);
+        Assert.False(Manage.Fried[0].activeSelf);
         Assert.Equal("PlayerDone", customer.tag);
     }
 
     static DonutKitchen Donut(int level, int isFinish, GameObject tutorial = null)
     {
         InstallDatabases();
-        DonutData.VanillaUp = DonutData.ChocolateUp = DonutData.SugarUp = DonutData.JellyUp = DonutData.ChocolateIcingUp = DonutData.SwirlUp = 1;
+        DonutData.SugarUp = 2;
+        DonutData.VanillaUp = DonutData.ChocolateUp = DonutData.JellyUp = DonutData.ChocolateIcingUp = DonutData.SwirlUp = 1;
         DonutData.HoleUp = DonutData.HoleMachineUp = DonutData.CoffeUp = DonutData.CoffeMachineUp = 1;
         var kitchen = new DonutKitchen(KitchenScene.Level(level, isFinish, 0, 1), tutorial);
         Engine.Run(0.6f);
@@ -67,11 +75,13 @@ public class MexicanDonutTests : GameTest
     public void DonutsBakeTakeToppingsAndAreServedWithHolesAndCoffee()
     {
         PlayerPrefs.SetInt("TutorialDonutHole", 1);
+        var sugared = new Sprite();
+        GameSetting.listDonut = new Dictionary<string, Sprite> { ["v1-s2"] = sugared };
         GameSetting.FoodID1 = 3;
         GameSetting.FoodID3 = 1;
         IndexFood3.isCall = true;
-        IndexFood3.listOrderFood = new System.Collections.Generic.List<int> { 17 };
-        IndexFood3.listOrderFoodSave = new System.Collections.Generic.List<int> { 17 };
+        IndexFood3.listOrderFood = new List<int> { 17 };
+        IndexFood3.listOrderFoodSave = new List<int> { 17 };
         IndexFood3.ArrayMaxVanilla[5] = 2;
         var k = Donut(72, 1);
         var customer = Customer(0);
@@ -82,22 +92,22 @@ public class MexicanDonutTests : GameTest
         Assert.Equal(3, GameSetting.Current_Coins);
         Assert.Equal(0, k.Coffee.idFood);
         Press(k.Hole);
-        Press(k[DragButton2.Function.Vanilla]);
+        Press(k[D.Vanilla]);
         Engine.Run(7.1f);
-        Assert.True(k.PanVanilla.MeatCompletel);
         Press(k.PanVanilla);
-        Press(k[DragButton2.Function.Sugar]);
-        Press(k[DragButton2.Function.Jelly]);
+        Press(k[D.Sugar]);
+        Press(k[D.Jelly]);
         Assert.Equal(5, k.Plate.idFood);
         Press(k.Plate);
-        Assert.Equal(33, GameSetting.Current_Coins);
+        Assert.Equal(34, GameSetting.Current_Coins);
+        Assert.Same(sugared, k.Food.ListVanilla[3]);
 
         Engine.Run(3);
         Assert.Equal(12, k.Coffee.idFood);
         Assert.True(k.Hole.HolesComplete);
         Press(k.Hole);
-        Assert.True(k.Manage.Fried[0].activeSelf);
-        Assert.Equal(11, k.Manage.Fried[0].GetComponent<DragOderFood2>().idFood);
+        Assert.True(Manage.Fried[0].activeSelf);
+        Assert.Equal(11, Manage.Fried[0].GetComponent<DragOderFood2>().idFood);
     }
 
     static T Tutorial<T>(Transform parent, int steps) where T : Component
@@ -112,28 +122,28 @@ public class MexicanDonutTests : GameTest
     public void MexicanFirstDayTutorialWalksTheFirstBurritoOnceAndIsSaved()
     {
         var k = Mexican(41, 1, 1, false);
-        var tutorial = Tutorial<TutorialRes2>(k.Manage.transform, 11);
+        var tutorial = Tutorial<TutorialRes2>(Manage.transform, 11);
         tutorial.gameObject.SetActive(true);
         Engine.Run(0.6f);
         Assert.True(tutorial.Tutorial[0].activeSelf);
         Assert.Equal(new[] { 1, 0, 0 }, Customer(0).idFood);
 
-        Press(k[DragButton1.Function.Burrito]);
+        Press(k[M.Burrito]);
         Assert.True(tutorial.Tutorial[1].activeSelf);
-        Press(k[DragButton1.Function.MeatBurrito]);
+        Press(k[M.MeatBurrito]);
         Assert.Equal(2, TutorialRes2.CurrentStep);
         Engine.Run(7.1f);
         Assert.True(tutorial.handB2.activeSelf);
-        Assert.False(k.Manage.Clock_Round[0].activeSelf);
+        Assert.False(Manage.Clock_Round[0].activeSelf);
         Press(k.PanBurrito);
         Assert.True(tutorial.Tutorial[3].activeSelf);
         Press(k.PlateBurrito);
-        Assert.Equal(10, GameSetting.Current_Coins);
+        Assert.Equal(12, GameSetting.Current_Coins);
         Assert.False(TutorialRes2.isTutorial);
         Assert.False(tutorial.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialRes2Day1"));
 
-        var again = Tutorial<TutorialRes2>(k.Manage.transform, 11);
+        var again = Tutorial<TutorialRes2>(Manage.transform, 11);
         again.gameObject.SetActive(true);
         Engine.Step();
         Assert.False(again.gameObject.activeSelf);
@@ -151,10 +161,10 @@ public class MexicanDonutTests : GameTest
         Assert.True(tutorial.Tutorial[0].activeSelf);
         Assert.Equal(new[] { 1, 0, 0 }, Customer(0).idFood);
 
-        Press(k[DragButton2.Function.Vanilla]);
+        Press(k[D.Vanilla]);
         Assert.True(tutorial.Tutorial[1].activeSelf);
         Engine.Run(7.1f);
-        Assert.False(k.Manage.Clock_Round[0].activeSelf);
+        Assert.False(Manage.Clock_Round[0].activeSelf);
         Press(k.PanVanilla);
         Assert.True(tutorial.Tutorial[4].activeSelf);
         Press(k.Plate);
@@ -169,8 +179,8 @@ public class MexicanDonutTests : GameTest
     {
         foreach (var plate in k.PlateTaco)
         {
-            Press(k[DragButton1.Function.Taco]);
-            Press(k[DragButton1.Function.MeatTaco]);
+            Press(k[M.Taco]);
+            Press(k[M.MeatTaco]);
         }
         Engine.Run(7.1f);
         foreach (var pan in k.PanTaco) Press(pan);
@@ -181,30 +191,30 @@ public class MexicanDonutTests : GameTest
     {
         GameSetting.FoodID2 = 4;
         IndexFood2.isCall = true;
-        IndexFood2.listOrderFood = new System.Collections.Generic.List<int> { 2 };
+        IndexFood2.listOrderFood = new List<int> { 2 };
         IndexFood2.maxTaco7 = 1;
         var k = Mexican(50, 1, 2);
         Assert.Equal(9, Customer(0).idFood[0]);
         CookTacos(k);
-        Press(k[DragButton1.Function.Cheese]);
+        Press(k[M.Cheese]);
         Assert.Equal(99, k.PlateTaco[0].idFood);
-        Press(k[DragButton1.Function.Salad]);
+        Press(k[M.Salad]);
         Assert.Equal(6, k.PlateTaco[0].idFood);
-        Press(k[DragButton1.Function.Tomato]);
-        Press(k[DragButton1.Function.Tomato]);
-        Press(k[DragButton1.Function.Salad]);
+        Press(k[M.Tomato]);
+        Press(k[M.Tomato]);
+        Press(k[M.Salad]);
         Assert.Equal(new[] { 9, 8 }, new[] { k.PlateTaco[0].idFood, k.PlateTaco[1].idFood });
         Press(k.PlateTaco[0]);
         Assert.Equal(16, GameSetting.Current_Coins);
-        Assert.Equal(0, k.Manage.SetState_ListDish_Hotdog["Hotdog0"]);
-        Assert.Equal(9, k.Manage.SetState_ListDish_Hotdog["Hotdog1"]);
+        Assert.Equal(0, Manage.SetState_ListDish_Hotdog["Hotdog0"]);
+        Assert.Equal(9, Manage.SetState_ListDish_Hotdog["Hotdog1"]);
     }
 
     [Fact]
     public void ADishGoesToTheCustomerWaitingLongest()
     {
         IndexFood2.isCall = true;
-        IndexFood2.listOrderFood = new System.Collections.Generic.List<int> { 9, 9 };
+        IndexFood2.listOrderFood = new List<int> { 9, 9 };
         GameSetting.FoodID2 = 1;
         var k = Mexican(50, 1, 1, false, 2);
         GameSetting.ListTimeCusRandom = new[] { 8f, 8f };
@@ -230,25 +240,25 @@ public class MexicanDonutTests : GameTest
         if (donut)
         {
             var d = Donut(75, isFinish);
-            Press(d[DragButton2.Function.Chocolate]);
+            Press(d[D.Chocolate]);
             pan = d.PanChocolate;
         }
         else
         {
             var m = Mexican(45, isFinish);
-            Press(m[DragButton1.Function.MeatTaco]);
+            Press(m[M.MeatTaco]);
             pan = m.PanTaco[0];
         }
         Engine.Run(15.2f);
         Assert.True(GameSetting.hasBurn);
         Assert.True(AchievementControl.isBurn);
-        Assert.Equal(lostOnBurn, GameManage.instance._gameLose.activeSelf);
+        Assert.Equal(lostOnBurn, Manage._gameLose.activeSelf);
         Assert.Equal(lostOnBurn ? 1 : 0, GameSetting.numTypeError);
         Press(pan);
         Assert.False(GameSetting.hasBurn);
         Assert.True(GameSetting.hasBin);
-        Assert.Equal(0, GameManage.instance.SetState_Square_Pan["Sausage0"]);
-        Assert.Equal(lostOnBin, GameManage.instance._gameLose.activeSelf);
+        Assert.Equal(0, Manage.SetState_Square_Pan["Sausage0"]);
+        Assert.Equal(lostOnBin, Manage._gameLose.activeSelf);
     }
 
     [Theory]
@@ -259,15 +269,15 @@ public class MexicanDonutTests : GameTest
         if (trashSeen) PlayerPrefs.SetInt("TutorialTrash", 1);
         var k = Mexican(45, isFinish);
         CookTacos(k);
-        Press(k[DragButton1.Function.Cheese]);
+        Press(k[M.Cheese]);
         Engine.Run(0.6f);
         Press(k.PlateTaco[0]);
         Assert.Equal(99, k.PlateTaco[0].idFood);
         Press(k.PlateTaco[0]);
         Assert.Equal(0, k.PlateTaco[0].idFood);
-        Assert.Equal(0, k.Manage.SetState_ListDish_Hotdog["Hotdog0"]);
+        Assert.Equal(0, Manage.SetState_ListDish_Hotdog["Hotdog0"]);
         Assert.Equal(1, SupportTracking.item_trash);
         Assert.Equal(!trashSeen, TutorialTrash.isTutorial);
-        Assert.Equal(trashSeen, k.Manage._gameLose.activeSelf);
+        Assert.Equal(trashSeen, Manage._gameLose.activeSelf);
     }
 }
