@@ -280,4 +280,29 @@ public class MexicanDonutTests : GameTest
         Assert.Equal(!trashSeen, TutorialTrash.isTutorial);
         Assert.Equal(trashSeen, Manage._gameLose.activeSelf);
     }
+
+    [Theory]
+    [InlineData(false, "TutorialRiceMexican", 5)]
+    [InlineData(true, "TutorialChocolateDonut", 14)]
+    public void ANewIngredientsTutorialShowsItsStepUntilItsKeyIsSaved(bool donut, string key, int step)
+    {
+        GameSetting.FoodID1 = donut ? 1 : 2;
+        GameSetting.FoodID2 = donut ? 1 : 0;
+        var prefab = donut ? Tutorial<TutorialRes3>(null, 18).gameObject : null;
+        if (donut) Donut(80, 1, prefab);
+        else Mexican(45, 1, 1, false);
+        for (int day = 0; day < 2; day++)
+        {
+            var tutorial = !donut ? Tutorial<TutorialRes2>(Manage.transform, 11).gameObject
+                : day == 0 ? GameObject.Find("Canvas/Panel/TutorialRes3") : Object.Instantiate(prefab);
+            tutorial.SetActive(true);
+            Engine.Step();
+            var steps = donut ? tutorial.GetComponent<TutorialRes3>().Tutorial : tutorial.GetComponent<TutorialRes2>().Tutorial;
+            Assert.Equal(day == 0, steps[step].activeSelf);
+            Assert.Equal(day == 0, tutorial.activeSelf);
+            Assert.Equal(day == 0, GameSetting.isTutorial());
+            if (day == 0) tutorial.SendMessage("FinishTutorial", key);
+        }
+        Assert.Equal(1, PlayerPrefs.GetInt(key));
+    }
 }
