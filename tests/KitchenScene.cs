@@ -40,6 +40,7 @@ public static class KitchenScene
         SceneBuilder.Wire(Add<TopBar>("TopBar", canvas));
         manage.Customers = new GameObject[customers];
         manage.Seats = new Transform[customers];
+        // Each customer rests (inactive) until the manager sends it to its seat.
         for (int i = 0; i < customers; i++)
         {
             var seat = Add<ListOrder>("Seat" + i, manage.transform);
@@ -77,6 +78,14 @@ public static class KitchenScene
         set(b);
         b.gameObject.SetActive(true);
         return b;
+    }
+
+    /// <summary>A pan's or machine's clock (inactive until the food goes in), showing its food.</summary>
+    public static GameObject Clock<T>(Component pan, System.Action<T> set) where T : Component
+    {
+        var clock = SceneBuilder.Wire(Add<T>("Clock", pan.transform, false));
+        set(clock);
+        return clock.gameObject;
     }
 
     public static GameObject[] Slots<T>(Transform t) where T : Component
@@ -154,13 +163,8 @@ public class MexicanKitchen
 
     static DragOderFood1 Plate(DragOderFood1.ListFood kind, Transform t) => KitchenScene.Button<DragOderFood1>(t, p => p._listFoodOrder = kind);
 
-    static GameObject Clock(Component pan, TimeCooking1.FoodOption option, SkeletonGraphic food)
-    {
-        var clock = SceneBuilder.Wire(KitchenScene.Add<TimeCooking1>("Clock", pan.transform, false));
-        clock._foodOption = option;
-        clock.imgFoodSpine = food;
-        return clock.gameObject;
-    }
+    static GameObject Clock(Component pan, TimeCooking1.FoodOption option, SkeletonGraphic food) =>
+        KitchenScene.Clock<TimeCooking1>(pan, c => { c._foodOption = option; c.imgFoodSpine = food; });
 }
 
 /// <summary>The donut kitchen: a vanilla and a chocolate pan, one plate, the hole machine with its side slots, a coffee glass.</summary>
@@ -212,11 +216,6 @@ public class DonutKitchen
 
     static DragButton2 Button(D f, Transform t) => KitchenScene.Button<DragButton2>(t, b => b.FoodID = f);
 
-    static GameObject Clock(Component pan, TimeCooking2.FoodOption option, SkeletonGraphic food)
-    {
-        var clock = SceneBuilder.Wire(KitchenScene.Add<TimeCooking2>("Clock", pan.transform, false));
-        clock._foodOption = option;
-        clock.imgFoodSpine = food;
-        return clock.gameObject;
-    }
+    static GameObject Clock(Component pan, TimeCooking2.FoodOption option, SkeletonGraphic food) =>
+        KitchenScene.Clock<TimeCooking2>(pan, c => { c._foodOption = option; c.imgFoodSpine = food; });
 }
