@@ -49,6 +49,12 @@ public class ShowOrderSubway : MonoBehaviour
                 // A dish that is still locked is replaced by the first kind, which is always open.
                 ids = Unlocked(Combos[0][0]);
             }
+            if (combo[i] == 'W' && TutorialRes7.isTutorial && GameManage.instance.CountCus == 1)
+            {
+                // The tutorial's first customer orders the sandwich the tutorial builds: meat,
+                // then salad.
+                ids = new List<int> { 2 };
+            }
             idFood[i] = Pick(ids);
             SubwayOrder pictureSubwayOrder = menu.listFood[i].GetComponent<SubwayOrder>();
             if (pictureSubwayOrder != null)

@@ -69,8 +69,8 @@ public static class DeliPizzaScene
         return go;
     }
 
-    /// <summary>A customer seated at the counter with its order (up to three dishes) already shown.</summary>
-    public static PlayerController Customer(GameManage manage, float waited, params int[] order)
+    /// <summary>A resting customer (inactive) with its seat.</summary>
+    public static PlayerController Guest(GameManage manage)
     {
         var seat = Add<ListOrder>("Seat", manage.transform);
         seat.Coins = Add<CoinsEffect>("Coins", seat.transform, false).gameObject;
@@ -86,6 +86,13 @@ public static class DeliPizzaScene
         menu.listFood = new[] { Img("a", p.MenuOrder, true), Img("b", p.MenuOrder, true), Img("c", p.MenuOrder, true) };
         p.objInitFood = menu.gameObject;
         SceneBuilder.Wire(p)._target = seat.transform;
+        return p;
+    }
+
+    /// <summary>A customer seated at the counter with its order (up to three dishes) already shown.</summary>
+    public static PlayerController Customer(GameManage manage, float waited, params int[] order)
+    {
+        var p = Guest(manage);
         p.gameObject.SetActive(true);
         p.isOrder = true;
         p._timeLeft = waited;
@@ -103,6 +110,7 @@ public static class DeliPizzaScene
         var t = m.transform;
         int pans = GameSetting.Round_Pan_Num + 1, dishes = GameSetting.Dish_Bugger_Num + 1;
         var food = SceneBuilder.Wire(Add<FoodManager7>("FoodManager7", t));
+        food.gameObject.AddComponent<ShowOrderSubway>();
         food.List_Food = new[] { Prefab<MoveOrder7>(), Prefab<MoveOrder7>(), Prefab<MoveOrder7>(), Prefab<MoveOrder7>(typeof(SubwayOrder)) };
         m.Round_Pan = new GameObject[pans]; m.Meat = new Image[pans]; m.Clock_Round = new GameObject[pans];
         for (int i = 0; i < pans; i++)
@@ -174,7 +182,7 @@ public static class DeliPizzaScene
         var food = Add<FoodManager6>("FoodManager6", t);
         foreach (var f in new[] { "ChickenMachine", "Chicken", "Sauce", "Peppers", "Pepperoni", "Mozarella", "Mushrooms" })
             SceneBuilder.Set(food, f, Img(f, food.transform).gameObject);
-        SceneBuilder.Wire(food);
+        SceneBuilder.Wire(food).gameObject.AddComponent<ShowOrderPizza>();
         food.List_Food = new[] { Prefab<MoveOrder6>(), Prefab<MoveOrder6>(), Prefab<MoveOrder6>(typeof(PizzaOrder)) };
         food.List_Dish_Chicken = new[] { new GameObject("Tray0"), new GameObject("Tray1"), new GameObject("Tray2") };
         food.LockOven = new[] { new GameObject("Lock0"), new GameObject("Lock1"), new GameObject("Lock2") };

@@ -128,4 +128,105 @@ public class DeliPizzaTests : GameTest
         Assert.False(Root.transform.Find("Menu/panelMenu").gameObject.activeSelf);
         Assert.False(GameObject.Find("p6"));
     }
+
+    static GameObject[] Panels(int n)
+    {
+        var panels = new GameObject[n];
+        for (int i = 0; i < n; i++) panels[i] = new GameObject("step" + i);
+        return panels;
+    }
+
+    [Fact]
+    public void DeliFirstDayTutorialWalksTheFirstSandwichToItsCustomerOnce()
+    {
+        InstallDatabases();
+        GameSetting.Round_Pan_Num = 1; GameSetting.Dish_Bugger_Num = 1; GameSetting.Square_Pan_Num = 1; GameSetting.Dish_Hotdog_Num = 1;
+        GameSetting.FoodID1 = 1; GameSetting.NUM_FOOD = 2; GameSetting.CUS_NUM = 1;
+        var m = DeliPizzaScene.Deli(101);
+        var guest = Guest(m);
+        m.Customers = new[] { guest.gameObject };
+        m.Seats = new[] { guest._target };
+        var bubble = Prefab<MenuOrder>();
+        bubble.GetComponent<MenuOrder>().listFood = new[] { bubble.GetComponent<UnityEngine.UI.Image>() };
+        SceneBuilder.Wire(bubble.AddComponent<SubwayOrder>());
+        Find("FoodManager7").GetComponent<FoodManager7>().List_Food_Order = new[] { bubble };
+        var tutorial = Add<TutorialRes7>("TutorialRes7", m.transform);
+        tutorial.Tutorial = Panels(11);
+        tutorial.handB3 = Find("Meat");
+        tutorial.handB10 = Find("Salad");
+        Random.InitState(1);
+        Open(m);
+        Engine.Step();
+        Assert.True(TutorialRes7.isTutorial);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+        Engine.Step();
+        Assert.Equal(new[] { 2, 0, 0 }, guest.idFood);
+
+        Tap("Bun");
+        Assert.Equal(1, TutorialRes7.CurrentStep);
+        Engine.Run(10.1f);
+        Assert.Equal(2, TutorialRes7.CurrentStep);
+        Tap("Pan0");
+        Assert.Equal(3, TutorialRes7.CurrentStep);
+        Tap("Meat");
+        Assert.Equal(10, TutorialRes7.CurrentStep);
+        Tap("Salad");
+        Assert.True(tutorial.Tutorial[4].activeSelf);
+        Assert.False(tutorial.Tutorial[10].activeSelf);
+        Tap("Dish0");
+        Assert.False(TutorialRes7.isTutorial);
+        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialSubwayDay1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialSalad7"));
+        Assert.Equal("PlayerDone", guest.tag);
+
+        var again = Add<TutorialRes7>("TutorialRes7", m.transform);
+        Engine.Step();
+        Assert.False(again.gameObject.activeSelf);
+        Assert.False(TutorialRes7.isTutorial);
+    }
+
+    [Fact]
+    public void PizzaFirstDayTutorialComesWithTheKitchenAndEndsOnce()
+    {
+        InstallDatabases();
+        GameSetting.Dish_Bugger_Num = 1; GameSetting.Square_Pan_Num = 1; GameSetting.Dish_Hotdog_Num = 1; GameSetting.FoodID1 = 1;
+        var m = DeliPizzaScene.Pizza(161);
+        var food = Find("FoodManager6").GetComponent<FoodManager6>();
+        var prefab = Prefab<TutorialRes6>();
+        food.tutorialGamePlay = prefab;
+        prefab.GetComponent<TutorialRes6>().Tutorial = Panels(12);
+        prefab.GetComponent<TutorialRes6>().handB1 = Find("Oven0");
+        Open(m);
+        Engine.Run(0.4f);
+        var tutorial = Object.FindObjectOfType<TutorialRes6>();
+        Assert.True(TutorialRes6.isTutorial);
+        Assert.Equal(0, TutorialRes6.CurrentStep);
+        Assert.Equal(m.transform, tutorial.transform.parent);
+
+        Tap("BunPizza");
+        Assert.Equal(1, TutorialRes6.CurrentStep);
+        Tap("Sauce");
+        Assert.Equal(2, TutorialRes6.CurrentStep);
+        Tap("Table");
+        Engine.Run(0.35f);
+        Assert.Equal(3, TutorialRes6.CurrentStep);
+        Engine.Run(7);
+        Assert.Equal(4, TutorialRes6.CurrentStep);
+        Assert.Equal(1, m.Square_Pan[0].GetComponent<DragOrderFood6>().idFood);
+        var guest = Customer(m, 0, 1);
+        Tap("Oven0");
+        Assert.Equal(7, TutorialRes6.CurrentStep);
+        Assert.True(tutorial.Tutorial[7].activeSelf);
+        Assert.False(m.Sausage[0].gameObject.activeSelf);
+        Assert.Equal("PlayerDone", guest.tag);
+
+        tutorial.FinishTutorialDay1();
+        Assert.False(TutorialRes6.isTutorial);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialPizzaDay1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialChicken"));
+        var again = Object.Instantiate(prefab);
+        Engine.Step();
+        Assert.False(again.activeSelf);
+    }
 }
