@@ -229,4 +229,44 @@ public class DeliPizzaTests : GameTest
         Engine.Step();
         Assert.False(again.activeSelf);
     }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void EachServeGoesToTheCustomerWhoHasWaitedLongest(bool deli)
+    {
+        var m = deli ? Deli() : Pizza();
+        int soda = deli ? 9 : 13;
+        var a = Customer(m, 50, soda);
+        var b = Customer(m, 2, soda);
+        var c = Customer(m, 3, soda);
+        Tap("Coke");
+        Assert.Equal("PlayerDone", a.tag);
+        Engine.Run(10.1f);
+        Tap("Coke");
+        Assert.Equal("PlayerDone", c.tag);
+        Assert.Equal("Player", b.tag);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void FoodBurnsOnANoBurnLevelAndATapBinsIt(bool deli)
+    {
+        var m = deli ? Deli() : Pizza();
+        GameSetting.isFinish = 4;
+        if (deli) Tap("Bun");
+        else { Engine.Run(0.3f); Tap("BunPizza"); Tap("Sauce"); Tap("Table"); }
+        Engine.Run(deli ? 30.2f : 26.6f);
+        var pan = deli ? m.Round_Pan[0] : m.Square_Pan[0];
+        Assert.True(GameSetting.hasBurn);
+        Assert.True(AchievementControl.isBurn);
+        Assert.True(m._gameLose.activeSelf);
+        Assert.Equal(deli ? 0 : -1, pan.GetComponent<DragOrderFood6>()?.idFood ?? 0);
+        EventSystem.Press(pan);
+        Assert.True(GameSetting.hasBin);
+        Assert.False(GameSetting.hasBurn);
+        Assert.False((deli ? m.Meat[0] : m.Sausage[0]).gameObject.activeSelf);
+        Assert.Equal(0, deli ? m.SetState_Round_Pan["Meat0"] : m.SetState_Square_Pan["Sausage0"]);
+    }
 }
