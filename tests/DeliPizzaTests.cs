@@ -225,4 +225,21 @@ public class DeliPizzaTests : GameTest
         Assert.False((deli ? m.Meat[0] : m.Sausage[0]).gameObject.activeSelf);
         Assert.Equal(0, deli ? m.SetState_Round_Pan["Meat0"] : m.SetState_Square_Pan["Sausage0"]);
     }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AQuickSecondTapBinsFoodNobodyWants(bool deli)
+    {
+        var m = Play(deli);
+        GameSetting.isFinish = 5;
+        if (deli) { Tap("Bun"); Engine.Run(10.1f); Tap("Pan0"); Tap("Meat"); Tap("Dish0"); Tap("Dish0"); }
+        else { Engine.Run(0.3f); Tap("BunPizza"); Tap("Sauce"); Tap("Table"); Tap("Table"); Engine.Run(0.4f); }
+        Assert.Equal(0, m.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.False(m.Bugger[0].gameObject.activeSelf);
+        Assert.Equal(0, deli ? m.ListDish_Bugger[0].GetComponent<DragOrderFood7>().idFood : m.SetState_Square_Pan["Sausage0"]);
+        // The first bin ever shows the trash hint (paused); a pizza binned on a no-trash level loses.
+        Assert.Equal(deli, TutorialTrash.isTutorial);
+        Assert.Equal(!deli, m._gameLose.activeSelf);
+    }
 }
