@@ -2,7 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using static SceneBuilder;
 
-/// <summary>The deli (scene 11) and pizza (scene 15) kitchens as their scenes hold them, built under an inactive Canvas/Panel.</summary>
+/// <summary>
+/// The deli (scene 11) and pizza (scene 15) kitchens as their scenes hold them, built under an inactive Canvas/Panel.
+/// Customer: a seated customer whose order is shown; Guest: a resting one for GameManage to send.
+/// </summary>
 public static class DeliPizzaScene
 {
     public static GameObject Root;
@@ -15,11 +18,12 @@ public static class DeliPizzaScene
         return go.AddComponent<T>();
     }
 
+    static GameObject[] Objects(params string[] names) => System.Array.ConvertAll(names, n => new GameObject(n));
+
     static Image Img(string name, Transform parent, bool active = false) => Add<Image>(name, parent, active);
 
     public static GameObject Find(string name) => Root.transform.Find("Panel/" + name).gameObject;
 
-    /// <summary>Sound, clock sprites, top bar, combo prefab, and the tagged level manager with its bin.</summary>
     static GameManage Level(int level, params string[] ups)
     {
         foreach (var up in ups) typeof(GameSetting).GetField(up).SetValue(null, 1);
@@ -60,7 +64,6 @@ public static class DeliPizzaScene
         return s;
     }
 
-    /// <summary>A clock under its station, inactive until the station starts it.</summary>
     static GameObject Clock<T>(Transform station, string option, Image img) where T : MonoBehaviour
     {
         var clock = Add<T>("Clock", station, false);
@@ -69,7 +72,6 @@ public static class DeliPizzaScene
         return Wire(clock).gameObject;
     }
 
-    /// <summary>A prefab: active, under an inactive holder.</summary>
     public static GameObject Prefab<T>(System.Type more = null) where T : Component
     {
         var holder = new GameObject("Prefabs");
@@ -81,7 +83,24 @@ public static class DeliPizzaScene
         return go;
     }
 
-    /// <summary>A resting customer (inactive) with its seat.</summary>
+    // The machine (its name is its button's FoodID) filling three side-dish slots, and the soda glass.
+    static void Sides<TButton, TServe, TClock>(GameManage m, string machineName, string side) where TButton : Component where TServe : Component where TClock : MonoBehaviour
+    {
+        var machine = Station<TButton>(machineName, m.transform, System.Enum.Parse(typeof(TButton).GetNestedType("Function"), machineName));
+        Add<Transform>("cookingSmoke", Add<Image>("Machine", machine.transform).transform, false);
+        m.ClockMachine = Clock<TClock>(machine.transform, "Machine", machine.GetComponent<Image>());
+        var kinds = typeof(TServe).GetNestedType("ListFood");
+        m.Fried = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            m.Fried[i] = Station<TServe>(side + i, m.transform, System.Enum.Parse(kinds, side)).gameObject;
+            m.Fried[i].AddComponent<Fried>().index = i;
+            m.Fried[i].SetActive(false);
+        }
+        m.Soda = Station<TServe>("Coke", m.transform, System.Enum.Parse(kinds, "Coke"), false).gameObject;
+        m.ClockCoke = Clock<TClock>(m.Soda.transform, "Coke", Img("Glass", m.Soda.transform, true));
+    }
+
     public static PlayerController Guest(GameManage manage)
     {
         var seat = Add<ListOrder>("Seat", manage.transform);
@@ -100,7 +119,6 @@ public static class DeliPizzaScene
         return p;
     }
 
-    /// <summary>A customer seated at the counter, its order shown, having waited that long.</summary>
     public static PlayerController Customer(GameManage manage, float waited, params int[] order)
     {
         var p = Guest(manage);
@@ -112,7 +130,6 @@ public static class DeliPizzaScene
         return p;
     }
 
-    /// <summary>Round_Pan_Num + 1 bread pans and Dish_Bugger_Num + 1 sandwich dishes, a donut pan and dish, the soup machine and bowls, a soda glass, the buttons.</summary>
     public static GameManage Deli(int level)
     {
         var m = Level(level, "Round_Pan_Num", "Dish_Bugger_Num", "Square_Pan_Num", "Dish_Hotdog_Num", "Bun7Up", "Meat7Up", "Salad7Up", "Cheese7Up",
@@ -150,24 +167,12 @@ public static class DeliPizzaScene
         var donutDish = Station<DragOrderFood7>("DonutDish", t, DragOrderFood7.ListFood.DonutOrder, false);
         m.ListDish_Hotdog = new[] { donutDish.gameObject };
         m.Hotdog = new[] { Img("Donut", donutDish.transform) };
-        var machine = Station<DragButton7>("SoupMachine", t, DragButton7.Function.SoupMachine);
-        Add<Transform>("cookingSmoke", Add<Image>("Machine", machine.transform).transform, false);
-        m.ClockMachine = Clock<TimeCooking7>(machine.transform, "Machine", machine.GetComponent<Image>());
-        m.Fried = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            m.Fried[i] = Station<DragOrderFood7>("Soup" + i, t, DragOrderFood7.ListFood.Soup).gameObject;
-            m.Fried[i].AddComponent<Fried>().index = i;
-            m.Fried[i].SetActive(false);
-        }
-        m.Soda = Station<DragOrderFood7>("Coke", t, DragOrderFood7.ListFood.Coke, false).gameObject;
-        m.ClockCoke = Clock<TimeCooking7>(m.Soda.transform, "Coke", Img("Glass", m.Soda.transform, true));
+        Sides<DragButton7, DragOrderFood7, TimeCooking7>(m, "SoupMachine", "Soup");
         foreach (var f in new[] { "Bun", "Meat", "Salad", "Cheese", "Tomato", "Donut", "Soup", "Soda" })
             Station<DragButton7>(f, t, System.Enum.Parse(typeof(DragButton7.Function), f), false).sw = (ImageSW[])sw.Clone();
         return m;
     }
 
-    /// <summary>The assembly table, Square_Pan_Num ovens, Dish_Hotdog_Num pizza dishes, the chicken machine and trays, a soda glass, the buttons.</summary>
     public static GameManage Pizza(int level, int ovens)
     {
         var m = Level(level, "Dish_Bugger_Num", "Dish_Hotdog_Num", "SauceUp", "MozarellaUp", "PeppersUp", "MushroomsUp", "PepperoniUp",
@@ -179,8 +184,8 @@ public static class DeliPizzaScene
             Set(food, f, Img(f, food.transform).gameObject);
         Wire(food).gameObject.AddComponent<ShowOrderPizza>();
         food.List_Food = new[] { Prefab<MoveOrder6>(), Prefab<MoveOrder6>(), Prefab<MoveOrder6>(typeof(PizzaOrder)) };
-        food.List_Dish_Chicken = new[] { new GameObject("Tray0"), new GameObject("Tray1"), new GameObject("Tray2") };
-        food.LockOven = new[] { new GameObject("Lock0"), new GameObject("Lock1"), new GameObject("Lock2") };
+        food.List_Dish_Chicken = Objects("Tray0", "Tray1", "Tray2");
+        food.LockOven = Objects("Lock0", "Lock1", "Lock2");
         var table = Wire(Station<TablePizza>("Table", t, null, false));
         foreach (var layer in new[] { table.Pizza, table.Sauce, table.Mozarella, table.Peppers, table.Mushrooms, table.Pepperoni }) layer.SetActive(false);
         table.gameObject.AddComponent<DragButton6>().FoodID = DragButton6.Function.PizzaDone;
@@ -220,18 +225,7 @@ public static class DeliPizzaScene
             m.ListDish_Hotdog[i] = dish.gameObject;
             m.Hotdog[i] = pizza.GetComponent<Image>();
         }
-        var machine = Station<DragButton6>("ChickenMachine", t, DragButton6.Function.ChickenMachine);
-        Add<Transform>("cookingSmoke", Add<Image>("Machine", machine.transform).transform, false);
-        m.ClockMachine = Clock<TimeCooking6>(machine.transform, "Machine", machine.GetComponent<Image>());
-        m.Fried = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            m.Fried[i] = Station<DragOrderFood6>("Fried" + i, t, DragOrderFood6.ListFood.Fried).gameObject;
-            m.Fried[i].AddComponent<Fried>().index = i;
-            m.Fried[i].SetActive(false);
-        }
-        m.Soda = Station<DragOrderFood6>("Coke", t, DragOrderFood6.ListFood.Coke, false).gameObject;
-        m.ClockCoke = Clock<TimeCooking6>(m.Soda.transform, "Coke", Img("Glass", m.Soda.transform, true));
+        Sides<DragButton6, DragOrderFood6, TimeCooking6>(m, "ChickenMachine", "Fried");
         foreach (var f in new[] { "BunPizza", "Sauce", "Mozarella", "Peppers", "Mushrooms", "Pepperoni", "Chicken", "SodaPizza" })
             Station<DragButton6>(f, t, System.Enum.Parse(typeof(DragButton6.Function), f), false);
         return m;

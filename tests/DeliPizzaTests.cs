@@ -84,7 +84,7 @@ public class DeliPizzaTests : GameTest
         Assert.Equal("PlayerDone", second.tag);
 
         var menu = Add<MenuPizza>("Menu", Root.transform);
-        var recipes = new[] { new GameObject("p1"), new GameObject("p5"), new GameObject("p6") };
+        var recipes = Panels(6);
         SceneBuilder.Set(menu, "ListPizza", recipes);
         var panel = SceneBuilder.Wire(menu).transform.Find("panelMenu").gameObject;
         Engine.Step();
@@ -94,15 +94,11 @@ public class DeliPizzaTests : GameTest
         menu.SendMessage("OnMouseUp");
         Assert.Equal(1, Time.timeScale);
         Assert.False(panel.activeSelf);
-        Assert.True(recipes[1].activeSelf);
+        Assert.True(recipes[4].activeSelf);
+        Assert.False(recipes[5].activeSelf);
     }
 
-    static GameObject[] Panels(int n)
-    {
-        var panels = new GameObject[n];
-        for (int i = 0; i < n; i++) panels[i] = new GameObject("step" + i);
-        return panels;
-    }
+    static GameObject[] Panels(int n) => System.Array.ConvertAll(new int[n], i => new GameObject("step"));
 
     [Fact]
     public void DeliFirstDayTutorialWalksTheFirstSandwichToItsCustomerOnce()
