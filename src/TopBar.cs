@@ -73,11 +73,11 @@ public class TopBar : MonoBehaviour
         }
     }
 
-    /// <summary>An endless run ends (typeError says why): its finish popup.</summary>
+    /// <summary>An endless run ends: FxError shows why (typeError), then the finish popup.</summary>
     public void CallGameLostEndless()
     {
         GameSetting._gameState = GameSetting.GameState.isGameover;
-        EndlessManager.instance.ShowPopupFinish();
+        EndlessManager.instance.fxError.SetActive(true);
     }
 
     /// <summary>The second chance was declined: the lost panel.</summary>
