@@ -88,7 +88,7 @@ public class DragOderFood4 : MonoBehaviour, IPointerDownHandler
         SoundManager.instance.Sound_TapFood();
 
         // For sushi ids 1–32, read id − 1 as bits on top of rice: bit 0 seaweed, bits 1–2 the
-        // filling (0 tuna, 1 salmon, 2 avocado, 3 tuna and avocado), bit 3 wasabi, bit 4 ginger.
+        // filling (0 tuna, 1 salmon, 2 avocado, 3 tuna and avocado; with seaweed, salmon and avocado), bit 3 wasabi, bit 4 ginger.
         // Example: 26 → 25 = 11001b → rice, seaweed, tuna, wasabi, ginger. 33 is soup, 34 is soup
         // with onion, 35 is tea.
         switch (idFood)
@@ -121,7 +121,7 @@ public class DragOderFood4 : MonoBehaviour, IPointerDownHandler
                 break;
 
             case 8:
-                PriceFood = GameSetting.PriceRice + GameSetting.PriceSeaWeed + GameSetting.PriceTuna + GameSetting.PriceAvocado;
+                PriceFood = GameSetting.PriceRice + GameSetting.PriceSeaWeed + GameSetting.PriceSalmon + GameSetting.PriceAvocado;
                 break;
 
             case 9:
@@ -153,7 +153,7 @@ public class DragOderFood4 : MonoBehaviour, IPointerDownHandler
                 break;
 
             case 16:
-                PriceFood = GameSetting.PriceRice + GameSetting.PriceSeaWeed + GameSetting.PriceTuna + GameSetting.PriceAvocado + GameSetting.PriceWasabi;
+                PriceFood = GameSetting.PriceRice + GameSetting.PriceSeaWeed + GameSetting.PriceSalmon + GameSetting.PriceAvocado + GameSetting.PriceWasabi;
                 break;
 
             case 17:
@@ -185,7 +185,7 @@ public class DragOderFood4 : MonoBehaviour, IPointerDownHandler
                 break;
 
             case 24:
-                PriceFood = GameSetting.PriceRice + GameSetting.PriceSeaWeed + GameSetting.PriceTuna + GameSetting.PriceAvocado + GameSetting.PriceGinger;
+                PriceFood = GameSetting.PriceRice + GameSetting.PriceSeaWeed + GameSetting.PriceSalmon + GameSetting.PriceAvocado + GameSetting.PriceGinger;
                 break;
 
             case 25:
@@ -217,7 +217,7 @@ public class DragOderFood4 : MonoBehaviour, IPointerDownHandler
                 break;
 
             case 32:
-                PriceFood = GameSetting.PriceRice + GameSetting.PriceSeaWeed + GameSetting.PriceTuna + GameSetting.PriceAvocado + GameSetting.PriceWasabi + GameSetting.PriceGinger;
+                PriceFood = GameSetting.PriceRice + GameSetting.PriceSeaWeed + GameSetting.PriceSalmon + GameSetting.PriceAvocado + GameSetting.PriceWasabi + GameSetting.PriceGinger;
                 break;
 
             case 33:

@@ -463,11 +463,11 @@ public class ShowOrderSushi : MonoBehaviour
 		{
 			case 1 : 
 				obj.GetComponent<MenuOrder>().listFood [index].sprite = FoodManage4.instance.GetSPriteAtlas("soup-1",GameSetting.PanSoupUp);
+				idFood[index] = 33;
 				if (IndexFood4.isCall)
 				{
 					IndexFood4.numSoup1 ++;
 					IndexFood4.numSoup ++;
-					idFood[index] = 33;
 				}
 				break;
 			case 2 : 
