@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// The seafood kitchen's cooking clock, a child of the pan, glass or machine it times. The fill grows
 /// to 1 over _timeNum seconds while the game plays. A fish or lobster pan, once cooked, starts its burn
 /// countdown (GameConstan.TimeBurnItem) and a second expiry burns it; a coke fills the glass (id 9); the
-/// soup machine is marked done.
+/// soup machine is marked done and its empty bowl slots hold soup (10).
 /// </summary>
 public class TimeCooking5 : MonoBehaviour
 {
@@ -59,6 +59,15 @@ public class TimeCooking5 : MonoBehaviour
                 break;
             case FoodOption.Machine:
                 button.burn = true;
+                // The soup is ready to pour: an empty bowl slot that the machine's tap shows serves soup (10).
+                GameManage manage = GameManage.instance;
+                for (int i = 0; i < manage.Fried.Length; i++)
+                {
+                    if (manage.List_Fried["Fried" + i] == 0)
+                    {
+                        manage.Fried[i].GetComponent<DragOrderFood5>().idFood = 10;
+                    }
+                }
                 gameObject.SetActive(false);
                 break;
             default:

@@ -159,4 +159,77 @@ public static class SushiSeafoodScene
         k.menuPanel.SetActive(false);
         return k;
     }
+    public class Seafood
+    {
+        public GameManage manage;
+        public DragButton5 fish, shrimp, panFish, panShrimp, lemon, sauceFish, sauceLobster, lettuce, soup, machine, coke;
+        public DragOrderFood5 fishPlate, lobsterPlate, bowl, glass;
+    }
+
+    static DragButton5 Button5(Transform parent, DragButton5.Function f)
+    {
+        var b = SceneBuilder.Wire(Add<DragButton5>(f.ToString(), parent));
+        b.FoodID = f;
+        return b;
+    }
+
+    static GameObject Clock5(Transform parent, TimeCooking5.FoodOption option)
+    {
+        var clock = SceneBuilder.Wire(Add<TimeCooking5>("Clock", parent, false));
+        clock._foodOption = option;
+        return clock.gameObject;
+    }
+
+    static Spine.Unity.SkeletonGraphic[] Spine(Transform parent, string name) => new[] { Add<Spine.Unity.SkeletonGraphic>(name, parent, false) };
+
+    public static Seafood SeafoodKitchen(int level = 195)
+    {
+        GameSetting.Round_Pan_Num = GameSetting.Square_Pan_Num = GameSetting.Dish_Hotdog_Num = GameSetting.CokeMachineUp = GameSetting.SoupMachineUp = 1;
+        GameSetting.FishUp = GameSetting.ShrimpUp = GameSetting.MazineUp = GameSetting.Soda3Up = GameSetting.SaladsUp = 1;
+        GameSetting.LemondUp = GameSetting.Lettuce2Up = GameSetting.SoupUp2 = 1;
+        var k = new Seafood { manage = Level(level) };
+        var root = k.manage.transform;
+        var art = SceneBuilder.Wire(Add<FoodManager5>("FoodManager5", root));
+        art.List_Food = new GameObject[4];
+        for (int i = 0; i < 4; i++) art.List_Food[i] = SceneBuilder.Prefab<MoveOrder5>(art.transform);
+        Add<ShowOrderSeafood>("ShowOrderSeafood", root);
+        art.SpineFishCook = Spine(root, "FishCook");
+        art.SpineLobsterCook = Spine(root, "LobsterCook");
+
+        k.fishPlate = Add<DragOrderFood5>("FishPlate", root);
+        art.SpineDishFish = Spine(k.fishPlate.transform, "FishSpine");
+        k.lobsterPlate = Add<DragOrderFood5>("LobsterPlate", root);
+        k.lobsterPlate._listFoodOrder = DragOrderFood5.ListFood.ShrimpOrder;
+        art.SpineDishLobster = Spine(k.lobsterPlate.transform, "ShrimpSpine");
+        k.manage.ListDish_Bugger = new[] { k.fishPlate.gameObject };
+        k.manage.ListDish_Hotdog = new[] { k.lobsterPlate.gameObject };
+
+        k.bowl = Add<DragOrderFood5>("Soup0", root, false);
+        k.bowl._listFoodOrder = DragOrderFood5.ListFood.Soup;
+        k.bowl.gameObject.AddComponent<Image>();
+        k.bowl.gameObject.AddComponent<Fried>();
+        k.manage.Fried = new[] { k.bowl.gameObject };
+
+        k.glass = SceneBuilder.Wire(Add<DragOrderFood5>("Coke", root));
+        k.glass._listFoodOrder = DragOrderFood5.ListFood.Coke;
+        Add<Image>("Glass", k.glass.transform);
+        k.manage.ClockCoke = Clock5(k.glass.transform, TimeCooking5.FoodOption.Coke);
+        k.manage.Soda = k.glass.gameObject;
+
+        k.panFish = Button5(root, DragButton5.Function.PanFish);
+        k.manage.Clock_Round = new[] { Clock5(k.panFish.transform, TimeCooking5.FoodOption.Fish) };
+        k.panShrimp = Button5(root, DragButton5.Function.PanShrimp);
+        k.manage.Clock_Square = new[] { Clock5(k.panShrimp.transform, TimeCooking5.FoodOption.Shrimp) };
+        k.machine = Button5(root, DragButton5.Function.Machine);
+        k.manage.ClockMachine = Clock5(k.machine.transform, TimeCooking5.FoodOption.Machine);
+        k.fish = Button5(root, DragButton5.Function.Fish);
+        k.shrimp = Button5(root, DragButton5.Function.Shrimp);
+        k.lemon = Button5(root, DragButton5.Function.Lemond);
+        k.sauceFish = Button5(root, DragButton5.Function.SauceFish);
+        k.sauceLobster = Button5(root, DragButton5.Function.SauceLobster);
+        k.lettuce = Button5(root, DragButton5.Function.Lettuces);
+        k.soup = Button5(root, DragButton5.Function.Soup);
+        k.coke = Button5(root, DragButton5.Function.Coke);
+        return k;
+    }
 }

@@ -60,4 +60,44 @@ public class SushiSeafoodTests : GameTest
         Assert.False(k.menuPanel.activeSelf);
         Assert.Equal(1f, Time.timeScale);
     }
+    [Fact]
+    public void SeafoodKitchenCooksGarnishesAndServesAtTheUpgradePrices()
+    {
+        InstallDatabases();
+        var k = SeafoodKitchen();
+        var first = Customer(k.manage, 0, 4, 8, 9);
+        var second = Customer(k.manage, 0, 10, 0, 0);
+        k.manage.transform.parent.gameObject.SetActive(true);
+        Tap(k.fish);
+        Tap(k.shrimp);
+        Tap(k.soup);
+        Engine.Run(4.1f);
+        Assert.Equal(9, k.glass.idFood);
+        Assert.True(k.panFish.MeatCompletel && k.panShrimp.SucsageComplete);
+
+        Tap(k.panFish);
+        Tap(k.lemon);
+        Tap(k.sauceFish);
+        Assert.Equal(4, k.fishPlate.idFood);
+        Tap(k.panShrimp);
+        Tap(k.lettuce);
+        Tap(k.sauceLobster);
+        Assert.Equal(8, k.lobsterPlate.idFood);
+        Tap(k.machine);
+        Assert.Equal(10, k.bowl.idFood);
+        Assert.False(k.manage.Clock_Round[0].activeSelf);
+
+        foreach (var dish in new Component[] { k.fishPlate, k.lobsterPlate, k.glass, k.bowl })
+        {
+            Tap(dish);
+            Engine.Step();
+        }
+        Assert.Equal(9 + 12 + 3 + 5, GameSetting.Current_Coins);
+        Assert.Equal("PlayerDone", first.tag);
+        Assert.Equal("PlayerDone", second.tag);
+        Assert.False(k.bowl.gameObject.activeSelf);
+        Assert.True(k.manage.ClockCoke.activeSelf);
+        Engine.Run(2.1f);
+        Assert.Equal(9, k.glass.idFood);
+    }
 }
