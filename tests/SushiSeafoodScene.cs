@@ -14,6 +14,17 @@ public static class SushiSeafoodScene
         return go.AddComponent<T>();
     }
 
+    public static GameObject Child(Transform parent, params string[] path)
+    {
+        foreach (var name in path)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            parent = go.transform;
+        }
+        return parent.gameObject;
+    }
+
     public static void Tap(Component c) => EventSystem.Press(c.gameObject);
 
     /// <summary>The level's manager, bar, sound and clock sprites under an inactive Canvas (activate it when built).</summary>
@@ -218,6 +229,7 @@ public static class SushiSeafoodScene
 
         k.panFish = Button5(root, DragButton5.Function.PanFish);
         k.manage.Clock_Round = new[] { Clock5(k.panFish.transform, TimeCooking5.FoodOption.Fish) };
+        k.manage.Round_Pan = new[] { k.panFish.gameObject };
         k.panShrimp = Button5(root, DragButton5.Function.PanShrimp);
         k.manage.Clock_Square = new[] { Clock5(k.panShrimp.transform, TimeCooking5.FoodOption.Shrimp) };
         k.machine = Button5(root, DragButton5.Function.Machine);

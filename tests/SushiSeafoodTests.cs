@@ -100,4 +100,90 @@ public class SushiSeafoodTests : GameTest
         Engine.Run(2.1f);
         Assert.Equal(9, k.glass.idFood);
     }
+
+    static GameObject[] Steps(Component tutorial, int count)
+    {
+        var steps = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            steps[i] = Child(tutorial.transform, "step" + i);
+            steps[i].SetActive(false);
+        }
+        return steps;
+    }
+
+    [Fact]
+    public void SushiDayOneTutorialWalksThroughARollOnceAndANewIngredientPulsesOnce()
+    {
+        InstallDatabases();
+        var k = SushiKitchen(131);
+        GameSetting.FoodID1 = 3;
+        Customer(k.manage, 0, 1, 0, 0);
+        k.salmon.gameObject.AddComponent<AnimationNewMaterial4>();
+        var tutorial = SceneBuilder.Wire(Add<TutorialRes4>("TutorialRes4", k.manage.transform));
+        tutorial.Tutorial = Steps(tutorial, 19);
+        Child(tutorial.Tutorial[1].transform, "hand", "spine");
+        k.manage.transform.parent.gameObject.SetActive(true);
+        Engine.Step();
+        Assert.True(TutorialRes4.isTutorial);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+
+        Tap(k.dish);
+        Assert.True(tutorial.Tutorial[1].activeSelf);
+        tutorial.ClickPanSushi();
+        Assert.Equal(2, TutorialRes4.CurrentStep);
+        Engine.Run(3.1f);
+        Assert.True(tutorial.Tutorial[18].activeSelf);
+        Tap(k.pan);
+        Assert.True(tutorial.Tutorial[3].activeSelf);
+        Tap(k.rice);
+        Assert.True(tutorial.Tutorial[5].activeSelf);
+        Tap(k.tuna);
+        Tap(k.mat);
+        Engine.Run(1.1f);
+        Assert.True(tutorial.Tutorial[7].activeSelf);
+        Tap(k.mat);
+        Assert.Equal(1, k.plate.idFood);
+        Tap(k.plate);
+        Engine.Step();
+        Assert.False(TutorialRes4.isTutorial);
+        Assert.False(tutorial);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialDay1Res4"));
+        Assert.False(k.plate.gameObject.activeSelf);
+
+        Assert.Equal(1, PlayerPrefs.GetInt("OpenSalmon"));
+        Engine.Run(6.5f);
+        Assert.NotNull(k.salmon.transform.Find("starUpgrade(Clone)"));
+    }
+
+    [Fact]
+    public void SeafoodDayOneTutorialEndsWhenTheFirstFishIsServed()
+    {
+        InstallDatabases();
+        var k = SeafoodKitchen(191);
+        Customer(k.manage, 0, 1, 0, 0);
+        Child(k.fishPlate.transform, "Fish");
+        var tutorial = SceneBuilder.Wire(Add<TutorialRestaurant1>("TutorialRestaurant1", k.manage.transform));
+        tutorial.Tutorial = Steps(tutorial, 28);
+        var dish = Add<DragOrderFood5>("btnDish1", tutorial.Tutorial[4].transform);
+        Child(dish.transform, "FishSpine");
+        k.manage.transform.parent.gameObject.SetActive(true);
+        Engine.Step();
+        Assert.True(TutorialRestaurant1.isTutorial);
+        Assert.True(tutorial.Tutorial[0].activeSelf);
+
+        Tap(k.fish);
+        Assert.True(tutorial.Tutorial[2].activeSelf);
+        Engine.Run(3.1f);
+        Assert.False(k.manage.Clock_Round[0].activeSelf);
+        Tap(k.panFish);
+        Assert.True(tutorial.Tutorial[4].activeSelf);
+        Assert.False(k.panFish.MeatCompletel);
+        Engine.Step();
+        Tap(dish);
+        Assert.False(TutorialRestaurant1.isTutorial);
+        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialSeafoodDay1"));
+        Assert.Equal(6, GameSetting.Current_Coins);
+    }
 }
