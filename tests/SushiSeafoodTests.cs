@@ -186,4 +186,84 @@ public class SushiSeafoodTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialSeafoodDay1"));
         Assert.Equal(6, GameSetting.Current_Coins);
     }
+    [Fact]
+    public void SushiOrdersKeepToTheDaysQuotasAndASoupOrderFillsItsSlot()
+    {
+        Add<FoodManage4>("FoodManage4", null).spriteAtlas = new[] { new UnityEngine.U2D.SpriteAtlas() };
+        var show = Add<ShowOrderSushi>("ShowOrderSushi", null);
+        Add<IndexFood4>("IndexFood4", null);
+        var order = Add<MenuOrder>("order", null, false);
+        order.listFood = new[] { Add<UnityEngine.UI.Image>("0", order.transform), Add<UnityEngine.UI.Image>("1", order.transform) };
+        foreach (var entry in order.listFood) entry.gameObject.AddComponent<SushiOrder>();
+        Engine.Step();
+        GameSetting.FoodID1 = 2;
+        GameSetting.FoodID2 = 1;
+        var idFood = new int[3];
+        show.CreateOrderSushi(order.gameObject, 7, null, idFood);
+        Assert.Equal(33, idFood[0]);
+
+        IndexFood4.isCall = true;
+        IndexFood4.maxSushi1 = IndexFood4.numSushi1 = 1;
+        IndexFood4.maxSushi9 = 3;
+        IndexFood4.listOrderFood = new System.Collections.Generic.List<int> { 1 };
+        IndexFood4.listOrderFoodSave = new System.Collections.Generic.List<int> { 1, 5 };
+        show.CreateOrderSushi(order.gameObject, 1, null, idFood);
+        Assert.Equal(9, idFood[0]);
+        Assert.Equal(new[] { 1, 5 }, IndexFood4.listOrderFood);
+        Assert.Equal(0, IndexFood4.numSushi1 + IndexFood4.numSushi9);
+    }
+
+    [Fact]
+    public void EachDrinkGoesToTheCustomerWhoHasWaitedLongest()
+    {
+        InstallDatabases();
+        var k = SushiKitchen();
+        var first = Customer(k.manage, 5, 35, 0, 0);
+        var last = Customer(k.manage, 1, 35, 0, 0);
+        var middle = Customer(k.manage, 3, 35, 0, 0);
+        k.manage.transform.parent.gameObject.SetActive(true);
+        Engine.Step();
+        Tap(k.cup);
+        Engine.Run(8.1f);
+        Tap(k.cup);
+        Assert.Equal("PlayerDone", first.tag);
+        Assert.Equal("PlayerDone", middle.tag);
+        Assert.Equal("Player", last.tag);
+    }
+
+    [Theory]
+    [InlineData(4, true)]
+    [InlineData(1, false)]
+    public void RiceLeftInThePanBurnsLosingANoBurnLevelAndIsBinnedByATap(int isFinish, bool lost)
+    {
+        InstallDatabases();
+        var k = SushiKitchen();
+        GameSetting.isFinish = isFinish;
+        k.manage.transform.parent.gameObject.SetActive(true);
+        Tap(k.pan);
+        Engine.Run(8.2f);
+        Assert.True(k.pan.burn && GameSetting.hasBurn);
+        Assert.Equal(lost, k.manage._gameLose.activeSelf);
+        Tap(k.pan);
+        Engine.Step();
+        Assert.False(k.pan.burn);
+        Assert.True(GameSetting.hasBin);
+        Assert.Equal(0, k.manage.SetState_Round_Pan["Meat0"]);
+        Assert.Null(k.pan.transform.Find("burnSmoke(Clone)"));
+    }
+
+    [Fact]
+    public void AQuickSecondTapBinsTheMatAndLosesANoTrashLevel()
+    {
+        InstallDatabases();
+        var k = SushiKitchen();
+        GameSetting.isFinish = 5;
+        k.manage.transform.parent.gameObject.SetActive(true);
+        Engine.Run(0.5f);
+        Tap(k.rice);
+        Tap(k.mat);
+        Tap(k.mat);
+        Assert.Equal(0, k.mat.state);
+        Assert.True(k.manage._gameLose.activeSelf);
+    }
 }
