@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.U2D;
 using UnityEngine.UI;
+using B4 = DragButton4.Function;
+using B5 = DragButton5.Function;
 
 /// <summary>The sushi (13) and seafood (17) kitchens as their scenes hold them, every upgrade at level 1.</summary>
 public static class SushiSeafoodScene
@@ -25,24 +28,37 @@ public static class SushiSeafoodScene
         return parent.gameObject;
     }
 
-    public static void Tap(Component c) => EventSystem.Press(c.gameObject);
+    /// <summary>Taps each in turn; serving steps a frame after each dish.</summary>
+    public static void Tap(params Component[] cs)
+    {
+        foreach (var c in cs) EventSystem.Press(c.gameObject);
+    }
 
-    /// <summary>The level's manager, bar, sound and clock sprites under an inactive Canvas (activate it when built).</summary>
-    public static GameManage Level(int level)
+    public static void Serve(params Component[] dishes)
+    {
+        foreach (var d in dishes)
+        {
+            Tap(d);
+            Engine.Step();
+        }
+    }
+
+    public static void Open(GameManage manage) => manage.transform.parent.gameObject.SetActive(true);
+
+    /// <summary>The manager, bar, sound and clock sprites; the kitchen goes under the inactive Canvas, activated when built.</summary>
+    static GameManage Level(int level)
     {
         GameSetting.Num_Levels = level;
-        GameSetting.isFinish = 1;
+        GameSetting.isFinish = GameSetting.Dish_Bugger_Num = GameSetting.FoodID1 = GameSetting.FoodID2 = 1;
         GameConstan.TimeBurnItem = 5;
-        GameSetting.Dish_Bugger_Num = GameSetting.FoodID1 = GameSetting.FoodID2 = 1;
         var sound = Add<SoundManager>("SoundManager", null);
         SceneBuilder.Wire(sound).audio = sound.gameObject.AddComponent<AudioSource>();
         SceneBuilder.Wire(Add<TopBar>("TopBar", null));
         SceneBuilder.Wire(Add<UIGamePlay>("UIGamePlay", null));
         var canvas = new GameObject("Canvas");
         canvas.SetActive(false);
-        var manage = Add<GameManage>("Panel", canvas.transform);
+        var manage = SceneBuilder.Wire(Add<GameManage>("Panel", canvas.transform));
         manage.tag = "GameController";
-        SceneBuilder.Wire(manage);
         manage._gameLose.SetActive(false);
         manage._CusBuyTime.SetActive(false);
         return manage;
@@ -51,14 +67,11 @@ public static class SushiSeafoodScene
     /// <summary>A waiting customer (as GameManage sends them) with its three order slots.</summary>
     public static PlayerController Customer(GameManage manage, float waited, params int[] order)
     {
-        var go = new GameObject("Customer");
-        go.SetActive(false);
-        go.transform.SetParent(manage.transform, false);
-        var player = SceneBuilder.Wire(go.AddComponent<PlayerController>());
+        var player = SceneBuilder.Wire(Add<PlayerController>("Customer", manage.transform, false));
         player.idFood = order;
         player._timeLeft = waited;
-        go.tag = "Player";
-        for (int i = 0; i < 3; i++) new GameObject("slot" + i).transform.SetParent(player.MenuOrder, false);
+        player.tag = "Player";
+        for (int i = 0; i < 3; i++) Child(player.MenuOrder, "slot" + i);
         manage._List_Player.Add(player);
         return player;
     }
@@ -66,129 +79,88 @@ public static class SushiSeafoodScene
     public class Sushi
     {
         public GameManage manage;
-        public DragButton4 pan, soup, tea, dish, rice, seaweed, tuna, salmon, avocado, wasabi, ginger, onion;
+        public Dictionary<B4, DragButton4> button = new Dictionary<B4, DragButton4>();
         public ItemFood mat;
         public DragOderFood4 plate, bowl, cup;
         public TapMenu menu;
-        public GameObject menuPanel;
+        public DragButton4 this[B4 f] => button[f];
     }
 
-    static DragButton4 Button(Transform parent, DragButton4.Function f, GameObject cook = null)
+    static GameObject Clock<T>(Component parent, T option, bool active = false) where T : System.Enum
     {
-        var b = SceneBuilder.Wire(Add<DragButton4>(f.ToString(), parent));
-        b.FoodID = f;
-        b.gameObject.AddComponent<Image>();
-        if (cook != null) b.animationSkeleton = new[] { cook };
-        return b;
-    }
-
-    static TimeCooking4 Clock(Transform parent, TimeCooking4.FoodOption option, bool active = false)
-    {
-        var clock = SceneBuilder.Wire(Add<TimeCooking4>("Clock", parent, active));
-        clock._foodOption = option;
-        return clock;
-    }
-
-    static SpriteAtlas[] Atlases(int n)
-    {
-        var atlases = new SpriteAtlas[n];
-        for (int i = 0; i < n; i++) atlases[i] = new SpriteAtlas();
-        return atlases;
+        var go = Child(parent.transform, "Clock");
+        go.SetActive(active);
+        if (option is TimeCooking4.FoodOption o4) SceneBuilder.Wire(go.AddComponent<TimeCooking4>())._foodOption = o4;
+        else SceneBuilder.Wire(go.AddComponent<TimeCooking5>())._foodOption = (TimeCooking5.FoodOption)(object)option;
+        return go;
     }
 
     public static Sushi SushiKitchen(int level = 140)
     {
-        GameSetting.PanSushiUp = GameSetting.PanSoupUp = GameSetting.SoupUp = GameSetting.RiceUp = GameSetting.SeaweedUp = 1;
-        GameSetting.TunaUp = GameSetting.SalmonUp = GameSetting.AvocadoUp = GameSetting.WasabiUp = GameSetting.GingerUp = 1;
-        GameSetting.OnionUp = GameSetting.TeaUp = GameSetting.TeaMachineUp = 1;
+        GameSetting.PanSushiUp = GameSetting.PanSoupUp = GameSetting.SoupUp = GameSetting.RiceUp = GameSetting.SeaweedUp = GameSetting.TunaUp = 1;
+        GameSetting.SalmonUp = GameSetting.AvocadoUp = GameSetting.WasabiUp = GameSetting.OnionUp = GameSetting.TeaUp = GameSetting.TeaMachineUp = 1;
         var k = new Sushi { manage = Level(level) };
         var root = k.manage.transform;
         var art = Add<FoodManage4>("FoodManage4", root);
-        art.spriteAtlas = Atlases(1);
+        art.spriteAtlas = new[] { new SpriteAtlas() };
         art.List_Food = new GameObject[4];
-        for (int i = 0; i < 4; i++) art.List_Food[i] = SceneBuilder.Prefab<MoveOrder4>(art.transform);
-        SceneBuilder.Wire(art.List_Food[3].AddComponent<SushiOrder>());
-        Add<ShowOrderSushi>("ShowOrderSushi", root);
+        for (int i = 0; i < 4; i++) art.List_Food[i] = SceneBuilder.Prefab<MoveOrder4>(root);
+        art.List_Food[3].AddComponent<SushiOrder>();
 
         k.mat = SceneBuilder.Wire(Add<ItemFood>("Mat", root));
-        k.mat.riceCook = new[] { new GameObject("rice0"), new GameObject("rice1"), new GameObject("rice2") };
-        foreach (var r in k.mat.riceCook) { r.transform.SetParent(k.mat.transform, false); r.SetActive(false); }
+        k.mat.riceCook = new[] { Child(root, "rice0"), Child(root, "rice1"), Child(root, "rice2") };
+        foreach (var r in k.mat.riceCook) r.SetActive(false);
         k.mat.animate.enabled = false;
         k.mat.spriteAtlasSushi = new SpriteAtlas();
 
-        var riceCook = SceneBuilder.Wire(Add<CookRice>("CookRice", root, false));
-        k.pan = Button(root, DragButton4.Function.PanSushi, riceCook.gameObject);
-        k.manage.Round_Pan = new[] { k.pan.gameObject };
-        k.manage.Clock_Round = new[] { Clock(k.pan.transform, TimeCooking4.FoodOption.Sushi).gameObject };
+        k.plate = Add<DragOderFood4>("Plate0", root, false);
+        foreach (var part in new[] { "Sushi", "wasabi", "ginger", "dish" })
+            SceneBuilder.Set(k.plate, part.ToLower(), Add<Image>(part, k.plate.transform, part == "dish").gameObject);
+        k.plate.spriteAtlasSushi = new[] { new SpriteAtlas(), new SpriteAtlas() };
+        k.manage.ListDish_Bugger = new[] { k.plate.gameObject };
+        k.manage.Bugger = new[] { k.plate.gameObject.AddComponent<Image>() };
 
-        k.soup = Button(root, DragButton4.Function.PanSoup, SceneBuilder.Wire(Add<CookSoup>("CookSoup", root, false)).gameObject);
-        k.manage.ClockMachine = Clock(k.soup.transform, TimeCooking4.FoodOption.Soup).gameObject;
+        foreach (var f in new[] { B4.PanSushi, B4.PanSoup, B4.Tea, B4.Dish, B4.Rice, B4.Seaweed, B4.Tuna, B4.Salmon, B4.Avocado, B4.Wasabi, B4.Onion })
+        {
+            var b = k.button[f] = SceneBuilder.Wire(Add<DragButton4>(f.ToString(), root));
+            b.FoodID = f;
+            b.gameObject.AddComponent<Image>();
+        }
+        k[B4.PanSushi].animationSkeleton = new[] { SceneBuilder.Wire(Add<CookRice>("CookRice", root, false)).gameObject };
+        k.manage.Round_Pan = new[] { k[B4.PanSushi].gameObject };
+        k.manage.Clock_Round = new[] { Clock(k[B4.PanSushi], TimeCooking4.FoodOption.Sushi) };
+        k[B4.PanSoup].animationSkeleton = new[] { SceneBuilder.Wire(Add<CookSoup>("CookSoup", root, false)).gameObject };
+        k.manage.ClockMachine = Clock(k[B4.PanSoup], TimeCooking4.FoodOption.Soup);
         k.bowl = Add<DragOderFood4>("Soup0", root, false);
         k.bowl._listFoodOrder = DragOderFood4.ListFood.Soup;
         k.bowl.gameObject.AddComponent<Image>();
         SceneBuilder.Wire(k.bowl.gameObject.AddComponent<SoupControl>());
         k.manage.Fried = new[] { k.bowl.gameObject };
 
-        k.plate = Add<DragOderFood4>("Plate0", root, false);
-        k.plate.gameObject.AddComponent<Image>();
-        foreach (var part in new[] { "Sushi", "wasabi", "ginger", "dish" })
-        {
-            var go = Add<Image>(part, k.plate.transform, part == "dish").gameObject;
-            SceneBuilder.Set(k.plate, part.ToLower(), go);
-        }
-        k.plate.spriteAtlasSushi = Atlases(4);
-        k.manage.ListDish_Bugger = new[] { k.plate.gameObject };
-        k.manage.Bugger = new[] { k.plate.GetComponent<Image>() };
-
         k.cup = Add<DragOderFood4>("Cup", root);
         k.cup._listFoodOrder = DragOderFood4.ListFood.Tea;
         Add<Image>("Glass", k.cup.transform);
         var machine = SceneBuilder.Wire(Add<CookTea>("CookTea", root));
         SceneBuilder.Set(machine, "dragOrder", k.cup);
-        var teaClock = Clock(k.cup.transform, TimeCooking4.FoodOption.Tea, true);
-        SceneBuilder.Set(teaClock, "cookTeaControl", machine);
         k.cup.skeletonTea = machine.gameObject;
-        k.manage.ClockCoke = teaClock.gameObject;
+        k.manage.ClockCoke = Clock(k.cup, TimeCooking4.FoodOption.Tea, true);
+        SceneBuilder.Set(k.manage.ClockCoke.GetComponent<TimeCooking4>(), "cookTeaControl", machine);
         k.manage.Soda = k.cup.gameObject;
-
-        k.tea = Button(root, DragButton4.Function.Tea);
-        k.dish = Button(root, DragButton4.Function.Dish);
-        k.rice = Button(root, DragButton4.Function.Rice);
-        k.seaweed = Button(root, DragButton4.Function.Seaweed);
-        k.tuna = Button(root, DragButton4.Function.Tuna);
-        k.salmon = Button(root, DragButton4.Function.Salmon);
-        k.avocado = Button(root, DragButton4.Function.Avocado);
-        k.wasabi = Button(root, DragButton4.Function.Wasabi);
-        k.ginger = Button(root, DragButton4.Function.Ginger);
-        k.onion = Button(root, DragButton4.Function.Onion);
 
         k.menu = SceneBuilder.Wire(Add<TapMenu>("Menu", root));
         var entries = new GameObject[10];
         for (int i = 0; i < 10; i++) entries[i] = Add<Image>("menu" + i, root).gameObject;
         SceneBuilder.Set(k.menu, "menuSushi", entries);
-        k.menuPanel = k.menu.transform.Find("panelMenu").gameObject;
-        k.menuPanel.SetActive(false);
+        k.menu.transform.Find("panelMenu").gameObject.SetActive(false);
         return k;
     }
+
     public class Seafood
     {
         public GameManage manage;
-        public DragButton5 fish, shrimp, panFish, panShrimp, lemon, sauceFish, sauceLobster, lettuce, soup, machine, coke;
+        public Dictionary<B5, DragButton5> button = new Dictionary<B5, DragButton5>();
         public DragOrderFood5 fishPlate, lobsterPlate, bowl, glass;
-    }
-
-    static DragButton5 Button5(Transform parent, DragButton5.Function f)
-    {
-        var b = SceneBuilder.Wire(Add<DragButton5>(f.ToString(), parent));
-        b.FoodID = f;
-        return b;
-    }
-
-    static GameObject Clock5(Transform parent, TimeCooking5.FoodOption option)
-    {
-        var clock = SceneBuilder.Wire(Add<TimeCooking5>("Clock", parent, false));
-        clock._foodOption = option;
-        return clock.gameObject;
+        public DragButton5 this[B5 f] => button[f];
     }
 
     static Spine.Unity.SkeletonGraphic[] Spine(Transform parent, string name) => new[] { Add<Spine.Unity.SkeletonGraphic>(name, parent, false) };
@@ -202,8 +174,7 @@ public static class SushiSeafoodScene
         var root = k.manage.transform;
         var art = SceneBuilder.Wire(Add<FoodManager5>("FoodManager5", root));
         art.List_Food = new GameObject[4];
-        for (int i = 0; i < 4; i++) art.List_Food[i] = SceneBuilder.Prefab<MoveOrder5>(art.transform);
-        Add<ShowOrderSeafood>("ShowOrderSeafood", root);
+        for (int i = 0; i < 4; i++) art.List_Food[i] = SceneBuilder.Prefab<MoveOrder5>(root);
         art.SpineFishCook = Spine(root, "FishCook");
         art.SpineLobsterCook = Spine(root, "LobsterCook");
 
@@ -224,24 +195,18 @@ public static class SushiSeafoodScene
         k.glass = SceneBuilder.Wire(Add<DragOrderFood5>("Coke", root));
         k.glass._listFoodOrder = DragOrderFood5.ListFood.Coke;
         Add<Image>("Glass", k.glass.transform);
-        k.manage.ClockCoke = Clock5(k.glass.transform, TimeCooking5.FoodOption.Coke);
+        k.manage.ClockCoke = Clock(k.glass, TimeCooking5.FoodOption.Coke);
         k.manage.Soda = k.glass.gameObject;
 
-        k.panFish = Button5(root, DragButton5.Function.PanFish);
-        k.manage.Clock_Round = new[] { Clock5(k.panFish.transform, TimeCooking5.FoodOption.Fish) };
-        k.manage.Round_Pan = new[] { k.panFish.gameObject };
-        k.panShrimp = Button5(root, DragButton5.Function.PanShrimp);
-        k.manage.Clock_Square = new[] { Clock5(k.panShrimp.transform, TimeCooking5.FoodOption.Shrimp) };
-        k.machine = Button5(root, DragButton5.Function.Machine);
-        k.manage.ClockMachine = Clock5(k.machine.transform, TimeCooking5.FoodOption.Machine);
-        k.fish = Button5(root, DragButton5.Function.Fish);
-        k.shrimp = Button5(root, DragButton5.Function.Shrimp);
-        k.lemon = Button5(root, DragButton5.Function.Lemond);
-        k.sauceFish = Button5(root, DragButton5.Function.SauceFish);
-        k.sauceLobster = Button5(root, DragButton5.Function.SauceLobster);
-        k.lettuce = Button5(root, DragButton5.Function.Lettuces);
-        k.soup = Button5(root, DragButton5.Function.Soup);
-        k.coke = Button5(root, DragButton5.Function.Coke);
+        foreach (var f in new[] { B5.PanFish, B5.PanShrimp, B5.Machine, B5.Fish, B5.Shrimp, B5.Lemond, B5.SauceFish, B5.SauceLobster, B5.Lettuces, B5.Soup, B5.Coke })
+        {
+            k.button[f] = SceneBuilder.Wire(Add<DragButton5>(f.ToString(), root));
+            k.button[f].FoodID = f;
+        }
+        k.manage.Clock_Round = new[] { Clock(k[B5.PanFish], TimeCooking5.FoodOption.Fish) };
+        k.manage.Round_Pan = new[] { k[B5.PanFish].gameObject };
+        k.manage.Clock_Square = new[] { Clock(k[B5.PanShrimp], TimeCooking5.FoodOption.Shrimp) };
+        k.manage.ClockMachine = Clock(k[B5.Machine], TimeCooking5.FoodOption.Machine);
         return k;
     }
 }

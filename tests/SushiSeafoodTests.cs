@@ -1,6 +1,8 @@
 using UnityEngine;
 using Xunit;
 using static SushiSeafoodScene;
+using B4 = DragButton4.Function;
+using B5 = DragButton5.Function;
 
 /// <summary>The sushi (scene 13) and seafood (scene 17) kitchens.</summary>
 public class SushiSeafoodTests : GameTest
@@ -11,41 +13,37 @@ public class SushiSeafoodTests : GameTest
         InstallDatabases();
         var k = SushiKitchen();
         var customer = Customer(k.manage, 0, 16, 34, 35);
-        k.manage.transform.parent.gameObject.SetActive(true);
+        Open(k.manage);
         Engine.Step();
         Assert.Equal(35, k.cup.idFood);
 
-        Tap(k.pan);
+        Tap(k[B4.PanSushi]);
         Assert.True(k.manage.Clock_Round[0].activeSelf);
         Engine.Run(3.1f);
-        Assert.True(k.pan.RiceCompletel);
-        Tap(k.pan);
+        Assert.True(k[B4.PanSushi].RiceCompletel);
+        Tap(k[B4.PanSushi]);
         Assert.True(k.mat.riceCook[0].activeSelf);
         Assert.Equal(0, k.manage.SetState_Round_Pan["Meat0"]);
 
-        Tap(k.dish);
+        Tap(k[B4.Dish]);
         Assert.True(k.plate.gameObject.activeSelf);
-        foreach (var b in new[] { k.rice, k.seaweed, k.salmon, k.avocado }) Tap(b);
+        Tap(k[B4.Rice], k[B4.Seaweed], k[B4.Salmon], k[B4.Avocado]);
         Assert.Equal(11, k.mat.state);
         Tap(k.mat);
         Engine.Run(1.1f);
         Tap(k.mat);
         Assert.Equal(8, k.plate.idFood);
         Assert.Equal(0, k.mat.state);
-        Tap(k.wasabi);
+        Tap(k[B4.Wasabi]);
         Assert.Equal(16, k.plate.idFood);
 
-        Tap(k.soup);
+        Tap(k[B4.PanSoup]);
         Engine.Run(4.1f);
         Assert.Equal(33, k.bowl.idFood);
-        Tap(k.onion);
+        Tap(k[B4.Onion]);
         Assert.Equal(34, k.bowl.idFood);
 
-        foreach (var dish in new Component[] { k.plate, k.bowl, k.cup })
-        {
-            Tap(dish);
-            Engine.Step();
-        }
+        Serve(k.plate, k.bowl, k.cup);
         Assert.Equal(17 + 10 + 4, GameSetting.Current_Coins);
         Assert.False(k.bowl.gameObject.activeSelf);
         Assert.Equal("PlayerDone", customer.tag);
@@ -54,12 +52,12 @@ public class SushiSeafoodTests : GameTest
         Assert.Equal(35, k.cup.idFood);
 
         k.menu.SendMessage("OnMouseDown");
-        Assert.True(k.menuPanel.activeSelf);
-        Assert.Equal(0f, Time.timeScale);
+        var panel = k.menu.transform.Find("panelMenu").gameObject;
+        Assert.True(panel.activeSelf && Time.timeScale == 0);
         k.menu.SendMessage("OnMouseUp");
-        Assert.False(k.menuPanel.activeSelf);
-        Assert.Equal(1f, Time.timeScale);
+        Assert.False(panel.activeSelf || Time.timeScale == 0);
     }
+
     [Fact]
     public void SeafoodKitchenCooksGarnishesAndServesAtTheUpgradePrices()
     {
@@ -67,34 +65,23 @@ public class SushiSeafoodTests : GameTest
         var k = SeafoodKitchen();
         var first = Customer(k.manage, 0, 4, 8, 9);
         var second = Customer(k.manage, 0, 10, 0, 0);
-        k.manage.transform.parent.gameObject.SetActive(true);
-        Tap(k.fish);
-        Tap(k.shrimp);
-        Tap(k.soup);
+        Open(k.manage);
+        Tap(k[B5.Fish], k[B5.Shrimp], k[B5.Soup]);
         Engine.Run(4.1f);
         Assert.Equal(9, k.glass.idFood);
-        Assert.True(k.panFish.MeatCompletel && k.panShrimp.SucsageComplete);
+        Assert.True(k[B5.PanFish].MeatCompletel && k[B5.PanShrimp].SucsageComplete);
 
-        Tap(k.panFish);
-        Tap(k.lemon);
-        Tap(k.sauceFish);
+        Tap(k[B5.PanFish], k[B5.Lemond], k[B5.SauceFish]);
         Assert.Equal(4, k.fishPlate.idFood);
-        Tap(k.panShrimp);
-        Tap(k.lettuce);
-        Tap(k.sauceLobster);
+        Tap(k[B5.PanShrimp], k[B5.Lettuces], k[B5.SauceLobster]);
         Assert.Equal(8, k.lobsterPlate.idFood);
-        Tap(k.machine);
+        Tap(k[B5.Machine]);
         Assert.Equal(10, k.bowl.idFood);
         Assert.False(k.manage.Clock_Round[0].activeSelf);
 
-        foreach (var dish in new Component[] { k.fishPlate, k.lobsterPlate, k.glass, k.bowl })
-        {
-            Tap(dish);
-            Engine.Step();
-        }
+        Serve(k.fishPlate, k.lobsterPlate, k.glass, k.bowl);
         Assert.Equal(9 + 12 + 3 + 5, GameSetting.Current_Coins);
-        Assert.Equal("PlayerDone", first.tag);
-        Assert.Equal("PlayerDone", second.tag);
+        Assert.Equal("PlayerDone PlayerDone", first.tag + " " + second.tag);
         Assert.False(k.bowl.gameObject.activeSelf);
         Assert.True(k.manage.ClockCoke.activeSelf);
         Engine.Run(2.1f);
@@ -119,26 +106,26 @@ public class SushiSeafoodTests : GameTest
         var k = SushiKitchen(131);
         GameSetting.FoodID1 = 3;
         Customer(k.manage, 0, 1, 0, 0);
-        k.salmon.gameObject.AddComponent<AnimationNewMaterial4>();
+        k[B4.Salmon].gameObject.AddComponent<AnimationNewMaterial4>();
         var tutorial = SceneBuilder.Wire(Add<TutorialRes4>("TutorialRes4", k.manage.transform));
         tutorial.Tutorial = Steps(tutorial, 19);
         Child(tutorial.Tutorial[1].transform, "hand", "spine");
-        k.manage.transform.parent.gameObject.SetActive(true);
+        Open(k.manage);
         Engine.Step();
         Assert.True(TutorialRes4.isTutorial);
         Assert.True(tutorial.Tutorial[0].activeSelf);
 
-        Tap(k.dish);
+        Tap(k[B4.Dish]);
         Assert.True(tutorial.Tutorial[1].activeSelf);
         tutorial.ClickPanSushi();
         Assert.Equal(2, TutorialRes4.CurrentStep);
         Engine.Run(3.1f);
         Assert.True(tutorial.Tutorial[18].activeSelf);
-        Tap(k.pan);
+        Tap(k[B4.PanSushi]);
         Assert.True(tutorial.Tutorial[3].activeSelf);
-        Tap(k.rice);
+        Tap(k[B4.Rice]);
         Assert.True(tutorial.Tutorial[5].activeSelf);
-        Tap(k.tuna);
+        Tap(k[B4.Tuna]);
         Tap(k.mat);
         Engine.Run(1.1f);
         Assert.True(tutorial.Tutorial[7].activeSelf);
@@ -153,7 +140,7 @@ public class SushiSeafoodTests : GameTest
 
         Assert.Equal(1, PlayerPrefs.GetInt("OpenSalmon"));
         Engine.Run(6.5f);
-        Assert.NotNull(k.salmon.transform.Find("starUpgrade(Clone)"));
+        Assert.NotNull(k[B4.Salmon].transform.Find("starUpgrade(Clone)"));
     }
 
     [Fact]
@@ -167,18 +154,18 @@ public class SushiSeafoodTests : GameTest
         tutorial.Tutorial = Steps(tutorial, 28);
         var dish = Add<DragOrderFood5>("btnDish1", tutorial.Tutorial[4].transform);
         Child(dish.transform, "FishSpine");
-        k.manage.transform.parent.gameObject.SetActive(true);
+        Open(k.manage);
         Engine.Step();
         Assert.True(TutorialRestaurant1.isTutorial);
         Assert.True(tutorial.Tutorial[0].activeSelf);
 
-        Tap(k.fish);
+        Tap(k[B5.Fish]);
         Assert.True(tutorial.Tutorial[2].activeSelf);
         Engine.Run(3.1f);
         Assert.False(k.manage.Clock_Round[0].activeSelf);
-        Tap(k.panFish);
+        Tap(k[B5.PanFish]);
         Assert.True(tutorial.Tutorial[4].activeSelf);
-        Assert.False(k.panFish.MeatCompletel);
+        Assert.False(k[B5.PanFish].MeatCompletel);
         Engine.Step();
         Tap(dish);
         Assert.False(TutorialRestaurant1.isTutorial);
@@ -186,6 +173,7 @@ public class SushiSeafoodTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialSeafoodDay1"));
         Assert.Equal(6, GameSetting.Current_Coins);
     }
+
     [Fact]
     public void SushiOrdersKeepToTheDaysQuotasAndASoupOrderFillsItsSlot()
     {
@@ -221,14 +209,12 @@ public class SushiSeafoodTests : GameTest
         var first = Customer(k.manage, 5, 35, 0, 0);
         var last = Customer(k.manage, 1, 35, 0, 0);
         var middle = Customer(k.manage, 3, 35, 0, 0);
-        k.manage.transform.parent.gameObject.SetActive(true);
+        Open(k.manage);
         Engine.Step();
         Tap(k.cup);
         Engine.Run(8.1f);
         Tap(k.cup);
-        Assert.Equal("PlayerDone", first.tag);
-        Assert.Equal("PlayerDone", middle.tag);
-        Assert.Equal("Player", last.tag);
+        Assert.Equal("PlayerDone PlayerDone Player", first.tag + " " + middle.tag + " " + last.tag);
     }
 
     [Theory]
@@ -239,17 +225,15 @@ public class SushiSeafoodTests : GameTest
         InstallDatabases();
         var k = SushiKitchen();
         GameSetting.isFinish = isFinish;
-        k.manage.transform.parent.gameObject.SetActive(true);
-        Tap(k.pan);
+        Open(k.manage);
+        Tap(k[B4.PanSushi]);
         Engine.Run(8.2f);
-        Assert.True(k.pan.burn && GameSetting.hasBurn);
+        Assert.True(k[B4.PanSushi].burn && GameSetting.hasBurn);
         Assert.Equal(lost, k.manage._gameLose.activeSelf);
-        Tap(k.pan);
+        Tap(k[B4.PanSushi]);
         Engine.Step();
-        Assert.False(k.pan.burn);
-        Assert.True(GameSetting.hasBin);
-        Assert.Equal(0, k.manage.SetState_Round_Pan["Meat0"]);
-        Assert.Null(k.pan.transform.Find("burnSmoke(Clone)"));
+        Assert.True(GameSetting.hasBin && !k[B4.PanSushi].burn && k.manage.SetState_Round_Pan["Meat0"] == 0);
+        Assert.Null(k[B4.PanSushi].transform.Find("burnSmoke(Clone)"));
     }
 
     [Fact]
@@ -258,12 +242,26 @@ public class SushiSeafoodTests : GameTest
         InstallDatabases();
         var k = SushiKitchen();
         GameSetting.isFinish = 5;
-        k.manage.transform.parent.gameObject.SetActive(true);
+        Open(k.manage);
         Engine.Run(0.5f);
-        Tap(k.rice);
+        Tap(k[B4.Rice]);
         Tap(k.mat);
         Tap(k.mat);
         Assert.Equal(0, k.mat.state);
+        Assert.True(k.manage._gameLose.activeSelf);
+    }
+
+    [Fact]
+    public void ALobsterLeftOnThePanBurnsAndLosesANoBurnLevel()
+    {
+        InstallDatabases();
+        var k = SeafoodKitchen();
+        GameSetting.isFinish = 8;
+        Open(k.manage);
+        Tap(k[B5.Shrimp]);
+        Engine.Run(9.2f);
+        Assert.True(k[B5.PanShrimp].burn && !k[B5.PanShrimp].SucsageComplete);
+        Assert.Equal(1, GameSetting.numTypeError);
         Assert.True(k.manage._gameLose.activeSelf);
     }
 }
