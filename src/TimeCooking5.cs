@@ -31,6 +31,11 @@ public class TimeCooking5 : MonoBehaviour
         {
             imgClockFull.fillAmount = 0;
         }
+        if (_foodOption == FoodOption.Machine)
+        {
+            // The soup machine cooks again: not done until this clock runs out.
+            GetComponentInParent<DragButton5>().burn = false;
+        }
     }
 
     void Update()

@@ -84,6 +84,8 @@ public class SushiSeafoodTests : GameTest
         Assert.Equal("PlayerDone PlayerDone", first.tag + " " + second.tag);
         Assert.False(k.bowl.gameObject.activeSelf);
         Assert.True(k.manage.ClockCoke.activeSelf);
+        Tap(k[B5.Soup], k[B5.Machine]);
+        Assert.False(k.bowl.gameObject.activeSelf);
         Engine.Run(2.1f);
         Assert.Equal(9, k.glass.idFood);
     }
