@@ -56,6 +56,9 @@ public class SushiSeafoodTests : GameTest
         Assert.True(panel.activeSelf && Time.timeScale == 0);
         k.menu.SendMessage("OnMouseUp");
         Assert.False(panel.activeSelf || Time.timeScale == 0);
+        Assert.True(k.menu.timecount >= 5 && k.menu.isShowingHandAnimation);
+        Add<EventTap>("Background", null).SendMessage("OnMouseDown");
+        Assert.Equal(0f, k.menu.timecount);
     }
 
     [Fact]
