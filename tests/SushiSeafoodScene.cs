@@ -28,7 +28,6 @@ public static class SushiSeafoodScene
         return parent.gameObject;
     }
 
-    /// <summary>Taps each in turn; serving steps a frame after each dish.</summary>
     public static void Tap(params Component[] cs)
     {
         foreach (var c in cs) EventSystem.Press(c.gameObject);
@@ -45,7 +44,7 @@ public static class SushiSeafoodScene
 
     public static void Open(GameManage manage) => manage.transform.parent.gameObject.SetActive(true);
 
-    /// <summary>The manager, bar, sound and clock sprites; the kitchen goes under the inactive Canvas, activated when built.</summary>
+    /// <summary>The kitchen goes under the inactive Canvas; Open activates it.</summary>
     static GameManage Level(int level)
     {
         GameSetting.Num_Levels = level;
@@ -64,7 +63,7 @@ public static class SushiSeafoodScene
         return manage;
     }
 
-    /// <summary>A waiting customer (as GameManage sends them) with its three order slots.</summary>
+    /// <summary>A waiting customer as GameManage sends them.</summary>
     public static PlayerController Customer(GameManage manage, float waited, params int[] order)
     {
         var player = SceneBuilder.Wire(Add<PlayerController>("Customer", manage.transform, false));

@@ -32,8 +32,7 @@ public class SushiSeafoodTests : GameTest
         Tap(k.mat);
         Engine.Run(1.1f);
         Tap(k.mat);
-        Assert.Equal(8, k.plate.idFood);
-        Assert.Equal(0, k.mat.state);
+        Assert.Equal((8, 0), (k.plate.idFood, k.mat.state));
         Tap(k[B4.Wasabi]);
         Assert.Equal(16, k.plate.idFood);
 
@@ -117,8 +116,7 @@ public class SushiSeafoodTests : GameTest
         Child(tutorial.Tutorial[1].transform, "hand", "spine");
         Open(k.manage);
         Engine.Step();
-        Assert.True(TutorialRes4.isTutorial);
-        Assert.True(tutorial.Tutorial[0].activeSelf);
+        Assert.True(TutorialRes4.isTutorial && tutorial.Tutorial[0].activeSelf);
 
         Tap(k[B4.Dish]);
         Assert.True(tutorial.Tutorial[1].activeSelf);
@@ -138,10 +136,8 @@ public class SushiSeafoodTests : GameTest
         Assert.Equal(1, k.plate.idFood);
         Tap(k.plate);
         Engine.Step();
-        Assert.False(TutorialRes4.isTutorial);
-        Assert.False(tutorial);
+        Assert.False(TutorialRes4.isTutorial || tutorial || k.plate.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialDay1Res4"));
-        Assert.False(k.plate.gameObject.activeSelf);
 
         Assert.Equal(1, PlayerPrefs.GetInt("OpenSalmon"));
         Engine.Run(6.5f);
@@ -161,20 +157,17 @@ public class SushiSeafoodTests : GameTest
         Child(dish.transform, "FishSpine");
         Open(k.manage);
         Engine.Step();
-        Assert.True(TutorialRestaurant1.isTutorial);
-        Assert.True(tutorial.Tutorial[0].activeSelf);
+        Assert.True(TutorialRestaurant1.isTutorial && tutorial.Tutorial[0].activeSelf);
 
         Tap(k[B5.Fish]);
         Assert.True(tutorial.Tutorial[2].activeSelf);
         Engine.Run(3.1f);
         Assert.False(k.manage.Clock_Round[0].activeSelf);
         Tap(k[B5.PanFish]);
-        Assert.True(tutorial.Tutorial[4].activeSelf);
-        Assert.False(k[B5.PanFish].MeatCompletel);
+        Assert.True(tutorial.Tutorial[4].activeSelf && !k[B5.PanFish].MeatCompletel);
         Engine.Step();
         Tap(dish);
-        Assert.False(TutorialRestaurant1.isTutorial);
-        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.False(TutorialRestaurant1.isTutorial || tutorial.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialSeafoodDay1"));
         Assert.Equal(6, GameSetting.Current_Coins);
     }
@@ -249,9 +242,7 @@ public class SushiSeafoodTests : GameTest
         GameSetting.isFinish = 5;
         Open(k.manage);
         Engine.Run(0.5f);
-        Tap(k[B4.Rice]);
-        Tap(k.mat);
-        Tap(k.mat);
+        Tap(k[B4.Rice], k.mat, k.mat);
         Assert.Equal(0, k.mat.state);
         Assert.True(k.manage._gameLose.activeSelf);
     }
