@@ -205,3 +205,10 @@ INSERT INTO UpgradePizza (IdProduct, Rank, Value) VALUES (1, 1, 7), (1, 2, 6), (
 -- 7 cheese, 9 the soda's pour time.
 INSERT INTO UpgradeBurger VALUES (1, 0, 3, 1, 'Pan', 0, 0, 0), (3, 1, 4, 1, 'Bun', 0, 0, 0), (6, 1, 6, 1, 'Soda', 0, 0, 0),
     (7, 1, 2, 1, 'Cheese', 0, 0, 0), (9, 1, 2, 1, 'Soda', 0, 0, 0);
+-- area 6: sushi and seafood
+-- UpgradeSushi rank 1 (IdProduct: 1 rice time, 3 rice, 4 seaweed, 5 tuna, 6 salmon, 7 avocado, 8 wasabi, 9 ginger,
+-- 10 soup time, 11 soup price, 12 onion, 14 tea price). UpgradeSeafood rank 1 (1 fish time, 2 lobster time, 5 fish,
+-- 6 lobster, 7 fish sauce, 8 coke price, 9 coke time, 10 soup time, 11 lobster sauce, 12 lemon, 13 lettuce, 14 soup price).
+INSERT INTO UpgradeSushi VALUES (1, 1, 3, 131, 'Rice pan', 0, 0, 0), (3, 1, 5, 131, 'Rice', 0, 0, 0), (4, 1, 2, 131, 'Seaweed', 0, 0, 0), (5, 1, 4, 131, 'Tuna', 0, 0, 0), (6, 1, 6, 131, 'Salmon', 0, 0, 0), (7, 1, 3, 131, 'Avocado', 0, 0, 0), (8, 1, 1, 131, 'Wasabi', 0, 0, 0), (9, 1, 2, 131, 'Ginger', 0, 0, 0), (10, 1, 4, 131, 'Soup', 0, 0, 0), (11, 1, 7, 131, 'Soup pan', 0, 0, 0), (12, 1, 3, 131, 'Onion', 0, 0, 0), (14, 1, 4, 131, 'Tea', 0, 0, 0);
+CREATE TABLE UpgradeSeafood (IdProduct INTEGER, Rank INTEGER, Value INTEGER, Level INTEGER, Name TEXT, PriceCoin INTEGER, PriceGem INTEGER, Recommend INTEGER);
+INSERT INTO UpgradeSeafood VALUES (1, 1, 3, 191, 'Fish pan', 0, 0, 0), (2, 1, 4, 191, 'Lobster pan', 0, 0, 0), (5, 1, 6, 191, 'Fish', 0, 0, 0), (6, 1, 9, 191, 'Lobster', 0, 0, 0), (7, 1, 2, 191, 'Fish sauce', 0, 0, 0), (8, 1, 3, 191, 'Coke', 0, 0, 0), (9, 1, 2, 191, 'Coke machine', 0, 0, 0), (10, 1, 4, 191, 'Soup machine', 0, 0, 0), (11, 1, 2, 191, 'Lobster sauce', 0, 0, 0), (12, 1, 1, 191, 'Lemon', 0, 0, 0), (13, 1, 1, 191, 'Lettuce', 0, 0, 0), (14, 1, 5, 191, 'Soup', 0, 0, 0);
