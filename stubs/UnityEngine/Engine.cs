@@ -26,7 +26,7 @@ namespace UnityEngine
 
         internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; public bool cancelled; }
 
-        /// <summary>Clears the world, time, PlayerPrefs and tweens, with fresh data folders.</summary>
+        /// <summary>Clears the world, time, PlayerPrefs and tweens, with fresh data folders; Random starts from seed 0.</summary>
         public static void Reset()
         {
             foreach (var go in world.ToArray())
@@ -34,6 +34,7 @@ namespace UnityEngine
             world.Clear(); coroutines.Clear(); invokes.Clear(); tweens.Clear(); pendingDestroy.Clear(); pendingLoads.Clear();
             SceneBuilders.Clear(); Errors.Clear();
             Time.Reset();
+            Random.InitState(0);
             SceneManager.activeIndex = 0;
             var root = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Application.persistentDataPath = Path.Combine(root, "persistent");
