@@ -21,7 +21,6 @@ public class AchievementControl : MonoBehaviour
     {
     }
 
-    // area 11: boosts, lives, shop, endless
     public static void AddScoreAchiment(AchievementType type, int score)
     {
         AddScoreAchiment(type, score, false);
@@ -66,16 +65,5 @@ public class AchievementControl : MonoBehaviour
     static void AddCount(string key)
     {
         DataSyncUtils.SetInt(key, PlayerPrefs.GetInt(key) + 1);
-    }
-
-    // area 4a: gameplay core, burger, sushi, seafood
-
-
-    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
-
-    /// <summary>One more served under the counter "Achievement" + name.</summary>
-    private static void AddScoreServe(string name)
-    {
-        DataSyncUtils.SetInt("Achievement" + name, PlayerPrefs.GetInt("Achievement" + name) + 1);
     }
 }

@@ -4,7 +4,6 @@ public enum AchievementType
     Type10 = 10,
     Type20 = 20,
     Type37 = 37,
-    // area 11: boosts, lives, shop, endless
     Type5 = 5,
     Type6 = 6,
     Type14 = 14,

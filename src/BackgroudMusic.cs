@@ -15,7 +15,6 @@ public class BackgroudMusic : MonoBehaviour
     {
         audioSource.Pause();
     }
-    // area 11: boosts, lives, shop, endless
     /// <summary>The win and lose jingles, played on their own source while the music pauses.</summary>
     public AudioSource audioJingle;
     public AudioClip musicGameWin, musicGameLose;

@@ -9,7 +9,6 @@ public static class ChangeLogHelper
         string log = PlayerPrefs.GetString("CHANGE_LOG");
         DataSyncUtils.SetString("CHANGE_LOG", log + DateTime.Now.ToString("s") + " " + eventName + " " + value + (item == "" ? "" : " " + item) + "\n");
     }
-    // area 11: boosts, lives, shop, endless
     /// <summary>A booster bought for gems, with where it was bought.</summary>
     public static void AddBoosterChangeLog(EVENT_NAME eventName, int value, string booster, BUY_LOCATION location)
     {

@@ -7,7 +7,7 @@ public class CoinsEffect : MonoBehaviour, UnityEngine.EventSystems.IPointerDownH
     {
         SoundManager.instance.Sound_ClickCoin();
         gameObject.SetActive(false);
-        // area 4: the seat whose coins these are is free again (a served customer leaves it taken).
+        // The seat whose coins these are is free again (a served customer leaves it taken).
         foreach (Transform seat in GameManage.instance.Seats)
         {
             if (seat.GetComponent<ListOrder>().Coins == gameObject)
@@ -17,11 +17,9 @@ public class CoinsEffect : MonoBehaviour, UnityEngine.EventSystems.IPointerDownH
         }
     }
 
-    // area 4a: gameplay core, burger, sushi, seafood
     /// <summary>The customer's bonus coins (3/2/1 by how fast it was served).</summary>
     public int bonus;
 
-    // area 4: burger restaurant (scene 3)
     public void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData)
     {
         ClickCoin(Camera.main.ScreenToWorldPoint(Input.mousePosition));

@@ -20,9 +20,6 @@ public class CreamData : MonoBehaviour
         DataSyncUtils.SetInt("Cream" + playerPrefName, value);
     }
 
-    // area 4a: gameplay core, burger, sushi, seafood
-
-    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
     public static int PriceWaffle;
     public static int PriceCreamWaffle;
     public static int PriceSauce;
@@ -32,5 +29,4 @@ public class CreamData : MonoBehaviour
     public static int PriceChocolate;
     public static int PriceSprinkes;
     public static int PriceBeer;
-
 }

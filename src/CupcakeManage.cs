@@ -15,7 +15,6 @@ public class CupcakeManage : MonoBehaviour
     {
         popupCupcake.SetActive(true);
     }
-    // area 11: boosts, lives, shop, endless
     public UnityEngine.UI.Text txtNumberCupcake;
 
     /// <summary>Shows the cupcakes (lollipops) owned on the cart.</summary>

@@ -6,7 +6,6 @@ public class DailyTaskControl : UnityEngine.MonoBehaviour
     {
         DataSyncUtils.SetInt("DailyCompleteLevelWithoutFailing", 0);
     }
-    // area 11: boosts, lives, shop, endless
     /// <summary>The daily tasks' panel, when a scene shows it.</summary>
     public static DailyTaskControl intance;
 
@@ -55,6 +54,4 @@ public class DailyTaskControl : UnityEngine.MonoBehaviour
     {
         DataSyncUtils.SetInt("DailyServeShrimps", UnityEngine.PlayerPrefs.GetInt("DailyServeShrimps") + 1);
     }
-
-    // area 4a: gameplay core, burger, sushi, seafood
 }

@@ -16,15 +16,12 @@ public class DataManager : SingletonPersistent<DataManager>
     {
         isLockBackKey = false;
     }
-    // area 11: boosts, lives, shop, endless
     /// <summary>Set while the pause popup is shown.</summary>
     public static bool showPauseUI;
 
-    // area 4a: gameplay core, burger, sushi, seafood
     /// <summary>The level's state when the back-key popup opened (the popup resumes play only if it was playing).</summary>
     public static GameSetting.GameState GamePlayState;
 
-    // area 4: burger restaurant (scene 3)
     /// <summary>
     /// The device's back key in a level or the upgrade screen: the quit-game popup (UIPauseHandle,
     /// Prefab/UIPause) over the scene's canvas; the level's state is kept and play pauses until the

@@ -7,10 +7,8 @@ public enum EVENT_NAME
     BUY_SUBSCRIPTION_PACKS,
     BUY_BUNDLE_PACKS,
     UPGRADE,
-    // area 10: decoration
     BUY_DECORATE,
     BUY_TIME_DECORATE,
-    // area 11: boosts, lives, shop, endless
     BUY_BOOST,
     BUY_NSC,
     ENDLESS_LEVEL_REWARD,

@@ -153,7 +153,6 @@ public static class GameConstan
             PlayerPrefs.SetInt(key, value);
         }
     }
-    // area 11: boosts, lives, shop, endless
     /// <summary>Set when the player had no heart left for the level LevelUnlockWhenNoHeart: a won heart opens it.</summary>
     public static bool whenNoheart;
     public static int LevelUnlockWhenNoHeart;
@@ -167,7 +166,6 @@ public static class GameConstan
         return PlayerPrefs.GetInt("NumberNotFire");
     }
 
-    // area 4a: gameplay core, burger, sushi, seafood
     /// <summary>How fast customers walk, in world units a second.</summary>
     public static float speedCus = 1.5f;
 }

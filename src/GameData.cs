@@ -31,7 +31,6 @@ namespace GameSupport
         {
             return PlayerPrefs.GetInt("Levels", 1);
         }
-        // area 11: boosts, lives, shop, endless
         /// <summary>The levels won towards the daily happiness tasks ("countTotalWinLevel").</summary>
         public static int countTotalWinLevel
         {

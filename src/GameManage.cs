@@ -57,7 +57,6 @@ public class GameManage : MonoBehaviour
         GameSupport.GameSupportUI.OnLoadNextScene(2);
     }
 
-    // area 4a: gameplay core, burger, sushi, seafood
     public static int coutCombo, num_customer, indexMana;
     public static float coutTimeCombo;
     public Dictionary<string, int> SetState_ListDish_Bugger = new Dictionary<string, int>();

@@ -177,14 +177,12 @@ public static class GameSetting
         return Mathf.Min(9, 3 + (level - 41) / 30);
     }
 
-    // area 10: decoration
     public static bool isLockAddPercent, isDecorateFull, isDecorateItem;
     public static int countAddPercent, PercentTotalWisk;
     public static int PercentWisk1, PercentWisk2, PercentCoinAll1, PercentCoinAll2, PercentCoinItem1, PercentCoinItem2;
     /// <summary>The rooms' decoration sprites by name (prefix + variant digit).</summary>
     public static Dictionary<string, Sprite> listBurger = new Dictionary<string, Sprite>(), listPizza = new Dictionary<string, Sprite>(),
         listSeafood = new Dictionary<string, Sprite>(), listSushi = new Dictionary<string, Sprite>();
-    // area 11: boosts, lives, shop, endless
     /// <summary>Why a level failed: the second-chance popup, the end-of-level offer and FxError show it.</summary>
     public enum TypeError
     {
@@ -275,7 +273,6 @@ public static class GameSetting
         }
     }
 
-    // area 4a: gameplay core, burger, sushi, seafood
     /// <summary>Why a level was lost: 1 food burnt, 2 food thrown away, 3 a customer left.</summary>
     public static int numTypeError;
     public static int numCoinBin, numCoinFood, numDoubleCoin;
@@ -306,8 +303,6 @@ public static class GameSetting
         return isTutorial();
     }
 
-
-    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
     /// <summary>Spine data of the donut, cake and ice-cream kitchens, by name.</summary>
     public static System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset> listSpineDonut = new System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset>();
     public static System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset> listSpineCake = new System.Collections.Generic.Dictionary<string, Spine.Unity.SkeletonDataAsset>();
@@ -317,5 +312,4 @@ public static class GameSetting
     public static int PriceSauce, PriceBunPizza, PriceMozarella, PricePeppers, PriceMushrooms, PricePepperoni, PriceSodaPizza, PriceChicken;
     public static int TimePizzaMachine, TimeChicken, TimeSodaPizza;
     public static int PriceBun7, PriceMeat7, PriceSalad7, PriceCheese7, PriceTomato7, PriceDonut7, PriceSoda7, PriceSoup7;
-
 }

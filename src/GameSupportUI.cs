@@ -58,7 +58,6 @@ namespace GameSupport
                 }
             });
         }
-        // area 11: boosts, lives, shop, endless
         /// <summary>Counts the label from one number to another, with no prefix.</summary>
         public static void OnPlayCountEffect(int from, int to, float time, Text text)
         {

@@ -5,7 +5,6 @@ namespace GameSupport
     {
         NORMAL,
         STARTERPACK,
-        // area 11: boosts, lives, shop, endless
         NONE
     }
 }

@@ -11,7 +11,6 @@ public class IndexFood4 : MonoBehaviour
     public static int maxSushi9, maxSushi10, maxSushi11, maxSushi12, maxSushi13, maxSushi14, maxSushi15, maxSushi16;
     public static int maxSoup, maxSoup1, maxSoup2, maxTea;
 
-    // area 4a: gameplay core, burger, sushi, seafood
     public static IndexFood4 instance;
     public static int numSushi, numSushi1, numSushi2, numSushi3, numSushi4, numSushi5, numSushi6, numSushi7, numSushi8;
     public static int numSushi9, numSushi10, numSushi11, numSushi12, numSushi13, numSushi14, numSushi15, numSushi16, numSushi31;

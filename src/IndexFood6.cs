@@ -10,7 +10,6 @@ public class IndexFood6 : MonoBehaviour
     public static int maxPizza, maxPizza1, maxPizza2, maxPizza3, maxPizza4, maxPizza5, maxPizza6;
     public static int maxPizza7, maxPizza8, maxPizza9, maxPizza10, maxPizza11, maxPizza12, maxCoca, maxChicken;
 
-    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
     public static int[] ArrayNumPizza = new int[13];
     public static int numCoca, numChicken;
 

@@ -10,7 +10,6 @@ public class IndexFood7 : MonoBehaviour
     public static int maxSubway, maxSubway1, maxSubway2, maxSubway3, maxSubway4, maxSubway5, maxSubway6, maxSubway7;
     public static int maxCoca, maxDonut, maxSoup;
 
-    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
     public static int[] ArrayNumSubway = new int[8];
     public static int numCoca, numDonut, numSoup;
 

@@ -2,7 +2,6 @@
 public enum KindBoost
 {
     None,
-    // area 11: boosts, lives, shop, endless
     Boost1,
     Boost2,
     Boost3

@@ -20,9 +20,6 @@ public class MexicanData : MonoBehaviour
         DataSyncUtils.SetInt("Mexican" + playerPrefName, value);
     }
 
-    // area 4a: gameplay core, burger, sushi, seafood
-
-    // area 4b: Mexican, donut, cake, ice cream, deli, pizza
     public static int PriceBurrito;
     public static int PriceTaco;
     public static int PriceMeatBurrito;

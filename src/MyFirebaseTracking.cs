@@ -32,7 +32,6 @@ public static class MyFirebaseTracking
     {
         Log("Ticket_" + eventName, "amount", number);
     }
-    // area 11: boosts, lives, shop, endless
     public static void Level_Retry(string level, int gems, int count) { Log("Level_Retry_" + level, "gem", gems); }
     public static void GamePlayClickQuit() { Log("GamePlay_ClickQuit", "level", GameSetting.Num_Levels); }
     public static void LevelQuitA() { Log("Level_QuitA", "level", GameSetting.Num_Levels); }

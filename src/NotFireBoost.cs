@@ -24,7 +24,6 @@ public class NotFireBoost : MonoBehaviour
         iconUsed.SetActive(GameConstan.notFire);
         SoundManager.instance.SoundBoostClick();
     }
-    // area 11: boosts, lives, shop, endless
     public GameObject btnBuyBoost, UsedBoost;
     public UnityEngine.UI.Text numberText;
 

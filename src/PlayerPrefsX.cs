@@ -13,7 +13,6 @@ public static class PlayerPrefsX
         return PlayerPrefs.GetFloat(key, defaultValue);
     }
 
-    // area 10: decoration
     public static int GetInt(string key)
     {
         return PlayerPrefs.GetInt(key, 0);

@@ -44,7 +44,6 @@ public static class SupportEndless
     {
         DataSyncUtils.SetInt("TicketEndless", UnityEngine.PlayerPrefs.GetInt("TicketEndless") + number);
     }
-    // area 11: boosts, lives, shop, endless
     /// <summary>Set while the endless run's VIP customer is in the restaurant.</summary>
     public static bool hasVipEndless;
 
@@ -108,6 +107,4 @@ public static class SupportEndless
         reader.Close();
         conn.Close();
     }
-
-    // area 4a: gameplay core, burger, sushi, seafood
 }

@@ -17,7 +17,6 @@ namespace GameSupport
             DateTime today = DateTime.Today;
             return today.AddDays(((int)DayOfWeek.Saturday - (int)today.DayOfWeek + 7) % 7).AddHours(9);
         }
-        // area 11: boosts, lives, shop, endless
         /// <summary>The start of the day after the given date.</summary>
         public static DateTime OnGetTomorrowByDate(DateTime date)
         {

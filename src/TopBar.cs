@@ -18,7 +18,6 @@ public class TopBar : MonoBehaviour
         GameManage.instance._gameLose.SetActive(true);
     }
 
-    // area 4a: gameplay core, burger, sushi, seafood
     public Image iconCoins;
     public Text txtCombo;
     /// <summary>The goal's progress bar (coins, customers, hearts or dishes over STAR1).</summary>

@@ -25,7 +25,6 @@ public class TutorialController : MonoBehaviour
         DataSyncUtils.SetInt("TutorialDay1", 1);
     }
 
-    // area 4a: gameplay core, burger, sushi, seafood
     /// <summary>The tutorial's panels, one a step.</summary>
     public GameObject[] Tutorial = new GameObject[0];
     /// <summary>The hand over the coins that the first served customer leaves.</summary>

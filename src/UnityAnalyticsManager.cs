@@ -47,12 +47,10 @@ public static class UnityAnalyticsManager
     public static void Transactions(string productId, float price, string currency, string transactionId) { Send("Transactions", productId, price, currency, transactionId); }
     public static void Lose_level(int level, int stars) { Send("Lose_level", level, stars); }
 
-    // area 10: decoration
     public static void Coin_spending(int coin) { Send("Coin_spending", coin); }
     public static void Coin_spending_customization(int coin) { Send("Coin_spending_customization", coin); }
     public static void Whisk_spending_customization(int gems) { Send("Whisk_spending_customization", gems); }
     public static void Decoration_made(int room) { Send("Decoration_made", room); }
-    // area 11: boosts, lives, shop, endless
     public static void Whisk_earning(int gems) { Send("Whisk_earning", gems); }
     public static void Retry_level(int level, int gems) { Send("Retry_level", level, gems); }
     public static void Fail_screen_triggered(int level) { Send("Fail_screen_triggered", level); }

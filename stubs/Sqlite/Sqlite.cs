@@ -18,7 +18,7 @@ namespace Mono.Data.Sqlite
         public void Dispose() => inner.Dispose();
         public SqliteCommand CreateCommand() => new SqliteCommand("", this);
 
-        // area 6: DragButton5 opens and closes its connection as an IDbConnection.
+        // DragButton5 opens and closes its connection as an IDbConnection.
         System.Data.IDbConnection Db => inner;
         string System.Data.IDbConnection.ConnectionString { get => Db.ConnectionString; set => Db.ConnectionString = value; }
         int System.Data.IDbConnection.ConnectionTimeout => Db.ConnectionTimeout;
@@ -56,7 +56,7 @@ namespace Mono.Data.Sqlite
         public void Close() => inner.Close();
         public void Dispose() => inner.Dispose();
 
-        // area 6: DragButton5 reads its rows as an IDataReader.
+        // DragButton5 reads its rows as an IDataReader.
         System.Data.IDataReader R => inner;
         object System.Data.IDataRecord.this[int i] => R[i];
         object System.Data.IDataRecord.this[string name] => R[name];

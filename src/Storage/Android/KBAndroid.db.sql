@@ -86,7 +86,6 @@ INSERT INTO UpgradeSushi VALUES (13, 1, 8, 131, 'Tea machine', 0, 0, 0), (13, 2,
 
 CREATE TABLE UpgradeIceCream (IdProduct INTEGER, Rank INTEGER, Value INTEGER, Level INTEGER, Name TEXT, PriceCoin INTEGER, PriceGem INTEGER, Recommend INTEGER);
 INSERT INTO UpgradeIceCream VALUES (13, 1, 9, 221, 'Beer machine', 0, 0, 0), (13, 2, 7, 222, 'Beer machine', 900, 0, 0), (13, 3, 5, 230, 'Beer machine', 1800, 0, 0);
--- area 10: decoration
 -- One table a room, five spots (IdItem 1 left counter, 2 right counter, 3 table, 4 flower, 5 machine),
 -- three variants each (Rank). Read by position: 3 PriceCoin, 4 PriceGem, 5 PriceTime (gems to skip the
 -- build), 6 PercentWisk, 7 PercentCoinAll, 8 TimeWait (hours), 9 PercentCoinItem; the percents are read
@@ -109,7 +108,6 @@ CREATE TABLE DecorateSeafood (Id INTEGER, IdItem INTEGER, Rank INTEGER, PriceCoi
 INSERT INTO DecorateSeafood VALUES (1, 1, 1, 250, 0, 3, 2, 5, 1, 3), (2, 1, 2, 500, 0, 5, 2, 5, 2, 3), (3, 1, 3, 0, 15, 8, 2, 5, 4, 3), (4, 2, 1, 250, 0, 3, 2, 5, 1, 3), (5, 2, 2, 500, 0, 5, 2, 5, 2, 3), (6, 2, 3, 0, 15, 8, 2, 5, 4, 3), (7, 3, 1, 250, 0, 3, 3, 10, 1, 5), (8, 3, 2, 500, 0, 5, 3, 10, 2, 5), (9, 3, 3, 0, 15, 8, 3, 10, 4, 5), (10, 4, 1, 250, 0, 3, 3, 10, 1, 5), (11, 4, 2, 500, 0, 5, 3, 10, 2, 5), (12, 4, 3, 0, 15, 8, 3, 10, 4, 5), (13, 5, 1, 250, 0, 3, 3, 10, 1, 5), (14, 5, 2, 500, 0, 5, 3, 10, 2, 5), (15, 5, 3, 0, 15, 8, 3, 10, 4, 5);
 CREATE TABLE DecorateIceCream (Id INTEGER, IdItem INTEGER, Rank INTEGER, PriceCoin INTEGER, PriceGem INTEGER, PriceTime INTEGER, PercentWisk INTEGER, PercentCoinAll INTEGER, TimeWait INTEGER, PercentCoinItem INTEGER);
 INSERT INTO DecorateIceCream VALUES (1, 1, 1, 250, 0, 3, 2, 5, 1, 3), (2, 1, 2, 500, 0, 5, 2, 5, 2, 3), (3, 1, 3, 0, 15, 8, 2, 5, 4, 3), (4, 2, 1, 250, 0, 3, 2, 5, 1, 3), (5, 2, 2, 500, 0, 5, 2, 5, 2, 3), (6, 2, 3, 0, 15, 8, 2, 5, 4, 3), (7, 3, 1, 250, 0, 3, 3, 10, 1, 5), (8, 3, 2, 500, 0, 5, 3, 10, 2, 5), (9, 3, 3, 0, 15, 8, 3, 10, 4, 5), (10, 4, 1, 250, 0, 3, 3, 10, 1, 5), (11, 4, 2, 500, 0, 5, 3, 10, 2, 5), (12, 4, 3, 0, 15, 8, 3, 10, 4, 5), (13, 5, 1, 250, 0, 3, 3, 10, 1, 5), (14, 5, 2, 500, 0, 5, 3, 10, 2, 5), (15, 5, 3, 0, 15, 8, 3, 10, 4, 5);
--- area 11: boosts, lives, shop, endless
 -- SingleParams as TimerHeart reads it: column 3 is the wait for a heart (minutes), then 10 the gems to
 -- skip a level, 13 snow, 14 the level that unlocks Cupid, 15 the remote download switch, 16 the rate box,
 -- 17 the gems-to-coins exchange rate.
@@ -192,7 +190,7 @@ INSERT INTO RewardEndless VALUES (1, 100, 0, 0, 0, 0, 0, 0), (2, 200, 1, 0, 0, 0
   (4, 400, 2, 1, 1, 0, 0, 0), (5, 500, 2, 1, 1, 1, 0, 0), (6, 600, 3, 1, 1, 1, 1, 0), (7, 700, 3, 2, 1, 1, 1, 5),
   (8, 800, 4, 2, 2, 1, 1, 10), (9, 900, 4, 2, 2, 2, 1, 15), (10, 1000, 5, 2, 2, 2, 2, 20);
 
--- area 4b: Mexican, donut, cake, ice cream, deli, pizza: the kitchens' cook times and prices (Value, column 2) by product and rank
+-- The kitchens' cook times and prices (Value, column 2) by product and rank
 INSERT INTO UpgradeMexican (IdProduct, Rank, Value) VALUES (1, 1, 7), (1, 2, 6), (1, 3, 5), (2, 1, 7), (2, 2, 6), (2, 3, 5), (5, 1, 2), (5, 2, 3), (5, 3, 4), (6, 1, 5), (6, 2, 7), (6, 3, 9), (7, 1, 2), (7, 2, 3), (7, 3, 4), (8, 1, 5), (8, 2, 7), (8, 3, 9), (9, 1, 2), (9, 2, 3), (9, 3, 4), (10, 1, 3), (10, 2, 4), (10, 3, 5), (11, 1, 5), (11, 2, 7), (11, 3, 9), (13, 1, 3), (13, 2, 4), (13, 3, 5), (15, 1, 10), (15, 2, 8), (15, 3, 6), (16, 1, 2), (16, 2, 3), (16, 3, 4), (17, 1, 5), (17, 2, 7), (17, 3, 9);
 INSERT INTO UpgradeDonut (IdProduct, Rank, Value) VALUES (6, 1, 2), (6, 2, 3), (6, 3, 4), (7, 1, 10), (7, 2, 8), (7, 3, 6), (8, 1, 3), (8, 2, 4), (8, 3, 5), (9, 1, 2), (9, 2, 3), (9, 3, 4), (11, 1, 10), (11, 2, 8), (11, 3, 6), (12, 1, 3), (12, 2, 4), (12, 3, 5);
 INSERT INTO UpgradeCakeShop (IdProduct, Rank, Value) VALUES (1, 1, 5), (1, 2, 7), (1, 3, 9), (3, 1, 7), (3, 2, 6), (3, 3, 5), (4, 1, 3), (4, 2, 4), (4, 3, 5), (7, 1, 2), (7, 2, 3), (7, 3, 4), (8, 1, 2), (8, 2, 3), (8, 3, 4), (9, 1, 2), (9, 2, 3), (9, 3, 4), (10, 1, 2), (10, 2, 3), (10, 3, 4), (11, 1, 2), (11, 2, 3), (11, 3, 4), (12, 1, 5), (12, 2, 7), (12, 3, 9), (13, 1, 7), (13, 2, 6), (13, 3, 5);
@@ -205,7 +203,6 @@ INSERT INTO UpgradePizza (IdProduct, Rank, Value) VALUES (1, 1, 7), (1, 2, 6), (
 -- 7 cheese, 9 the soda's pour time.
 INSERT INTO UpgradeBurger VALUES (1, 0, 3, 1, 'Pan', 0, 0, 0), (3, 1, 4, 1, 'Bun', 0, 0, 0), (6, 1, 6, 1, 'Soda', 0, 0, 0),
     (7, 1, 2, 1, 'Cheese', 0, 0, 0), (9, 1, 2, 1, 'Soda', 0, 0, 0);
--- area 6: sushi and seafood
 -- UpgradeSushi rank 1 (IdProduct: 1 rice time, 3 rice, 4 seaweed, 5 tuna, 6 salmon, 7 avocado, 8 wasabi, 9 ginger,
 -- 10 soup time, 11 soup price, 12 onion, 14 tea price). UpgradeSeafood rank 1 (1 fish time, 2 lobster time, 5 fish,
 -- 6 lobster, 7 fish sauce, 8 coke price, 9 coke time, 10 soup time, 11 lobster sauce, 12 lemon, 13 lettuce, 14 soup price).
