@@ -25,7 +25,7 @@ public class BurgerLevelTests : GameTest
         return root.gameObject;
     }
 
-    static GameManage Level(int level, int isFinish)
+    internal static GameManage Level(int level, int isFinish)
     {
         GameSetting.Num_Levels = level;
         GameSetting.isFinish = isFinish;
@@ -38,7 +38,7 @@ public class BurgerLevelTests : GameTest
         return manage;
     }
 
-    static AnimationWin Win(GameManage manage)
+    internal static AnimationWin Win(GameManage manage)
     {
         var win = Add<AnimationWin>("AnimationWin", manage.transform);
         win.gameWin = new GameObject("GameWin");

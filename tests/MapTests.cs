@@ -194,10 +194,60 @@ public class MapTests : GameTest
             OpenLevel(level);
             Assert.Equal(level, GameSetting.Num_Levels);
             Assert.Equal(level == 1 ? 5 : 6, GameSetting.CUS_NUM);
-            Assert.Equal(level == 1 ? 5 : 5, orders());
+            Assert.Equal(GameSetting.CUS_NUM, orders());
         }
-        Assert.Equal(3, IndexFood4.maxSushi);
-        Assert.Equal(new[] { 3, 2, 0, 0 }, IndexFood9.ArrayMaxWaffle);
+        Assert.Equal(4, IndexFood4.maxSushi);
+        Assert.Equal(new[] { 3, 2, 2, 0 }, IndexFood9.ArrayMaxWaffle);
+    }
+
+    /// <summary>A level's goal and customers as its own row of the database holds them (class 1).</summary>
+    static (int isFinish, int customers, int goal) Row(string table, int level)
+    {
+        using (var conn = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + PlayerPrefs.GetString("PATH_DATABASE1_1_7") + ";Pooling=False"))
+        {
+            conn.Open();
+            var cmd = conn.CreateCommand();
+            cmd.CommandText = "SELECT isFinish, CUS_NUM, STAR1 FROM " + table + " WHERE Level = @level AND Class = 1";
+            cmd.Parameters.AddWithValue("@level", level);
+            using (var reader = cmd.ExecuteReader())
+            {
+                Assert.True(reader.Read(), table + " has no row for level " + level);
+                return (reader.GetInt32(0), reader.GetInt32(1), reader.GetInt32(2));
+            }
+        }
+    }
+
+    [Theory]
+    [InlineData(9, "GamePlayBurger", 3)]
+    [InlineData(44, "GamePlayMexican", 7)]
+    public void ThreeLevelsInARowEachPlayTheirOwnRowAndAWinOpensTheNext(int first, string table, int playScene)
+    {
+        PlayerPrefs.SetInt("Levels", first);
+        Engine.SceneBuilders[2] = () => MapScene.Build();
+        Engine.SceneBuilders[playScene] = () => BurgerLevelTests.Win(BurgerLevelTests.Level(GameSetting.Num_Levels, GameSetting.isFinish));
+        MapScene.Build();
+        for (int level = first; level < first + 3; level++)
+        {
+            Engine.Run(1.5f);
+            var icon = MapScene.Add<DragSelectLevel>(GameObject.Find("Canvas").transform);
+            icon.level = level + 1;
+            icon.OnPointerClick(null);
+            Assert.False(CanvasPopupMap.intance.levelScreen.activeSelf);
+            icon.level = level;
+            icon.OnPointerClick(null);
+            Assert.True(CanvasPopupMap.intance.levelScreen.activeSelf);
+            Assert.Equal(Row(table, level), (GameSetting.isFinish, GameSetting.CUS_NUM, GameSetting.STAR1));
+
+            CanvasPopupMap.intance.levelScreen.GetComponent<LevelScreen>().Play();
+            Engine.Step();
+            Assert.Equal(playScene, Scene);
+            GameSetting.Current_Coins = GameSetting.STAR1;
+            Engine.Run(4.1f);
+            Assert.Equal(level + 1, GameConstan.GetLevelOpen());
+            UnityEngine.Object.FindObjectOfType<GameManage>().backToMap();
+            Engine.Step();
+            Assert.Equal(2, Scene);
+        }
     }
 
     [Theory]

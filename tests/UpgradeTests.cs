@@ -212,6 +212,25 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
+    public void EachRankOfATileShowsAndChargesItsOwnPrice()
+    {
+        Wallet(2000, 0);
+        var popup = Popup<SetInfoProduct1>();
+        var meat = Tile<DragProductUpgrade1>(11, popup, Product_Type1.MeatTaco);
+        Open(70, m => m.productUpgrade1 = new[] { meat });
+
+        foreach (var (rank, price, left) in new[] { (2, "500", 1500), (3, "1000", 500) })
+        {
+            Assert.Equal(price, meat.txtPrice.text);
+            meat.ClickButton();
+            popup.Upgrade();
+            Assert.Equal(left, GameConstan.GetCoin());
+            Assert.Equal(rank, MexicanData.GetValues("MeatTacoUp"));
+            Engine.Run(2);
+        }
+    }
+
+    [Fact]
     public void SushiTeaMachineUpgradeSavesTheLevelAndTheNextCookTime()
     {
         Wallet(1200, 2);
