@@ -231,7 +231,8 @@ public class DragButton4 : MonoBehaviour, IPointerDownHandler
 
 
     /// <summary>
-    /// Rice time uses the PanSushiUp level and soup time uses SoupUp. Tea time uses TeaUp.
+    /// Rice time uses the PanSushiUp level and soup time uses SoupUp. Tea time uses the tea machine's
+    /// level (TeaMachineUp), which the tea machine's upgrade raises.
     /// </summary>
     private void LoadTimeCook()
     {
@@ -239,7 +240,7 @@ public class DragButton4 : MonoBehaviour, IPointerDownHandler
         GameSetting.TimeRice = this.Price;
         this.LoadPrice(10, GameSetting.SoupUp);
         GameSetting.TimeSoup = this.Price;
-        this.LoadPrice(13, GameSetting.TeaUp);
+        this.LoadPrice(13, GameSetting.TeaMachineUp);
         GameSetting.TimeTea = this.Price;
     }
 

@@ -3,7 +3,8 @@
  * hard styling, shows locks or a gift, and enables the upgrade and decorate buttons from saved
  * progress. It also starts any map tutorial due for this level, scales the panel in, and fills the
  * goal area through SetGoalData, which may queue a boost suggestion. SetData writes the current
- * restaurant's pan and dish counts into GameSetting statics. Play, UpgradeScene and
+ * restaurant's pan and dish counts, and the upgrade levels saved under the keys its upgrade screen
+ * writes (1 when never saved), into the statics its kitchen reads. Play, UpgradeScene and
  * LoadDecorateScene map the level number onto the same nine level bands and pass a scene index to
  * GameSupport.GameSupportUI.OnLoadNextScene. Shared state is mostly GameSetting statics,
  * PlayerPrefs keys and TutorialMap's static flags, so the order of calls inside OnEnable matters.
@@ -482,6 +483,14 @@ public class LevelScreen : MonoBehaviour, IPointerDownHandler
         GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("Disk1", 2);
         GameSetting.Square_Pan_Num = 0;
         GameSetting.Dish_Hotdog_Num = 0;
+        GameSetting.MeatUp = PlayerPrefsX.GetInt("MeatUp", 1);
+        GameSetting.BaconUp = PlayerPrefsX.GetInt("BaconUp", 1);
+        GameSetting.BurgerUp = PlayerPrefsX.GetInt("BurgerUp", 1);
+        GameSetting.TomatoUp = PlayerPrefsX.GetInt("TomatoUp", 1);
+        GameSetting.CokeUp = PlayerPrefsX.GetInt("CokeUp", 1);
+        GameSetting.LettuceUp = PlayerPrefsX.GetInt("LettuceUp", 1);
+        GameSetting.CheeseUp = PlayerPrefsX.GetInt("CheeseUp", 1);
+        GameSetting.SodaUp = PlayerPrefsX.GetInt("SodaUp", 1);
         Debug.LogError("set infor burger");
         // In endless mode every SetData… method overwrites Num_Levels with a fixed level inside
         // its own band: 14, 40, 70, 100, 130, 160, 190, 220 or 250. Later band checks in Play and
@@ -501,6 +510,16 @@ public class LevelScreen : MonoBehaviour, IPointerDownHandler
         GameSetting.Square_Pan_Num = 1;
         GameSetting.Dish_Bugger_Num = CakeShopData.GetValues("DishCakeUp");
         GameSetting.Dish_Hotdog_Num = CakeShopData.GetValues("DishCanolliUp");
+        CakeShopData.VanillaUp = CakeShopData.GetValues("VanillaUp");
+        CakeShopData.StrawBerryUp = CakeShopData.GetValues("StrawBerryUp");
+        CakeShopData.BlueBurryUp = CakeShopData.GetValues("BlueBurryUp");
+        CakeShopData.ChocolateFlakeUp = CakeShopData.GetValues("ChocolateFlakeUp");
+        CakeShopData.ChocolateIcingUp = CakeShopData.GetValues("ChocolateIcingUp");
+        CakeShopData.PinkUp = CakeShopData.GetValues("PinkUp");
+        CakeShopData.WhiteUp = CakeShopData.GetValues("WhiteUp");
+        CakeShopData.CreamUp = CakeShopData.GetValues("CreamUp");
+        CakeShopData.CanolliUp = CakeShopData.GetValues("CanolliUp");
+        CakeShopData.CreamMachineUp = CakeShopData.GetValues("CreamMachineUp");
         Debug.LogError("set data cake");
         if (GameSetting.isEndlessLv)
         {
@@ -514,6 +533,18 @@ public class LevelScreen : MonoBehaviour, IPointerDownHandler
         GameSetting.Dish_Bugger_Num = MexicanData.GetValues("DishBurrito");
         GameSetting.Square_Pan_Num = MexicanData.GetValues("PanTaco");
         GameSetting.Dish_Hotdog_Num = MexicanData.GetValues("DishTaco");
+        MexicanData.BurritoUp = MexicanData.GetValues("BurritoUp");
+        MexicanData.TacoUp = MexicanData.GetValues("TacoUp");
+        MexicanData.MeatBurritoUp = MexicanData.GetValues("MeatBurritoUp");
+        MexicanData.MeatTacoUp = MexicanData.GetValues("MeatTacoUp");
+        MexicanData.SaladUp = MexicanData.GetValues("SaladUp");
+        MexicanData.CheeseUp = MexicanData.GetValues("CheeseUp");
+        MexicanData.SodaUp = MexicanData.GetValues("SodaUp");
+        MexicanData.RiceUp = MexicanData.GetValues("RiceUp");
+        MexicanData.TomatoUp = MexicanData.GetValues("TomatoUp");
+        MexicanData.GuacamolUp = MexicanData.GetValues("GuacamolUp");
+        MexicanData.SodaMachineUp = MexicanData.GetValues("SodaMachineUp");
+        MexicanData.GuacamolMachineUp = MexicanData.GetValues("GuacamolMachineUp");
         Debug.LogError("set data mexican");
         if (GameSetting.isEndlessLv)
         {
@@ -539,6 +570,16 @@ public class LevelScreen : MonoBehaviour, IPointerDownHandler
         }
         GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("DonutDishDonut", 2);
         GameSetting.Dish_Hotdog_Num = 0;
+        DonutData.VanillaUp = DonutData.GetValues("VanillaUp");
+        DonutData.ChocolateUp = DonutData.GetValues("ChocolateUp");
+        DonutData.ChocolateIcingUp = DonutData.GetValues("ChocolateIcingUp");
+        DonutData.SugarUp = DonutData.GetValues("SugarUp");
+        DonutData.JellyUp = DonutData.GetValues("JellyUp");
+        DonutData.SwirlUp = DonutData.GetValues("SwirlUp");
+        DonutData.HoleUp = DonutData.GetValues("HoleUp");
+        DonutData.HoleMachineUp = DonutData.GetValues("HoleMachineUp");
+        DonutData.CoffeUp = DonutData.GetValues("CoffeUp");
+        DonutData.CoffeMachineUp = DonutData.GetValues("CoffeMachineUp");
         Debug.LogError("set data donut");
         if (GameSetting.isEndlessLv)
         {
@@ -556,6 +597,16 @@ public class LevelScreen : MonoBehaviour, IPointerDownHandler
         GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("DishDonut7", 1);
         GameSetting.Round_Pan_Num = PlayerPrefsX.GetInt("SubwayPan", 1);
         GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("SubwayDish", 1);
+        GameSetting.Bun7Up = PlayerPrefsX.GetInt("Bun7Up", 1);
+        GameSetting.Donut7Up = PlayerPrefsX.GetInt("Donut7Up", 1);
+        GameSetting.Salad7Up = PlayerPrefsX.GetInt("Salad7Up", 1);
+        GameSetting.Meat7Up = PlayerPrefsX.GetInt("Meat7Up", 1);
+        GameSetting.Soda7Up = PlayerPrefsX.GetInt("Soda7Up", 1);
+        GameSetting.MachineSoda7Up = PlayerPrefsX.GetInt("MachineSoda7Up", 1);
+        GameSetting.Cheese7Up = PlayerPrefsX.GetInt("Cheese7Up", 1);
+        GameSetting.Tomato7Up = PlayerPrefsX.GetInt("Tomato7Up", 1);
+        GameSetting.MachineSoup7Up = PlayerPrefsX.GetInt("MachineSoup7Up", 1);
+        GameSetting.Soup7Up = PlayerPrefsX.GetInt("Soup7Up", 1);
         Debug.LogError("set data deli");
         if (GameSetting.isEndlessLv)
         {
@@ -572,6 +623,19 @@ public class LevelScreen : MonoBehaviour, IPointerDownHandler
         GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("DishSushiUp", 1);
         GameSetting.Square_Pan_Num = 0;
         GameSetting.Dish_Hotdog_Num = 0;
+        GameSetting.PanSushiUp = PlayerPrefsX.GetInt("PanSushiUp", 1);
+        GameSetting.PanSoupUp = PlayerPrefsX.GetInt("PanSoupUp", 1);
+        GameSetting.SoupUp = PlayerPrefsX.GetInt("SoupUp", 1);
+        GameSetting.RiceUp = PlayerPrefsX.GetInt("RiceUp", 1);
+        GameSetting.SeaweedUp = PlayerPrefsX.GetInt("SeaweedUp", 1);
+        GameSetting.TunaUp = PlayerPrefsX.GetInt("TunaUp", 1);
+        GameSetting.SalmonUp = PlayerPrefsX.GetInt("SalmonUp", 1);
+        GameSetting.AvocadoUp = PlayerPrefsX.GetInt("AvocadoUp", 1);
+        GameSetting.WasabiUp = PlayerPrefsX.GetInt("WasabiUp", 1);
+        GameSetting.GingerUp = PlayerPrefsX.GetInt("GingerUp", 1);
+        GameSetting.OnionUp = PlayerPrefsX.GetInt("OnionUp", 1);
+        GameSetting.TeaUp = PlayerPrefsX.GetInt("TeaUp", 1);
+        GameSetting.TeaMachineUp = PlayerPrefsX.GetInt("TeaMachineUp", 1);
         Debug.LogError("set data sushi");
         if (GameSetting.isEndlessLv)
         {
@@ -594,6 +658,16 @@ public class LevelScreen : MonoBehaviour, IPointerDownHandler
         GameSetting.ActivePeppers = false;
         GameSetting.ActiveSauce = false;
         GameSetting.ActivePepperoni = false;
+        GameSetting.SauceUp = PlayerPrefsX.GetInt("SauceUp", 1);
+        GameSetting.MozarellaUp = PlayerPrefsX.GetInt("MozarellaUp", 1);
+        GameSetting.PeppersUp = PlayerPrefsX.GetInt("PeppersUp", 1);
+        GameSetting.MushroomsUp = PlayerPrefsX.GetInt("MushroomsUp", 1);
+        GameSetting.PepperoniUp = PlayerPrefsX.GetInt("PepperoniUp", 1);
+        GameSetting.BunPizzaUp = PlayerPrefsX.GetInt("BunPizzaUp", 1);
+        GameSetting.ChickenUp = PlayerPrefsX.GetInt("ChickenUp", 1);
+        GameSetting.ChickenMachineUp = PlayerPrefsX.GetInt("ChickenMachineUp", 1);
+        GameSetting.SodaPizzaUp = PlayerPrefsX.GetInt("SodaPizzaUp", 1);
+        GameSetting.MSodaPizzaUp = PlayerPrefsX.GetInt("MSodaPizzaUp", 1);
         Debug.LogError("set data pizza");
         if (GameSetting.isEndlessLv)
         {
@@ -607,6 +681,16 @@ public class LevelScreen : MonoBehaviour, IPointerDownHandler
         GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("FishPlate", 1);
         GameSetting.Square_Pan_Num = PlayerPrefsX.GetInt("ShrimpPan", 1);
         GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("ShrimpPlate", 1);
+        GameSetting.FishUp = PlayerPrefsX.GetInt("FishUp", 1);
+        GameSetting.ShrimpUp = PlayerPrefsX.GetInt("ShrimpUp", 1);
+        GameSetting.MazineUp = PlayerPrefsX.GetInt("MazineUp", 1);
+        GameSetting.LemondUp = PlayerPrefsX.GetInt("LemondUp", 1);
+        GameSetting.Lettuce2Up = PlayerPrefsX.GetInt("Lettuce2Up", 1);
+        GameSetting.SaladsUp = PlayerPrefsX.GetInt("SaladsUp", 1);
+        GameSetting.SoupUp2 = PlayerPrefsX.GetInt("SoupUp2", 1);
+        GameSetting.Soda3Up = PlayerPrefsX.GetInt("Soda3Up", 1);
+        GameSetting.CokeMachineUp = PlayerPrefsX.GetInt("CokeMachineUp", 1);
+        GameSetting.SoupMachineUp = PlayerPrefsX.GetInt("SoupMachineUp", 1);
         Debug.LogError("set data seafood ");
         if (GameSetting.isEndlessLv)
         {
@@ -623,6 +707,16 @@ public class LevelScreen : MonoBehaviour, IPointerDownHandler
         GameSetting.Square_Pan_Num = CreamData.GetValues("PanCookie");
         GameSetting.Dish_Bugger_Num = CreamData.GetValues("DishWaffle");
         GameSetting.Dish_Hotdog_Num = CreamData.GetValues("DishCookie");
+        CreamData.WaffleUp = CreamData.GetValues("WaffleUp");
+        CreamData.CreamWaffleUp = CreamData.GetValues("CreamWaffleUp");
+        CreamData.CookieUp = CreamData.GetValues("CookieUp");
+        CreamData.SauceUp = CreamData.GetValues("SauceUp");
+        CreamData.CherryUp = CreamData.GetValues("CherryUp");
+        CreamData.BeerUp = CreamData.GetValues("BeerUp");
+        CreamData.CreamCookieUp = CreamData.GetValues("CreamCookieUp");
+        CreamData.ChocolateUp = CreamData.GetValues("ChocolateUp");
+        CreamData.SprinkesUp = CreamData.GetValues("SprinkesUp");
+        CreamData.BeerMachineUp = CreamData.GetValues("BeerMachineUp");
         Debug.LogError("set data cream");
         if (GameSetting.isEndlessLv)
         {

@@ -223,7 +223,7 @@ public class UpgradeManage : MonoBehaviour
         {
             for (int i = 0; i < this.productUpgrade.Length; i++)
             {
-                if (this.productUpgrade[i].indexRecoment > 0 && this.productUpgrade[i].unlock && !this.productUpgrade[i].iconBest.active)
+                if (this.productUpgrade[i].indexRecoment > 0 && this.productUpgrade[i].isUnlock && !this.productUpgrade[i].iconBest.active)
                 {
                     num = i;
                     break;
@@ -234,7 +234,7 @@ public class UpgradeManage : MonoBehaviour
                 // Each item is compared with the current pick, which changes as the loop runs, so
                 // the result is the minimum over all eligible items and not just over those after
                 // the first one found.
-                if (this.productUpgrade[j].indexRecoment < this.productUpgrade[num].indexRecoment && this.productUpgrade[j].indexRecoment > 0 && this.productUpgrade[j].unlock && !this.productUpgrade[j].iconBest.active)
+                if (this.productUpgrade[j].indexRecoment < this.productUpgrade[num].indexRecoment && this.productUpgrade[j].indexRecoment > 0 && this.productUpgrade[j].isUnlock && !this.productUpgrade[j].iconBest.active)
                 {
                     num = j;
                 }
@@ -243,12 +243,11 @@ public class UpgradeManage : MonoBehaviour
             // of 0.
             if (this.productUpgrade[num].indexRecoment > 0 && !this.productUpgrade[num].iconBest.active)
             {
-                // Shows the recommendation marker and swaps the background sprite of both price
-                // labels, found as each text's parent Image, for UIUpgrade's recommended sprite.
-                // The item then updates its own state through SetStatusRecoment.
+                // Shows the recommendation marker and swaps the sprite of the tile's price button
+                // (these tiles are generic tiles) for UIUpgrade's recommended sprite. The item then
+                // updates its own state through SetStatusRecoment.
                 this.productUpgrade[num].recoment.SetActive(true);
-                this.productUpgrade[num].txtPrice.transform.parent.GetComponent<Image>().sprite = UIUpgrade.instance.sprRecoment;
-                this.productUpgrade[num].txtPriceCoin.transform.parent.GetComponent<Image>().sprite = UIUpgrade.instance.sprRecoment;
+                this.productUpgrade[num].btnPrice.GetComponent<Image>().sprite = UIUpgrade.instance.sprRecoment;
                 this.productUpgrade[num].SetStatusRecoment();
             }
         }
@@ -381,7 +380,7 @@ public class UpgradeManage : MonoBehaviour
         {
             for (int num8 = 0; num8 < this.productUpgrade6.Length; num8++)
             {
-                if (this.productUpgrade6[num8].indexRecoment > 0 && this.productUpgrade6[num8].unlock && !this.productUpgrade6[num8].iconBest.active)
+                if (this.productUpgrade6[num8].indexRecoment > 0 && this.productUpgrade6[num8].isUnlock && !this.productUpgrade6[num8].iconBest.active)
                 {
                     num = num8;
                     break;
@@ -389,7 +388,7 @@ public class UpgradeManage : MonoBehaviour
             }
             for (int num9 = 0; num9 < this.productUpgrade6.Length; num9++)
             {
-                if (this.productUpgrade6[num9].indexRecoment < this.productUpgrade6[num].indexRecoment && this.productUpgrade6[num9].indexRecoment > 0 && this.productUpgrade6[num9].unlock && !this.productUpgrade6[num9].iconBest.gameObject.active)
+                if (this.productUpgrade6[num9].indexRecoment < this.productUpgrade6[num].indexRecoment && this.productUpgrade6[num9].indexRecoment > 0 && this.productUpgrade6[num9].isUnlock && !this.productUpgrade6[num9].iconBest.gameObject.active)
                 {
                     num = num9;
                 }
@@ -397,8 +396,7 @@ public class UpgradeManage : MonoBehaviour
             if (this.productUpgrade6[num].indexRecoment > 0 && !this.productUpgrade6[num].iconBest.active)
             {
                 this.productUpgrade6[num].recoment.SetActive(true);
-                this.productUpgrade6[num].txtPrice.transform.parent.GetComponent<Image>().sprite = UIUpgrade.instance.sprRecoment;
-                this.productUpgrade6[num].txtPriceCoin.transform.parent.GetComponent<Image>().sprite = UIUpgrade.instance.sprRecoment;
+                this.productUpgrade6[num].btnPrice.GetComponent<Image>().sprite = UIUpgrade.instance.sprRecoment;
                 this.productUpgrade6[num].SetStatusRecoment();
             }
         }
@@ -406,7 +404,7 @@ public class UpgradeManage : MonoBehaviour
         {
             for (int num10 = 0; num10 < this.productUpgrade5.Length; num10++)
             {
-                if (this.productUpgrade5[num10].indexRecoment > 0 && this.productUpgrade5[num10].unlock && !this.productUpgrade5[num10].iconBest.active)
+                if (this.productUpgrade5[num10].indexRecoment > 0 && this.productUpgrade5[num10].isUnlock && !this.productUpgrade5[num10].iconBest.active)
                 {
                     num = num10;
                     break;
@@ -414,7 +412,7 @@ public class UpgradeManage : MonoBehaviour
             }
             for (int num11 = 0; num11 < this.productUpgrade5.Length; num11++)
             {
-                if (this.productUpgrade5[num11].indexRecoment < this.productUpgrade5[num].indexRecoment && this.productUpgrade5[num11].indexRecoment > 0 && this.productUpgrade5[num11].unlock && !this.productUpgrade5[num11].iconBest.active)
+                if (this.productUpgrade5[num11].indexRecoment < this.productUpgrade5[num].indexRecoment && this.productUpgrade5[num11].indexRecoment > 0 && this.productUpgrade5[num11].isUnlock && !this.productUpgrade5[num11].iconBest.active)
                 {
                     num = num11;
                 }
@@ -422,8 +420,7 @@ public class UpgradeManage : MonoBehaviour
             if (this.productUpgrade5[num].indexRecoment > 0 && !this.productUpgrade5[num].iconBest.active)
             {
                 this.productUpgrade5[num].recoment.SetActive(true);
-                this.productUpgrade5[num].txtPrice.transform.parent.GetComponent<Image>().sprite = UIUpgrade.instance.sprRecoment;
-                this.productUpgrade5[num].txtPriceCoin.transform.parent.GetComponent<Image>().sprite = UIUpgrade.instance.sprRecoment;
+                this.productUpgrade5[num].btnPrice.GetComponent<Image>().sprite = UIUpgrade.instance.sprRecoment;
                 this.productUpgrade5[num].SetStatusRecoment();
             }
         }
@@ -455,13 +452,21 @@ public class UpgradeManage : MonoBehaviour
         // instance has been destroyed.
         if (DragUpgradeControl.instance)
         {
-            // A single pass that starts from index 0 and moves to any unlocked item without a best
-            // icon whose indexRecoment is strictly lower than the current pick. With indexRecoment
-            // values 4, 1, 2, all eligible, the pick moves from 0 to 1 and stays there.
+            // The same two passes as for the product items: the first eligible item (indexRecoment
+            // above 0, unlocked, best icon hidden), then any eligible item whose indexRecoment is
+            // strictly lower. With indexRecoment values 4, 1, 2, all eligible, the pick is index 1.
             int num15 = 0;
             for (int num14 = 0; num14 < this.upgradeControl.Length; num14++)
             {
-                if (this.upgradeControl[num14].isUnlock && !this.upgradeControl[num14].iconBest.active && this.upgradeControl[num15].indexRecoment > this.upgradeControl[num14].indexRecoment)
+                if (this.upgradeControl[num14].indexRecoment > 0 && this.upgradeControl[num14].isUnlock && !this.upgradeControl[num14].iconBest.active)
+                {
+                    num15 = num14;
+                    break;
+                }
+            }
+            for (int num14 = 0; num14 < this.upgradeControl.Length; num14++)
+            {
+                if (this.upgradeControl[num14].indexRecoment > 0 && this.upgradeControl[num14].isUnlock && !this.upgradeControl[num14].iconBest.active && this.upgradeControl[num15].indexRecoment > this.upgradeControl[num14].indexRecoment)
                 {
                     num15 = num14;
                 }

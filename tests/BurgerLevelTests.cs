@@ -231,12 +231,12 @@ public class BurgerLevelTests : GameTest
         return go;
     }
 
-    static GameManage Kitchen(int level, int isFinish, int customers = 1)
+    internal static GameManage Kitchen(int level, int isFinish, int customers = 1)
     {
         InstallDatabases();
+        LevelScreen.SetDataBurger();
         GameSetting.Dish_Bugger_Num = GameSetting.Round_Pan_Num = 1;
         GameSetting.CUS_NUM = customers;
-        GameSetting.BurgerUp = GameSetting.MeatUp = GameSetting.CheeseUp = GameSetting.SodaUp = GameSetting.CokeUp = 1;
         GameSetting.TIME_CUS = 20;
         GameSetting.PercentTimeBar = 100;
         GameSetting.STAR1 = 10;

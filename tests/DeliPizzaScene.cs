@@ -24,10 +24,10 @@ public static class DeliPizzaScene
 
     public static GameObject Find(string name) => Root.transform.Find("Panel/" + name).gameObject;
 
-    static GameManage Level(int level, params string[] ups)
+    static GameManage Level(int level)
     {
-        foreach (var up in ups) typeof(GameSetting).GetField(up).SetValue(null, 1);
         GameSetting.Num_Levels = level;
+        LevelScreen.SetData();
         GameSetting.isFinish = 1;
         GameSetting.TIME_CUS = 100;
         GameConstan.TimeBurnItem = 20;
@@ -132,8 +132,7 @@ public static class DeliPizzaScene
 
     public static GameManage Deli(int level)
     {
-        var m = Level(level, "Round_Pan_Num", "Dish_Bugger_Num", "Square_Pan_Num", "Dish_Hotdog_Num", "Bun7Up", "Meat7Up", "Salad7Up", "Cheese7Up",
-            "Tomato7Up", "Donut7Up", "Soda7Up", "Soup7Up", "MachineSoda7Up", "MachineSoup7Up");
+        var m = Level(level);
         var t = m.transform;
         int pans = GameSetting.Round_Pan_Num + 1, dishes = GameSetting.Dish_Bugger_Num + 1;
         var food = Wire(Add<FoodManager7>("FoodManager7", t));
@@ -175,8 +174,8 @@ public static class DeliPizzaScene
 
     public static GameManage Pizza(int level, int ovens)
     {
-        var m = Level(level, "Dish_Bugger_Num", "Dish_Hotdog_Num", "SauceUp", "MozarellaUp", "PeppersUp", "MushroomsUp", "PepperoniUp",
-            "BunPizzaUp", "ChickenUp", "ChickenMachineUp", "SodaPizzaUp", "MSodaPizzaUp", "FoodID2");
+        GameSetting.FoodID2 = 1;
+        var m = Level(level);
         GameSetting.Square_Pan_Num = ovens;
         var t = m.transform;
         var food = Add<FoodManager6>("FoodManager6", t);

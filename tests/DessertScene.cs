@@ -34,13 +34,13 @@ public static class DessertScene
     static GameManage Level(int level)
     {
         GameSetting.Num_Levels = level;
+        LevelScreen.SetData();
         GameSetting.isFinish = 1;
         GameConstan.TimeBurnItem = 5;
         GameSetting.TIME_CUS = 100;
         GameSetting.CUS_NUM = 10;
         GameSetting.NUM_FOOD = 16;
         GameSetting.ListTimeCusRandom = new float[] { 0, 0 };
-        GameSetting.Dish_Bugger_Num = GameSetting.Dish_Hotdog_Num = GameSetting.Round_Pan_Num = GameSetting.Square_Pan_Num = 1;
         PlayerPrefs.SetInt("CakeShopBlueBurry", 1);
         PlayerPrefs.SetInt("CreamSprinkes", 1);
         var sound = Child<SoundManager>("SoundManager", null);
@@ -126,18 +126,12 @@ public static class DessertScene
             if (System.Array.IndexOf(pans, f) < 0) Make<T>(f.ToString(), m.transform, b => SceneBuilder.Set(b, "FoodID", f));
     }
 
-    /// <summary>Every upgrade level (the static "…Up" fields) at 1, as the upgrade screen leaves a new kitchen.</summary>
-    static void LevelOne(System.Type data)
-    {
-        foreach (var f in data.GetFields()) if (f.Name.EndsWith("Up")) f.SetValue(null, 1);
-    }
-
-    /// <summary>The cake kitchen, all upgrades at level 1, every topping and the canolli unlocked.</summary>
+    /// <summary>The cake kitchen, all upgrades but the cream machine at level 1, every topping and the canolli unlocked.</summary>
     public static GameManage Cake(int level = 20, int creamMachine = 1)
     {
         GameSetting.FoodID1 = 5;
         GameSetting.FoodID2 = 1;
-        LevelOne(typeof(CakeShopData));
+        PlayerPrefs.SetInt("CakeShopCreamMachineUp", creamMachine);
         var m = Level(level);
         Child<ShowOrderCake>("ShowOrderCake", m.transform);
         Child<IndexFood8>("IndexFood8", m.transform);
@@ -159,7 +153,6 @@ public static class DessertScene
         m.Soda.GetComponent<DragOrderFood8>().CreamSpine = looks[4];
         if (creamMachine == 2)
         {
-            CakeShopData.CreamMachineUp = 2;
             var glass = Make<DragOrderFood8>("Cream1", m.transform, d => d._listFoodOrder = DragOrderFood8.ListFood.Cream);
             glass.CreamSpine = Child<SkeletonGraphic>("CreamSpine", glass.transform);
             new GameObject("Glass").transform.SetParent(glass.transform, false);
@@ -177,7 +170,6 @@ public static class DessertScene
     {
         GameSetting.FoodID1 = 2;
         GameSetting.FoodID2 = 3;
-        LevelOne(typeof(CreamData));
         var m = Level(level);
         Child<ShowOrderCream>("ShowOrderCream", m.transform);
         Child<IndexFood9>("IndexFood9", m.transform);

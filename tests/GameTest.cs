@@ -45,12 +45,25 @@ public abstract class GameTest : IDisposable
         Assert.Empty(Engine.Errors);
     }
 
+    /// <summary>Quits and starts the game again: a fresh engine and fresh statics, the saved data (prefs, databases) kept.</summary>
+    protected static void Restart()
+    {
+        Assert.Empty(Engine.Errors);
+        PlayerPrefs.Save();
+        var saved = Application.persistentDataPath;
+        Engine.Reset();
+        ResetGameStatics();
+        foreach (var file in System.IO.Directory.GetFiles(saved))
+            System.IO.File.Copy(file, System.IO.Path.Combine(Application.persistentDataPath, System.IO.Path.GetFileName(file)));
+    }
+
     /// <summary>Builds the game and promo databases from the storage's SQL, as the first start's download leaves them.</summary>
     protected static void InstallDatabases()
     {
         foreach (var (key, name) in new[] { ("PATH_DATABASE1_1_7", "KBAndroid.db"), ("PATH_DATABASE_PROMOTE", "PromoteKBAndroid.db") })
         {
             var path = System.IO.Path.Combine(Application.persistentDataPath, name);
+            if (!System.IO.File.Exists(path))
             using (var conn = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + path + ";Pooling=False"))
             {
                 conn.Open();

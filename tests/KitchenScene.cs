@@ -20,6 +20,7 @@ public static class KitchenScene
     public static GameManage Level(int level, int isFinish, int tacos, int customers)
     {
         GameSetting.Num_Levels = level;
+        LevelScreen.SetData();
         GameSetting.isFinish = isFinish;
         GameSetting.TIME_CUS = 100;
         GameSetting.PercentTimeBar = 100;

@@ -17,9 +17,7 @@ public class MexicanDonutTests : GameTest
     static MexicanKitchen Mexican(int level, int isFinish, int tacos = 1, bool run = true, int customers = 1)
     {
         InstallDatabases();
-        MexicanData.MeatBurritoUp = 2;
-        MexicanData.BurritoUp = MexicanData.RiceUp = MexicanData.TacoUp = MexicanData.MeatTacoUp = 1;
-        MexicanData.SaladUp = MexicanData.TomatoUp = MexicanData.CheeseUp = MexicanData.GuacamolUp = MexicanData.GuacamolMachineUp = MexicanData.SodaMachineUp = 1;
+        PlayerPrefs.SetInt("MexicanMeatBurritoUp", 2);
         var kitchen = new MexicanKitchen(KitchenScene.Level(level, isFinish, tacos, customers), tacos);
         if (run) Engine.Run(0.6f);
         return kitchen;
@@ -63,9 +61,7 @@ public class MexicanDonutTests : GameTest
     static DonutKitchen Donut(int level, int isFinish, GameObject tutorial = null)
     {
         InstallDatabases();
-        DonutData.SugarUp = 2;
-        DonutData.VanillaUp = DonutData.ChocolateUp = DonutData.JellyUp = DonutData.ChocolateIcingUp = DonutData.SwirlUp = 1;
-        DonutData.HoleUp = DonutData.HoleMachineUp = DonutData.CoffeUp = DonutData.CoffeMachineUp = 1;
+        PlayerPrefs.SetInt("DonutSugarUp", 2);
         var kitchen = new DonutKitchen(KitchenScene.Level(level, isFinish, 0, 1), tutorial);
         Engine.Run(0.6f);
         return kitchen;

@@ -48,6 +48,7 @@ public static class SushiSeafoodScene
     static GameManage Level(int level)
     {
         GameSetting.Num_Levels = level;
+        LevelScreen.SetData();
         GameSetting.isFinish = GameSetting.Dish_Bugger_Num = GameSetting.FoodID1 = GameSetting.FoodID2 = 1;
         GameConstan.TimeBurnItem = 5;
         var sound = Add<SoundManager>("SoundManager", null);
@@ -96,8 +97,6 @@ public static class SushiSeafoodScene
 
     public static Sushi SushiKitchen(int level = 140)
     {
-        GameSetting.PanSushiUp = GameSetting.PanSoupUp = GameSetting.SoupUp = GameSetting.RiceUp = GameSetting.SeaweedUp = GameSetting.TunaUp = 1;
-        GameSetting.SalmonUp = GameSetting.AvocadoUp = GameSetting.WasabiUp = GameSetting.OnionUp = GameSetting.TeaUp = GameSetting.TeaMachineUp = 1;
         var k = new Sushi { manage = Level(level) };
         var root = k.manage.transform;
         var art = Add<FoodManage4>("FoodManage4", root);
@@ -166,9 +165,6 @@ public static class SushiSeafoodScene
 
     public static Seafood SeafoodKitchen(int level = 195)
     {
-        GameSetting.Round_Pan_Num = GameSetting.Square_Pan_Num = GameSetting.Dish_Hotdog_Num = GameSetting.CokeMachineUp = GameSetting.SoupMachineUp = 1;
-        GameSetting.FishUp = GameSetting.ShrimpUp = GameSetting.MazineUp = GameSetting.Soda3Up = GameSetting.SaladsUp = 1;
-        GameSetting.LemondUp = GameSetting.Lettuce2Up = GameSetting.SoupUp2 = 1;
         var k = new Seafood { manage = Level(level) };
         var root = k.manage.transform;
         var art = SceneBuilder.Wire(Add<FoodManager5>("FoodManager5", root));

@@ -56,7 +56,7 @@ public class UpgradeTests : GameTest
         go.transform.SetParent(root.transform, false);
         go.AddComponent<Image>();
         var tile = go.AddComponent<T>();
-        foreach (var f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        foreach (var f in Fields(typeof(T)))
         {
             if (f.FieldType == typeof(GameObject[]) || f.FieldType == typeof(Image[]))
             {
@@ -70,25 +70,33 @@ public class UpgradeTests : GameTest
             else if (type != null && f.FieldType == type.GetType()) f.SetValue(tile, type);
         }
         SceneBuilder.Wire(tile);
-        (typeof(T).GetField("iconBest")?.GetValue(tile) as GameObject)?.SetActive(false);
+        foreach (var marker in new[] { "iconBest", "recoment" }) (typeof(T).GetField(marker)?.GetValue(tile) as GameObject)?.SetActive(false);
         return tile;
     }
+
+    /// <summary>A tile's fields, its base classes' private ones too.</summary>
+    static System.Collections.Generic.IEnumerable<FieldInfo> Fields(Type t) => t == typeof(MonoBehaviour) ? Enumerable.Empty<FieldInfo>()
+        : t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Concat(Fields(t.BaseType));
 
     static GameObject Slot(Component tile, string slots, int i) => tile.transform.Find(slots + i).gameObject;
 
     static Sprite Frame(Component tile) => tile.GetComponent<Image>().sprite;
 
-    /// <summary>The screen at the player's level, with its tiles, after its first frame.</summary>
-    UpgradeManage Open(int level, Action<UpgradeManage> tiles)
+    /// <summary>
+    /// The screen at the player's level, with its tiles, after its first frame; the level's restaurant
+    /// loaded first, as the map's level popup does (LevelScreen.SetData).
+    /// </summary>
+    UpgradeManage Open(int level, Action<UpgradeManage> tiles, string table = "UpgradeBurger")
     {
         if (!root) root = Inactive("Upgrade");
         PlayerPrefs.SetInt("Levels", level);
         GameSetting.Num_Levels = level;
+        LevelScreen.SetData();
         SceneBuilder.Wire(root.AddComponent<UIUpgrade>());
         var handle = root.AddComponent<UIUpgradeHandle>();
         handle.upgradeControl = Popup<SetInforUpgradeControl>();
         handle.uiPopupNotEnough = notEnough;
-        handle.TableUpgrade = "UpgradeBurger";
+        handle.TableUpgrade = table;
         SceneBuilder.Wire(handle);
         var screen = root.AddComponent<UpgradeManage>();
         screen.PopupInfo = Popup<PopupInfoUpgrade>().gameObject;
@@ -195,7 +203,7 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
-    public void MexicanSodaMachineUpgradeSavesTheLevelAndTheNextCookTime()
+    public void MexicanSodaMachineUpgradeSavesTheLevelAndTheNextCookTimeThatPlayUsesAfterARestart()
     {
         Wallet(900, 1);
         var popup = Popup<SetInfoProduct1>();
@@ -209,18 +217,25 @@ public class UpgradeTests : GameTest
         Assert.Equal(2, MexicanData.GetValues("SodaMachineUp"));
         Assert.Equal(5, MexicanData.TimeSoda);
         Assert.Equal("1600", machine.txtPrice.text);
+
+        Restart();
+        new MexicanKitchen(KitchenScene.Level(50, 1, 1, 1), 1);
+        Assert.Equal(5, MexicanData.TimeSoda);
     }
 
     [Fact]
-    public void SushiTeaMachineUpgradeSavesTheLevelAndTheNextCookTime()
+    public void ANewPlayersSushiTeaMachineIsAtLevelOneAndItsPaidUpgradeReachesPlayAfterARestart()
     {
         Wallet(1200, 2);
-        GameSetting.TeaMachineUp = 1;
         var popup = Popup<SetInfoProduct4>();
         var machine = Tile<DragProductUpgrade4>(13, popup, Product_Type4.TeaMachine);
         Open(140, m => m.productUpgrade4 = new[] { machine });
+        Assert.True(Slot(machine, "TeaMachine", 0).activeSelf);
+        Assert.Equal("1000", machine.txtPriceCoin.text);
+        Assert.Equal("2", machine.txtPriceGem.text);
 
         machine.ClickButton();
+        Assert.Equal("1", machine.txt1.text);
         popup.Upgrade();
         Assert.Equal(200, GameConstan.GetCoin());
         Assert.Equal(0, GameConstan.GetGem());
@@ -228,13 +243,18 @@ public class UpgradeTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("TeaMachineUp"));
         Assert.Equal(6, GameSetting.TimeTea);
         Assert.Equal("2000", machine.txtPrice.text);
+
+        Restart();
+        var kitchen = SushiSeafoodScene.SushiKitchen().manage;
+        kitchen.ClockCokeUp1 = new[] { kitchen.ClockCoke, kitchen.ClockCoke };
+        SushiSeafoodScene.Open(kitchen);
+        Assert.Equal(6, kitchen.ClockCoke.GetComponent<TimeCooking4>()._timeNum);
     }
 
     [Fact]
     public void DeliOvenUpgradeShowsTheOvenCountAndSavesWhereTheKitchenReadsIt()
     {
         Wallet(1500, 0);
-        GameSetting.Round_Pan_Num = 1;
         var popup = Popup<SetInforProduct7>();
         var oven = Tile<DragProductUpgrade7>(1, popup, Product_Type7.SubwayPan);
         Open(110, m => m.productUpgrade7 = new[] { oven });
@@ -250,22 +270,31 @@ public class UpgradeTests : GameTest
         Assert.True(Slot(oven, "SubwayPan", 1).activeSelf);
     }
 
-    DragUpgradeControl BurgerScreen(string key)
+    /// <summary>
+    /// A screen of generic tiles (burger, pizza or seafood), each saved under its key, listed in the
+    /// screen's tile array and in upgradeControl.
+    /// </summary>
+    T[] GenericScreen<T>(int level, string table, params (int id, string key)[] items) where T : DragUpgradeControl
     {
-        var meat = Tile<DragUpgradeControl>(4, null, TypeUpgrade.TimeAndNumber);
-        meat.KeyUpgrade = key;
-        meat.btnPrice.gameObject.AddComponent<Image>();
-        var tile = Tile<DragProductUpgrade>(0, null);
-        Open(10, m =>
+        var tiles = items.Select(item =>
         {
-            m.productUpgrade = new[] { tile };
-            m.upgradeControl = new[] { meat };
-        });
-        return meat;
+            var tile = Tile<T>(item.id, null, TypeUpgrade.TimeAndNumber);
+            tile.KeyUpgrade = item.key;
+            tile.btnPrice.gameObject.AddComponent<Image>();
+            return tile;
+        }).ToArray();
+        Open(level, m =>
+        {
+            typeof(UpgradeManage).GetFields().First(f => f.FieldType == typeof(T[])).SetValue(m, tiles);
+            m.upgradeControl = tiles;
+        }, table);
+        return tiles;
     }
 
+    DragProductUpgrade BurgerScreen(string key) => GenericScreen<DragProductUpgrade>(10, "UpgradeBurger", (4, key))[0];
+
     [Fact]
-    public void BurgerGenericTileReadsTheDownloadedDatabaseAndUpgradesItsKey()
+    public void BurgerGenericTileReadsTheDownloadedDatabaseAndUpgradesItsKeyWhichPlayUsesAfterARestart()
     {
         Wallet(500, 0);
         var meat = BurgerScreen("MeatUp");
@@ -280,7 +309,29 @@ public class UpgradeTests : GameTest
         Assert.Equal(100, GameConstan.GetCoin());
         Assert.Equal(2, PlayerPrefsX.GetInt("MeatUp", 1));
         Assert.Equal("900", meat.transform.Find("txtPrice").GetComponent<Text>().text);
-        Assert.Empty(Engine.Errors);
+
+        Restart();
+        BurgerLevelTests.Kitchen(2, 1);
+        Engine.Run(0.6f);
+        Assert.Equal(7, GameSetting.PriceMeat);
+    }
+
+    [Theory]
+    [InlineData(10, "UpgradeBurger", 5, 4, 7, 3)]
+    [InlineData(200, "UpgradeSeafood", 6, 12, 7, 5)]
+    public void GenericScreensRecommendTheUnlockedTileWithTheLowestIndexBelowItsTopLevel(int level, string table, int locked, int top, int other, int best)
+    {
+        foreach (var id in new[] { locked, other, best }) PlayerPrefs.SetInt("Up" + id, 2);
+        PlayerPrefs.SetInt("Up" + top, 3);
+        var items = new[] { locked, top, other, best }.Select(id => (id, "Up" + id)).ToArray();
+        var tiles = level < 16 ? GenericScreen<DragProductUpgrade>(level, table, items) : GenericScreen<DragProductUpgrade5>(level, table, items);
+        tiles[1].indexRecoment = 1;
+        Assert.False(tiles[0].isUnlock);
+        Assert.True(tiles[1].iconBest.activeSelf);
+
+        Engine.Run(0.5f);
+        Assert.Equal(new[] { false, false, false, true }, tiles.Select(t => t.recoment.activeSelf));
+        Assert.Same(UIUpgrade.instance.sprRecoment, tiles[3].btnPrice.GetComponent<Image>().sprite);
     }
 
     [Fact]
