@@ -170,6 +170,8 @@ public class PlayerController : MonoBehaviour
         BonusGemDecorate.SetActive(false);
         isCheckDecorate = false;
         TimeCus = GameSetting.TIME_CUS;
+        // On heart goals every served customer leaves a heart (OrderDone counts it).
+        isHeart = GameSetting.LevelHeart();
         _timeLeft = 0f;
         idFood[0] = 0;
         idFood[1] = 0;
@@ -650,6 +652,12 @@ public class PlayerController : MonoBehaviour
         }
         SupportTracking.order_sever++;
         SupportTracking.CountIdFoodByType(ID_FOOD_TYPE.Serve, idFoodEat);
+        // Dish goals count every dish served, as CompleteOder counts the slots it fills.
+        if (GameSetting.LevelDish())
+        {
+            GameSetting.Current_Gems++;
+            TopBar.instance.updateProgressGem();
+        }
     }
 
     public void cupcakeEat()
@@ -685,6 +693,12 @@ public class PlayerController : MonoBehaviour
             }
             if (isNoel)
                 bonus = bonus * 2;
+        }
+        // Served by the kitchen or by CompleteOder, the customer's heart counts once.
+        if (isHeart)
+        {
+            GameSetting.Current_Heart++;
+            TopBar.instance.updateProgressHeart();
         }
         // isOrderDone, which drives the payout in Update, turns true only after this 0.7 s delay.
         // The served animation starts before the payout.
@@ -977,9 +991,6 @@ public class PlayerController : MonoBehaviour
             if (idFood[1] != 0) GameSetting.Current_Gems++;
             if (idFood[2] != 0) GameSetting.Current_Gems++;
         }
-
-        if (isHeart)
-            GameSetting.Current_Heart++;
 
         idFood[0] = idFood[1] = idFood[2] = 0;
         characterSound.clip = sound_Happy;

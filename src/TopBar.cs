@@ -25,10 +25,14 @@ public class TopBar : MonoBehaviour
     public Text txtProgress;
     public Text txtXP;
 
-    /// <summary>The coin count and the progress toward the goal.</summary>
+    /// <summary>The coin count and the progress toward a coin or customer goal (dish and heart goals move their own bar).</summary>
     public void updateProgressCoin()
     {
         txtCoins.text = GameSetting.Current_Coins.ToString();
+        if (GameSetting.LevelDish() || GameSetting.LevelHeart())
+        {
+            return;
+        }
         UpdateProgress(GameSetting.LevelCoin() ? GameSetting.Current_Coins : GameSetting.Current_Cus);
     }
 

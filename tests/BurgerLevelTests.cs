@@ -653,18 +653,42 @@ public class BurgerLevelTests : GameTest
         IndexFood.listOrderFood.AddRange(new[] { 1, 1 });
         Engine.Run(6);
         var players = manage.GetPlayer();
-        var pan = manage.Clock_Round[0].transform.parent.gameObject;
         for (int i = 0; i < 2; i++)
         {
-            EventSystem.Press(GameObject.Find("Bun1Button"));
-            EventSystem.Press(GameObject.Find("MeatButton"));
-            Engine.Run(3.2f);
-            EventSystem.Press(pan);
-            EventSystem.Press(manage.ListDish_Bugger[0]);
+            CookAndServeABurger(manage);
             Assert.Equal("PlayerDone", players[i].tag);
             Assert.Equal(i == 0 ? "Player" : "PlayerDone", players[1].tag);
             Assert.Equal(i + 1, GameManage.coutCombo);
         }
         Assert.Equal(18, GameSetting.Current_Coins);
+    }
+
+    static void CookAndServeABurger(GameManage manage)
+    {
+        EventSystem.Press(GameObject.Find("Bun1Button"));
+        EventSystem.Press(GameObject.Find("MeatButton"));
+        Engine.Run(3.2f);
+        EventSystem.Press(manage.Clock_Round[0].transform.parent.gameObject);
+        EventSystem.Press(manage.ListDish_Bugger[0]);
+    }
+
+    [Theory]
+    [InlineData(4)]
+    [InlineData(3)]
+    public void DishAndHeartGoalsAreCountedByServingAndWon(int isFinish)
+    {
+        var manage = Kitchen(6, isFinish, 2);
+        GameSetting.STAR1 = 2;
+        GameSetting.ListTimeCusRandom = new[] { 2f, 2f };
+        IndexFood.isCall = true;
+        IndexFood.listOrderFood.AddRange(new[] { 1, 1 });
+        Engine.Run(6);
+        CookAndServeABurger(manage);
+        Assert.Equal("1/2", TopBar.instance.txtProgress.text);
+        CookAndServeABurger(manage);
+        Engine.Run(1);
+        Assert.Equal("2/2", TopBar.instance.txtProgress.text);
+        Assert.True(manage._gameWin.activeSelf);
+        Assert.False(manage._CusBuyTime.activeSelf);
     }
 }
