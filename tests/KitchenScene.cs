@@ -36,7 +36,7 @@ public static class KitchenScene
         var canvas = new GameObject("Canvas").transform;
         var manage = SceneBuilder.Wire(Add<GameManage>("Panel", canvas));
         manage.gameObject.tag = "GameController";
-        foreach (var panel in new[] { manage._gameLose, manage._gameWin, manage._CusBuyTime }) panel.SetActive(false);
+        foreach (var panel in new[] { manage._gameLose, manage._gameWin, manage._CusBuyTime, manage.popupBuyError }) panel.SetActive(false);
         SceneBuilder.Wire(Add<TopBar>("TopBar", canvas));
         manage.Customers = new GameObject[customers];
         manage.Seats = new Transform[customers];

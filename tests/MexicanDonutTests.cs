@@ -25,8 +25,8 @@ public class MexicanDonutTests : GameTest
         return kitchen;
     }
 
-    [Fact]
-    public void MexicanOrderIsCookedAndServedAtTheUpgradePrices()
+    /// <summary>The day's menu has one order, a burrito with rice and a guacamole (17 coins at the upgrade prices).</summary>
+    static MexicanKitchen BurritoAndGuacamole()
     {
         GameSetting.FoodID1 = 2;
         GameSetting.FoodID3 = 1;
@@ -35,8 +35,15 @@ public class MexicanDonutTests : GameTest
         IndexFood2.listOrderFoodSave = new List<int> { 8 };
         IndexFood2.maxBurrito2 = 1;
         var k = Mexican(42, 1);
+        Assert.Equal(new[] { 2, 13, 0 }, Customer(0).idFood);
+        return k;
+    }
+
+    [Fact]
+    public void MexicanOrderIsCookedAndServedAtTheUpgradePrices()
+    {
+        var k = BurritoAndGuacamole();
         var customer = Customer(0);
-        Assert.Equal(new[] { 2, 13, 0 }, customer.idFood);
         Assert.Equal(new[] { 8 }, IndexFood2.listOrderFood);
 
         Press(k[M.MachineGuacamol]);
@@ -58,6 +65,21 @@ public class MexicanDonutTests : GameTest
         Assert.Equal(17, GameSetting.Current_Coins);
         Assert.False(Manage.Fried[0].activeSelf);
         Assert.Equal("PlayerDone", customer.tag);
+    }
+
+    [Fact]
+    public void GroceriesPayTheOrderAtTheMexicanPrices()
+    {
+        BurritoAndGuacamole();
+        var cupcake = UIGamePlay.instance.food_cupcake;
+        cupcake.SetActive(false);
+        cupcake.AddComponent<MoveFoodCupCake>();
+        var groceries = SceneBuilder.Wire(KitchenScene.Add<BoostServeFast>("BoostServeFast", Manage.transform));
+        Engine.Step();
+        groceries.ClickUsed();
+        Assert.Equal(17, GameSetting.Current_Coins);
+        Assert.Equal("PlayerDone", Customer(0).tag);
+        Assert.Equal(2, PlayerPrefs.GetInt("BoostFastFood"));
     }
 
     static DonutKitchen Donut(int level, int isFinish, GameObject tutorial = null)
