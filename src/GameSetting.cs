@@ -200,7 +200,7 @@ public static class GameSetting
     /// <summary>Set when the rewarded video was watched to the end, so its reward is due.</summary>
     public static bool isNotCloseAds;
     /// <summary>How long Happy hour lasts, in seconds.</summary>
-    public static float timeStopBoost;
+    public static float timeStopBoost = 10;
 
     /// <summary>Goals counted in served dishes (the dish-spoon goal icon): 4, 12, 14, 16, 17 and 18.</summary>
     public static bool LevelDish()

@@ -102,13 +102,12 @@ public class BoostShopTests : GameTest
     }
 
     [Fact]
-    public void GroceriesServeEveryOrderAndHappyHourRefillsPatienceEachForOneCharge()
+    public void GroceriesServeEveryOrderAndHappyHourRefillsPatienceForItsTenSecondsEachForOneCharge()
     {
         var canvas = Canvas();
         GameSetting.Num_Levels = 20;
         GameSetting.isFinish = 1;
         GameSetting.TIME_CUS = 60;
-        GameSetting.timeStopBoost = 10;
         GameSetting._gameState = GameSetting.GameState.isPlaying;
         var manage = Add<GameManage>("Panel", canvas);
         manage.popupBuyError.SetActive(false);
