@@ -93,9 +93,11 @@ public class BuyTimeDecorate : MonoBehaviour
 		// The timer key must be gone before RefreshItem so the spot is redrawn as finished rather
 		// than under construction.
 		DeleteKeyCountTime();
+		// A skipped build ends the decorate tutorial as a finished one does (CountTimeDecorate.FinishCountTime).
 		if (TutorialDecorate.isTutorial)
 		{
-			TutorialDecorate.instance.SetStep(2);
+			TutorialDecorate.instance.FinishTutorialDecorate();
+			DataSyncUtils.SetInt("TutorialLevel7", 1);
 		}
 		RefreshItem();
 		if ((bool)UIDecorateControl.instace)

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The decoration tutorial of the burger room (level 7), run once in decorate mode: 0 tap the car
-/// spot, 1 buy the first car, 3 tap the car again, 4 skip the build, 2 after the skip. It ends when
-/// the build finishes, which saves "TutorialDecorate".
+/// spot, 1 buy the first car, 3 tap the car again, 4 skip the build (free), 2 the build under way. It
+/// ends when the build finishes or is skipped, which saves "TutorialDecorate".
 /// </summary>
 public class TutorialDecorate : MonoBehaviour
 {

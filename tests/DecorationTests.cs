@@ -316,17 +316,21 @@ public class DecorationTests : GameTest
     }
 
     [Fact]
-    public void InTheTutorialSkippingTheBuildIsFree()
+    public void InTheTutorialSkippingTheBuildIsFreeAndEndsTheTutorial()
     {
         var (tutorial, r) = TutorialBuy();
         r.button.GetComponent<ClickDecorateBurger>().ClickCarTutorial();
         Assert.Equal(4, TutorialDecorate.CurrentStep);
         Assert.Equal("ui_44", r.buyTime.txtPrice.text);
         r.buyTime.ClickButtonBuy();
-        Assert.Equal(2, TutorialDecorate.CurrentStep);
+        Engine.Run(2);
+        Assert.False(TutorialDecorate.isTutorial);
+        Assert.False(tutorial.Tutorial[4].activeSelf);
         Assert.Equal(0, GameConstan.GetGem());
         Assert.False(PlayerPrefs.HasKey("Dem1car1"));
         Assert.Equal(1, PlayerPrefs.GetInt("DecorateBurgerUsecar"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialDecorate"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialLevel7"));
     }
 
     [Fact]
