@@ -224,7 +224,7 @@ public static class GameSetting
     public static bool isTutorial()
     {
         return TutorialController.isTutorial || TutorialRestaurant1.isTutorial || TutorialRes2.isTutorial || TutorialRes3.isTutorial || TutorialRes4.isTutorial || TutorialRes6.isTutorial || TutorialRes7.isTutorial || TutorialRes8.isTutorial || TutorialRes9.isTutorial
-            || TutorialBurn.isTutorial || TutorialCustomer.isTutorial || TutorialNoel.isTutorial || TutorialTrash.isTutorial || TutorialVipEndless.isTutorial;
+            || TutorialBurn.isTutorial || TutorialCustomer.isTutorial || TutorialNoel.isTutorial || TutorialTrash.isTutorial || TutorialVipEndless.isTutorial || TutorialBoostGamePlay.isTutorial;
     }
 
     /// <summary>The day's videos are used up: the map's watch-ad cooldown starts.</summary>

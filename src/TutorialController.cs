@@ -1,6 +1,9 @@
 using UnityEngine;
 
-/// <summary>The burger kitchen's tutorials. A tutorial is still to do until its key is saved.</summary>
+/// <summary>
+/// The burger kitchen's tutorials: the first day (level 1), the time bar (level 2) and the combo
+/// (level 3). A tutorial is still to do until its key is saved.
+/// </summary>
 public class TutorialController : MonoBehaviour
 {
     public static TutorialController instance;
@@ -17,12 +20,24 @@ public class TutorialController : MonoBehaviour
         return !PlayerPrefs.HasKey(key);
     }
 
-    /// <summary>Ends the first day's tutorial, as the other kitchens' tutorials end theirs.</summary>
+    /// <summary>The key of the level's tutorial: the time bar on level 2, the combo on level 3, else the first day.</summary>
+    static string LevelKey
+    {
+        get { return GameSetting.Num_Levels == 2 ? "TutorialTimeBar" : GameSetting.Num_Levels == 3 ? "TutorialCombo" : "TutorialDay1"; }
+    }
+
+    /// <summary>Ends the level's tutorial (the first day's on level 1), as the other kitchens' tutorials end theirs.</summary>
     public void FinishTutorialDay1()
+    {
+        FinishTutorial(LevelKey);
+    }
+
+    /// <summary>Ends the level's tutorial (its last panel's button names the key) and saves its key.</summary>
+    public void FinishTutorial(string key)
     {
         isTutorial = false;
         gameObject.SetActive(false);
-        DataSyncUtils.SetInt("TutorialDay1", 1);
+        DataSyncUtils.SetInt(key, 1);
     }
 
     /// <summary>The tutorial's panels, one a step.</summary>
@@ -33,7 +48,7 @@ public class TutorialController : MonoBehaviour
     void Start()
     {
         isTutorial = false;
-        if (GameSetting.Num_Levels == 1 && HasTutorial("TutorialDay1"))
+        if (GameSetting.Num_Levels >= 1 && GameSetting.Num_Levels <= 3 && HasTutorial(LevelKey))
         {
             isTutorial = true;
             SetStep(0);

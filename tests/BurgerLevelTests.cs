@@ -663,6 +663,37 @@ public class BurgerLevelTests : GameTest
         Assert.Equal(18, GameSetting.Current_Coins);
     }
 
+    [Theory]
+    [InlineData(2, "TutorialTimeBar")]
+    [InlineData(3, "TutorialCombo")]
+    [InlineData(8, "TutorialUseCake")]
+    public void LevelTutorialsSeatTheFirstCustomerOrderingAtOnceAndEndOnceWithTheirKey(int level, string key)
+    {
+        var manage = Kitchen(level, 1);
+        var panel = new GameObject("step0");
+        System.Func<MonoBehaviour> tutorial = () =>
+        {
+            var t = level == 8 ? (MonoBehaviour)Add<TutorialBoostGamePlay>("TutorialBoost", manage.transform) : Add<TutorialController>("Tutorial", manage.transform);
+            SceneBuilder.Set(t, "Tutorial", new[] { panel });
+            return t;
+        };
+        var first = tutorial();
+        Engine.Run(1);
+        var customer = manage._List_Player[0];
+        Assert.True(GameSetting.isTutorial() && panel.activeSelf);
+        Assert.True(customer.isOrder && customer._OrderBanner.activeSelf);
+        // The cake tutorial's customer waits angry, at 80% of its time, until the tutorial ends.
+        Assert.Equal(level == 8 ? 16 : 0, customer._timeLeft);
+
+        first.SendMessage("FinishTutorial", key);
+        Assert.False(GameSetting.isTutorial());
+        Assert.False(first.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt(key));
+        tutorial();
+        Engine.Step();
+        Assert.False(GameSetting.isTutorial());
+    }
+
     static void CookAndServeABurger(GameManage manage)
     {
         EventSystem.Press(GameObject.Find("Bun1Button"));
