@@ -200,7 +200,7 @@ public static class GameSetting
     /// <summary>Set when the rewarded video was watched to the end, so its reward is due.</summary>
     public static bool isNotCloseAds;
     /// <summary>How long Happy hour lasts, in seconds.</summary>
-    public static float timeStopBoost;
+    public static float timeStopBoost = 10;
 
     /// <summary>Goals counted in served dishes (the dish-spoon goal icon): 4, 12, 14, 16, 17 and 18.</summary>
     public static bool LevelDish()
@@ -224,7 +224,7 @@ public static class GameSetting
     public static bool isTutorial()
     {
         return TutorialController.isTutorial || TutorialRestaurant1.isTutorial || TutorialRes2.isTutorial || TutorialRes3.isTutorial || TutorialRes4.isTutorial || TutorialRes6.isTutorial || TutorialRes7.isTutorial || TutorialRes8.isTutorial || TutorialRes9.isTutorial
-            || TutorialBurn.isTutorial || TutorialCustomer.isTutorial || TutorialNoel.isTutorial || TutorialTrash.isTutorial || TutorialVipEndless.isTutorial;
+            || TutorialBurn.isTutorial || TutorialCustomer.isTutorial || TutorialNoel.isTutorial || TutorialTrash.isTutorial || TutorialVipEndless.isTutorial || TutorialBoostGamePlay.isTutorial;
     }
 
     /// <summary>The day's videos are used up: the map's watch-ad cooldown starts.</summary>
