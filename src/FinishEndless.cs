@@ -181,6 +181,8 @@ public class FinishEndless : MonoBehaviour
 
     public void ClickGreat()
     {
+        // The run is over, so the next level from the map is a normal one.
+        GameSetting.isEndlessLv = false;
         loadingDay(this.transform.root, 0, 2);
     }
 

@@ -239,10 +239,21 @@ public class GameManage : MonoBehaviour
     /// <summary>
     /// The level's end by its goal. Timer levels end when TIME_LEVEL runs out, customer levels once
     /// every customer has left. Coin goals need STAR1 coins, heart and dish goals STAR1 hearts or dishes,
-    /// rush-hour goals STAR1 customers served: reached is a win, else the level is lost.
+    /// rush-hour goals STAR1 customers served: reached is a win, else the level is lost. An endless run has
+    /// no such end: each time its coins reach STAR1 once more, it passes a stage (SupportEndless.LevelEndless),
+    /// up to the last stage that RewardEndless pays.
     /// </summary>
     void CheckEnd()
     {
+        if (GameSetting.isEndlessLv)
+        {
+            while (GameSetting.STAR1 > 0 && GameSetting.Current_Coins >= GameSetting.STAR1 * (SupportEndless.LevelEndless + 1)
+                && SupportEndless.LevelEndless < SupportEndless.List_Reward_Coin.Length)
+            {
+                SupportEndless.LevelEndless++;
+            }
+            return;
+        }
         bool over;
         if (GameSetting.LevelTimer())
         {
@@ -252,7 +263,7 @@ public class GameManage : MonoBehaviour
         {
             over = !CanSendCustomer() && num_customer >= CountCus && CountCus > 0;
         }
-        if (!over || GameSetting.isEndlessLv)
+        if (!over)
         {
             return;
         }

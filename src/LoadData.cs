@@ -722,6 +722,7 @@ public class LoadData : MonoBehaviour
 			GameSetting.CUS_NUM = this._reader.GetInt32(5);
 			GameSetting.STAR1 = this._reader.GetInt32(6);
 			GameSetting.TIME_CUS = (int)this._reader.GetFloat(9);
+			GameSetting.NUM_FOOD = this._reader.GetInt32(10);
 			GameSetting.FoodID1 = this._reader.GetInt32(11);
 			GameSetting.FoodID2 = this._reader.GetInt32(12);
 			GameSetting.FoodID3 = this._reader.GetInt32(13);

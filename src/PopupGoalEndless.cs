@@ -1,10 +1,10 @@
 /*
  * Goal popup for the endless restaurant chosen by indexRestaurant. Each enable resets the endless
  * state to Normal, pops the panel in, rechecks whether the restaurant is unlocked, and refreshes
- * the ticket, best score, name and price texts and the background. From here the player can buy a
- * ticket with gems, grant the unlock tickets, or go to the restaurant's decoration map or upgrade
- * scene. Both routes first set StateEndless to Upgrade and record the clicked restaurant. Closing
- * hides the backdrop, shrinks the popup and deactivates it.
+ * the ticket, best score, name and price texts and the background. From here the player can play
+ * a run for a ticket, buy a ticket with gems, grant the unlock tickets, or go to the restaurant's
+ * decoration map or upgrade scene. Both of these routes first set StateEndless to Upgrade and
+ * record the clicked restaurant. Closing hides the backdrop, shrinks the popup and deactivates it.
  */
 using GameSupport;
 using DG.Tweening;
@@ -284,6 +284,42 @@ public class PopupGoalEndless : MonoBehaviour
         }
 
         SoundManager.instance.SoundButtonClick();
+    }
+
+    /// <summary>
+    /// The Play button. Without a ticket the need-ticket popup opens. With one, the ticket is spent
+    /// and the run starts in endless mode at stage 0: the restaurant is recorded, its kitchen data
+    /// is set (SetData… also moves Num_Levels to the band's endless level), that level's first
+    /// class is read, and the restaurant's play scene, 3 + 2 × indexRestaurant, is loaded.
+    /// </summary>
+    public void ClickBtnPlay()
+    {
+        SoundManager.instance.SoundButtonClick();
+        if (SupportEndless.GetTicketEndless() <= 0)
+        {
+            ShowPopupNeedTicket();
+            return;
+        }
+        SupportEndless.AddTicketEndless(-1);
+        GameSetting.isEndlessLv = true;
+        SupportEndless.Id_Restaurant_Click = indexRestaurant;
+        SupportEndless.LevelEndless = 0;
+        GameSetting.Num_Class = 1;
+        switch (indexRestaurant)
+        {
+            //0 - Burger, 1 - CakeShop, 2 - Mexican, 3 - Donut, 4 - Deli, 5 - Sushi, 6 - Pizza, 7 - Seafood, 8 - Ice-Cream
+            case 0: LevelScreen.SetDataBurger(); break;
+            case 1: LevelScreen.SetDataCakeShop(); break;
+            case 2: LevelScreen.SetDataMexican(); break;
+            case 3: LevelScreen.SetDataDonut(); break;
+            case 4: LevelScreen.SetDataDeli(); break;
+            case 5: LevelScreen.SetDataSushi(); break;
+            case 6: LevelScreen.SetDataPizza(); break;
+            case 7: LevelScreen.SetDataSeafood(); break;
+            case 8: LevelScreen.SetDataIcecream(); break;
+        }
+        LoadData.instance.LoadInfoGameplay(GameSetting.Num_Levels);
+        loadingDay(this.transform.root, 0, 3 + 2 * indexRestaurant);
     }
 
     public void ClickBtnUpgrade()

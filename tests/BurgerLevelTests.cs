@@ -29,6 +29,12 @@ public class BurgerLevelTests : GameTest
     {
         GameSetting.Num_Levels = level;
         GameSetting.isFinish = isFinish;
+        return Level();
+    }
+
+    /// <summary>The level (Canvas/Panel) and its bar, at the level already loaded.</summary>
+    static GameManage Level()
+    {
         GameSetting._gameState = GameSetting.GameState.isPlaying;
         var sound = Add<SoundManager>("SoundManager");
         SceneBuilder.Wire(sound).audio = sound.gameObject.AddComponent<AudioSource>();
@@ -236,13 +242,21 @@ public class BurgerLevelTests : GameTest
         InstallDatabases();
         GameSetting.Dish_Bugger_Num = GameSetting.Round_Pan_Num = 1;
         GameSetting.CUS_NUM = customers;
-        GameSetting.BurgerUp = GameSetting.MeatUp = GameSetting.CheeseUp = GameSetting.SodaUp = GameSetting.CokeUp = 1;
         GameSetting.TIME_CUS = 20;
         GameSetting.PercentTimeBar = 100;
         GameSetting.STAR1 = 10;
         GameSetting.NUM_FOOD = 7;
+        GameSetting.Num_Levels = level;
+        GameSetting.isFinish = isFinish;
+        return BurgerKitchen(customers);
+    }
+
+    /// <summary>The burger kitchen (scene 3) at the level already loaded, with customers resting by their seats.</summary>
+    internal static GameManage BurgerKitchen(int customers)
+    {
+        GameSetting.BurgerUp = GameSetting.MeatUp = GameSetting.CheeseUp = GameSetting.SodaUp = GameSetting.CokeUp = 1;
         GameConstan.TimeBurnItemBurger = 4;
-        var manage = Level(level, isFinish);
+        var manage = Level();
         manage.gameObject.tag = "GameController";
         manage._CusBuyTime.SetActive(false);
         manage._gameWin.SetActive(false);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -27,25 +28,31 @@ public class EndlessTests : GameTest
     }
 
     /// <summary>
-    /// An endless run in a play scene: the loading scene's persistent objects, Canvas/Panel (the level), the bar, the
-    /// music, and the endless manager with its failure screen, finish popup and tutorial. Frames are not stepped yet.
+    /// A run of the burger restaurant started by the map's endless popup (Play, with a ticket), then its play scene as
+    /// the scene holds it: the level (Canvas/Panel: a bare one, or the burger kitchen), the bar, the music, and the endless
+    /// manager with its failure screen, finish popup and tutorial. With start false, the run goes on in a reloaded scene.
     /// </summary>
-    static EndlessManager Run(int stage, bool fromLoadingScene = true)
+    static EndlessManager Run(bool kitchen = false, bool start = true)
     {
-        if (fromLoadingScene)
+        if (start)
         {
-            InstallDatabases();
-            SceneBuilder.BuildLoadingScene().enabled = false;
+            Popup(0, 1).ClickBtnPlay();
+            Engine.Step();
         }
-        GameSetting.isEndlessLv = true;
-        SupportEndless.LevelEndless = stage;
-        var canvas = new GameObject("Canvas").transform;
-        var manage = Make<GameManage>(canvas);
-        manage.name = "Panel";
-        manage._gameLose.SetActive(false);
-        manage.gameObject.SetActive(true);
-        MapScene.Add<TopBar>(canvas);
-        MapScene.Add<BackgroudMusic>(canvas).audioSource.clip = new AudioClip();
+        GameManage manage;
+        if (kitchen)
+        {
+            manage = BurgerLevelTests.BurgerKitchen(1);
+        }
+        else
+        {
+            manage = Make<GameManage>(new GameObject("Canvas").transform);
+            manage.name = "Panel";
+            manage._gameLose.SetActive(false);
+            manage.gameObject.SetActive(true);
+            MapScene.Add<TopBar>(manage.transform.parent);
+        }
+        MapScene.Add<BackgroudMusic>(manage.transform.parent).audioSource.clip = new AudioClip();
         var endless = new GameObject("EndlessManager").AddComponent<EndlessManager>();
         endless.popupFinish = Make<FinishEndless>(manage.transform, finish =>
         {
@@ -67,16 +74,17 @@ public class EndlessTests : GameTest
 
     static bool Shown(object target, string field) => Get<GameObject>(target, field).activeSelf;
 
-    /// <summary>The map's endless popup for a restaurant, opened as the map's restaurant tap does.</summary>
-    static PopupGoalEndless Popup(int restaurant)
+    /// <summary>The map with the endless popup for a restaurant, opened as the map's restaurant tap does, and the saved tickets.</summary>
+    static PopupGoalEndless Popup(int restaurant, int tickets = 0)
     {
-        SceneBuilder.BuildLoadingScene().enabled = false;
-        var canvas = new GameObject("Canvas").transform;
-        MapScene.Add<MapController>(canvas);
+        InstallDatabases();
+        GameSetting.idRestaurant = 1;
+        PlayerPrefs.SetInt("TicketEndless", tickets);
+        MapScene.Build();
         SupportEndless.PriceUnlock = 30;
         SupportEndless.PriceCoinUnlock = 20000;
         SupportEndless.priceBuyX1 = 10;
-        var popup = MapScene.Add<PopupGoalEndless>(canvas, false);
+        var popup = EndlessMapControl.instance.popupGoalEndless;
         SceneBuilder.Set(popup, "List_Img_Restaurant", new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite(), new Sprite() });
         popup.indexRestaurant = restaurant;
         SupportEndless.indexRestaurant = restaurant;
@@ -156,12 +164,104 @@ public class EndlessTests : GameTest
     }
 
     [Fact]
+    public void PlayWithoutATicketAsksForOneAndWithOneSpendsItAndStartsTheRestaurantsRun()
+    {
+        var popup = Popup(1);
+        popup.ClickBtnPlay();
+        Engine.Step();
+        Assert.True(Shown(popup, "popupNeedTicket"));
+        Assert.True(popup);
+        Assert.False(GameSetting.isEndlessLv);
+
+        popup.ClosePopupNeedTicket();
+        SupportEndless.AddTicketEndless(2);
+        popup.ClickBtnPlay();
+        Engine.Step();
+        Assert.Equal(5, Scene);
+        Assert.Equal(1, SupportEndless.GetTicketEndless());
+        Assert.True(GameSetting.isEndlessLv);
+        Assert.Equal(1, SupportEndless.indexRestaurant);
+        Assert.Equal(0, SupportEndless.LevelEndless);
+        Assert.Equal(40, GameSetting.Num_Levels);
+    }
+
+    /// <summary>Steps frames until the condition holds (at most a minute of play).</summary>
+    static void Until(System.Func<bool> done)
+    {
+        for (int i = 0; !done(); i++)
+        {
+            Assert.True(i < 3000, "still waiting after a minute");
+            Engine.Step();
+        }
+    }
+
+    /// <summary>Serves the customer at the counter: waits for its order, cooks its burger (with cheese when ordered), hands it over and collects the coins it leaves.</summary>
+    static void Serve(GameManage manage)
+    {
+        PlayerController player = null;
+        Until(() => (player = System.Array.Find(manage.GetPlayer(), p => p.isOrder && p.tag == "Player")) != null);
+        var pan = manage.Clock_Round[0].transform.parent.GetComponent<DragButton>();
+        EventSystem.Press(GameObject.Find("Bun1Button"));
+        EventSystem.Press(GameObject.Find("MeatButton"));
+        Until(() => pan.MeatCompletel);
+        EventSystem.Press(pan.gameObject);
+        if (player.idFood[0] == 2) EventSystem.Press(GameObject.Find("ChesseButton"));
+        EventSystem.Press(manage.ListDish_Bugger[0]);
+        Assert.Equal("PlayerDone", player.tag);
+        var coins = manage.Seats[0].GetComponent<ListOrder>().Coins;
+        Until(() => coins.activeSelf);
+        EventSystem.Press(coins);
+    }
+
+    [Fact]
+    public void ARunPassesAStageEachTimeItsCoinsReachTheGoalAgainItsFailurePaysTheStageAndTheMapIsNormalAfter()
+    {
+        PlayerPrefs.SetInt("TutorialEndless", 1);
+        var endless = Run(kitchen: true);
+        var manage = GameManage.instance;
+        Assert.Equal(3, Scene);
+        Assert.Equal(14, GameSetting.Num_Levels);
+        Assert.Equal(125, GameSetting.STAR1);
+        for (int served = 0; SupportEndless.LevelEndless < 2; served++)
+        {
+            Assert.True(served < 40);
+            Assert.Equal(GameSetting.Current_Coins / 125, SupportEndless.LevelEndless);
+            Serve(manage);
+            Engine.Step();
+        }
+        Assert.InRange(GameSetting.Current_Coins, 250, 374);
+
+        Engine.Run(30);
+        Assert.Equal(GameSetting.TypeError.NoCusLeave, GameSetting.typeError);
+        endless.fxError.GetComponent<FxError>().ShowPopupFinishEndless();
+        Engine.Run(1);
+        var finish = endless.popupFinish.GetComponent<FinishEndless>();
+        Assert.Equal("ui_104 - ui_210 2", Get<Text>(finish, "txtReward").text);
+        Object.FindObjectOfType<UIEffectHandle>().OnClickOpen();
+        Engine.Run(2);
+        Assert.Equal(200, GameConstan.GetCoin());
+        Assert.Equal(1, GameConstan.GetGem());
+
+        finish.ClickGreat();
+        Engine.Step();
+        MapScene.Build(false);
+        Engine.Run(0.5f);
+        GridMapControl.instance.dragLevel[1].AutoClickLevel();
+        CanvasPopupMap.intance.levelScreen.GetComponent<LevelScreen>().Play();
+        Engine.Step();
+        Assert.Equal(3, Scene);
+        Assert.Equal(2, GameSetting.Num_Levels);
+        Assert.Equal(13, GameSetting.isFinish);
+    }
+
+    [Fact]
     public void AFailureShowsItsReasonThenTheFinishPopupFollows()
     {
         PlayerPrefs.SetInt("TutorialEndless", 1);
-        var endless = Run(3);
+        var endless = Run();
         Engine.Step();
         GameSetting.Current_Coins = 400;
+        Engine.Step();
         GameSetting.typeError = GameSetting.TypeError.NoCusLeave;
         TopBar.instance.CallGameLostEndless();
 
@@ -187,19 +287,19 @@ public class EndlessTests : GameTest
     public void FinishScoresTheDecorationBonusKeepsTheBestGrantsTheStageRewardAndGreatGoesToTheMap()
     {
         PlayerPrefs.SetInt("TutorialEndless", 1);
-        PlayerPrefs.SetInt("HIGHT_SCORE_ENDLESS2", 1100);
-        SupportEndless.indexRestaurant = 2;
+        PlayerPrefs.SetInt("HIGHT_SCORE_ENDLESS0", 1100);
         GameSetting.PercentTotalCoin = 15;
-        var endless = Run(8);
+        var endless = Run();
         Engine.Step();
         GameSetting.Current_Coins = 1000;
+        Engine.Step();
         endless.ShowPopupFinish();
         Engine.Step();
 
         var finish = endless.popupFinish.GetComponent<FinishEndless>();
         Assert.Equal("1150", Get<Text>(finish, "txtScore").text);
         Assert.Equal("1150", Get<Text>(finish, "txtHightScore").text);
-        Assert.Equal(1150, PlayerPrefs.GetInt("HIGHT_SCORE_ENDLESS2"));
+        Assert.Equal(1150, PlayerPrefs.GetInt("HIGHT_SCORE_ENDLESS0"));
         Assert.Equal(GameSupport.GameState.FINISH_ENDLESS, GameSupport.GameData.gameState);
         Assert.Equal("ui_104 - ui_210 8", Get<Text>(finish, "txtReward").text);
         Assert.False(Shown(finish, "btnGreat"));
@@ -227,7 +327,7 @@ public class EndlessTests : GameTest
     public void QuitEndsTheRunAtOnceAndCloseResumesThePausedPlay()
     {
         PlayerPrefs.SetInt("TutorialEndless", 1);
-        var endless = Run(2);
+        var endless = Run();
         Engine.Step();
         var customer = new GameObject("Customer");
         customer.SetActive(false);
@@ -273,7 +373,7 @@ public class EndlessTests : GameTest
     [Fact]
     public void TheEndlessTutorialShowsOnTheFirstRunOnly()
     {
-        var endless = Run(0);
+        var endless = Run();
         Engine.Step();
         var tutorial = endless.tutorialEndless.GetComponent<TutorialEndless>();
         Assert.True(tutorial.gameObject.activeSelf);
@@ -288,29 +388,31 @@ public class EndlessTests : GameTest
 
         GameSupport.GameSupportUI.OnLoadNextScene(3);
         Engine.Step();
-        endless = Run(0, false);
+        endless = Run(start: false);
         Engine.Step();
         Assert.False(endless.tutorialEndless.activeSelf);
     }
 
     [Theory]
-    [InlineData(0, 0)]
-    [InlineData(3, 300)]
-    public void ARunBelowTheBestKeepsItAndBeforeStageSevenTheRewardIsTheTablesAlone(int stage, int coins)
+    [InlineData(100, 0, 0)]
+    [InlineData(400, 3, 300)]
+    public void ARunBelowTheBestKeepsItAndBeforeStageSevenTheRewardIsTheTablesAlone(int earned, int stage, int coins)
     {
         PlayerPrefs.SetInt("TutorialEndless", 1);
         PlayerPrefs.SetInt("HIGHT_SCORE_ENDLESS0", 2000);
         GameSetting.PercentTotalCoin = 10;
-        var endless = Run(stage);
+        var endless = Run();
         Engine.Step();
-        GameSetting.Current_Coins = 1000;
+        GameSetting.Current_Coins = earned;
+        Engine.Step();
         endless.ShowPopupFinish();
         Engine.Run(1);
         Object.FindObjectOfType<UIEffectHandle>()?.OnClickOpen();
         Engine.Run(2);
 
         var finish = endless.popupFinish.GetComponent<FinishEndless>();
-        Assert.Equal("1100", Get<Text>(finish, "txtScore").text);
+        Assert.Equal((earned * 110 / 100).ToString(), Get<Text>(finish, "txtScore").text);
+        Assert.Equal(stage, SupportEndless.LevelEndless);
         Assert.Equal("2000", Get<Text>(finish, "txtHightScore").text);
         Assert.Equal(2000, PlayerPrefs.GetInt("HIGHT_SCORE_ENDLESS0"));
         Assert.Equal(stage > 0, Get<Text>(finish, "txtReward").gameObject.activeSelf);
@@ -330,7 +432,7 @@ public class EndlessTests : GameTest
     {
         PlayerPrefs.SetInt("TutorialEndless", 1);
         LocalizationText.SetLanguage("JA");
-        var endless = Run(1);
+        var endless = Run();
         Engine.Step();
         GameSetting.typeError = GameSetting.TypeError.NoTrash;
         TopBar.instance.CallGameLostEndless();

@@ -40,9 +40,10 @@ public static class MapScene
         return bar;
     }
 
-    public static LoadData Build()
+    /// <summary>The map; the loading scene's persistent objects first, unless they are left from an earlier scene.</summary>
+    public static LoadData Build(bool loadingScene = true)
     {
-        SceneBuilder.BuildLoadingScene().enabled = false;
+        if (loadingScene) SceneBuilder.BuildLoadingScene().enabled = false;
         var canvas = new GameObject("Canvas").transform;
         new GameObject("Map").transform.SetParent(canvas, false);
         Add<ResourceMapHandle>(canvas);
