@@ -29,6 +29,12 @@ public class BurgerLevelTests : GameTest
     {
         GameSetting.Num_Levels = level;
         GameSetting.isFinish = isFinish;
+        return Level();
+    }
+
+    /// <summary>The level (Canvas/Panel) and its bar, at the level already loaded.</summary>
+    static GameManage Level()
+    {
         GameSetting._gameState = GameSetting.GameState.isPlaying;
         var sound = Add<SoundManager>("SoundManager");
         SceneBuilder.Wire(sound).audio = sound.gameObject.AddComponent<AudioSource>();
@@ -241,8 +247,16 @@ public class BurgerLevelTests : GameTest
         GameSetting.PercentTimeBar = 100;
         GameSetting.STAR1 = 10;
         GameSetting.NUM_FOOD = 7;
+        GameSetting.Num_Levels = level;
+        GameSetting.isFinish = isFinish;
+        return BurgerKitchen(customers);
+    }
+
+    /// <summary>The burger kitchen (scene 3) at the level already loaded, with customers resting by their seats.</summary>
+    internal static GameManage BurgerKitchen(int customers)
+    {
         GameConstan.TimeBurnItemBurger = 4;
-        var manage = Level(level, isFinish);
+        var manage = Level();
         manage.gameObject.tag = "GameController";
         manage._CusBuyTime.SetActive(false);
         manage._gameWin.SetActive(false);

@@ -9,6 +9,8 @@ INSERT INTO GameConstant VALUES (1, 3000, 150, 30, 20000, 'NO', 'NO');
 CREATE TABLE GamePlayBurger (Level INTEGER, Class INTEGER, isFinish INTEGER, hardLevel INTEGER, TIME_LEVEL INTEGER, CUS_NUM INTEGER, STAR1 INTEGER, TimeCusMin REAL, TimeCusMax REAL, TIME_CUS REAL, NUM_FOOD INTEGER, FoodID1 INTEGER, FoodID2 INTEGER, FoodID3 INTEGER, PercentTimeBar INTEGER);
 -- Level 2 is the time-bar tutorial's: happy customers (hearts) in 90 s, nothing burnt; the others are generated below.
 INSERT INTO GamePlayBurger VALUES (2, 1, 13, 1, 90, 0, 6, 3, 6, 20, 2, 1, 2, 0, 80);
+-- Level 14 is also the band's endless level (LevelScreen.SetDataBurger): 125 coins a stage, plain and cheese burgers (NUM_FOOD 2).
+INSERT INTO GamePlayBurger VALUES (14, 1, 1, 0, 0, 20, 125, 3, 6, 20, 2, 1, 2, 0, 100);
 
 CREATE TABLE MenuBurger (Id INTEGER, Level INTEGER, Class INTEGER, MaxBurger INTEGER, MaxBurger1 INTEGER, MaxBurger2 INTEGER, MaxBurger3 INTEGER, MaxBurger4 INTEGER, MaxBurger5 INTEGER, MaxCoca INTEGER, MaxFried INTEGER,
   Order1 INTEGER, Order2 INTEGER, Order3 INTEGER, Order4 INTEGER, Order5 INTEGER, Order6 INTEGER, Order7 INTEGER);
