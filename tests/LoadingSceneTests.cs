@@ -100,6 +100,20 @@ public class LoadingSceneTests : GameTest
     }
 
     [Fact]
+    public void OfflineFirstStartCopiesTheBundledDatabaseAndReachesLevel1()
+    {
+        System.Environment.SetEnvironmentVariable("STORAGE_EXAMPLE_ROOT", Path.Combine(Application.dataPath, "offline"));
+        SceneBuilder.BuildLoadingScene();
+        Engine.Run(11);
+        Alert.Shown[0].Answer(true);
+        Engine.Run(1);
+
+        Assert.False(PlayerPrefs.HasKey("PATH_DATABASE1_1_7"));
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, GameConstan.dataName)));
+        Assert.Equal((3, 1, 5), (Scene, GameSetting.Num_Levels, GameSetting.CUS_NUM));
+    }
+
+    [Fact]
     public void NewerVersionShowsTheUpdatePromptAndLaterMovesOn()
     {
         ReturningPlayer();

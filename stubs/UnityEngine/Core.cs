@@ -1,7 +1,8 @@
 // Stand-in for Unity's services: Time (moved only by Engine.Step), Debug (prints), Application (data folders
 // set by the host: GAME_PERSISTENT_PATH / GAME_DATA_PATH, default under the temp folder; platform Android),
 // PlayerPrefs (in memory, saved as JSON under persistentDataPath), Resources (host-registered objects, shipped
-// text under Resources/, else a blank placeholder), WWW (file:// and jar:file:// read from disk, at once),
+// text under Resources/, else a blank placeholder), WWW (file:// and jar:file:// read from disk, at once;
+// the app package's shipped files and databases built from their SQL),
 // and the asset types the scripts hold (TextAsset, Sprite, Texture2D, AudioClip, AudioSource).
 using System;
 using System.Collections.Generic;
@@ -174,7 +175,11 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip c, float v = 1) { }
     }
 
-    /// <summary>Reads file:// and jar:file://X!/Y (as X/Y) from disk, done at once; other addresses fail as offline.</summary>
+    /// <summary>
+    /// Reads file:// and jar:file://X!/Y (as X/Y) from disk, done at once; other addresses fail as offline. The app's own
+    /// package (X = dataPath) also holds what ships beside the program (Y there), and a database Y that ships as its
+    /// SQL (Y.sql) is read as the database that SQL builds, as the storage server serves it.
+    /// </summary>
     public class WWW : IDisposable
     {
         public string url { get; }
@@ -188,7 +193,10 @@ namespace UnityEngine
         {
             this.url = url;
             var path = url.StartsWith("jar:file://") ? url.Substring(11).Replace("!/", "/") : url.StartsWith("file://") ? url.Substring(7) : null;
+            var package = "jar:file://" + Application.dataPath + "!/";
+            if (path != null && !System.IO.File.Exists(path) && url.StartsWith(package)) path = Path.Combine(AppContext.BaseDirectory, url.Substring(package.Length));
             if (path != null && System.IO.File.Exists(path)) bytes = System.IO.File.ReadAllBytes(path);
+            else if (path != null && System.IO.File.Exists(path + ".sql")) bytes = UploadAndDownload.BuildDatabase(System.IO.File.ReadAllText(path + ".sql"));
             else error = path == null ? "Cannot resolve destination host" : "File not found: " + path;
         }
         public void Dispose() { }

@@ -68,7 +68,7 @@ public class UploadAndDownload : MonoBehaviour
         onSaved?.Invoke(data.path);
     }
 
-    static byte[] BuildDatabase(string sql)
+    internal static byte[] BuildDatabase(string sql)
     {
         var file = Path.GetTempFileName();
         using (var conn = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + file + ";Pooling=False"))
