@@ -75,6 +75,21 @@ public class LoadingSceneTests : GameTest
     }
 
     [Fact]
+    public void ProgressOnTheCloudSendsAPlayerWithoutLocalProgressToTheMapWithoutTheTimeout()
+    {
+        DataSyncUtils.SetInt("Levels", 45);
+        PlayerGameData.UpDataToCloud();
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("FirstInteraction", 1);
+        SceneBuilder.BuildLoadingScene();
+        Engine.Run(8);
+
+        Assert.Equal((1, 45), (AdsController.isDataOnCloud, AdsController.cloud_playerGameData.completedLevels));
+        Assert.Equal(1, GameData.OnGetLevel());
+        Assert.Equal(2, Scene);
+    }
+
+    [Fact]
     public void SavedRestaurantIsKeptOverTheOpenedOne()
     {
         ReturningPlayer();
