@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The daily login bonus: ShowDailyBonus marks the day CurDay (1 to 7); claiming pays that day's coins,
-/// saves the day reached under DailyBonus and goes on with the map.
+/// saves the day reached under DailyBonus (and, on day 1, the streak's start under TimeLogin) and goes on
+/// with the map.
 /// </summary>
 public class DailyBonus : MonoBehaviour
 {
@@ -22,6 +23,11 @@ public class DailyBonus : MonoBehaviour
     {
         GameConstan.AddCoin(coinRewards[CurDay - 1], true);
         DataSyncUtils.SetInt("DailyBonus", CurDay);
+        // A day-1 claim starts the streak: LoadData.ShowDailyBonus counts its days from TimeLogin.
+        if (CurDay == 1)
+        {
+            DataSyncUtils.SetString("TimeLogin", System.DateTime.Now.ToString());
+        }
         gameObject.SetActive(false);
         LoadData.instance.CheckTutorial();
     }

@@ -137,17 +137,23 @@ public class MapTests : GameTest
     public void DailyBonusCountsConsecutiveDaysAndRestartsAfterAGap()
     {
         var data = MapScene.Build();
-        PlayerPrefs.SetString("TimeLogin", DateTime.Now.AddDays(-1).ToString());
-        PlayerPrefs.SetInt("DailyBonus", 1);
-        data.ShowDailyBonus();
-        Assert.Equal(2, data._dailyBonus.CurDay);
-        data._dailyBonus.ClickClaim();
-        Assert.Equal(2, PlayerPrefs.GetInt("DailyBonus"));
+        var bonus = data._dailyBonus;
+        // Days pass: the saved times move back by that many days.
+        Action<int> daysPass = days => PlayerPrefs.SetString("TimeLogin", DateTime.Parse(PlayerPrefs.GetString("TimeLogin")).AddDays(-days).ToString());
+        Func<int> claimNext = () => { data.ShowDailyBonus(); int day = bonus.gameObject.activeSelf ? bonus.CurDay : 0; if (day > 0) bonus.ClickClaim(); return day; };
 
-        PlayerPrefs.SetString("TimeLogin", DateTime.Now.AddDays(-3).ToString());
-        data.ShowDailyBonus();
-        Assert.Equal(1, data._dailyBonus.CurDay);
-        Assert.Equal(0, PlayerPrefs.GetInt("DailyBonus"));
+        Assert.Equal(1, claimNext());
+        Assert.Equal(0, claimNext());
+        daysPass(1);
+        Assert.Equal(2, claimNext());
+        daysPass(2);
+        Assert.Equal(1, claimNext());
+        daysPass(1);
+        Assert.Equal(2, claimNext());
+        daysPass(7);
+        Assert.Equal(1, claimNext());
+        Assert.Equal(0, claimNext());
+        Assert.Equal(100 + 200 + 100 + 200 + 100, GameConstan.GetCoin());
     }
 
     [Fact]
