@@ -35,6 +35,7 @@ public class MapController : MonoBehaviour
     public void OnShowSpinWheel()
     {
         SpinWheel.isFreeSpin = OnCheckTimeOpen();
+        SpinWheel.spinTime = 0;
         spinWheelPopup.SetActive(true);
     }
 

@@ -2,7 +2,8 @@
  * Turns a stopped prize wheel into a visible reward. When the wheel reports hasStopped and a
  * collider tagged slide touches this object, that collider's name becomes the result. The object
  * in rewardsArray with the same name is shown and its DOTween animation played, the name is passed
- * to WheelScene.spinResult, and a free spin records when the next free spin becomes available.
+ * to WheelScene.spinResult, a free spin records when the next free spin becomes available, and the
+ * slice's reward is granted.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -94,6 +95,39 @@ public class SpinResult : MonoBehaviour
             this.saveTime();
             SpinWheel.isFreeSpin = false;
         }
+        this.GrantReward(result);
+    }
+
+    /// <summary>Grants the slice's reward, its amount read from the database.</summary>
+    private void GrantReward(string result)
+    {
+        int reward = LoadData.instance.OnGetRewardItem(result);
+        switch (result)
+        {
+        case "Coins":
+            GameConstan.AddCoin(reward, true);
+            break;
+        case "Gems":
+        case "Get1Gem":
+            GameConstan.AddGem(reward, true);
+            break;
+        case "Teflon":
+            GameConstan.AddNumberNotFire(reward);
+            break;
+        case "EcoBooster":
+            GameConstan.AddNumberDoubleCoin(reward);
+            break;
+        case "InstantCook":
+            GameConstan.AddNumberFastCook(reward);
+            break;
+        case "Heart":
+            GameConstan.AddHeart(reward);
+            break;
+        case "FreeSpin":
+            SpinWheel.isFreeSpin = true;
+            break;
+        }
+        TopBarMap.instance.updateCoinGem();
     }
 
     /// <summary>

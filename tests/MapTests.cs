@@ -367,29 +367,50 @@ public class MapTests : GameTest
     }
 
     [Fact]
-    public void SpinWheelShowsTheSliceItStopsOnAndAFreeSpinSavesTheNextFreeTime()
+    public void SpinWheelDrawsASliceGrantsItsRewardAndChargesPaidSpinsAfterTheFreeOne()
     {
         MapScene.Build();
-        var result = MapScene.Add<SpinResult>(GameObject.Find("Canvas").transform, false);
+        MapScene.TopBar();
+        var canvas = GameObject.Find("Canvas").transform;
+        MapScene.Add<AdsController>(canvas);
+        var result = MapScene.Add<SpinResult>(canvas, false);
         result.gameObject.AddComponent<AudioSource>();
-        result.spinWheel = MapScene.Add<SpinWheel>(result.transform);
-        var slices = new[] { "Coins", "Gems" }.Select(n => { var g = new GameObject(n); g.SetActive(false); g.AddComponent<DG.Tweening.DOTweenAnimation>(); return g; }).ToList();
-        result.rewardsArray = slices;
-        MapScene.Add<AdsController>(GameObject.Find("Canvas").transform);
+        var wheel = result.spinWheel = MapScene.Add<SpinWheel>(result.transform);
+        var items = Enumerable.Range(1, 9).Select(LoadData.instance.onGetColumn).ToList();
+        foreach (var item in items)
+        {
+            var slice = new GameObject(item) { tag = "slide" };
+            slice.transform.SetParent(wheel.transform, false);
+            slice.transform.localEulerAngles = new Vector3(0, 0, 40 * items.IndexOf(item));
+        }
+        result.rewardsArray = items.Select(n => { var g = new GameObject(n); g.SetActive(false); g.AddComponent<DG.Tweening.DOTweenAnimation>(); return g; }).ToList();
         result.gameObject.SetActive(true);
         Engine.Step();
-        SpinWheel.isFreeSpin = true;
-        result.spinWheel.Spin();
-        Engine.Run(3.1f);
-        var slice = new GameObject("Gems") { tag = "slide" };
-        typeof(SpinResult).GetMethod("OnCollisionStay2D", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(result, new object[] { new Collision2D { gameObject = slice } });
+        // The host's physics: once the wheel rests, the slice under the pointer (at the top) touches the result.
+        Func<string> spin = () =>
+        {
+            WheelScene.spinResult = null;
+            wheel.Spin();
+            Engine.Run(3.1f);
+            var under = wheel.transform.Cast<Transform>().First(t => Math.Abs(Math.IEEERemainder(wheel.transform.localEulerAngles.z + t.localEulerAngles.z, 360)) < 1);
+            if (wheel.hasStopped) typeof(SpinResult).GetMethod("OnCollisionStay2D", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(result, new object[] { new Collision2D { gameObject = under.gameObject } });
+            return WheelScene.spinResult;
+        };
 
-        Assert.Equal("Gems", WheelScene.spinResult);
-        Assert.True(slices[1].activeSelf);
-        Assert.False(slices[0].activeSelf);
-        Assert.False(SpinWheel.isFreeSpin);
-        Assert.InRange(DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelTime"))), DateTime.Now.AddHours(23), DateTime.Now.AddHours(25));
-        Assert.False(MapController.instance.OnCheckTimeOpen());
+        MapController.instance.OnShowSpinWheel();
+        Assert.Equal("EcoBooster", spin());
+        Assert.True(result.rewardsArray[4].activeSelf);
+        Assert.Equal(1, GameConstan.GetNumberDoubleCoin());
+        Assert.False(SpinWheel.isFreeSpin || MapController.instance.OnCheckTimeOpen());
+
+        Assert.Null(spin());
+        Assert.True(GameConstan.gemChoose);
+        Assert.NotNull(GameObject.Find("Canvas/IAPScreen(Clone)"));
+
+        GameConstan.AddGem(6);
+        Assert.Equal("InstantCook", spin());
+        Assert.Equal((1, 1), (GameConstan.GetGem(), GameConstan.GetNumberFastCook()));
+        Assert.Equal("1", TopBarMap.instance.txtGems.text);
     }
 
     [Fact]

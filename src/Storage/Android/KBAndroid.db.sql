@@ -209,3 +209,6 @@ INSERT INTO UpgradeBurger VALUES (1, 0, 3, 1, 'Pan', 0, 0, 0), (3, 1, 4, 1, 'Bun
 INSERT INTO UpgradeSushi VALUES (1, 1, 3, 131, 'Rice pan', 0, 0, 0), (3, 1, 5, 131, 'Rice', 0, 0, 0), (4, 1, 2, 131, 'Seaweed', 0, 0, 0), (5, 1, 4, 131, 'Tuna', 0, 0, 0), (6, 1, 6, 131, 'Salmon', 0, 0, 0), (7, 1, 3, 131, 'Avocado', 0, 0, 0), (8, 1, 1, 131, 'Wasabi', 0, 0, 0), (9, 1, 2, 131, 'Ginger', 0, 0, 0), (10, 1, 4, 131, 'Soup', 0, 0, 0), (11, 1, 7, 131, 'Soup pan', 0, 0, 0), (12, 1, 3, 131, 'Onion', 0, 0, 0), (14, 1, 4, 131, 'Tea', 0, 0, 0);
 CREATE TABLE UpgradeSeafood (IdProduct INTEGER, Rank INTEGER, Value INTEGER, Level INTEGER, Name TEXT, PriceCoin INTEGER, PriceGem INTEGER, Recommend INTEGER);
 INSERT INTO UpgradeSeafood VALUES (1, 1, 3, 191, 'Fish pan', 0, 0, 0), (2, 1, 4, 191, 'Lobster pan', 0, 0, 0), (5, 1, 6, 191, 'Fish', 0, 0, 0), (6, 1, 9, 191, 'Lobster', 0, 0, 0), (7, 1, 2, 191, 'Fish sauce', 0, 0, 0), (8, 1, 3, 191, 'Coke', 0, 0, 0), (9, 1, 2, 191, 'Coke machine', 0, 0, 0), (10, 1, 4, 191, 'Soup machine', 0, 0, 0), (11, 1, 2, 191, 'Lobster sauce', 0, 0, 0), (12, 1, 1, 191, 'Lemon', 0, 0, 0), (13, 1, 1, 191, 'Lettuce', 0, 0, 0), (14, 1, 5, 191, 'Soup', 0, 0, 0);
+
+-- issue 18: a paid spin of the wheel costs gems (LoadData.OnGetPriceSpin reads the nth paid spin's price from row n).
+UPDATE SpinWheel SET PriceGem = 5 WHERE PriceGem = 0;
