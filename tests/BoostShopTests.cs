@@ -269,6 +269,18 @@ public class BoostShopTests : GameTest
     }
 
     [Fact]
+    public void TheShopsPacksShowTheStorePrices()
+    {
+        var info = Add<IAPInfo>(null, Canvas(), false);
+        info.txtPrices = new[] { new GameObject("pack1").AddComponent<Text>(), new GameObject("pack2").AddComponent<Text>() };
+        info.gameObject.SetActive(true);
+        _ = IAPControler.instance;
+        Engine.Step();
+
+        Assert.Equal(new[] { "$0.99", "$0.99" }, info.txtPrices.Select(t => t.text));
+    }
+
+    [Fact]
     public void HeartsRegenerateToTheCapALossCostsOneUnlessUnlimitedAndFiveCostFiveGems()
     {
         PlayerPrefs.SetInt("BoostShopHeart", 1);
