@@ -75,6 +75,21 @@ public class LoadingSceneTests : GameTest
     }
 
     [Fact]
+    public void ProgressOnTheCloudSendsAPlayerWithoutLocalProgressToTheMapWithoutTheTimeout()
+    {
+        DataSyncUtils.SetInt("Levels", 45);
+        PlayerGameData.UpDataToCloud();
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("FirstInteraction", 1);
+        SceneBuilder.BuildLoadingScene();
+        Engine.Run(8);
+
+        Assert.Equal((1, 45), (AdsController.isDataOnCloud, AdsController.cloud_playerGameData.completedLevels));
+        Assert.Equal(1, GameData.OnGetLevel());
+        Assert.Equal(2, Scene);
+    }
+
+    [Fact]
     public void SavedRestaurantIsKeptOverTheOpenedOne()
     {
         ReturningPlayer();
@@ -97,6 +112,20 @@ public class LoadingSceneTests : GameTest
         Assert.Contains("<plist", PlayerPrefs.GetString("KEY_CONTENT_PLIST"));
         Assert.Equal("YES", PlayerPrefs.GetString("AdsOnMenu"));
         Assert.Equal(2, Scene);
+    }
+
+    [Fact]
+    public void OfflineFirstStartCopiesTheBundledDatabaseAndReachesLevel1()
+    {
+        System.Environment.SetEnvironmentVariable("STORAGE_EXAMPLE_ROOT", Path.Combine(Application.dataPath, "offline"));
+        SceneBuilder.BuildLoadingScene();
+        Engine.Run(11);
+        Alert.Shown[0].Answer(true);
+        Engine.Run(1);
+
+        Assert.False(PlayerPrefs.HasKey("PATH_DATABASE1_1_7"));
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, GameConstan.dataName)));
+        Assert.Equal((3, 1, 5), (Scene, GameSetting.Num_Levels, GameSetting.CUS_NUM));
     }
 
     [Fact]

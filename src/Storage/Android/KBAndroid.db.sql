@@ -432,9 +432,10 @@ INSERT INTO UpgradeIceCream VALUES
   (13, 1, 9, 221, 'Beer machine', 0, 0, 0), (13, 2, 7, 222, 'Beer machine', 900, 0, 0), (13, 3, 5, 230, 'Beer machine', 1800, 0, 0),
   (14, 1, 3, 221, 'Beer', 0, 0, 0), (14, 2, 4, 223, 'Beer', 350, 0, 0), (14, 3, 5, 230, 'Beer', 800, 0, 0);
 
+-- The wheel's slices; PriceGem of the nth row is also the gem price of the day's nth paid spin (LoadData.OnGetPriceSpin).
 CREATE TABLE SpinWheel (Item TEXT, Probability INTEGER, Reward INTEGER, PriceGem INTEGER, Percent INTEGER);
-INSERT INTO SpinWheel VALUES ('Coins', 30, 200, 0, 30), ('Gems', 10, 5, 0, 10), ('TryAgain', 20, 0, 0, 20), ('Teflon', 10, 1, 0, 10),
-  ('EcoBooster', 10, 1, 0, 10), ('InstantCook', 10, 1, 0, 10), ('Heart', 5, 1, 0, 5), ('FreeSpin', 3, 1, 5, 3), ('Get1Gem', 2, 1, 10, 2);
+INSERT INTO SpinWheel VALUES ('Coins', 30, 200, 5, 30), ('Gems', 10, 5, 5, 10), ('TryAgain', 20, 0, 5, 20), ('Teflon', 10, 1, 5, 10),
+  ('EcoBooster', 10, 1, 5, 10), ('InstantCook', 10, 1, 5, 10), ('Heart', 5, 1, 5, 5), ('FreeSpin', 3, 1, 5, 3), ('Get1Gem', 2, 1, 10, 2);
 
 CREATE TABLE SingleParams (Id INTEGER, Level INTEGER, TimeCombo REAL, Param3 INTEGER, TimeDelayWatchAds INTEGER, NumberWatchAds INTEGER, RewardCombo3 INTEGER, RewardCombo4 INTEGER, RewardCombo5 INTEGER);
 INSERT INTO SingleParams VALUES (1, 1, 2.5, 0, 30, 5, 10, 20, 30), (2, 2, 0, 0, 0, 3, 0, 0, 0);
