@@ -14,6 +14,7 @@ public class IAPInfo : MonoBehaviour
     private void Awake()
     {
         intance = this;
+        SetData();
     }
 
     /// <summary>Puts the store's prices on the packs.</summary>

@@ -268,7 +268,7 @@ public class BoostShopTests : GameTest
     }
 
     [Fact]
-    public void TheShopsPacksShowTheStorePrices()
+    public void TheShopsPacksShowTheStorePricesAlsoInAShopTheMapOpensLater()
     {
         var info = Add<IAPInfo>(null, Canvas(), false);
         info.txtPrices = new[] { new GameObject("pack1").AddComponent<Text>(), new GameObject("pack2").AddComponent<Text>() };
@@ -277,6 +277,17 @@ public class BoostShopTests : GameTest
         Engine.Step();
 
         Assert.Equal(new[] { "$0.99", "$0.99" }, info.txtPrices.Select(t => t.text));
+
+        var prefab = Prefab<IAPInfo>();
+        prefab.name = "IAPScreen";
+        prefab.txtPrices = new[] { new GameObject("pack1").AddComponent<Text>() };
+        prefab.txtPrices[0].transform.SetParent(prefab.transform, false);
+        Resources.registered["Prefab/gamePlay/IAPScreen"] = prefab.gameObject;
+        var bar = MapScene.TopBar();
+        bar.ShowCoinPopup();
+        bar.ShowGemPopup();
+        var shops = Object.FindObjectsOfType<IAPInfo>().Where(i => i.name == "IAPScreen(Clone)").ToArray();
+        Assert.Equal(new[] { "$0.99", "$0.99" }, shops.Select(i => i.txtPrices[0].text));
     }
 
     [Fact]
