@@ -569,6 +569,7 @@ public class LoadData : MonoBehaviour
 
 	public void ScreenUpgrade()
 	{
+		LevelScreen.SetData();
 		// Level bands map to scene indices 4 to 20 in steps of 2, e.g. Num_Levels 100 loads scene
 		// 10.
 		if (GameSetting.Num_Levels < 16)
@@ -612,6 +613,7 @@ public class LoadData : MonoBehaviour
 
 	public void ScreenUpgrade1()
 	{
+		LevelScreen.SetDataCakeShop();
 		this.loadingDay(base.transform.root, 0, 6);
 		SoundManager.instance.SoundButtonClick();
 	}

@@ -10,7 +10,7 @@ using Xunit;
 public class UpgradeTests : GameTest
 {
     GameObject root;
-    readonly UIPopupNotEnough notEnough;
+    UIPopupNotEnough notEnough;
 
     public UpgradeTests()
     {
@@ -25,6 +25,12 @@ public class UpgradeTests : GameTest
             cmd.ExecuteNonQuery();
         }
         PlayerPrefs.SetString("PATH_DATABASE1_1_7", path);
+        SceneObjects();
+    }
+
+    /// <summary>What an upgrade scene holds besides its screen.</summary>
+    void SceneObjects()
+    {
         var sound = new GameObject("SoundManager");
         SceneBuilder.Wire(sound.AddComponent<SoundManager>()).audio = sound.AddComponent<AudioSource>();
         new GameObject("Canvas");
@@ -86,12 +92,12 @@ public class UpgradeTests : GameTest
     /// The screen at the player's level, with its tiles, after its first frame; the level's restaurant
     /// loaded first, as the map's level popup does (LevelScreen.SetData).
     /// </summary>
-    UpgradeManage Open(int level, Action<UpgradeManage> tiles, string table = "UpgradeBurger")
+    UpgradeManage Open(int level, Action<UpgradeManage> tiles, string table = "UpgradeBurger", bool loaded = false)
     {
         if (!root) root = Inactive("Upgrade");
         PlayerPrefs.SetInt("Levels", level);
         GameSetting.Num_Levels = level;
-        LevelScreen.SetData();
+        if (!loaded) LevelScreen.SetData();
         SceneBuilder.Wire(root.AddComponent<UIUpgrade>());
         var handle = root.AddComponent<UIUpgradeHandle>();
         handle.upgradeControl = Popup<SetInforUpgradeControl>();
@@ -268,6 +274,29 @@ public class UpgradeTests : GameTest
         kitchen.ClockCokeUp1 = new[] { kitchen.ClockCoke, kitchen.ClockCoke };
         SushiSeafoodScene.Open(kitchen);
         Assert.Equal(6, kitchen.ClockCoke.GetComponent<TimeCooking4>()._timeNum);
+    }
+
+    [Fact]
+    public void AfterARestartTheMapsUpgradeEntryOpensTheSushiScreenWithTheSavedRank()
+    {
+        Wallet(1200, 0);
+        PlayerPrefs.SetInt("TunaUp", 2);
+        Restart();
+        SceneObjects();
+        Engine.SceneBuilders[14] = SceneObjects;
+        GameSetting.Num_Levels = 140;
+        Inactive("LoadData").AddComponent<LoadData>().ScreenUpgrade();
+        Engine.Step();
+        Assert.Equal(14, Scene);
+
+        var popup = Popup<SetInfoProduct4>();
+        var tuna = Tile<DragProductUpgrade4>(5, popup, Product_Type4.Tuna);
+        Open(140, m => m.productUpgrade4 = new[] { tuna }, loaded: true);
+        Assert.True(Slot(tuna, "Tuna", 1).activeSelf);
+        Assert.Equal("1200", tuna.txtPrice.text);
+        tuna.ClickButton();
+        popup.Upgrade();
+        Assert.Equal(3, PlayerPrefs.GetInt("TunaUp"));
     }
 
     [Fact]
