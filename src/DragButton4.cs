@@ -146,10 +146,6 @@ public class DragButton4 : MonoBehaviour, IPointerDownHandler
         this.CokeUpgrade();
         switch (this.FoodID)
         {
-            case DragButton4.Function.Rice:
-                this.LoadPrice(3, GameSetting.RiceUp);
-                GameSetting.PriceRice = this.Price;
-                break;
             case DragButton4.Function.Seaweed:
                 this.LoadPrice(4, GameSetting.SeaweedUp);
                 GameSetting.PriceSeaWeed = this.Price;
@@ -232,10 +228,13 @@ public class DragButton4 : MonoBehaviour, IPointerDownHandler
 
     /// <summary>
     /// Rice time uses the PanSushiUp level and soup time uses SoupUp. Tea time uses the tea machine's
-    /// level (TeaMachineUp), which the tea machine's upgrade raises.
+    /// level (TeaMachineUp), which the tea machine's upgrade raises. The rice price is loaded here too:
+    /// the rice buttons show only once rice is cooked.
     /// </summary>
     private void LoadTimeCook()
     {
+        this.LoadPrice(3, GameSetting.RiceUp);
+        GameSetting.PriceRice = this.Price;
         this.LoadPrice(1, GameSetting.PanSushiUp);
         GameSetting.TimeRice = this.Price;
         this.LoadPrice(10, GameSetting.SoupUp);

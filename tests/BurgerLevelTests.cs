@@ -199,6 +199,7 @@ public class BurgerLevelTests : GameTest
     {
         var handle = Add<UIGamePlayHandle>("UIGamePlayHandle");
         var shop = Add<ShopManager>("IAPScreen");
+        shop.gameObject.SetActive(false);
         shop.iapInfo = SceneBuilder.Wire(shop.gameObject.AddComponent<IAPInfo>());
         handle.prefabIAPScreen = shop.gameObject;
         handle.prefabLoading = SceneBuilder.Wire(Add<LoadingAnimation>("loading")).gameObject;

@@ -59,8 +59,7 @@ public static class SushiSeafoodScene
         canvas.SetActive(false);
         var manage = SceneBuilder.Wire(Add<GameManage>("Panel", canvas.transform));
         manage.tag = "GameController";
-        manage._gameLose.SetActive(false);
-        manage._CusBuyTime.SetActive(false);
+        foreach (var panel in new[] { manage._gameLose, manage._CusBuyTime, manage.popupBuyError }) panel.SetActive(false);
         return manage;
     }
 
@@ -72,6 +71,7 @@ public static class SushiSeafoodScene
         player._timeLeft = waited;
         player.tag = "Player";
         for (int i = 0; i < 3; i++) Child(player.MenuOrder, "slot" + i);
+        player.objInitFood.AddComponent<MenuOrder>().listFood = new Image[0];
         manage._List_Player.Add(player);
         return player;
     }
@@ -106,8 +106,6 @@ public static class SushiSeafoodScene
         art.List_Food[3].AddComponent<SushiOrder>();
 
         k.mat = SceneBuilder.Wire(Add<ItemFood>("Mat", root));
-        k.mat.riceCook = new[] { Child(root, "rice0"), Child(root, "rice1"), Child(root, "rice2") };
-        foreach (var r in k.mat.riceCook) r.SetActive(false);
         k.mat.animate.enabled = false;
         k.mat.spriteAtlasSushi = new SpriteAtlas();
 
@@ -124,6 +122,8 @@ public static class SushiSeafoodScene
             b.FoodID = f;
             b.gameObject.AddComponent<Image>();
         }
+        k.mat.riceCook = new[] { k[B4.Rice].gameObject, Child(root, "rice1"), Child(root, "rice2") };
+        foreach (var r in k.mat.riceCook) r.SetActive(false);
         k[B4.PanSushi].animationSkeleton = new[] { SceneBuilder.Wire(Add<CookRice>("CookRice", root, false)).gameObject };
         k.manage.Round_Pan = new[] { k[B4.PanSushi].gameObject };
         k.manage.Clock_Round = new[] { Clock(k[B4.PanSushi], TimeCooking4.FoodOption.Sushi) };

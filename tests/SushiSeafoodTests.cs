@@ -215,6 +215,25 @@ public class SushiSeafoodTests : GameTest
         Assert.Equal("PlayerDone PlayerDone Player", first.tag + " " + middle.tag + " " + last.tag);
     }
 
+    [Fact]
+    public void GroceriesBeforeAnyRiceIsCookedPayEachRollWithItsRice()
+    {
+        InstallDatabases();
+        var k = SushiKitchen(137);
+        var first = Customer(k.manage, 0, 3, 34, 35);
+        var second = Customer(k.manage, 0, 11, 0, 0);
+        UIGamePlay.instance.food_cupcake.SetActive(false);
+        UIGamePlay.instance.food_cupcake.AddComponent<MoveFoodCupCake>();
+        var groceries = SceneBuilder.Wire(Add<BoostServeFast>("BoostServeFast", k.manage.transform));
+        Open(k.manage);
+        Engine.Step();
+        Assert.False(k[B4.Rice].gameObject.activeInHierarchy);
+
+        groceries.ClickUsed();
+        Assert.Equal((5 + 6) + (7 + 3) + 4 + (5 + 6 + 1), GameSetting.Current_Coins);
+        Assert.Equal("PlayerDone PlayerDone", first.tag + " " + second.tag);
+    }
+
     [Theory]
     [InlineData(4, true)]
     [InlineData(1, false)]
@@ -242,7 +261,7 @@ public class SushiSeafoodTests : GameTest
         GameSetting.isFinish = 5;
         Open(k.manage);
         Engine.Run(0.5f);
-        Tap(k[B4.Rice], k.mat, k.mat);
+        Tap(k[B4.Seaweed], k.mat, k.mat);
         Assert.Equal(0, k.mat.state);
         Assert.True(k.manage._gameLose.activeSelf);
     }
