@@ -90,7 +90,8 @@ public class UpgradeTests : GameTest
 
     /// <summary>
     /// The screen at the player's level, with its tiles, after its first frame; the level's restaurant
-    /// loaded first, as the map's level popup does (LevelScreen.SetData).
+    /// loaded first, as the map's level popup does (LevelScreen.SetData), unless the game already
+    /// loaded it on the way (loaded).
     /// </summary>
     UpgradeManage Open(int level, Action<UpgradeManage> tiles, string table = "UpgradeBurger", bool loaded = false)
     {
