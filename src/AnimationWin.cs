@@ -218,7 +218,7 @@ public class AnimationWin : MonoBehaviour
         // Create effect icon coin fly to top
         InvokeRepeating("OnCreateEffectPantry", 0, 0.15f);
         // Play count coins prize
-        GameSupportUI.OnPlayCountEffect(GameSetting.Current_Coins, 0, 2f, txtCoin, "+", () =>
+        GameSupportUI.OnPlayCountEffect(GameSetting.Current_Coins + totalCoinBonus, 0, 2f, txtCoin, "+", () =>
         {
             imgTopPantryPrize.gameObject.SetActive(true);
             imgCoin.gameObject.SetActive(false);
@@ -251,7 +251,8 @@ public class AnimationWin : MonoBehaviour
             imgEffect.DOFade(0f, 0.2f).OnComplete(() =>
             {
 
-                if (numObjectEffect >= 8)
+                // Only the first coin to land once all eight are out shows the level complete.
+                if (numObjectEffect++ == 8)
                 {
                     //Show levelcomplete
                     DOVirtual.DelayedCall(2f, () =>
