@@ -9,7 +9,7 @@ public class ArrowMap : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        if (intance != null)
+        if (intance != null && intance != this)
         {
             Destroy(this.gameObject);
         }
