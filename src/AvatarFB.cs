@@ -28,7 +28,7 @@ public class AvatarFB : MonoBehaviour
     {
         // The slide-in runs only while no key exists for the current level, so it plays once per
         // level.
-        if (!PlayerPrefs.HasKey("Level Run Avatar" + PlayerPrefsX.GetInt("Levels", 1)))
+        if (!PlayerPrefs.HasKey("Level Run Avatar" + GameSetting.Num_Levels))
         {
             target = new Vector2(0, 70);
             // Moves to local (0, 70) over 1 s.
@@ -56,10 +56,14 @@ public class AvatarFB : MonoBehaviour
 
     private IEnumerator GetProfilePicRoutine (string url, bool needToSave = false)
     {
-        WWW www = new WWW(url);
-        yield return www;
+        using (WWW www = new WWW(url))
+        {
+            yield return www;
+            if (!string.IsNullOrEmpty(www.error))
+                yield break;
 
-        LoadOrSavePicture(www.texture, needToSave);
+            LoadOrSavePicture(www.texture, needToSave);
+        }
     }
 
     private void LoadOrSavePicture (Texture2D tex, bool needToSave)
