@@ -131,6 +131,7 @@ public class BoostFixError : MonoBehaviour
     }
     public void ClickUsed()
     {
+        if (DOTween.IsTweening(transform)) return;
         SoundManager.instance.SoundButtonClick();
         // A price of 0 always passes. Gems are checked here but deducted only after the close
         // tween finishes.
@@ -155,7 +156,7 @@ public class BoostFixError : MonoBehaviour
                 GameSetting._gameState = GameSetting.GameState.isPlaying;
                 imgBlack.gameObject.SetActive(false);
                 GameSetting.isBuyNM = true;
-                MyFirebaseTracking.Level_Retry("Need Second Chance", NeedBuyCus.PriceGem, SupportTracking.need_more_second_chance);
+                MyFirebaseTracking.Level_Retry("Need Second Chance", PriceGem, SupportTracking.need_more_second_chance);
             });
         }
         else

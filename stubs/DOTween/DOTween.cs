@@ -64,6 +64,7 @@ namespace DG.Tweening
             float from = 0;
             return Make(duration, null, () => from = getter(), k => setter(from + (endValue - from) * k));
         }
+        public static bool IsTweening(object targetOrId) => Engine.tweens.Exists(t => (object)t.target == targetOrId);
     }
 
     public static class DOVirtual
