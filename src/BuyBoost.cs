@@ -71,6 +71,7 @@ public class BuyBoost : MonoBehaviour
                 break;
         }
 
+        gameObject.transform.localScale = Vector3.zero;
         gameObject.SetActive(false);
     }
 
