@@ -156,6 +156,7 @@ public class ClickDecorateCake : MonoBehaviour, IPointerClickHandler
             GameSetting.PercentCoinItem1 = _reader.GetInt32(9);
         }
 
+        _reader.Close();
         string script1 = "select * from DecorateCake where IdItem = 3 and Rank = 1";
         _cmd = new SqliteCommand(script1, _conn);
         _reader = _cmd.ExecuteReader();
