@@ -151,6 +151,7 @@ public class ClickDecorateCream : MonoBehaviour, IPointerClickHandler
             GameSetting.PercentCoinItem1 = _reader.GetInt32(9);
         }
 
+        _reader.Close();
         string sqlQuery2;
         sqlQuery2 = "select * from DecorateIceCream where IdItem = 3 and Rank = 1";
         _cmd = new SqliteCommand(sqlQuery2, _conn);
