@@ -425,6 +425,7 @@ public class ClickDecorateDonut : MonoBehaviour, IPointerClickHandler {
             GameSetting.PercentCoinAll1 = _reader.GetInt32(7);
             GameSetting.PercentCoinItem1 = _reader.GetInt32(9);
         }
+        _reader.Close();
 
         _query = "select * from DecorateDonut where IdItem = 3 and Rank = 1";
         _cmd = new SqliteCommand(_query, _conn);
