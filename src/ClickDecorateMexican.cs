@@ -152,6 +152,7 @@ public class ClickDecorateMexican : MonoBehaviour, IPointerClickHandler
             GameSetting.PercentCoinItem1 = _reader.GetInt32(9);
         }
 
+        _reader.Close();
         string strCommand2 = "select * from DecorateMexican where IdItem = 3 and Rank = 1";
         _cmd = new SqliteCommand(strCommand2, _conn);
         _reader = _cmd.ExecuteReader();
