@@ -177,6 +177,7 @@ public class ClickDecoratePizza : MonoBehaviour, IPointerClickHandler
             GameSetting.PercentCoinItem1 = _reader.GetInt32(9);
         }
 
+        _reader.Close();
         string cmdText2 = "select * from DecoratePizza where IdItem = 3 and Rank = 1";
         _cmd = new SqliteCommand(cmdText2, _conn);
         _reader = _cmd.ExecuteReader();
