@@ -144,6 +144,7 @@ public class ClickDecorateSeafood : MonoBehaviour, IPointerClickHandler, IEventS
             GameSetting.PercentCoinAll1 = _reader.GetInt32(7);
             GameSetting.PercentCoinItem1 = _reader.GetInt32(9);
         }
+        _reader.Close();
         string cmdText2 = "select * from DecorateSeafood where IdItem = 3 and Rank = 1";
         _cmd = new SqliteCommand(cmdText2, _conn);
         _reader = _cmd.ExecuteReader();
