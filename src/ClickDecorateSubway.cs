@@ -139,6 +139,7 @@ public class ClickDecorateSubway : MonoBehaviour, UnityEngine.EventSystems.IPoin
 			GameSetting.PercentCoinAll1 = _reader.GetInt32(7);
 			GameSetting.PercentCoinItem1 = _reader.GetInt32(9);
 		}
+		_reader.Close();
 		string commandText2 = "select * from DecorateSubway where IdItem = 3 and Rank = 1";
 		_cmd = new SqliteCommand(commandText2, _conn);
 		_reader = _cmd.ExecuteReader();
