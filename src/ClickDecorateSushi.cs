@@ -115,6 +115,8 @@ public class ClickDecorateSushi : MonoBehaviour, IPointerClickHandler
 			GameSetting.PercentCoinItem1 = _reader.GetInt32(9);
 		}
 
+		_reader.Close ();
+
 		string sql1 = "select * from DecorateSushi where IdItem = 3 and Rank = 1";
 		_cmd = new SqliteCommand (sql1, _conn);
 		_reader = _cmd.ExecuteReader ();
