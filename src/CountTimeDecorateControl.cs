@@ -110,6 +110,7 @@ public class CountTimeDecorateControl : MonoBehaviour
 			LoadImageTable();
 		}
 		imgBox.gameObject.SetActive(true);
+		imgBox.onClick.RemoveAllListeners();
 		imgBox.onClick.AddListener(delegate
 		{
 			UIDecorateControl.instace.RunEffectDecorateDone(_type_decorate);
