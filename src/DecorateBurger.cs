@@ -194,13 +194,13 @@ public class DecorateBurger : MonoBehaviour {
     public void CheckPriceItem(int index, string nameKey, GameObject obj, string nameImage)
     {
         // When coins fall short, the offer is all current coins plus the shortfall in gems at the
-        // exchange rate, using integer division. With 300 coins, a 500 price and a rate of 10, the
-        // popup shows 300 coins and 20 gems. The listener is replaced rather than added, so only
-        // the latest item gets bought.
+        // exchange rate, rounded up, plus the item's gem price. With 300 coins, a 500 coin price, no
+        // gem price and a rate of 10, the popup shows 300 coins and 20 gems. The listener is
+        // replaced rather than added, so only the latest item gets bought.
         if (GameConstan.GetCoin() < DecorateBurgerData.PriceCoin[index - 1])
         {
             var coinConvert = GameConstan.GetCoin();
-            var gemConvert = (DecorateBurgerData.PriceCoin[index - 1] - GameConstan.GetCoin()) / GameConstan.exchangeRate;
+            var gemConvert = (DecorateBurgerData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateBurgerData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             btnBuyConvert.onClick.RemoveAllListeners();
