@@ -142,10 +142,10 @@ public class DecorateCream : MonoBehaviour
         if (GameConstan.GetCoin() < DecorateCreamData.PriceCoin[index - 1])
         {
             // The conversion offers all current coins plus the coin shortfall divided by
-            // exchangeRate, using integer division. For example, price 500, coins 320 and rate 40
-            // give 180 / 40 = 4 gems.
+            // exchangeRate, rounded up, plus the item's gem price. For example, price 500, coins
+            // 320, rate 40 and gem price 0 give 180 / 40 rounded up = 5 gems.
             int coinConvert = GameConstan.GetCoin();
-            int gemConvert = (DecorateCreamData.PriceCoin[index - 1] - GameConstan.GetCoin()) / GameConstan.exchangeRate;
+            int gemConvert = (DecorateCreamData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateCreamData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             // Earlier listeners are removed so the button buys only the item tapped last, with the
