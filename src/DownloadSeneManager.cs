@@ -51,8 +51,10 @@ public class DownloadSeneManager : MonoBehaviour {
             // The start is 13 past where the last "promo_code" begins, i.e. 3 past its end. With
             // no match, LastIndexOf gives -1 and the start becomes 12.
             int startIndex = url.LastIndexOf("promo_code") + 13;
-            // Takes exactly 12 characters; Substring throws ArgumentOutOfRangeException if fewer
-            // remain after the start.
+            if (startIndex + 12 > url.Length)
+                return;
+            // Takes exactly 12 characters; a link with fewer remaining after the start is
+            // ignored.
             string coin_type = url.Substring(startIndex, 12);
             string msg = string.Empty;
             Debug.Log(coin_type);
