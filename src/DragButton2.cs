@@ -69,6 +69,8 @@ public class DragButton2 : MonoBehaviour, IPointerDownHandler, IEventSystemHandl
                 WWW www = new WWW("file://" + temppath);
 #elif UNITY_ANDROID
                  WWW www = new WWW("jar:file://" + Application.dataPath + "!/assets/" +  GameConstan.dataName);
+#else
+                WWW www = new WWW("file://" + Application.streamingAssetsPath + "/" + GameConstan.dataName);
 #endif
                 while (!www.isDone) { }
 
