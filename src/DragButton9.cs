@@ -198,9 +198,9 @@ public class DragButton9 : MonoBehaviour, IPointerDownHandler
         nameAnimPanWaffle = "Open_1";
         nameAnimWaffle = "w" + CreamData.WaffleUp + "-0";
         nameAnimCreamWaffle = "w" + CreamData.WaffleUp + "-cr" + CreamData.CreamWaffleUp;
-        nameAnimSauce1 = "w" + CreamData.WaffleUp + "-cr" + CreamData.CreamWaffleUp+ "-s" + CreamData.CreamWaffleUp;
-        nameAnimSauce2 = "w" + CreamData.WaffleUp + "-cr" + CreamData.CreamWaffleUp + "-ch" + CreamData.CherryUp + "-s" + CreamData.CreamWaffleUp;
-        nameAnimCherry1 = "w" + CreamData.WaffleUp + "-cr" + CreamData.CreamWaffleUp + "-s" + CreamData.CreamWaffleUp + "-ch" + CreamData.CherryUp;
+        nameAnimSauce1 = "w" + CreamData.WaffleUp + "-cr" + CreamData.CreamWaffleUp+ "-s" + CreamData.SauceUp;
+        nameAnimSauce2 = "w" + CreamData.WaffleUp + "-cr" + CreamData.CreamWaffleUp + "-ch" + CreamData.CherryUp + "-s" + CreamData.SauceUp;
+        nameAnimCherry1 = "w" + CreamData.WaffleUp + "-cr" + CreamData.CreamWaffleUp + "-s" + CreamData.SauceUp + "-ch" + CreamData.CherryUp;
         nameAnimCherry2= "w" + CreamData.WaffleUp + "-cr" + CreamData.CreamWaffleUp + "-ch" + CreamData.CherryUp;
         nameAnimPanCookie = "C" + CreamData.CookieUp + "-cook";
         nameAnimCookie = "Cookies_" + CreamData.CookieUp + "_0";
