@@ -149,6 +149,8 @@ public class DragProductUpgrade1 : MonoBehaviour
 
     void Start()
     {
+        priceGem = 0;
+        indexRecoment = 0;
         switch (_type1)
         {
             case Product_Type1.Pan_Burrito:
@@ -189,9 +191,9 @@ public class DragProductUpgrade1 : MonoBehaviour
                 }
                 else
                 {
-                    // At the top level, LoadInfo is skipped. price, priceGem, levelUnlock and
-                    // indexRecoment keep whatever they held before, and the unlock checks below
-                    // use those values.
+                    // At the top level, LoadInfo is skipped. price and levelUnlock keep whatever
+                    // they held before, priceGem and indexRecoment stay 0, and the unlock checks
+                    // below use those values.
                     objPrice.SetActive(false);
                     objPriceAll.SetActive(false);
                     // Index 4 is shown only at the top level, so every item array needs at least
@@ -1147,14 +1149,14 @@ public class DragProductUpgrade1 : MonoBehaviour
 
     /// <summary>
     /// Covers a coin shortfall with gems. gemDis is the shortfall divided by exchangeRate, rounding
-    /// toward zero. With an exchangeRate of 10, price 320 and 300 coins, gemDis is (320 - 300) / 10
+    /// up. With an exchangeRate of 10, price 320 and 300 coins, gemDis is (320 - 300) / 10
     /// = 2, so the player is charged 2 + priceGem gems.
     /// </summary>
     public void ShowConvertPopup()
     {
         int coin = GameConstan.GetCoin();
         int rateFomGem = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-        int gemDis = (price - coin) / GameConstan.exchangeRate;
+        int gemDis = (price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
         if (coin + rateFomGem >= price)
         {
             uiPopupNotEnough.onSetData(price, gemDis + priceGem);
