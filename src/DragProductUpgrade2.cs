@@ -624,6 +624,7 @@ public class DragProductUpgrade2 : MonoBehaviour
 		if (GameConstan.GetLevelOpen() >= levelUnlock)
 		{
 			iconLock.SetActive(false);
+			animate.enabled = true;
 			unlock = true;
 			SetStatusActive();
 
@@ -873,6 +874,7 @@ public class DragProductUpgrade2 : MonoBehaviour
 		if (GameConstan.GetLevelOpen() >= levelUnlock)
 		{
 			iconLock.SetActive(false);
+			animate.enabled = true;
 			unlock = true;
 			SetStatusActive();
 
@@ -991,7 +993,7 @@ public class DragProductUpgrade2 : MonoBehaviour
 	/// <summary>
 	/// Example with an exchangeRate of 50: price 400, coins 100, gems 10, priceGem 2. Then goldGem
 	/// = 400, so the purchase is possible, and gemQuantity = (400-100)/50 = 6, for a total charge
-	/// of 8 gems. Integer division truncates, so a shortfall of 320 also gives 6. When gems are not
+	/// of 8 gems. The division rounds up, so a shortfall of 320 gives 7. When gems are not
 	/// enough, the popup's action instead opens the gem purchase popup.
 	/// </summary>
 	public void ShowConvertPopup()
@@ -1001,7 +1003,7 @@ public class DragProductUpgrade2 : MonoBehaviour
 
 		var goldGem = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
 
-		var gemQuantity = (price - _coin) / GameConstan.exchangeRate;
+		var gemQuantity = (price - _coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
 
 		if (_coin + goldGem >= price)
 		{
