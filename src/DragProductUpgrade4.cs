@@ -845,6 +845,7 @@ public class DragProductUpgrade4 : MonoBehaviour
 			infoProduct._typeName = _type;
 			ShowInfo(idProduct, GameSetting.RiceUp, txt1);
 			ShowInfo(idProduct, GameSetting.RiceUp + 1, txt2);
+			infoProduct.setNew = int.Parse(txt2.text);
 			break;
 		case Product_Type4.Seaweed:
 			infoProduct._typeName = _type;
@@ -1010,14 +1011,14 @@ public class DragProductUpgrade4 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Offers to cover the coin shortfall with gems. Integer division truncates: price 1050, 500
-	/// coins, rate 100 gives 550/100 = 5 gems, plus priceGem.
+	/// Offers to cover the coin shortfall with gems. The gem count rounds up: price 1050, 500
+	/// coins, rate 100 gives 550/100 rounded up = 6 gems, plus priceGem.
 	/// </summary>
 	public void ShowConvertPopup()
 	{
 		int _coin = GameConstan.GetCoin();
 		int gemValueInCoin = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-		int _gemQuantity = (price - _coin) / GameConstan.exchangeRate;
+		int _gemQuantity = (price - _coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
 		if (_coin + gemValueInCoin >= price)
 		{
 			uiPopupNotEnough.onSetData(price, _gemQuantity + priceGem);
