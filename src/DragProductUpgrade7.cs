@@ -848,7 +848,7 @@ public class DragProductUpgrade7 : MonoBehaviour
                 // button active.
                 int coinGem = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
                 int gemNeed = (price - coin) / GameConstan.exchangeRate;
-                if (coin + coinGem < price && price != GameConstan.GetCoin() + 500)
+                if (coin + coinGem < price)
                 {
                     SetStatusDeacive();
                 }
