@@ -54,8 +54,8 @@ public class DragProductUpgrade8 : MonoBehaviour
     [SerializeField]
     private GameObject[] Canolli;
     /// <summary>
-    /// Hidden once the open level reaches levelUnlock; Start and updateState only ever hide it and
-    /// never show it.
+    /// Hidden once the open level reaches levelUnlock; Start shows it again while locked, and
+    /// updateState only ever hides it.
     /// </summary>
     [SerializeField]
     private GameObject iconLock;
@@ -831,6 +831,7 @@ public class DragProductUpgrade8 : MonoBehaviour
         else
         {
             // A locked button gets the deactivated look and its button animation stops.
+            iconLock.SetActive(true);
             SetStatusDeacive();
             unlock = false;
             animate.enabled = false;
@@ -1165,7 +1166,7 @@ public class DragProductUpgrade8 : MonoBehaviour
     {
         int coinNum = GameConstan.GetCoin();
         int _addPrice = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-        int _gemQuantity = (price - coinNum) / GameConstan.exchangeRate;
+        int _gemQuantity = Mathf.CeilToInt((price - coinNum) / (float)GameConstan.exchangeRate);
         // Coins plus the coin value of the spare gems cover the price, so confirming converts the
         // gems and upgrades in one step.
         if (coinNum + _addPrice >= price)
