@@ -213,6 +213,7 @@ public class DragProductUpgrade9 : MonoBehaviour {
     /// </summary>
     void Start()
     {
+        indexRecoment = 0;
         switch (_type9)
         {
             case Product_Type9.WafflePan:
@@ -1025,7 +1026,7 @@ public class DragProductUpgrade9 : MonoBehaviour {
     {
         int coin = GameConstan.GetCoin();
         int money2 = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-        int amoutGem2 = (this.price - coin) / GameConstan.exchangeRate;
+        int amoutGem2 = (this.price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
 
         if (coin + money2 >= this.price)
         {
