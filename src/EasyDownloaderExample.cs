@@ -270,6 +270,8 @@ public class EasyDownloaderExample : MonoBehaviour
         catch (Exception exception)
         {
             stringVersion = Application.version;
+            if (_reader != null) _reader.Close();
+            if (_conn != null) _conn.Close();
         }
         OnInitData();
     }
@@ -477,6 +479,7 @@ public class EasyDownloaderExample : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         loadingScene = SceneManager.LoadSceneAsync(idScene);
+        loadingScene.allowSceneActivation = false;
         StartCoroutine(OnLoadingAnimation());
         while (!loadingScene.isDone)
         {
@@ -634,6 +637,7 @@ public class EasyDownloaderExample : MonoBehaviour
             GameSetting.ListTimeCusRandom[0] = _reader.GetFloat(7);
             GameSetting.ListTimeCusRandom[1] = _reader.GetFloat(8);
         }
+        _reader.Close();
         LoadFood1(1);
         _reader.Close();
         _conn.Close();
