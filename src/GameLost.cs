@@ -85,6 +85,8 @@ public class GameLost : MonoBehaviour
 	[SerializeField]
 	private GameObject bubbleRecoment;
 
+	private string levelBaseText;
+
 	private void OnEnable()
 	{
 		// Buttons start at zero scale and ShowButton grows them once the panel has scaled in.
@@ -127,7 +129,11 @@ public class GameLost : MonoBehaviour
 		// Progress is coins or customers over the one-star target; for example, 150 of 300 fills
 		// the bar to 0.5. Image clamps the fill to 0..1.
 		LoadBar.fillAmount = (float)NumberBar() / (float)GameSetting.STAR1;
-		Level.text = Level.text + " " + GameSetting.Num_Levels + " - " + GameSetting.Num_Class;
+		if (levelBaseText == null)
+		{
+			levelBaseText = Level.text;
+		}
+		Level.text = levelBaseText + " " + GameSetting.Num_Levels + " - " + GameSetting.Num_Class;
 		TimerHeart.Sub_1Heart();
 		if (TutorialNoel.isTutorial)
 		{
@@ -554,7 +560,7 @@ public class GameLost : MonoBehaviour
 
 	private IEnumerator ShowButton()
 	{
-		yield return new WaitForSeconds(GameSupportUI.timeStart);
+		yield return new WaitForSecondsRealtime(GameSupportUI.timeStart);
 		btnBoostShop.transform.DOScale(GameSupportUI.startScale, GameSupportUI.timeStart).SetEase(Ease.OutBack).SetUpdate(isIndependentUpdate: true)
 			.OnComplete(delegate
 			{
