@@ -143,7 +143,7 @@ public class IAPControler : MonoBehaviour, IStoreListener
             _instance = this;
             DontDestroyOnLoad(this.gameObject);
         }
-        else
+        else if (_instance != this)
         {
             Destroy(this.gameObject);
         }
