@@ -20,6 +20,8 @@ public class InforDecorate : MonoBehaviour, IPointerClickHandler
 
     public Text txtPercent;
 
+    private bool openAtPress;
+
 
     void OnEnable()
     {
@@ -44,7 +46,7 @@ public class InforDecorate : MonoBehaviour, IPointerClickHandler
             txtDescription.text = string.Format(LocalizationText.GetText("ui_80"), GameSetting.PercentTotalCoin);
         }
         InfoOther1.SetActive(false);
-        if (InfoCurrent.activeInHierarchy)
+        if (InfoCurrent.activeInHierarchy || openAtPress)
         {
             InfoCurrent.SetActive(false);
         }
@@ -52,6 +54,7 @@ public class InforDecorate : MonoBehaviour, IPointerClickHandler
         {
             InfoCurrent.SetActive(true);
         }
+        openAtPress = false;
         // When set, this replaces the text chosen above. The last character is stripped and the
         // rest is parsed, so "35%" gives 35. int.Parse throws if what remains is not an integer.
         if (txtPercent!= null)
@@ -70,6 +73,7 @@ public class InforDecorate : MonoBehaviour, IPointerClickHandler
         // Any Fire1 press hides the tooltip, including one outside it.
         if (Input.GetButtonDown("Fire1"))
         {
+            openAtPress = InfoCurrent.activeSelf == true && InfoCurrent.activeInHierarchy == true;
             if (InfoCurrent.activeSelf == true && InfoCurrent.activeInHierarchy == true)
             {
                 InfoCurrent.SetActive(false);
