@@ -13,6 +13,7 @@ public class MoveOrder : MonoBehaviour
 	public Transform _target;
 	public int idFood;
 	public bool isRandomFly;
+	private GameObject _wrapper;
     void OnEnable()
     {
         // Levels 101 and up load sprites from Restaurant1 folders and levels below 16 from Upgrade
@@ -152,6 +153,7 @@ public class MoveOrder : MonoBehaviour
         // then run on the parent while the local bob and scale run on the dish, without the tweens
         // overwriting each other.
         GameObject parent = new GameObject("Parent");
+        _wrapper = parent;
         parent.transform.SetParent(transform.parent);
         parent.transform.position = transform.position;
         transform.SetParent(parent.transform);
@@ -202,5 +204,9 @@ public class MoveOrder : MonoBehaviour
     void onComplete()
     {
         Destroy(gameObject);
+        if (_wrapper != null)
+        {
+            Destroy(_wrapper);
+        }
     }
 }
