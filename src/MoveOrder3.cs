@@ -51,6 +51,7 @@ public class MoveOrder3 : MonoBehaviour
             .setOnComplete(delegate ()
             {
                 Destroy(this.gameObject);
+                Destroy(parentDonut);
             }
             );
     }
