@@ -67,7 +67,7 @@ public class OpenDecorateDone : MonoBehaviour
         // The target image must be chosen before the flash, since the callback below uses
         // imgActive.
         CheckTypeDecorate();
-        imgFadeOut.DOFade(1, 0.01f);
+        imgFadeOut.DOFade(0, 0.01f);
 
        imgFadeOut.DOFade(1, 0.1f).OnComplete(() =>
         {
