@@ -80,7 +80,7 @@ public class PlayerController : MonoBehaviour
     [SerializeField] AudioClip sound_Happy;
     [SerializeField] AudioClip sound_angry;
     [SerializeField] AudioClip sound_showOrder;
-    private bool isSound_hello, isSound_angry;
+    private bool isSound_hello, isSound_angry, isSadCounted;
 
     void OnEnable()
     {
@@ -165,6 +165,7 @@ public class PlayerController : MonoBehaviour
         hungry = false;
         isPlaySoundOrder = false;
         isSound_angry = false;
+        isSadCounted = false;
         usedBoostTime = false;
         _OrderBanner.GetComponent<Image>().sprite = imgNormal;
         BonusGemDecorate.SetActive(false);
@@ -328,7 +329,11 @@ public class PlayerController : MonoBehaviour
                     if (animationSpine != null)
                     {
                         SetAnimation(sad_Anim, true);
-                        SupportTracking.cus_Sad++;
+                        if (!isSadCounted)
+                        {
+                            isSadCounted = true;
+                            SupportTracking.cus_Sad++;
+                        }
                     }
                 }
                 else if (_timeLeft >= TimeCus * 0.8f && isOrderDone == false && _timeLeft < TimeCus * 0.85)
