@@ -12,6 +12,7 @@ public class ScrollFx : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     private float TimeTotal = 60;
     public float TimeCurrent;
     public Tweener _tween;
+    private Tween _delay;
 
     void OnEnable()
     {
@@ -24,6 +25,7 @@ public class ScrollFx : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     public void OnPointerDown(PointerEventData eventData)
     {
         _tween.Kill();
+        _delay.Kill();
     }
 
     public void OnPointerUp(PointerEventData eventData)
@@ -44,7 +46,7 @@ public class ScrollFx : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 // At the bottom the text hides for 0.5 s of unscaled time, then scrolling restarts
                 // from the top over the full 60 s.
                 txtContent.gameObject.SetActive(false);
-                DOVirtual.DelayedCall(0.5f, () =>
+                _delay = DOVirtual.DelayedCall(0.5f, () =>
                 {
                     TimeCurrent = TimeTotal;
                     txtContent.gameObject.SetActive(true);
@@ -56,5 +58,6 @@ public class ScrollFx : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     void OnDestroy()
     {
         _tween.Kill();
+        _delay.Kill();
     }
 }
