@@ -453,7 +453,7 @@ public class SetInforProduct8 : MonoBehaviour
 					// star effect is then spawned 20 units above the tile's centre and removed
 					// after one more second.
 					LeanTween.scale(a, new Vector3(1.2f, 1.2f, 1.0f), 0.3f).setUseEstimatedTime (true).setEase(LeanTweenType.easeInBack).setOnComplete(() => {
-						LeanTween.scale(a, Vector3.one, 0.3f).setOnComplete(() => {						
+						LeanTween.scale(a, Vector3.one, 0.3f).setUseEstimatedTime (true).setOnComplete(() => {						
 							GameObject starUpgrade = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity) as GameObject;
 							starUpgrade.transform.parent = a.transform;
 							starUpgrade.transform.localScale = Vector3.one;
