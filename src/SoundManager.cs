@@ -354,8 +354,8 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call adds a new AudioSource to g and never removes it, so repeated calls pile up
-    /// components on g. The clip path is relative to a Resources folder.
+    /// Each call adds a new AudioSource to g and removes it once the clip has finished.
+    /// The clip path is relative to a Resources folder.
     /// </summary>
     public static void PlaySound(GameObject g, string s)
     {
@@ -364,6 +364,7 @@ public class SoundManager : MonoBehaviour
         tempAudio.loop = false;
         tempAudio.volume = SettingSoundMusic.volumSound;
         tempAudio.Play();
+        Destroy(tempAudio, tempAudio.clip != null ? tempAudio.clip.length : 0f);
 
     }
     /// <summary>
