@@ -82,6 +82,7 @@ public class TimeCooking : MonoBehaviour
     void OnEnable()
     {
         isDone = false;
+        isSound_done = false;
         _timeCook = 0;
         imgClockFull.fillAmount = 0;
         if (GameConstan.fastCooking)
@@ -197,8 +198,9 @@ public class TimeCooking : MonoBehaviour
 
             // The exact comparison works because the fill is clamped to 1. This replaces the
             // looping cooking clip.
-            if (imgClockFull.fillAmount == 1)
+            if (imgClockFull.fillAmount == 1 && !isSound_done)
             {
+                isSound_done = true;
                 audio.clip = sound_done;
                 audio.loop = false;
                 audio.volume = SettingSoundMusic.volumSound;
@@ -303,6 +305,7 @@ public class TimeCooking : MonoBehaviour
                             imgClockEmpty.sprite = UIGamePlay.instance.clock2_empty;
                             imgClockFull.sprite = UIGamePlay.instance.clock2_full;
                             imgClockFull.fillAmount = 0;
+                            isSound_done = false;
                         }
                         // Set after the cook so the next expiry takes the burn branch.
                         ClickButton.MeatCompletel = true;
