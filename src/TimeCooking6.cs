@@ -71,6 +71,7 @@ public class TimeCooking6 : MonoBehaviour
     void OnEnable()
     {
         isDone = false;
+        isSound_done = false;
         _timeCook = 0;
         imgClockFull.fillAmount = 0;
         if (GameConstan.fastCooking)
@@ -163,8 +164,9 @@ public class TimeCooking6 : MonoBehaviour
                     ClockParent.transform.DOScale(1.2f, 0.8f).OnComplete(() => ClockParent.transform.DOScale(0.9f, 0.8f).OnComplete(() => completeScale = true));
                 }
             }
-            if (imgClockFull.fillAmount == 1)
+            if (imgClockFull.fillAmount == 1 && !isSound_done)
             {
+                isSound_done = true;
                 audio.clip = sound_done;
                 audio.loop = false;
                 audio.volume = SettingSoundMusic.volumSound;
@@ -330,6 +332,7 @@ public class TimeCooking6 : MonoBehaviour
                             imgClockEmpty.sprite = UIGamePlay.instance.clock2_empty;
                             imgClockFull.sprite = UIGamePlay.instance.clock2_full;
                             imgClockFull.fillAmount = 0;
+                            isSound_done = false;
                         }
                         ClickButton.SucsageComplete = true;
                         // Cooking the pizza in the tutorial advances it to step 4.
