@@ -374,6 +374,8 @@ public class TimerHeart : MonoBehaviour
                 GameSetting.rewardLuckyBox[i] = _reader.GetInt32(i + 1);
             }
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from LuckyBoxNew where Level=2";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -386,6 +388,8 @@ public class TimerHeart : MonoBehaviour
         }
         // Called before this method closes the connection, because LoadFreeCoinGem reuses the open
         // _conn and does not open its own.
+        _reader.Close();
+        _cmd.Dispose();
         LoadFreeCoinGem();
         _conn.Close();
         _reader.Close();
@@ -423,6 +427,8 @@ public class TimerHeart : MonoBehaviour
             DataManager.Instance.rewardDailyRewardIAP.boostX2 = _reader.GetInt32(7);
             DataManager.Instance.rewardDailyRewardIAP.boostTime = _reader.GetInt32(8);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from DailyRewardIAP where Level=2";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -457,6 +463,8 @@ public class TimerHeart : MonoBehaviour
             DataManager.Instance.reward6LevelsQuestWeekend.boostTime = _reader.GetInt32(6);
             DataManager.Instance.reward6LevelsQuestWeekend.infiniteHeart = _reader.GetInt32(7);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from QuestWeekend where Level=2";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -489,6 +497,8 @@ public class TimerHeart : MonoBehaviour
             GameSetting.priceBoostDoubleCoin = _reader.GetInt32(6);
             SupportEndless.priceBuyX1 = _reader.GetInt32(7);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from PriceBoost where Level=2";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -503,6 +513,8 @@ public class TimerHeart : MonoBehaviour
             SupportEndless.priceBuyX3 = _reader.GetInt32(7);
         }
 
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from PriceNMT where Level=1";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -555,6 +567,8 @@ public class TimerHeart : MonoBehaviour
             GameSetting.isRateBox = _reader.GetInt32(16);
             GameConstan.exchangeRate = _reader.GetInt32(17);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from IAP where Level=1";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -637,6 +651,8 @@ public class TimerHeart : MonoBehaviour
             GameSetting.rewardIAPBundles1[6] = _reader.GetInt32(7);
             GameSetting.rewardIAPBundles1[7] = _reader.GetInt32(8);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from IAPBundles where type=2";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -651,6 +667,8 @@ public class TimerHeart : MonoBehaviour
             GameSetting.rewardIAPBundles2[6] = _reader.GetInt32(7);
             GameSetting.rewardIAPBundles2[7] = _reader.GetInt32(8);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from IAPBundles where type=3";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -665,6 +683,8 @@ public class TimerHeart : MonoBehaviour
             GameSetting.rewardIAPBundles3[6] = _reader.GetInt32(7);
             GameSetting.rewardIAPBundles3[7] = _reader.GetInt32(8);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from IAPBundles where type=4";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -679,6 +699,8 @@ public class TimerHeart : MonoBehaviour
             GameSetting.rewardIAPBundles4[6] = _reader.GetInt32(7);
             GameSetting.rewardIAPBundles4[7] = _reader.GetInt32(8);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from IAPBundles where type=5";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -693,6 +715,8 @@ public class TimerHeart : MonoBehaviour
             GameSetting.rewardIAPVip1[6] = _reader.GetInt32(7);
             GameSetting.rewardIAPVip1[7] = _reader.GetInt32(8);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from IAPBundles where type=6";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -707,6 +731,8 @@ public class TimerHeart : MonoBehaviour
             GameSetting.rewardIAPVip2[6] = _reader.GetInt32(7);
             GameSetting.rewardIAPVip2[7] = _reader.GetInt32(8);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from IAPBundles where type=7";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -721,6 +747,8 @@ public class TimerHeart : MonoBehaviour
             GameSetting.rewardIAPVip3[6] = _reader.GetInt32(7);
             GameSetting.rewardIAPVip3[7] = _reader.GetInt32(8);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from IAPBundles where type=8";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -782,6 +810,8 @@ public class TimerHeart : MonoBehaviour
             DataManager.Instance.reward7DaysDailyGoal.boostX2 = _reader.GetInt32(8);
             DataManager.Instance.reward7DaysDailyGoal.boostTime = _reader.GetInt32(9);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from DailyTaskReward where Level=2";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
@@ -816,6 +846,8 @@ public class TimerHeart : MonoBehaviour
             DataManager.Instance.rewardHardTypeDailyGoal.boostX2 = _reader.GetInt32(8);
             DataManager.Instance.rewardHardTypeDailyGoal.boostTime = _reader.GetInt32(9);
         }
+        _reader.Close();
+        _cmd.Dispose();
         strQuery = "select * from DailyTaskReward where Level=4";
         _cmd = new SqliteCommand(strQuery, _conn);
         _reader = _cmd.ExecuteReader();
