@@ -440,7 +440,7 @@ public class TopBarMap : MonoBehaviour
     }
     public void ClickBuyHeart()
     {
-        if (GameConstan.GetHeart() == 5)
+        if (GameConstan.GetHeart() >= GameConstan.maxHeart)
             return;
         SoundManager.instance.SoundButtonClick();
         if (buyHeart)
