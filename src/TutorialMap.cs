@@ -279,7 +279,7 @@ public class TutorialMap : MonoBehaviour
                 break;
             case 42:
                 currentStep = 42;
-                Vector3 PosTutorialHand = GridMapControl.instance.btnEnless.transform.TransformPoint(GridMapControl.instance.btnEnless.transform.position);
+                Vector3 PosTutorialHand = GridMapControl.instance.btnEnless.transform.position;
                 // The children must be named exactly "hand42" and "black". Otherwise Find returns
                 // null and this line throws. The hand and the dark mask share one point.
                 Tutorial[42].transform.Find("hand42").position = PosTutorialHand;
