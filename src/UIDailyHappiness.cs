@@ -106,7 +106,7 @@ public class UIDailyHappiness : MonoBehaviour {
             }
         }
         else
-            DataSyncUtils.SetString("TIME_DAILY_HAPPINESS", DateTime.Now.AddDays(1).ToShortDateString() + " 23:59:59");
+            DataSyncUtils.SetString("TIME_DAILY_HAPPINESS", DateTime.Now.ToShortDateString() + " 23:59:59");
     }
 
     /// <summary>
