@@ -97,9 +97,17 @@ public class UIManager : SingletonPersistent<UIManager> {
             {
                 callBack();
             }
-            // Passing its own object lets the indicator still be destroyed when the pool key is
-            // held by another indicator or is missing.
-            HideLoadIndicator(_uiloadIndicator.gameObject);
+            // An indicator whose pool key is held by another indicator destroys only itself.
+            // Passing its own object lets it still be destroyed when the key is missing.
+            GameObject pooledIndicator;
+            if (uiPool.TryGetValue("UI_Load_Indicator", out pooledIndicator) && pooledIndicator != _uiloadIndicator.gameObject)
+            {
+                Destroy(_uiloadIndicator.gameObject);
+            }
+            else
+            {
+                HideLoadIndicator(_uiloadIndicator.gameObject);
+            }
         });
         obj.gameObject.SetActive(true);
         AddUIPopupPool("UI_Load_Indicator", obj);
