@@ -35,7 +35,7 @@ public class UIPauseHandle : MonoBehaviour
         panelObject.transform.DOScale(GameSupportUI.startScale, GameSupportUI.timeStart).SetEase(Ease.OutBack).SetUpdate(true).OnComplete
         (() =>
         {
-            transform.DOScale(GameSupportUI.realScale, GameSupportUI.timeStart2).SetUpdate(true);
+            panelObject.transform.DOScale(GameSupportUI.realScale, GameSupportUI.timeStart2).SetUpdate(true);
         });
         
         // All game audio is muted while the popup is open. OnHide sets the volume back to 1.
