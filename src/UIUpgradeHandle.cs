@@ -121,6 +121,10 @@ public class UIUpgradeHandle : MonoBehaviour
         shopManager.SetActiveLayout(tabIAP);
         shopManager.ActiveShop();
         shopManager.iapInfo.SetData();
+        if (callBack != null)
+        {
+            callBack();
+        }
     }
 
     public void OnShowNoInternet()
