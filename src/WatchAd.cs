@@ -96,7 +96,8 @@ public class WatchAd : MonoBehaviour
     }
     /// <summary>
     /// Polls every 0.2 s up to 25 times, about 5 s in all. When an ad is ready, it shows it and
-    /// hides the loading overlay. Invoke follows Time.timeScale.
+    /// hides the loading overlay. Invoke follows Time.timeScale. When no ad becomes ready, it hides
+    /// the loading overlay and shows the no-ads popup.
     /// </summary>
     void LoadAndShowAds()
     {
@@ -112,6 +113,11 @@ public class WatchAd : MonoBehaviour
             {
                 ShowRewardedVideoScript.instance.LoadRewardedVideo();
                 Invoke("LoadAndShowAds", 0.2f);
+            }
+            else
+            {
+                loadAdBlue.SetActive(false);
+                GameSetting.ShowPopupNoRewardAds();
             }
         }
     }

@@ -373,7 +373,7 @@ public class BoostShopTests : GameTest
         Engine.Run(6);
         Assert.Equal(0, Gems);
         Assert.False(PlayerPrefs.HasKey("numberWatchAdsOnMapInDay") || ad.ReWardPopUp.activeSelf);
-        Assert.True(ad.loadAdBlue.activeSelf);
+        Assert.False(ad.loadAdBlue.activeSelf);
 
         Add<reward1Gem>().Click100CoinsFree(); // the popup pays its own gem when shown
         Engine.Run(7);
