@@ -1,8 +1,8 @@
 /*
  * Shows a popup in one of two modes: an update notice with the saved version and a button to the
  * app's store page, or a coming-soon notice whose button opens URL_link. In Start,
- * GameConstan.isWhatNewShow and the static isCommingSoon choose the mode, while ClickOK picks the
- * link from isWhatNewShow alone. Opening pops the panel in with DOTween, and Close shrinks and
+ * GameConstan.isWhatNewShow and the static isCommingSoon choose the mode, and ClickOK picks the
+ * link the same way. Opening pops the panel in with DOTween, and Close shrinks and
  * deactivates the object, then asks MapController to check again.
  */
 using System;
@@ -99,7 +99,7 @@ public class WhatNew : MonoBehaviour
 
     public void ClickOK(int i)
     {
-        if (!GameConstan.isWhatNewShow)
+        if (!GameConstan.isWhatNewShow || WhatNew.isCommingSoon)
         {
             i = 1;
         }
