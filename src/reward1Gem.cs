@@ -102,7 +102,8 @@ public class reward1Gem : MonoBehaviour
     public void ClosedPopup()
     {
         // rewardGem only adds a gem while _checkReward is true, and that flag is re-armed 0.5 s
-        // after each grant. So this can add a second gem after the one granted on enable.
+        // after each grant. The guard is cleared first so closing adds no gem beyond the one granted on enable.
+        _checkReward = false;
         rewardGem();
         if (GameConstan.isGemReward)
         {
@@ -300,6 +301,10 @@ public class reward1Gem : MonoBehaviour
         else if (coutNumberLoadAds < 12)
         {
             Invoke("LoadAndShowAds", 0.5f);
+        }
+        else
+        {
+            loadAdBlue.SetActive(false);
         }
     }
 
