@@ -266,8 +266,8 @@ public class CountTimeDecorate : MonoBehaviour
             LoadImageTable();
         }
         imgBox.gameObject.SetActive(true);
-        // A click plays the done effect for this type and hides the box. A new listener is added
-        // each time the box is shown.
+        // A click plays the done effect for this type and hides the box.
+        imgBox.onClick.RemoveAllListeners();
         imgBox.onClick.AddListener(delegate ()
         {
             UIDecorateControl.instace.RunEffectDecorateDone(_type_decorate);
