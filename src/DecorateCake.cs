@@ -154,15 +154,16 @@ public class DecorateCake : MonoBehaviour
     public Text txtGem;
     /// <summary>
     /// If coins are short, the conversion popup offers all current coins plus the shortfall divided
-    /// by exchangeRate in gems, using integer division. Example: price 1005, balance 400 and rate
-    /// 10 give 400 coins and 60 gems. Old listeners are cleared, so the button buys only this item.
+    /// by exchangeRate in gems, rounded up, plus the item's gem price. Example: price 1005, balance
+    /// 400, rate 10 and no gem price give 400 coins and 61 gems. Old listeners are cleared, so the
+    /// button buys only this item.
     /// If coins suffice but gems don't, the IAP confirm opens and nothing is charged.
     /// </summary>
     public void CheckPriceItem(int index, string nameKey, GameObject obj, string nameImage)
     {
 		if (GameConstan.GetCoin () < DecorateCakeData.PriceCoin [index - 1]) {
 			int coinConvert = GameConstan.GetCoin ();
-			int gemConvert = (DecorateCakeData.PriceCoin [index - 1] - GameConstan.GetCoin ()) / GameConstan.exchangeRate;
+			int gemConvert = (DecorateCakeData.PriceCoin [index - 1] - GameConstan.GetCoin () + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateCakeData.PriceGem[index - 1];
 			PopupConvert.txtCoin.text = coinConvert.ToString ();
 			PopupConvert.txtGem.text = gemConvert.ToString ();
 			btnBuyConvert.onClick.RemoveAllListeners ();

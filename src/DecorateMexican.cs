@@ -121,14 +121,14 @@ public class DecorateMexican : MonoBehaviour
 
     /// <summary>
     /// Short of coins: the conversion popup offers all current coins plus the shortfall in gems at
-    /// exchangeRate. Short of gems: the store is offered and nothing is charged.
+    /// exchangeRate, rounded up, plus the item's gem price. Short of gems: the store is offered and nothing is charged.
     /// </summary>
     public void CheckPriceItem(int index, string nameKey, GameObject obj, string nameImage)
     {
         if (GameConstan.GetCoin() < DecorateMexicanData.PriceCoin[index - 1])
         {
             int coinConvert = GameConstan.GetCoin();
-            int gemConvert = (DecorateMexicanData.PriceCoin[index - 1] - GameConstan.GetCoin()) / GameConstan.exchangeRate;
+            int gemConvert = (DecorateMexicanData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateMexicanData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             btnBuyConvert.onClick.RemoveAllListeners();

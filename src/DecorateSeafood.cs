@@ -158,12 +158,12 @@ public class DecorateSeafood : MonoBehaviour
     {
         // When coins are short, the remaining coin cost is offered in gems. For example, with a
         // price of 500, 200 coins and an exchangeRate of 10, the popup shows 200 coins and (500 -
-        // 200) / 10 = 30 gems. Integer division drops any remainder, so a shortfall of 305 also
-        // gives 30.
+        // 200) / 10 = 30 gems. The gems are rounded up, so a shortfall of 305 gives 31, and the
+        // item's gem price is added.
         if (GameConstan.GetCoin() < DecorateSeafoodData.PriceCoin[index - 1])
         {
             int coinConvert = GameConstan.GetCoin();
-            int gemConvert = (DecorateSeafoodData.PriceCoin[index - 1] - GameConstan.GetCoin())/GameConstan.exchangeRate;
+            int gemConvert = (DecorateSeafoodData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateSeafoodData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             // Old listeners are cleared first, so reopening the popup doesn't stack earlier

@@ -143,15 +143,15 @@ public class DecorateSubway : MonoBehaviour
 
 	/// <summary>
 	/// index is 1-based (1..3), and the price arrays are read at index-1. Short of coins, the offer
-	/// is all current coins plus gems for the rest, with integer division. For example, price 1000,
-	/// 400 coins and a rate of 100 give 6 gems.
+	/// is all current coins plus gems for the rest, rounded up, plus the item's gem price. For
+	/// example, price 1000, 400 coins and a rate of 100 give 6 gems.
 	/// </summary>
 	public void CheckPriceItem(int index, string nameKey, GameObject obj, string nameImage)
 	{
 		if (GameConstan.GetCoin() < DecorateSubwayData.PriceCoin[index - 1])
 		{
 			int coinConvert = GameConstan.GetCoin();
-			int gemConvert = (DecorateSubwayData.PriceCoin[index - 1] - GameConstan.GetCoin()) / GameConstan.exchangeRate;
+			int gemConvert = (DecorateSubwayData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateSubwayData.PriceGem[index - 1];
 			PopupConvert.txtCoin.text = coinConvert.ToString();
 			PopupConvert.txtGem.text = gemConvert.ToString();
 			// Old listeners are removed so one confirm tap never runs several purchases.

@@ -1240,11 +1240,11 @@ public class DragProductUpgrade7 : MonoBehaviour
         int coin = GameConstan.GetCoin();
 
         // The gems left after paying priceGem are valued in coins at exchangeRate. The coin
-        // shortfall is turned back into gems by integer division, which drops any remainder.
+        // shortfall is turned back into gems, rounded up.
         // Example: price 1000, coin 300, rate 100 gives gemNeed 7, so the player is charged 7 +
         // priceGem gems.
         int coinGem = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-        int gemNeed = (price - coin) / GameConstan.exchangeRate;
+        int gemNeed = (price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
 
         if (coin + coinGem >= price)
         {

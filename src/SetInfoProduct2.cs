@@ -619,8 +619,8 @@ public class SetInfoProduct2 : MonoBehaviour
         int gem = GameConstan.GetGem();
 
         int coinCaculate = (gem - _priceGem) * GameConstan.exchangeRate;
-        // Integer division drops any remainder. A shortfall of 205 at rate 10 also gives 20.
-        int gemConver = (_price - coin) / GameConstan.exchangeRate;
+        // Rounded up: a shortfall of 205 at rate 10 gives 21.
+        int gemConver = (_price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
 
         if (GameConstan.GetCoin() >= _price && GameConstan.GetGem() >= _priceGem)
         {

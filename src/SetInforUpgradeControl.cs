@@ -221,9 +221,9 @@ public class SetInforUpgradeControl : MonoBehaviour
     public void ShowConvertPopup()
     {
         var _coin = GameConstan.GetCoin();
-        // Integer division rounds the gem count down. For example, price 1000, 200 coins and rate
+        // The gem count rounds up. For example, price 1000, 200 coins and rate
         // 100 give 8 gems. The check below tests whether the gems held cover the shortfall.
-        var _gemQuantity = (priceCoin - _coin) / GameConstan.exchangeRate;
+        var _gemQuantity = (priceCoin - _coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
         if ((_coin + GameConstan.GetGem() * GameConstan.exchangeRate) >= priceCoin)
         {
             UIUpgradeHandle.Instance.uiPopupNotEnough.onSetData(priceCoin, _gemQuantity);
