@@ -102,11 +102,13 @@ public class DragProductUpgrade2 : MonoBehaviour
 	/// <summary>
 	/// Example: a PanDonut at level 2 shows slot 1 with sprite "pan-donut2" and hides the other two
 	/// slots. It then loads rank 3, so the price panels show the cost of the next level. At level 3
-	/// there is no query; both price panels are hidden and slot 4 is shown, and price and priceGem
-	/// keep whatever values they held before (0 on a first run).
+	/// there is no query; both price panels are hidden and slot 4 is shown, price keeps whatever
+	/// value it held before (0 on a first run), and priceGem and indexRecoment are 0.
 	/// </summary>
 	private void Start()
 	{
+		priceGem = 0;
+		indexRecoment = 0;
 		switch (_type)
 		{
 			case Product_Type2.PanDonut:

@@ -160,6 +160,8 @@ public class DragProductUpgrade4 : MonoBehaviour
 	{
 		// Each item has levels 1 to 3. The arrays need at least five entries: index level-1 is the
 		// current model, and index 4 is shown only at max level.
+		priceGem = 0;
+		indexRecoment = 0;
 		switch (_type)
 		{
 		case Product_Type4.PanSushi:
@@ -176,8 +178,8 @@ public class DragProductUpgrade4 : MonoBehaviour
 					PanSushi[k].SetActive(false);
 				}
 			}
-			// The prices shown are for the next rank. At max level LoadInfo is skipped, so price,
-			// priceGem and levelUnlock keep their earlier values.
+			// The prices shown are for the next rank. At max level LoadInfo is skipped, so price
+			// and levelUnlock keep their earlier values, and priceGem and indexRecoment are 0.
 			if (panSushiLevel < 3)
 			{
 				LoadInfo(idProduct, panSushiLevel + 1);

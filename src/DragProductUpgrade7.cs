@@ -144,6 +144,8 @@ public class DragProductUpgrade7 : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        priceGem = 0;
+        indexRecoment = 0;
         switch (_type7)
         {
             case Product_Type7.SubwayPan:

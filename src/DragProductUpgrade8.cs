@@ -184,6 +184,8 @@ public class DragProductUpgrade8 : MonoBehaviour
         // Each case follows the same pattern. It reads the saved level, copies it into GameSetting
         // or CakeShopData, and shows the level images. Below 3 it loads and shows the next rank's
         // price; at the cap it hides both prices and shows slot 4.
+        priceGem = 0;
+        indexRecoment = 0;
         switch (_type8)
         {
             case Product_Type8.PanCake:
@@ -229,8 +231,8 @@ public class DragProductUpgrade8 : MonoBehaviour
                     else
                     {
                         // At the cap there is nothing to buy, so both price layouts hide and slot
-                        // 4 marks the item as maxed. LoadInfo is skipped, so the cached prices,
-                        // levelUnlock and indexRecoment keep their earlier values.
+                        // 4 marks the item as maxed. LoadInfo is skipped, so the cached coin price
+                        // and levelUnlock keep their earlier values, and priceGem and indexRecoment are 0.
                         objPrice.SetActive(false);
                         objPriceAll.SetActive(false);
                         PanCake[4].SetActive(true);

@@ -213,6 +213,7 @@ public class DragProductUpgrade9 : MonoBehaviour {
     /// </summary>
     void Start()
     {
+        priceGem = 0;
         indexRecoment = 0;
         switch (_type9)
         {
