@@ -786,6 +786,7 @@ public class DragProductUpgrade1 : MonoBehaviour
         if (GameConstan.GetLevelOpen() >= levelUnlock)
         {
             iconLock.SetActive(false);
+            this.animate.enabled = true;
             unlock = true;
             // Active styling is applied first and then downgraded, so each failed check only needs
             // to call SetStatusDeacive.
@@ -813,6 +814,7 @@ public class DragProductUpgrade1 : MonoBehaviour
         else
         {
             // Locked items are greyed out and their button animation is switched off.
+            iconLock.SetActive(true);
             SetStatusDeacive();
             unlock = false;
             this.animate.enabled = false;
@@ -1038,6 +1040,7 @@ public class DragProductUpgrade1 : MonoBehaviour
         if (GameConstan.GetLevelOpen() >= levelUnlock)
         {
             iconLock.SetActive(false);
+            this.animate.enabled = true;
             unlock = true;
             SetStatusActive();
             int coin = GameConstan.GetCoin();

@@ -647,6 +647,7 @@ public class DragProductUpgrade2 : MonoBehaviour
 		}
 		else
 		{
+			iconLock.SetActive(true);
 			SetStatusDeacive();
 			unlock = false;
 			animate.enabled = false;

@@ -720,6 +720,7 @@ public class DragProductUpgrade4 : MonoBehaviour
 		if (GameConstan.GetLevelOpen() >= levelUnlock)
 		{
 			iconLock.SetActive(false);
+			animate.enabled = true;
 			unlock = true;
 			SetStatusActive();
 			int coin = GameConstan.GetCoin();
@@ -738,6 +739,7 @@ public class DragProductUpgrade4 : MonoBehaviour
 		}
 		else
 		{
+			iconLock.SetActive(true);
 			SetStatusDeacive();
 			unlock = false;
 			animate.enabled = false;
@@ -932,6 +934,7 @@ public class DragProductUpgrade4 : MonoBehaviour
 		if (GameConstan.GetLevelOpen() >= levelUnlock)
 		{
 			iconLock.SetActive(false);
+			animate.enabled = true;
 			unlock = true;
 			SetStatusActive();
 			int coin = GameConstan.GetCoin();

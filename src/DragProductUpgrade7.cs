@@ -829,6 +829,7 @@ public class DragProductUpgrade7 : MonoBehaviour
         if (GameConstan.GetLevelOpen() >= levelUnlock)
         {
             iconLock.SetActive(false);
+            animate.enabled = true;
 
             unlock = true;
 
@@ -860,6 +861,7 @@ public class DragProductUpgrade7 : MonoBehaviour
         {
             // A locked button loses its animation and is marked locked, so ClickButton shows the
             // info popup instead of the upgrade.
+            iconLock.SetActive(true);
             SetStatusDeacive();
             animate.enabled = false;
             unlock = false;
@@ -1106,6 +1108,7 @@ public class DragProductUpgrade7 : MonoBehaviour
         if (GameConstan.GetLevelOpen() >= levelUnlock)
         {
             iconLock.SetActive(false);
+            animate.enabled = true;
 
             unlock = true;
 

@@ -804,6 +804,7 @@ public class DragProductUpgrade8 : MonoBehaviour
         if (GameConstan.GetLevelOpen() >= levelUnlock)
         {
             iconLock.SetActive(false);
+            animate.enabled = true;
             unlock = true;
             SetStatusActive();
             int coinNum = GameConstan.GetCoin();
@@ -1048,6 +1049,7 @@ public class DragProductUpgrade8 : MonoBehaviour
         if (GameConstan.GetLevelOpen() >= levelUnlock)
         {
             iconLock.SetActive(false);
+            animate.enabled = true;
             unlock = true;
             SetStatusActive();
             int coinNum = GameConstan.GetCoin();

@@ -608,6 +608,7 @@ public class DragProductUpgrade9 : MonoBehaviour {
         if (GameConstan.GetLevelOpen() >= levelUnlock)
         {
             unlock = true;
+            this.animate.enabled = true;
             // Active style is applied first and then replaced by the greyed style if either check
             // below fails.
             SetStatusActive();
@@ -913,6 +914,7 @@ public class DragProductUpgrade9 : MonoBehaviour {
         if (GameConstan.GetLevelOpen() >= this.levelUnlock)
         {
             unlock = true;
+            this.animate.enabled = true;
             SetStatusActive();
             int coin = GameConstan.GetCoin();
 
