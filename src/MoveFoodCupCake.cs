@@ -31,6 +31,7 @@ public class MoveFoodCupCake : MonoBehaviour
                 DOVirtual.DelayedCall(0.5f,()=>
                 {
                     Destroy(gameObject);
+                    Destroy(obj);
                 });
             });
     }

@@ -40,6 +40,7 @@ public class MoveOrder6 : MonoBehaviour {
         // units left of the target.
         LeanTween.move(gameObject, _target.transform.position + new Vector3(-0.15f, 0, 0), timeTarget).setUseEstimatedTime(true).setOnComplete(() => {
             Destroy(gameObject);
+            Destroy(parentObject);
         });
     }
 

@@ -45,6 +45,7 @@ public class MoveOrder8 : MonoBehaviour
 		// when timeScale is zero.
 		LeanTween.move(gameObject, _target.transform.position + new Vector3(-0.15f,0,0) , waveTime).setUseEstimatedTime(true).setOnComplete(()=>{
 			Destroy(gameObject);
+			Destroy(parent);
 		});
 	}
 }

@@ -31,6 +31,7 @@ public class MoveOrder9 : MonoBehaviour
 		LeanTween.move(gameObject, _target.transform.position + new Vector3(-0.15f,0,0), time).setUseEstimatedTime(true).setOnComplete(() =>
 		{
 			Destroy(gameObject);
+			Destroy(final);
 		});
 	}
 }
