@@ -528,11 +528,10 @@ public class SetInfoProduct2 : MonoBehaviour
                     // appears.
                     UpgradeManage.isEffectUpgrade = true;
 
-                    // Scales up to 1.2 over 0.3 s on real time, then back to 1 over 0.3 s. The
-                    // second tween does not set estimated time, so it follows Time.timeScale.
+                    // Scales up to 1.2 over 0.3 s on real time, then back to 1 over 0.3 s.
                     LeanTween.scale(itemEditor, new Vector3(1.2f, 1.2f, 1f), 0.3f).setUseEstimatedTime(true).setEase(LeanTweenType.easeInBack).setOnComplete(delegate ()
                     {
-                        LeanTween.scale(itemEditor, Vector3.one, 0.3f).setOnComplete(delegate ()
+                        LeanTween.scale(itemEditor, Vector3.one, 0.3f).setUseEstimatedTime(true).setOnComplete(delegate ()
                         {
                             /// load star
 

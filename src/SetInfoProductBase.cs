@@ -117,7 +117,7 @@ public abstract class SetInfoProductBase : MonoBehaviour
         UpgradeManage.isEffectUpgrade = true;
         LeanTween.scale(item, new Vector3(1.2f, 1.2f, 1f), 0.3f).setUseEstimatedTime(true).setEase(LeanTweenType.easeInBack).setOnComplete(delegate ()
         {
-            LeanTween.scale(item, Vector3.one, 0.3f).setOnComplete(delegate ()
+            LeanTween.scale(item, Vector3.one, 0.3f).setUseEstimatedTime(true).setOnComplete(delegate ()
             {
                 GameObject starUpgrade = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity);
                 starUpgrade.transform.parent = item.transform;

@@ -386,7 +386,7 @@ public class SetInforProduct9 : MonoBehaviour
 					// star 20 units above the entry, then remove it after 1 s, about 1.6 s in all.
 					LeanTween.scale(item, new Vector3(1.2f, 1.2f, 1), 0.3f).setUseEstimatedTime(true).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
 					 {
-						 LeanTween.scale(item, Vector3.one, 0.3f).setOnComplete(() =>
+						 LeanTween.scale(item, Vector3.one, 0.3f).setUseEstimatedTime(true).setOnComplete(() =>
 						 {
 							 GameObject starUpgrade = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity) as GameObject;
 							 starUpgrade.transform.parent = item.transform;

@@ -184,7 +184,7 @@ public class SetInforUpgradeControl : MonoBehaviour
                 LeanTween.scale(_gameObject, new Vector3(1.2f, 1.2f, 1), 0.3f).setUseEstimatedTime(true).setEase(LeanTweenType.easeInBack).setOnComplete
                     (() =>
                     {
-                        LeanTween.scale(_gameObject, Vector3.one, 0.3f).setOnComplete
+                        LeanTween.scale(_gameObject, Vector3.one, 0.3f).setUseEstimatedTime(true).setOnComplete
                         (() =>
                         {
                             var starUpgrade = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity);
