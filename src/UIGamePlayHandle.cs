@@ -77,6 +77,10 @@ public class UIGamePlayHandle : MonoBehaviour
         shopManager.SetActiveLayout(tabIAP);
         shopManager.ActiveShop();
         shopManager.iapInfo.SetData();
+        if (callBack != null)
+        {
+            callBack();
+        }
     }
 
 
