@@ -254,6 +254,7 @@ public class DragUpgradeControl : MonoBehaviour
 
             dbCurrent = _reader.GetInt32(2);
         }
+        _reader.Close();
 
         // Reads the next rank. At level 1, rank 1 gives the current stat and unlock level, and
         // rank 2 gives the price and the stat after upgrading.
