@@ -169,6 +169,7 @@ public class BoostShopTests : GameTest
             Engine.Step();
             Assert.Equal((price, GameSetting.GameState.isPause), (fix.txtNumberBuy.text, GameSetting._gameState));
             fix.ClickUsed();
+            fix.ClickUsed(); // a second tap while the popup closes pays nothing more
             Engine.Run(1);
             Assert.Equal((false, GameSetting.GameState.isPlaying), (fix.gameObject.activeSelf, GameSetting._gameState));
         }
@@ -375,9 +376,12 @@ public class BoostShopTests : GameTest
         Assert.False(PlayerPrefs.HasKey("numberWatchAdsOnMapInDay") || ad.ReWardPopUp.activeSelf);
         Assert.False(ad.loadAdBlue.activeSelf);
 
-        Add<reward1Gem>().Click100CoinsFree(); // the popup pays its own gem when shown
+        var free = Add<reward1Gem>();
+        free.Click100CoinsFree(); // the popup pays its own gem when shown, and closing it pays none
         Engine.Run(7);
         Assert.Equal((0, 1), (Coins, Gems));
+        free.ClosedPopup();
+        Assert.Equal(1, Gems);
     }
 
     [Fact]

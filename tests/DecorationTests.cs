@@ -174,6 +174,9 @@ public class DecorationTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("DecorateBurgertable2"));
         Assert.True(PlayerPrefs.HasKey("Dem1table2"));
         Assert.False(r.popup.PopupConvert.gameObject.activeSelf);
+
+        r.popup.ClickBuyItem(1); // a shortfall of 250 at 100 coins a gem asks 3 gems, not 2
+        Assert.Equal("3", r.popup.PopupConvert.txtGem.text);
     }
 
     [Fact]
