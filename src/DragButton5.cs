@@ -71,12 +71,12 @@ public class DragButton5 : MonoBehaviour, IPointerDownHandler {
             // A path stored under this PlayerPrefs key wins over the default path, but only while
             // that file still exists.
             if (PlayerPrefs.HasKey("PATH_DATABASE1_1_7") && System.IO.File.Exists(PlayerPrefs.GetString("PATH_DATABASE1_1_7"))) {
-                (_conn) = new SqliteConnection("URI=file:" + PlayerPrefs.GetString("PATH_DATABASE1_1_7"));
+                _conn = new SqliteConnection("URI=file:" + PlayerPrefs.GetString("PATH_DATABASE1_1_7"));
             } else {
-                (_conn) = new SqliteConnection("URI=file:" + path);
+                _conn = new SqliteConnection("URI=file:" + path);
             }
 
-            ((IDbConnection)_conn).Open();
+            _conn.Open();
 
         } catch (Exception ex) {
             Debug.Log(ex.ToString());
@@ -90,15 +90,15 @@ public class DragButton5 : MonoBehaviour, IPointerDownHandler {
     protected void LoadPrice(int id, int index) {
         ConnectDB();
         string s_sql = "select * from UpgradeSeafood where IdProduct=@id and Rank=@rank";
-        _cmd = (SqliteCommand)(new SqliteCommand(s_sql, _conn));
+        _cmd = new SqliteCommand(s_sql, _conn);
         _cmd.Parameters.AddWithValue("@id", id.ToString());
         _cmd.Parameters.AddWithValue("@rank", index.ToString());
-        _reader = (SqliteDataReader)_cmd.ExecuteReader();
-        while (((IDataReader)_reader).Read()) {
+        _reader = _cmd.ExecuteReader();
+        while (_reader.Read()) {
             Price = _reader.GetInt32(2);
         }
-        ((IDataReader)_reader).Close();
-        ((IDbConnection)_conn).Close();
+        _reader.Close();
+        _conn.Close();
     }
 
     private void OnEnable() {
