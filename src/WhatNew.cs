@@ -126,16 +126,16 @@ public class WhatNew : MonoBehaviour
     {
         SoundManager.instance.SoundButtonClick();
         WhatNew.isCommingSoon = false;
-        int @int = PlayerPrefs.GetInt("click_ComingSoon");
+        int clickComingSoon = PlayerPrefs.GetInt("click_ComingSoon");
         if (i == 1)
         {
-            @int++;
-            PlayerPrefs.SetInt("click_ComingSoon", @int);
+            clickComingSoon++;
+            PlayerPrefs.SetInt("click_ComingSoon", clickComingSoon);
         }
         this.imgBlack.gameObject.SetActive(false);
         // The MapController.CheckWhatNew call below runs straight away, before this shrink tween
         // finishes.
-        ShortcutExtensions.DOScale(base.transform, GameSupportUI.endScale, GameSupportUI.timeClose).SetUpdate(true).OnComplete(delegate
+        base.transform.DOScale(GameSupportUI.endScale, GameSupportUI.timeClose).SetUpdate(true).OnComplete(delegate
         {
             base.gameObject.SetActive(false);
         });
