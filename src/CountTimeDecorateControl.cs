@@ -126,11 +126,10 @@ public class CountTimeDecorateControl : MonoBehaviour
 	{
 		if (nameKey.Length > 1)
 		{
-			string text = nameKey;
-			int length = text.Length;
-			string s = text.Substring(length - 1);
-			string text2 = text.Substring(0, length - 1);
-			ListKeyDecorate.instance.SetImageUse(text2, int.Parse(s));
+			int length = nameKey.Length;
+			string digit = nameKey.Substring(length - 1);
+			string name = nameKey.Substring(0, length - 1);
+			ListKeyDecorate.instance.SetImageUse(name, int.Parse(digit));
 		}
 	}
 
