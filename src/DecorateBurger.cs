@@ -200,7 +200,7 @@ public class DecorateBurger : MonoBehaviour {
         if (GameConstan.GetCoin() < DecorateBurgerData.PriceCoin[index - 1])
         {
             var coinConvert = GameConstan.GetCoin();
-            var gemConvert = (DecorateBurgerData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateBurgerData.PriceGem[index - 1];
+            var gemConvert = GameConstan.GemsForCoins(DecorateBurgerData.PriceCoin[index - 1] - GameConstan.GetCoin()) + DecorateBurgerData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             btnBuyConvert.onClick.RemoveAllListeners();

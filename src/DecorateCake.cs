@@ -163,7 +163,7 @@ public class DecorateCake : MonoBehaviour
     {
 		if (GameConstan.GetCoin () < DecorateCakeData.PriceCoin [index - 1]) {
 			int coinConvert = GameConstan.GetCoin ();
-			int gemConvert = (DecorateCakeData.PriceCoin [index - 1] - GameConstan.GetCoin () + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateCakeData.PriceGem[index - 1];
+			int gemConvert = GameConstan.GemsForCoins(DecorateCakeData.PriceCoin [index - 1] - GameConstan.GetCoin ()) + DecorateCakeData.PriceGem[index - 1];
 			PopupConvert.txtCoin.text = coinConvert.ToString ();
 			PopupConvert.txtGem.text = gemConvert.ToString ();
 			btnBuyConvert.onClick.RemoveAllListeners ();

@@ -128,7 +128,7 @@ public class DecorateControl : MonoBehaviour
         if (GameConstan.GetCoin() < ListKeyDecorate.PriceCoin[index - 1])
         {
             int coinConvert = GameConstan.GetCoin();
-            int gemConvert = (ListKeyDecorate.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + ListKeyDecorate.PriceGem[index - 1];
+            int gemConvert = GameConstan.GemsForCoins(ListKeyDecorate.PriceCoin[index - 1] - GameConstan.GetCoin()) + ListKeyDecorate.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             btnBuyConvert.onClick.RemoveAllListeners();

@@ -145,7 +145,7 @@ public class DecorateCream : MonoBehaviour
             // exchangeRate, rounded up, plus the item's gem price. For example, price 500, coins
             // 320, rate 40 and gem price 0 give 180 / 40 rounded up = 5 gems.
             int coinConvert = GameConstan.GetCoin();
-            int gemConvert = (DecorateCreamData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateCreamData.PriceGem[index - 1];
+            int gemConvert = GameConstan.GemsForCoins(DecorateCreamData.PriceCoin[index - 1] - GameConstan.GetCoin()) + DecorateCreamData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             // Earlier listeners are removed so the button buys only the item tapped last, with the

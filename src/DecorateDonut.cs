@@ -125,7 +125,7 @@ public class DecorateDonut : MonoBehaviour
         if (GameConstan.GetCoin() < DecorateDonutData.PriceCoin[index - 1])
         {
             int coinConvert = GameConstan.GetCoin();
-            int gemConvert = (DecorateDonutData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateDonutData.PriceGem[index - 1];
+            int gemConvert = GameConstan.GemsForCoins(DecorateDonutData.PriceCoin[index - 1] - GameConstan.GetCoin()) + DecorateDonutData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             btnBuyConvert.onClick.RemoveAllListeners();

@@ -128,7 +128,7 @@ public class DecorateMexican : MonoBehaviour
         if (GameConstan.GetCoin() < DecorateMexicanData.PriceCoin[index - 1])
         {
             int coinConvert = GameConstan.GetCoin();
-            int gemConvert = (DecorateMexicanData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateMexicanData.PriceGem[index - 1];
+            int gemConvert = GameConstan.GemsForCoins(DecorateMexicanData.PriceCoin[index - 1] - GameConstan.GetCoin()) + DecorateMexicanData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             btnBuyConvert.onClick.RemoveAllListeners();

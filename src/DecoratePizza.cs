@@ -155,7 +155,7 @@ public class DecoratePizza : MonoBehaviour
 			int coinConvert = GameConstan.GetCoin();
 			// Offers to pay all current coins plus the shortfall converted to gems, rounded up, plus
 			// the item's gem price. Example: price 500, balance 200 and exchange rate 10 give 30 gems.
-			int gemConvert = (DecoratePizzaData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecoratePizzaData.PriceGem[index - 1];
+			int gemConvert = GameConstan.GemsForCoins(DecoratePizzaData.PriceCoin[index - 1] - GameConstan.GetCoin()) + DecoratePizzaData.PriceGem[index - 1];
 			PopupConvert.txtCoin.text = coinConvert.ToString();
 			PopupConvert.txtGem.text = gemConvert.ToString();
 			// Removing old listeners first means the confirm button runs only the offer built on

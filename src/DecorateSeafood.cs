@@ -163,7 +163,7 @@ public class DecorateSeafood : MonoBehaviour
         if (GameConstan.GetCoin() < DecorateSeafoodData.PriceCoin[index - 1])
         {
             int coinConvert = GameConstan.GetCoin();
-            int gemConvert = (DecorateSeafoodData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateSeafoodData.PriceGem[index - 1];
+            int gemConvert = GameConstan.GemsForCoins(DecorateSeafoodData.PriceCoin[index - 1] - GameConstan.GetCoin()) + DecorateSeafoodData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             // Old listeners are cleared first, so reopening the popup doesn't stack earlier

@@ -151,7 +151,7 @@ public class DecorateSubway : MonoBehaviour
 		if (GameConstan.GetCoin() < DecorateSubwayData.PriceCoin[index - 1])
 		{
 			int coinConvert = GameConstan.GetCoin();
-			int gemConvert = (DecorateSubwayData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateSubwayData.PriceGem[index - 1];
+			int gemConvert = GameConstan.GemsForCoins(DecorateSubwayData.PriceCoin[index - 1] - GameConstan.GetCoin()) + DecorateSubwayData.PriceGem[index - 1];
 			PopupConvert.txtCoin.text = coinConvert.ToString();
 			PopupConvert.txtGem.text = gemConvert.ToString();
 			// Old listeners are removed so one confirm tap never runs several purchases.

@@ -174,7 +174,7 @@ public class DecorateSushi : MonoBehaviour
             // The offer spends every current coin plus the shortfall divided by the rate, rounded
             // up, plus the item's gem price. Example: price 500, coins 320, rate 10 gives 180 / 10 = 18 gems
             // and 320 coins.
-            int gemConvert = (DecorateSushiData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateSushiData.PriceGem[index - 1];
+            int gemConvert = GameConstan.GemsForCoins(DecorateSushiData.PriceCoin[index - 1] - GameConstan.GetCoin()) + DecorateSushiData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
             // Old listeners are removed so the confirm button buys only the item clicked last.

@@ -1159,7 +1159,7 @@ public class DragProductUpgrade1 : MonoBehaviour
     {
         int coin = GameConstan.GetCoin();
         int rateFomGem = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-        int gemDis = (price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
+        int gemDis = GameConstan.GemsForCoins(price - coin);
         if (coin + rateFomGem >= price)
         {
             uiPopupNotEnough.onSetData(price, gemDis + priceGem);

@@ -1006,7 +1006,7 @@ public class DragProductUpgrade2 : MonoBehaviour
 
 		var goldGem = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
 
-		var gemQuantity = (price - _coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
+		var gemQuantity = GameConstan.GemsForCoins(price - _coin);
 
 		if (_coin + goldGem >= price)
 		{

@@ -1023,7 +1023,7 @@ public class DragProductUpgrade4 : MonoBehaviour
 	{
 		int _coin = GameConstan.GetCoin();
 		int gemValueInCoin = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-		int _gemQuantity = (price - _coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
+		int _gemQuantity = GameConstan.GemsForCoins(price - _coin);
 		if (_coin + gemValueInCoin >= price)
 		{
 			uiPopupNotEnough.onSetData(price, _gemQuantity + priceGem);

@@ -1249,7 +1249,7 @@ public class DragProductUpgrade7 : MonoBehaviour
         // Example: price 1000, coin 300, rate 100 gives gemNeed 7, so the player is charged 7 +
         // priceGem gems.
         int coinGem = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-        int gemNeed = (price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
+        int gemNeed = GameConstan.GemsForCoins(price - coin);
 
         if (coin + coinGem >= price)
         {

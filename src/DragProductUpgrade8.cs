@@ -1170,7 +1170,7 @@ public class DragProductUpgrade8 : MonoBehaviour
     {
         int coinNum = GameConstan.GetCoin();
         int _addPrice = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-        int _gemQuantity = Mathf.CeilToInt((price - coinNum) / (float)GameConstan.exchangeRate);
+        int _gemQuantity = GameConstan.GemsForCoins(price - coinNum);
         // Coins plus the coin value of the spare gems cover the price, so confirming converts the
         // gems and upgrades in one step.
         if (coinNum + _addPrice >= price)

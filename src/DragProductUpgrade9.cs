@@ -1029,7 +1029,7 @@ public class DragProductUpgrade9 : MonoBehaviour {
     {
         int coin = GameConstan.GetCoin();
         int money2 = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-        int amoutGem2 = (this.price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
+        int amoutGem2 = GameConstan.GemsForCoins(this.price - coin);
 
         if (coin + money2 >= this.price)
         {

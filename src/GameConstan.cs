@@ -34,6 +34,12 @@ public static class GameConstan
         Add("PlayerGems1", number, muc);
     }
 
+    /// <summary>The gems that cover a coin shortfall at exchangeRate, rounded up: 250 coins at 100 a gem is 3 gems.</summary>
+    public static int GemsForCoins(int coins)
+    {
+        return (coins + exchangeRate - 1) / exchangeRate;
+    }
+
     /// <summary>Pays for an upgrade: takes the coins and the gems.</summary>
     public static void BuyUpgrade(int coin, int gem, bool muc = false)
     {

@@ -619,7 +619,7 @@ public class SetInfoProduct2 : MonoBehaviour
 
         int coinCaculate = (gem - _priceGem) * GameConstan.exchangeRate;
         // Rounded up: a shortfall of 205 at rate 10 gives 21.
-        int gemConver = (_price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
+        int gemConver = GameConstan.GemsForCoins(_price - coin);
 
         if (GameConstan.GetCoin() >= _price && GameConstan.GetGem() >= _priceGem)
         {

@@ -508,7 +508,7 @@ public class SetInforProduct8 : MonoBehaviour
 		int coin = GameConstan.GetCoin();
 		int gem = GameConstan.GetGem();
 		int valueGemActive = (gem - _priceGem) * GameConstan.exchangeRate;
-		int valueGemSub = (_price -coin + GameConstan.exchangeRate - 1)/GameConstan.exchangeRate;
+		int valueGemSub = GameConstan.GemsForCoins(_price -coin);
 		if(GameConstan.GetCoin() >= _price && GameConstan.GetGem() >= _priceGem)
 		{
 			GameConstan.BuyUpgrade(_price, _priceGem, true);

@@ -447,7 +447,7 @@ public class SetInforProduct9 : MonoBehaviour
 		var gemCanUse = GameConstan.GetGem();
 		// Calculate the lack of price coin of items through gem 
 		int gemPriceTransferCoinPrice = (gemCanUse - _priceGem) * GameConstan.exchangeRate;
-		int coinPriceTransferGemPrice = (_price - coinCanUse + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
+		int coinPriceTransferGemPrice = GameConstan.GemsForCoins(_price - coinCanUse);
 		// User can be to buy with gem and coins
 		if (GameConstan.GetCoin() >= _price && GameConstan.GetGem() >= _priceGem)
 		{

@@ -223,7 +223,7 @@ public class SetInforUpgradeControl : MonoBehaviour
         var _coin = GameConstan.GetCoin();
         // The gem count rounds up. For example, price 1000, 200 coins and rate
         // 100 give 8 gems. The check below tests whether the gems held cover the shortfall.
-        var _gemQuantity = (priceCoin - _coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
+        var _gemQuantity = GameConstan.GemsForCoins(priceCoin - _coin);
         if ((_coin + GameConstan.GetGem() * GameConstan.exchangeRate) >= priceCoin)
         {
             UIUpgradeHandle.Instance.uiPopupNotEnough.onSetData(priceCoin, _gemQuantity);
