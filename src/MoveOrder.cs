@@ -204,9 +204,6 @@ public class MoveOrder : MonoBehaviour
     void onComplete()
     {
         Destroy(gameObject);
-        if (_wrapper != null)
-        {
-            Destroy(_wrapper);
-        }
+        Destroy(_wrapper);
     }
 }
