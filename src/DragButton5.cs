@@ -228,7 +228,7 @@ public class DragButton5 : MonoBehaviour, IPointerDownHandler {
             case Function.Machine:
                 // When the machine is done and burn is set, the first free slot of the three Fried
                 // slots is filled. If all three are taken, nothing is added. The machine state is
-                // reset to 0 in every case.
+                // then reset to 0; a tap while it cooks leaves it running.
                 if (Manage.StateMachine["Machine"] == 1 && burn == true) {
                     for (int i = 0; i < 3; i++) {
                         if (Manage.List_Fried["Fried" + i] == 0) {
@@ -238,8 +238,8 @@ public class DragButton5 : MonoBehaviour, IPointerDownHandler {
                         }
                     }
 
+                    Manage.StateMachine["Machine"] = 0;
                 }
-                Manage.StateMachine["Machine"] = 0;
                 break;
             // Mon an
             case Function.Soup:

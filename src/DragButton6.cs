@@ -279,10 +279,10 @@ public class DragButton6 : MonoBehaviour, IPointerDownHandler
                             break;
                         }
                     }
+                    // The machine returns to 0 even when no slot was free; a tap while it cooks
+                    // leaves it running.
+                    Manage.StateMachine["Machine"] = 0;
                 }
-                // The machine returns to 0 on every tap, including when no slot was free or the
-                // condition above failed.
-                Manage.StateMachine["Machine"] = 0;
 
                 #endregion
                 break;

@@ -223,11 +223,11 @@ public class DragButton7 : MonoBehaviour, IPointerDownHandler {
                                 break;
                             }
                         }
+                        // A burnt result returns the machine to idle (0), even when all three
+                        // Fried slots are already taken; a tap while it cooks leaves it running.
+                        Manage.StateMachine["Machine"] = 0;
                     }
                 }
-                // Runs whatever happened above. A tap always returns the machine to idle (0), even
-                // when the food is not burnt or all three Fried slots are already taken.
-                Manage.StateMachine["Machine"] = 0;
                 break;
             case Function.Soda:
                 break;

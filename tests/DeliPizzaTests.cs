@@ -23,7 +23,8 @@ public class DeliPizzaTests : GameTest
     {
         var m = Play(true);
         Assert.Equal(9, Find("Coke").GetComponent<DragOrderFood7>().idFood);
-        Tap("Bun"); Tap("Donut"); Tap("Soup");
+        Tap("Bun"); Tap("Donut"); Tap("Soup"); Tap("SoupMachine");
+        Assert.Equal(1, m.StateMachine["Machine"]);
         Assert.True(m.Clock_Round[0].activeSelf);
         Engine.Run(10.1f);
         Assert.True(m.Round_Pan[0].GetComponent<DragButton7>().MeatCompletel);
@@ -65,6 +66,8 @@ public class DeliPizzaTests : GameTest
         Engine.Run(0.35f);
         Assert.False(m.ListDish_Bugger[0].GetComponent<TablePizza>().Sauce.activeSelf);
         Tap("Chicken");
+        Tap("ChickenMachine");
+        Assert.Equal(1, m.StateMachine["Machine"]);
         Engine.Run(10);
         Assert.Equal(3, m.Square_Pan[0].GetComponent<DragOrderFood6>().idFood);
         Assert.Equal(1, m.Square_Pan[1].GetComponent<DragOrderFood6>().idFood);

@@ -68,7 +68,8 @@ public class SushiSeafoodTests : GameTest
         var first = Customer(k.manage, 0, 4, 8, 9);
         var second = Customer(k.manage, 0, 10, 0, 0);
         Open(k.manage);
-        Tap(k[B5.Fish], k[B5.Shrimp], k[B5.Soup]);
+        Tap(k[B5.Fish], k[B5.Shrimp], k[B5.Soup], k[B5.Machine]);
+        Assert.Equal(1, k.manage.StateMachine["Machine"]);
         Engine.Run(4.1f);
         Assert.Equal(9, k.glass.idFood);
         Assert.True(k[B5.PanFish].MeatCompletel && k[B5.PanShrimp].SucsageComplete);
