@@ -210,6 +210,10 @@ public class UIEffectCoinGem : MonoBehaviour
         {
             UpgradeManage.intance.OnPlayUpgradeBGSound();
         }
+        else if (BackgroudMusic.Intance)
+        {
+            BackgroudMusic.Intance.PlayMusic();
+        }
 
         TopBarMap.isUpdateTopBar = true;
         IAPItem.CheckShowIapAfter();

@@ -193,6 +193,10 @@ public class UIEffectCoinIAP : MonoBehaviour
         {
             UpgradeManage.intance.OnPlayUpgradeBGSound();
         }
+        else if (BackgroudMusic.Intance)
+        {
+            BackgroudMusic.Intance.PlayMusic();
+        }
         TopBarMap.isUpdateTopBar = true;       
         // Destroy is deferred to the end of the frame, so the lines after it still run.
         Destroy(gameObject);

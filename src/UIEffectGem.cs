@@ -36,8 +36,8 @@ public class UIEffectGem : MonoBehaviour
                 OnPlayEffectIAP();
             }).SetUpdate(true);
         });
-        // Whichever music source is found first gets paused. onEnableMapSound resumes map or
-        // upgrade sound.
+        // Whichever music source is found first gets paused. onEnableMapSound resumes
+        // it.
         if (MapController.instance)
         {
             if (MapController.instance.audioMap.isPlaying)
@@ -186,6 +186,10 @@ public class UIEffectGem : MonoBehaviour
         else if (UpgradeManage.intance)
         {
             UpgradeManage.intance.OnPlayUpgradeBGSound();
+        }
+        else if (BackgroudMusic.Intance)
+        {
+            BackgroudMusic.Intance.PlayMusic();
         }
         TopBarMap.isUpdateTopBar = true;
         // Destroy is deferred, so IAPItem and the flag are still updated in this call.

@@ -424,11 +424,19 @@ public class BoostShopTests : GameTest
     {
         var canvas = Canvas();
         var bar = MapScene.TopBar();
+        var music = Add<BackgroudMusic>().audioSource;
+        music.clip = new AudioClip();
+        music.Play();
         Engine.Step();
         var effect = Prefab<UIEffectCoinGem>();
         effect.prefabReward = Prefab<UIRewardIAP>().gameObject;
         var handle = Add<UIIAPHandle>(null, canvas);
         SceneBuilder.Set(handle, "prefabEffectCoinGem", effect.gameObject);
+        var gem = Prefab<UIEffectGem>();
+        var coin = Prefab<UIEffectCoinIAP>();
+        gem.prefabReward = coin.prefabReward = effect.prefabReward;
+        SceneBuilder.Set(handle, "prefabEffectGem", gem.gameObject);
+        SceneBuilder.Set(handle, "prefabEffectCoin", coin.gameObject);
         GameConstan.AddCoin(4000);
         GameConstan.AddGem(300);
         handle.OnPlayEffect(4000, 300);
@@ -438,5 +446,15 @@ public class BoostShopTests : GameTest
         Engine.Run(10);
         Assert.Equal(("4000", "300", false), (bar.txtCoins.text, bar.txtGems.text, GameSupport.GameSupportUI.playingEffectIAP));
         Assert.Null(Object.FindObjectOfType<UIEffectCoinGem>());
+        Assert.True(music.isPlaying);
+        // In a kitchen only the background music plays: each effect pauses it and resumes it.
+        foreach (var (coins, gems) in new[] { (100, 0), (0, 10) })
+        {
+            handle.OnPlayEffect(coins, gems);
+            Engine.Run(2);
+            Assert.False(music.isPlaying);
+            Engine.Run(15);
+            Assert.True(music.isPlaying);
+        }
     }
 }
