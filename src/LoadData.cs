@@ -1483,8 +1483,8 @@ public class LoadData : MonoBehaviour
 
 	private void LoadValueForPromoFromDB(string deviceId)
 	{
-		// Without a stored promo database path there is no lookup, so havePromote stays false.
-		if (!PlayerPrefs.HasKey("PATH_DATABASE_PROMOTE"))
+		// Without a stored promo database file there is no lookup, so havePromote stays false.
+		if (!PlayerPrefs.HasKey("PATH_DATABASE_PROMOTE") || !System.IO.File.Exists(PlayerPrefs.GetString("PATH_DATABASE_PROMOTE")))
 		{
 			return;
 		}

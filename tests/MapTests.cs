@@ -32,6 +32,7 @@ public class MapTests : GameTest
     public void EnteringTheMapShowsTheFirstPopupThatAppliesElseTheLevelToPlay()
     {
         PlayerPrefs.SetInt("ShowDaily", 1);
+        File.Delete(PlayerPrefs.GetString("PATH_DATABASE_PROMOTE"));
         var data = MapScene.Build();
         Engine.Run(1.5f);
         Assert.True(data._dailyBonus.gameObject.activeSelf);
