@@ -36,8 +36,7 @@ public class UIEffectGem : MonoBehaviour
                 OnPlayEffectIAP();
             }).SetUpdate(true);
         });
-        // Whichever music source is found first gets paused. onEnableMapSound resumes
-        // it.
+        // Whichever music source is found first gets paused. onEnableMapSound resumes it.
         if (MapController.instance)
         {
             if (MapController.instance.audioMap.isPlaying)
